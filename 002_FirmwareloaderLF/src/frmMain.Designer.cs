@@ -1,0 +1,2017 @@
+using System;
+using System.ComponentModel;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
+using System.Runtime.CompilerServices;
+using System.Windows.Forms;
+using Microsoft.VisualBasic;
+using Microsoft.VisualBasic.CompilerServices;
+
+namespace FirmwareloaderLF
+{
+	[DesignerGenerated]
+	public class frmMain : Form
+	{
+		private IContainer components;
+		private MainMenu mainMenu1;
+		private MenuItem _ExitItem;
+		private OpenFileDialog _OFileDialog1;
+		private Timer _SendTimer;
+		private Timer _DelayTimer;
+		private global::System.IO.Ports.SerialPort _SerialPort1;
+		private Timer _SessionTimer;
+		private PictureBox _PictureBox1;
+		private CheckBox _CheckBox1;
+		private Label _Label1;
+		private NumericUpDown _ComBox;
+		private Button _btLoadFirmware;
+		private Label _lbFirmware;
+		private Button _btStartUpload;
+		private TextBox _SendBox;
+		private Button _btSend;
+		private ProgressBar _PBar1;
+		private CheckBox _cbCTSInfo;
+		private CheckBox _cbDSRInfo;
+		private CheckBox _cbDTRInfo;
+		private CheckBox _cbRTSInfo;
+		private ListBox _ListBox1;
+		private Timer _InitTimer;
+		private Label _Label2;
+		private Label _lbCount;
+		private MenuItem _MenuItem4;
+		private CheckBox _RTSItem;
+		private CheckBox _DTRItem;
+		private Button _btTagInfo;
+		private CheckBox _cbCheckRFID;
+		private bool IsClosing;
+		private string ErrorText;
+		private string PinText;
+		private string TagString;
+		private int TLMCommand;
+		private string FirmwareFile;
+		private int Firmware;
+		private bool isFirmware;
+		private string AppDir;
+		private string scanline;
+		private bool[] touched;
+		private char[,] data;
+		private bool isSession;
+		private DateTime Start;
+		private int PBarCount;
+		private DateTime StartTime;
+		private DateTime EndTime;
+		private bool IsCheckV;
+		private bool IsBoot;
+		private TIDCrypt TIDMy;
+		private DSub1 MyDataReceived;
+		private DSub2 MyPinChange;
+		private DSub3 MyErrorChange;
+
+		public frmMain()
+		{
+			base.Load += frmMain_Load;
+			base.Closed += frmMain_Closed;
+			base.Closing += frmMain_Closing;
+			IsClosing = false;
+			scanline = "";
+			touched = new bool[128];
+			data = new char[128, 512];
+			isSession = false;
+			IsCheckV = false;
+			IsBoot = false;
+			TIDMy = new TIDCrypt();
+			MyDataReceived = MyDataReceivedAll;
+			MyPinChange = Pinchange;
+			MyErrorChange = ErrorChange;
+			InitializeComponent();
+		}
+
+		public static void Main()
+		{
+			Application.Run(My.MyProject.Forms.frmMain);
+		}
+
+		[DebuggerNonUserCode]
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing && components != null)
+				components.Dispose();
+			base.Dispose(disposing);
+		}
+
+		[DebuggerStepThrough]
+		private void InitializeComponent()
+		{
+			this.components = new global::System.ComponentModel.Container();
+			global::System.ComponentModel.ComponentResourceManager resources = new global::System.ComponentModel.ComponentResourceManager(typeof(frmMain));
+			this.mainMenu1 = new global::System.Windows.Forms.MainMenu();
+			this.ExitItem = new global::System.Windows.Forms.MenuItem();
+			this.MenuItem4 = new global::System.Windows.Forms.MenuItem();
+			this.OFileDialog1 = new global::System.Windows.Forms.OpenFileDialog();
+			this.SendTimer = new global::System.Windows.Forms.Timer();
+			this.DelayTimer = new global::System.Windows.Forms.Timer();
+			this.SerialPort1 = new global::System.IO.Ports.SerialPort(this.components);
+			this.SessionTimer = new global::System.Windows.Forms.Timer();
+			this.PictureBox1 = new global::System.Windows.Forms.PictureBox();
+			this.CheckBox1 = new global::System.Windows.Forms.CheckBox();
+			this.Label1 = new global::System.Windows.Forms.Label();
+			this.ComBox = new global::System.Windows.Forms.NumericUpDown();
+			this.btLoadFirmware = new global::System.Windows.Forms.Button();
+			this.lbFirmware = new global::System.Windows.Forms.Label();
+			this.btStartUpload = new global::System.Windows.Forms.Button();
+			this.SendBox = new global::System.Windows.Forms.TextBox();
+			this.btSend = new global::System.Windows.Forms.Button();
+			this.PBar1 = new global::System.Windows.Forms.ProgressBar();
+			this.cbCTSInfo = new global::System.Windows.Forms.CheckBox();
+			this.cbDSRInfo = new global::System.Windows.Forms.CheckBox();
+			this.cbDTRInfo = new global::System.Windows.Forms.CheckBox();
+			this.cbRTSInfo = new global::System.Windows.Forms.CheckBox();
+			this.ListBox1 = new global::System.Windows.Forms.ListBox();
+			this.InitTimer = new global::System.Windows.Forms.Timer();
+			this.Label2 = new global::System.Windows.Forms.Label();
+			this.lbCount = new global::System.Windows.Forms.Label();
+			this.RTSItem = new global::System.Windows.Forms.CheckBox();
+			this.DTRItem = new global::System.Windows.Forms.CheckBox();
+			this.btTagInfo = new global::System.Windows.Forms.Button();
+			this.cbCheckRFID = new global::System.Windows.Forms.CheckBox();
+			base.SuspendLayout();
+			this.mainMenu1.MenuItems.Add(this.ExitItem);
+			this.mainMenu1.MenuItems.Add(this.MenuItem4);
+			this.ExitItem.Text = "Exit";
+			this.MenuItem4.Text = "Info";
+			this.OFileDialog1.Filter = "Firmware (*.frm)|*.frm";
+			this.SendTimer.Interval = 1000;
+			this.DelayTimer.Interval = 4000;
+			this.SessionTimer.Interval = 50;
+			this.PictureBox1.Image = (Image)resources.GetObject("PictureBox1.Image");
+			this.PictureBox1.Location = new System.Drawing.Point(30, 29);
+			this.PictureBox1.Name = "PictureBox1";
+			this.PictureBox1.Size = new System.Drawing.Size(175, 45);
+			this.PictureBox1.SizeMode = global::System.Windows.Forms.PictureBoxSizeMode.StretchImage;
+			this.CheckBox1.Location = new System.Drawing.Point(96, 49);
+			this.CheckBox1.Name = "CheckBox1";
+			this.CheckBox1.Size = new System.Drawing.Size(83, 20);
+			this.CheckBox1.TabIndex = 23;
+			this.CheckBox1.Text = "Connect";
+			this.CheckBox1.Visible = false;
+			this.Label1.Location = new System.Drawing.Point(3, 49);
+			this.Label1.Name = "Label1";
+			this.Label1.Size = new System.Drawing.Size(36, 20);
+			this.Label1.Text = "Port:";
+			this.Label1.Visible = false;
+			this.ComBox.Location = new System.Drawing.Point(45, 45);
+			this.ComBox.Minimum = new decimal(new int[4] { 1, 0, 0, 0 });
+			this.ComBox.Name = "ComBox";
+			this.ComBox.Size = new System.Drawing.Size(49, 24);
+			this.ComBox.TabIndex = 25;
+			this.ComBox.Value = new decimal(new int[4] { 1, 0, 0, 0 });
+			this.ComBox.Visible = false;
+			this.btLoadFirmware.Location = new System.Drawing.Point(1, 80);
+			this.btLoadFirmware.Name = "btLoadFirmware";
+			this.btLoadFirmware.Size = new System.Drawing.Size(119, 25);
+			this.btLoadFirmware.TabIndex = 51;
+			this.btLoadFirmware.Text = "Load Firmware";
+			this.lbFirmware.Font = new System.Drawing.Font("Tahoma", 10f, FontStyle.Bold);
+			this.lbFirmware.Location = new System.Drawing.Point(2, 108);
+			this.lbFirmware.Name = "lbFirmware";
+			this.lbFirmware.Size = new System.Drawing.Size(162, 17);
+			this.btStartUpload.Enabled = false;
+			this.btStartUpload.Location = new System.Drawing.Point(126, 80);
+			this.btStartUpload.Name = "btStartUpload";
+			this.btStartUpload.Size = new System.Drawing.Size(109, 25);
+			this.btStartUpload.TabIndex = 54;
+			this.btStartUpload.Text = "Start Upload";
+			this.SendBox.Font = new System.Drawing.Font("Tahoma", 12f, FontStyle.Regular);
+			this.SendBox.Location = new System.Drawing.Point(1, 139);
+			this.SendBox.Name = "SendBox";
+			this.SendBox.Size = new System.Drawing.Size(89, 26);
+			this.SendBox.TabIndex = 55;
+			this.SendBox.Text = "sv";
+			this.SendBox.Visible = false;
+			this.btSend.Enabled = false;
+			this.btSend.Font = new System.Drawing.Font("Tahoma", 9f, FontStyle.Regular);
+			this.btSend.Location = new System.Drawing.Point(1, 134);
+			this.btSend.Name = "btSend";
+			this.btSend.Size = new System.Drawing.Size(234, 26);
+			this.btSend.TabIndex = 59;
+			this.btSend.Text = "Check Reader-Version";
+			this.PBar1.Location = new System.Drawing.Point(2, 250);
+			this.PBar1.Maximum = 127;
+			this.PBar1.Name = "PBar1";
+			this.PBar1.Size = new System.Drawing.Size(234, 10);
+			this.cbCTSInfo.Enabled = false;
+			this.cbCTSInfo.Font = new System.Drawing.Font("Tahoma", 9f, FontStyle.Regular);
+			this.cbCTSInfo.Location = new System.Drawing.Point(187, 243);
+			this.cbCTSInfo.Name = "cbCTSInfo";
+			this.cbCTSInfo.Size = new System.Drawing.Size(49, 20);
+			this.cbCTSInfo.TabIndex = 66;
+			this.cbCTSInfo.Text = "CTS";
+			this.cbCTSInfo.Visible = false;
+			this.cbDSRInfo.Enabled = false;
+			this.cbDSRInfo.Font = new System.Drawing.Font("Tahoma", 9f, FontStyle.Regular);
+			this.cbDSRInfo.Location = new System.Drawing.Point(57, 243);
+			this.cbDSRInfo.Name = "cbDSRInfo";
+			this.cbDSRInfo.Size = new System.Drawing.Size(51, 20);
+			this.cbDSRInfo.TabIndex = 65;
+			this.cbDSRInfo.Text = "DSR";
+			this.cbDSRInfo.Visible = false;
+			this.cbDTRInfo.Enabled = false;
+			this.cbDTRInfo.Font = new System.Drawing.Font("Tahoma", 9f, FontStyle.Regular);
+			this.cbDTRInfo.Location = new System.Drawing.Point(113, 243);
+			this.cbDTRInfo.Name = "cbDTRInfo";
+			this.cbDTRInfo.Size = new System.Drawing.Size(51, 20);
+			this.cbDTRInfo.TabIndex = 64;
+			this.cbDTRInfo.Text = "DTR";
+			this.cbDTRInfo.Visible = false;
+			this.cbRTSInfo.Enabled = false;
+			this.cbRTSInfo.Font = new System.Drawing.Font("Tahoma", 9f, FontStyle.Regular);
+			this.cbRTSInfo.Location = new System.Drawing.Point(1, 243);
+			this.cbRTSInfo.Name = "cbRTSInfo";
+			this.cbRTSInfo.Size = new System.Drawing.Size(49, 20);
+			this.cbRTSInfo.TabIndex = 63;
+			this.cbRTSInfo.Text = "RTS";
+			this.cbRTSInfo.Visible = false;
+			this.ListBox1.Location = new System.Drawing.Point(1, 166);
+			this.ListBox1.Name = "ListBox1";
+			this.ListBox1.Size = new System.Drawing.Size(236, 66);
+			this.ListBox1.TabIndex = 71;
+			this.InitTimer.Interval = 1000;
+			this.Label2.Font = new System.Drawing.Font("Tahoma", 14f, FontStyle.Bold);
+			this.Label2.Location = new System.Drawing.Point(0, 2);
+			this.Label2.Name = "Label2";
+			this.Label2.Size = new System.Drawing.Size(238, 24);
+			this.Label2.Text = "Firmwareloader LF V1.2";
+			this.Label2.TextAlign = System.Drawing.ContentAlignment.TopCenter;
+			this.lbCount.Location = new System.Drawing.Point(2, 233);
+			this.lbCount.Name = "lbCount";
+			this.lbCount.Size = new System.Drawing.Size(100, 14);
+			this.lbCount.Text = "0 - 0";
+			this.lbCount.Visible = false;
+			this.RTSItem.Location = new System.Drawing.Point(14, 64);
+			this.RTSItem.Name = "RTSItem";
+			this.RTSItem.Size = new System.Drawing.Size(89, 20);
+			this.RTSItem.TabIndex = 75;
+			this.RTSItem.Text = "RTSItem";
+			this.RTSItem.Visible = false;
+			this.DTRItem.Location = new System.Drawing.Point(14, 38);
+			this.DTRItem.Name = "DTRItem";
+			this.DTRItem.Size = new System.Drawing.Size(100, 20);
+			this.DTRItem.TabIndex = 82;
+			this.DTRItem.Text = "DTRItem";
+			this.DTRItem.Visible = false;
+			this.btTagInfo.Enabled = false;
+			this.btTagInfo.Location = new System.Drawing.Point(170, 108);
+			this.btTagInfo.Name = "btTagInfo";
+			this.btTagInfo.Size = new System.Drawing.Size(63, 22);
+			this.btTagInfo.TabIndex = 89;
+			this.btTagInfo.Text = "TAG-Info";
+			this.cbCheckRFID.Location = new System.Drawing.Point(2, 111);
+			this.cbCheckRFID.Name = "cbCheckRFID";
+			this.cbCheckRFID.Size = new System.Drawing.Size(138, 20);
+			this.cbCheckRFID.TabIndex = 96;
+			this.cbCheckRFID.Text = "Reader Power ON";
+			base.AutoScaleDimensions = new global::System.Drawing.SizeF(96f, 96f);
+			base.AutoScaleMode = global::System.Windows.Forms.AutoScaleMode.Dpi;
+			base.AutoScroll = true;
+			this.BackColor = System.Drawing.Color.LightGray;
+			base.ClientSize = new System.Drawing.Size(238, 263);
+			base.Controls.Add(this.cbCheckRFID);
+			base.Controls.Add(this.btTagInfo);
+			base.Controls.Add(this.DTRItem);
+			base.Controls.Add(this.RTSItem);
+			base.Controls.Add(this.lbCount);
+			base.Controls.Add(this.Label2);
+			base.Controls.Add(this.PBar1);
+			base.Controls.Add(this.ListBox1);
+			base.Controls.Add(this.cbCTSInfo);
+			base.Controls.Add(this.cbDSRInfo);
+			base.Controls.Add(this.cbDTRInfo);
+			base.Controls.Add(this.cbRTSInfo);
+			base.Controls.Add(this.btSend);
+			base.Controls.Add(this.SendBox);
+			base.Controls.Add(this.btStartUpload);
+			base.Controls.Add(this.lbFirmware);
+			base.Controls.Add(this.btLoadFirmware);
+			base.Controls.Add(this.PictureBox1);
+			base.Controls.Add(this.CheckBox1);
+			base.Controls.Add(this.Label1);
+			base.Controls.Add(this.ComBox);
+			base.Icon = (Icon)resources.GetObject("$this.Icon");
+			base.MaximizeBox = false;
+			base.Menu = this.mainMenu1;
+			base.MinimizeBox = false;
+			base.Name = "frmMain";
+			this.Text = "Firmwareloader LF V1.2";
+			base.ResumeLayout(false);
+		}
+
+		internal virtual MenuItem ExitItem
+		{
+			[DebuggerNonUserCode]
+			get
+			{
+				return _ExitItem;
+			}
+			[MethodImpl(MethodImplOptions.Synchronized)]
+			[DebuggerNonUserCode]
+			set
+			{
+				if (_ExitItem != null)
+				{
+					_ExitItem.Click -= ExitItem_Click;
+				}
+				_ExitItem = value;
+				if (_ExitItem != null)
+				{
+					_ExitItem.Click += ExitItem_Click;
+				}
+			}
+		}
+
+		internal virtual OpenFileDialog OFileDialog1
+		{
+			[DebuggerNonUserCode]
+			get
+			{
+				return _OFileDialog1;
+			}
+			[MethodImpl(MethodImplOptions.Synchronized)]
+			[DebuggerNonUserCode]
+			set
+			{
+				_OFileDialog1 = value;
+			}
+		}
+
+		internal virtual Timer SendTimer
+		{
+			[DebuggerNonUserCode]
+			get
+			{
+				return _SendTimer;
+			}
+			[MethodImpl(MethodImplOptions.Synchronized)]
+			[DebuggerNonUserCode]
+			set
+			{
+				if (_SendTimer != null)
+				{
+					_SendTimer.Tick -= SendTimer_Tick;
+				}
+				_SendTimer = value;
+				if (_SendTimer != null)
+				{
+					_SendTimer.Tick += SendTimer_Tick;
+				}
+			}
+		}
+
+		internal virtual Timer DelayTimer
+		{
+			[DebuggerNonUserCode]
+			get
+			{
+				return _DelayTimer;
+			}
+			[MethodImpl(MethodImplOptions.Synchronized)]
+			[DebuggerNonUserCode]
+			set
+			{
+				if (_DelayTimer != null)
+				{
+					_DelayTimer.Tick -= DelayTimer_Tick;
+				}
+				_DelayTimer = value;
+				if (_DelayTimer != null)
+				{
+					_DelayTimer.Tick += DelayTimer_Tick;
+				}
+			}
+		}
+
+		internal virtual global::System.IO.Ports.SerialPort SerialPort1
+		{
+			[DebuggerNonUserCode]
+			get
+			{
+				return _SerialPort1;
+			}
+			[MethodImpl(MethodImplOptions.Synchronized)]
+			[DebuggerNonUserCode]
+			set
+			{
+				if (_SerialPort1 != null)
+				{
+					_SerialPort1.DataReceived -= SerialPort1_DataReceived;
+					_SerialPort1.PinChanged -= SerialPort1_PinChanged;
+					_SerialPort1.ErrorReceived -= SerialPort1_ErrorReceived;
+				}
+				_SerialPort1 = value;
+				if (_SerialPort1 != null)
+				{
+					_SerialPort1.DataReceived += SerialPort1_DataReceived;
+					_SerialPort1.PinChanged += SerialPort1_PinChanged;
+					_SerialPort1.ErrorReceived += SerialPort1_ErrorReceived;
+				}
+			}
+		}
+
+		internal virtual Timer SessionTimer
+		{
+			[DebuggerNonUserCode]
+			get
+			{
+				return _SessionTimer;
+			}
+			[MethodImpl(MethodImplOptions.Synchronized)]
+			[DebuggerNonUserCode]
+			set
+			{
+				if (_SessionTimer != null)
+				{
+					_SessionTimer.Tick -= SessionTimer_Tick;
+				}
+				_SessionTimer = value;
+				if (_SessionTimer != null)
+				{
+					_SessionTimer.Tick += SessionTimer_Tick;
+				}
+			}
+		}
+
+		internal virtual PictureBox PictureBox1
+		{
+			[DebuggerNonUserCode]
+			get
+			{
+				return _PictureBox1;
+			}
+			[MethodImpl(MethodImplOptions.Synchronized)]
+			[DebuggerNonUserCode]
+			set
+			{
+				_PictureBox1 = value;
+			}
+		}
+
+		internal virtual CheckBox CheckBox1
+		{
+			[DebuggerNonUserCode]
+			get
+			{
+				return _CheckBox1;
+			}
+			[MethodImpl(MethodImplOptions.Synchronized)]
+			[DebuggerNonUserCode]
+			set
+			{
+				if (_CheckBox1 != null)
+				{
+					_CheckBox1.CheckStateChanged -= CheckBox1_CheckedChanged;
+				}
+				_CheckBox1 = value;
+				if (_CheckBox1 != null)
+				{
+					_CheckBox1.CheckStateChanged += CheckBox1_CheckedChanged;
+				}
+			}
+		}
+
+		internal virtual Label Label1
+		{
+			[DebuggerNonUserCode]
+			get
+			{
+				return _Label1;
+			}
+			[MethodImpl(MethodImplOptions.Synchronized)]
+			[DebuggerNonUserCode]
+			set
+			{
+				_Label1 = value;
+			}
+		}
+
+		internal virtual NumericUpDown ComBox
+		{
+			[DebuggerNonUserCode]
+			get
+			{
+				return _ComBox;
+			}
+			[MethodImpl(MethodImplOptions.Synchronized)]
+			[DebuggerNonUserCode]
+			set
+			{
+				_ComBox = value;
+			}
+		}
+
+		internal virtual Button btLoadFirmware
+		{
+			[DebuggerNonUserCode]
+			get
+			{
+				return _btLoadFirmware;
+			}
+			[MethodImpl(MethodImplOptions.Synchronized)]
+			[DebuggerNonUserCode]
+			set
+			{
+				if (_btLoadFirmware != null)
+				{
+					_btLoadFirmware.Click -= btLoadFirmware_Click;
+				}
+				_btLoadFirmware = value;
+				if (_btLoadFirmware != null)
+				{
+					_btLoadFirmware.Click += btLoadFirmware_Click;
+				}
+			}
+		}
+
+		internal virtual Label lbFirmware
+		{
+			[DebuggerNonUserCode]
+			get
+			{
+				return _lbFirmware;
+			}
+			[MethodImpl(MethodImplOptions.Synchronized)]
+			[DebuggerNonUserCode]
+			set
+			{
+				_lbFirmware = value;
+			}
+		}
+
+		internal virtual Button btStartUpload
+		{
+			[DebuggerNonUserCode]
+			get
+			{
+				return _btStartUpload;
+			}
+			[MethodImpl(MethodImplOptions.Synchronized)]
+			[DebuggerNonUserCode]
+			set
+			{
+				if (_btStartUpload != null)
+				{
+					_btStartUpload.Click -= btStartUpload_Click;
+				}
+				_btStartUpload = value;
+				if (_btStartUpload != null)
+				{
+					_btStartUpload.Click += btStartUpload_Click;
+				}
+			}
+		}
+
+		internal virtual TextBox SendBox
+		{
+			[DebuggerNonUserCode]
+			get
+			{
+				return _SendBox;
+			}
+			[MethodImpl(MethodImplOptions.Synchronized)]
+			[DebuggerNonUserCode]
+			set
+			{
+				if (_SendBox != null)
+				{
+					_SendBox.KeyPress -= SendBox_KeyPress;
+				}
+				_SendBox = value;
+				if (_SendBox != null)
+				{
+					_SendBox.KeyPress += SendBox_KeyPress;
+				}
+			}
+		}
+
+		internal virtual Button btSend
+		{
+			[DebuggerNonUserCode]
+			get
+			{
+				return _btSend;
+			}
+			[MethodImpl(MethodImplOptions.Synchronized)]
+			[DebuggerNonUserCode]
+			set
+			{
+				if (_btSend != null)
+				{
+					_btSend.Click -= btSend_Click;
+				}
+				_btSend = value;
+				if (_btSend != null)
+				{
+					_btSend.Click += btSend_Click;
+				}
+			}
+		}
+
+		internal virtual ProgressBar PBar1
+		{
+			[DebuggerNonUserCode]
+			get
+			{
+				return _PBar1;
+			}
+			[MethodImpl(MethodImplOptions.Synchronized)]
+			[DebuggerNonUserCode]
+			set
+			{
+				_PBar1 = value;
+			}
+		}
+
+		internal virtual CheckBox cbCTSInfo
+		{
+			[DebuggerNonUserCode]
+			get
+			{
+				return _cbCTSInfo;
+			}
+			[MethodImpl(MethodImplOptions.Synchronized)]
+			[DebuggerNonUserCode]
+			set
+			{
+				_cbCTSInfo = value;
+			}
+		}
+
+		internal virtual CheckBox cbDSRInfo
+		{
+			[DebuggerNonUserCode]
+			get
+			{
+				return _cbDSRInfo;
+			}
+			[MethodImpl(MethodImplOptions.Synchronized)]
+			[DebuggerNonUserCode]
+			set
+			{
+				_cbDSRInfo = value;
+			}
+		}
+
+		internal virtual CheckBox cbDTRInfo
+		{
+			[DebuggerNonUserCode]
+			get
+			{
+				return _cbDTRInfo;
+			}
+			[MethodImpl(MethodImplOptions.Synchronized)]
+			[DebuggerNonUserCode]
+			set
+			{
+				_cbDTRInfo = value;
+			}
+		}
+
+		internal virtual CheckBox cbRTSInfo
+		{
+			[DebuggerNonUserCode]
+			get
+			{
+				return _cbRTSInfo;
+			}
+			[MethodImpl(MethodImplOptions.Synchronized)]
+			[DebuggerNonUserCode]
+			set
+			{
+				_cbRTSInfo = value;
+			}
+		}
+
+		internal virtual ListBox ListBox1
+		{
+			[DebuggerNonUserCode]
+			get
+			{
+				return _ListBox1;
+			}
+			[MethodImpl(MethodImplOptions.Synchronized)]
+			[DebuggerNonUserCode]
+			set
+			{
+				_ListBox1 = value;
+			}
+		}
+
+		internal virtual Timer InitTimer
+		{
+			[DebuggerNonUserCode]
+			get
+			{
+				return _InitTimer;
+			}
+			[MethodImpl(MethodImplOptions.Synchronized)]
+			[DebuggerNonUserCode]
+			set
+			{
+				if (_InitTimer != null)
+				{
+					_InitTimer.Tick -= InitTimer_Tick;
+				}
+				_InitTimer = value;
+				if (_InitTimer != null)
+				{
+					_InitTimer.Tick += InitTimer_Tick;
+				}
+			}
+		}
+
+		internal virtual Label Label2
+		{
+			[DebuggerNonUserCode]
+			get
+			{
+				return _Label2;
+			}
+			[MethodImpl(MethodImplOptions.Synchronized)]
+			[DebuggerNonUserCode]
+			set
+			{
+				_Label2 = value;
+			}
+		}
+
+		internal virtual Label lbCount
+		{
+			[DebuggerNonUserCode]
+			get
+			{
+				return _lbCount;
+			}
+			[MethodImpl(MethodImplOptions.Synchronized)]
+			[DebuggerNonUserCode]
+			set
+			{
+				_lbCount = value;
+			}
+		}
+
+		internal virtual MenuItem MenuItem4
+		{
+			[DebuggerNonUserCode]
+			get
+			{
+				return _MenuItem4;
+			}
+			[MethodImpl(MethodImplOptions.Synchronized)]
+			[DebuggerNonUserCode]
+			set
+			{
+				if (_MenuItem4 != null)
+				{
+					_MenuItem4.Click -= MenuItem4_Click;
+				}
+				_MenuItem4 = value;
+				if (_MenuItem4 != null)
+				{
+					_MenuItem4.Click += MenuItem4_Click;
+				}
+			}
+		}
+
+		internal virtual CheckBox RTSItem
+		{
+			[DebuggerNonUserCode]
+			get
+			{
+				return _RTSItem;
+			}
+			[MethodImpl(MethodImplOptions.Synchronized)]
+			[DebuggerNonUserCode]
+			set
+			{
+				if (_RTSItem != null)
+				{
+					_RTSItem.Click -= RTSItem_Click;
+				}
+				_RTSItem = value;
+				if (_RTSItem != null)
+				{
+					_RTSItem.Click += RTSItem_Click;
+				}
+			}
+		}
+
+		internal virtual CheckBox DTRItem
+		{
+			[DebuggerNonUserCode]
+			get
+			{
+				return _DTRItem;
+			}
+			[MethodImpl(MethodImplOptions.Synchronized)]
+			[DebuggerNonUserCode]
+			set
+			{
+				if (_DTRItem != null)
+				{
+					_DTRItem.Click -= DTRItem_Click;
+				}
+				_DTRItem = value;
+				if (_DTRItem != null)
+				{
+					_DTRItem.Click += DTRItem_Click;
+				}
+			}
+		}
+
+		internal virtual Button btTagInfo
+		{
+			[DebuggerNonUserCode]
+			get
+			{
+				return _btTagInfo;
+			}
+			[MethodImpl(MethodImplOptions.Synchronized)]
+			[DebuggerNonUserCode]
+			set
+			{
+				if (_btTagInfo != null)
+				{
+					_btTagInfo.Click -= btTagInfo_Click;
+				}
+				_btTagInfo = value;
+				if (_btTagInfo != null)
+				{
+					_btTagInfo.Click += btTagInfo_Click;
+				}
+			}
+		}
+
+		internal virtual CheckBox cbCheckRFID
+		{
+			[DebuggerNonUserCode]
+			get
+			{
+				return _cbCheckRFID;
+			}
+			[MethodImpl(MethodImplOptions.Synchronized)]
+			[DebuggerNonUserCode]
+			set
+			{
+				if (_cbCheckRFID != null)
+				{
+					_cbCheckRFID.CheckStateChanged -= cbCheckRFID_CheckStateChanged;
+					_cbCheckRFID.Click -= cbCheckRFID_Click;
+				}
+				_cbCheckRFID = value;
+				if (_cbCheckRFID != null)
+				{
+					_cbCheckRFID.CheckStateChanged += cbCheckRFID_CheckStateChanged;
+					_cbCheckRFID.Click += cbCheckRFID_Click;
+				}
+			}
+		}
+
+		private void ExitItem_Click(object sender, EventArgs e)
+		{
+			Close();
+		}
+
+		private void ButtonOn(int active)
+		{
+			if (active == 1)
+			{
+				btLoadFirmware.Enabled = true;
+				btStartUpload.Enabled = true;
+				btSend.Enabled = true;
+				btTagInfo.Enabled = true;
+				MenuItem4.Enabled = true;
+			}
+			if (active == 0)
+			{
+				btLoadFirmware.Enabled = false;
+				btStartUpload.Enabled = false;
+				btSend.Enabled = false;
+				btTagInfo.Enabled = false;
+				MenuItem4.Enabled = false;
+			}
+		}
+
+		private void CloseAll()
+		{
+			try
+			{
+				PowerOFF();
+				Delay(1000);
+				SerialPort1.Close();
+			}
+			catch (Exception ex)
+			{
+				ProjectData.SetProjectError(ex);
+				Exception ex2 = ex;
+				ProjectData.ClearProjectError();
+			}
+			SendTimer.Enabled = false;
+			DelayTimer.Enabled = false;
+			InitTimer.Enabled = false;
+			SessionTimer.Enabled = false;
+			IsClosing = true;
+		}
+
+		private void frmMain_Closed(object sender, EventArgs e)
+		{
+			CloseAll();
+		}
+
+		private void frmMain_Closing(object sender, CancelEventArgs e)
+		{
+			if (Interaction.MsgBox("Exit Program ?", MsgBoxStyle.YesNo, Text) == MsgBoxResult.No)
+			{
+				e.Cancel = true;
+			}
+		}
+
+		private void SessionTimer_Tick(object sender, EventArgs e)
+		{
+			SessionTimer.Enabled = false;
+			Firmware_Session();
+		}
+
+		private void SerialPort1_ErrorReceived(object sender, global::System.IO.Ports.SerialErrorReceivedEventArgs e)
+		{
+			ErrorText = "No";
+			global::System.IO.Ports.SerialError eventType = e.EventType;
+			if (eventType == global::System.IO.Ports.SerialError.Frame)
+			{
+				ErrorText = "Frame";
+			}
+			else if (eventType == global::System.IO.Ports.SerialError.Overrun)
+			{
+				ErrorText = "Overun";
+			}
+			else if (eventType == global::System.IO.Ports.SerialError.RXOver)
+			{
+				ErrorText = "RXOver";
+			}
+			else if (eventType == global::System.IO.Ports.SerialError.TXFull)
+			{
+				ErrorText = "TXFull";
+			}
+			Invoke(MyErrorChange);
+		}
+
+		private void SerialPort1_PinChanged(object sender, global::System.IO.Ports.SerialPinChangedEventArgs e)
+		{
+			PinText = "No";
+			global::System.IO.Ports.SerialPinChange eventType = e.EventType;
+			if (eventType == global::System.IO.Ports.SerialPinChange.Break)
+			{
+				PinText = "Break";
+			}
+			else if (eventType == global::System.IO.Ports.SerialPinChange.CDChanged)
+			{
+				PinText = "CDChange";
+			}
+			else if (eventType == global::System.IO.Ports.SerialPinChange.CtsChanged)
+			{
+				PinText = "CtsChange";
+			}
+			else if (eventType == global::System.IO.Ports.SerialPinChange.DsrChanged)
+			{
+				PinText = "DsrChange";
+			}
+			else if (eventType == global::System.IO.Ports.SerialPinChange.Ring)
+			{
+				PinText = "Ring";
+			}
+			Invoke(MyPinChange);
+		}
+
+		private void SerialPort1_DataReceived(object sender, global::System.IO.Ports.SerialDataReceivedEventArgs e)
+		{
+			scanline += SerialPort1.ReadExisting();
+			if (scanline.IndexOf('\r') >= 0)
+			{
+				scanline = scanline.Replace("\r", "");
+				scanline = Strings.Trim(scanline);
+				if (scanline.Length > 0)
+				{
+					Invoke(MyDataReceived);
+				}
+			}
+			if (scanline.IndexOf("+") >= 0 && scanline.Length == 1)
+			{
+				Invoke(MyDataReceived);
+			}
+		}
+
+		private void DelayTimer_Tick(object sender, EventArgs e)
+		{
+			DelayTimer.Enabled = false;
+		}
+
+		private void SendTimer_Tick(object sender, EventArgs e)
+		{
+			SendTimer.Enabled = false;
+			if (!IsCheckV)
+			{
+				return;
+			}
+			if (SerialPort1.CtsHolding)
+			{
+				InfoAdd("INFORMATION");
+				InfoAdd("Perform a Firmwareupload");
+			}
+			else
+			{
+				InfoAdd("INFORMATION");
+				InfoAdd("Make sure that the MC9090 is not");
+				InfoAdd("placed in Cradle");
+			}
+		}
+
+		private string GetSerialInfo(string input)
+		{
+			SerialPort1.WriteLine("@ss\r");
+			return SerialPort1.ReadExisting();
+		}
+
+		private bool OpenCOMPort(bool Active)
+		{
+			bool active;
+			int num2 = 0;
+			if (Active)
+			{
+				num2 = Convert.ToInt32(ComBox.Value);
+				SerialPort1.PortName = "COM" + ComBox.Value;
+				if (RTSItem.Checked)
+				{
+					SerialPort1.RtsEnable = true;
+				}
+				else
+				{
+					SerialPort1.RtsEnable = false;
+				}
+				if (DTRItem.Checked)
+				{
+					SerialPort1.DtrEnable = true;
+				}
+				else
+				{
+					SerialPort1.DtrEnable = false;
+				}
+				try
+				{
+					SerialPort1.Open();
+				}
+				catch (Exception ex)
+				{
+					ProjectData.SetProjectError(ex);
+					Exception ex2 = ex;
+					num2 = Convert.ToInt32(ComBox.Value);
+					SerialPort1.Close();
+					InfoAdd("Error on Port " + num2.ToString() + ex2.Message);
+					ProjectData.ClearProjectError();
+				}
+			}
+			else
+			{
+				SerialPort1.Close();
+			}
+			if (SerialPort1.IsOpen)
+			{
+				SerialPort1.RtsEnable = true;
+				SerialPort1.DtrEnable = true;
+				ComBox.Enabled = false;
+				btSend.Enabled = true;
+				Pinchange();
+			}
+			else
+			{
+				CheckBox1.Checked = false;
+				btSend.Enabled = false;
+				ComBox.Enabled = true;
+			}
+			RTSItem.Checked = SerialPort1.RtsEnable;
+			DTRItem.Checked = SerialPort1.DtrEnable;
+			active = SerialPort1.IsOpen;
+			if (active)
+			{
+				InfoAdd("Open Port " + num2);
+			}
+			else
+			{
+				InfoAdd("Close Port " + num2);
+			}
+			return active;
+		}
+
+		private void CheckBox1_CheckedChanged(object sender, EventArgs e)
+		{
+			int num2 = Convert.ToInt32(ComBox.Value);
+			try
+			{
+				if (CheckBox1.Checked)
+				{
+					InfoAdd("Open Port " + num2);
+					SerialPort1.PortName = "COM" + ComBox.Value;
+					if (RTSItem.Checked)
+					{
+						SerialPort1.RtsEnable = true;
+					}
+					else
+					{
+						SerialPort1.RtsEnable = false;
+					}
+					if (DTRItem.Checked)
+					{
+						SerialPort1.DtrEnable = true;
+					}
+					else
+					{
+						SerialPort1.DtrEnable = false;
+					}
+					SerialPort1.Open();
+				}
+				else
+				{
+					InfoAdd("Close Port " + num2);
+					SerialPort1.Close();
+				}
+			}
+			catch (Exception ex)
+			{
+				ProjectData.SetProjectError(ex);
+				Exception ex2 = ex;
+				num2 = Convert.ToInt32(ComBox.Value);
+				SerialPort1.Close();
+				InfoAdd("Error on Port " + num2);
+				ProjectData.ClearProjectError();
+			}
+			if (SerialPort1.IsOpen)
+			{
+				SerialPort1.RtsEnable = true;
+				SerialPort1.DtrEnable = true;
+				ComBox.Enabled = false;
+				btSend.Enabled = true;
+				Pinchange();
+			}
+			else
+			{
+				CheckBox1.Checked = false;
+				btSend.Enabled = false;
+				ComBox.Enabled = true;
+			}
+			RTSItem.Checked = SerialPort1.RtsEnable;
+			DTRItem.Checked = SerialPort1.DtrEnable;
+		}
+
+		private void btLoadFirmware_Click(object sender, EventArgs e)
+		{
+			string text = "Make sure that the MC9090 is not placed in craddle and the battery capacity is at least 50%";
+			Interaction.MsgBox(text, MsgBoxStyle.Critical, "Information");
+			OFileDialog1.InitialDirectory = AppDir;
+			if (OFileDialog1.ShowDialog() == DialogResult.OK)
+			{
+				lbFirmware.Text = "";
+				FirmwareFile = OFileDialog1.FileName;
+				lbFirmware.Text = Path.GetFileName(FirmwareFile);
+				isFirmware = Firmware_Open(FirmwareFile);
+				btStartUpload.Enabled = isFirmware;
+				isSession = false;
+				if (isFirmware)
+				{
+					ListBox1.Items.Clear();
+					InfoAdd(lbFirmware.Text + " load successful");
+				}
+				else
+				{
+					lbFirmware.Text = "";
+				}
+				btTagInfo.Enabled = isFirmware;
+			}
+		}
+
+		private void btStartUpload_Click(object sender, EventArgs e)
+		{
+			IsBoot = true;
+			if (SerialPort1.IsOpen)
+			{
+				SendFString("```".ToCharArray(), 2);
+			}
+			IsBoot = false;
+		}
+
+		private void SendBox_KeyPress(object sender, KeyPressEventArgs e)
+		{
+			if (Operators.CompareString(Conversions.ToString(e.KeyChar), "\r", false) == 0)
+			{
+				btSend_Click(this, null);
+			}
+		}
+
+		private void btSend_Click(object sender, EventArgs e)
+		{
+			if (SerialPort1.IsOpen || OpenCOMPort(true))
+			{
+				string text = SendBox.Text;
+				if (LikeOperator.LikeString(text, "*sv*", CompareMethod.Binary))
+				{
+					IsCheckV = true;
+				}
+				else
+				{
+					IsCheckV = false;
+				}
+				if (IsCheckV)
+				{
+					SendTimer.Enabled = true;
+				}
+				if (text.Length > 0)
+				{
+					int num = text.Length;
+					if (SerialPort1.IsOpen)
+					{
+						SendFData(("@" + text + "\r").ToCharArray(), num + 1);
+					}
+				}
+			}
+		}
+
+		private void frmMain_Load(object sender, EventArgs e)
+		{
+			AppDir = Path.GetDirectoryName(global::System.Reflection.Assembly.GetExecutingAssembly().GetModules()[0].FullyQualifiedName);
+			InitTimer.Enabled = true;
+		}
+
+		private void Pinchange()
+		{
+			if (SerialPort1.IsOpen)
+			{
+				cbRTSInfo.Checked = SerialPort1.RtsEnable;
+				cbDTRInfo.Checked = SerialPort1.DtrEnable;
+				cbDSRInfo.Checked = SerialPort1.DsrHolding;
+				cbCTSInfo.Checked = SerialPort1.CtsHolding;
+			}
+		}
+
+		private void ErrorChange()
+		{
+			InfoAdd("ErrorChange: " + ErrorText);
+		}
+
+		private void ClearComBuffer()
+		{
+			if (SerialPort1.IsOpen)
+			{
+				SerialPort1.DiscardInBuffer();
+				SerialPort1.DiscardOutBuffer();
+			}
+		}
+
+		private void ClearComData()
+		{
+			TagString = "";
+			scanline = "";
+		}
+
+		private void MyDataReceivedAll()
+		{
+			ComRec(scanline);
+		}
+
+		private void ComRec(string RecBuff)
+		{
+			if (RecBuff.Length > 0)
+			{
+				if (IsCheckV)
+				{
+					SendTimer.Enabled = false;
+					IsCheckV = false;
+				}
+				DelayTimer.Enabled = false;
+				TagString = RecBuff;
+				scanline = "";
+				InfoAdd("rx:" + TagString);
+				if (isFirmware)
+				{
+					if (LikeOperator.LikeString(TagString, "*AESboot*", CompareMethod.Binary))
+					{
+						Firmware = 0;
+						if (isSession)
+						{
+							scanline = "";
+							return;
+						}
+						else
+						{
+							SessionTimer.Enabled = true;
+						}
+					}
+					if (LikeOperator.LikeString(TagString, "*AESlite*", CompareMethod.Binary) | LikeOperator.LikeString(TagString, "*BTboot*", CompareMethod.Binary))
+					{
+						Firmware = 1;
+						if (isSession)
+						{
+							scanline = "";
+						}
+						else
+						{
+							SessionTimer.Enabled = true;
+						}
+					}
+				}
+			}
+		}
+
+		public void InfoAdd4(string Value)
+		{
+			try
+			{
+				if (Operators.CompareString(Value, "", false) == 0 || Strings.Len(Value) == 0)
+				{
+					return;
+				}
+				checked
+				{
+					ListBox1.Items[ListBox1.Items.Count - 1] = Strings.Trim(Conversions.ToString(ListBox1.Items[ListBox1.Items.Count - 1])) + Strings.Trim(Value);
+					ListBox1.SelectedIndex = ListBox1.Items.Count - 1;
+					if (ListBox1.Items.Count >= 10000)
+					{
+						ListBox1.Items.Clear();
+					}
+				}
+			}
+			catch (Exception ex)
+			{
+				ProjectData.SetProjectError(ex);
+				Exception ex2 = ex;
+				ProjectData.ClearProjectError();
+			}
+		}
+
+		public void InfoAdd(string Value)
+		{
+			try
+			{
+				if (Operators.CompareString(Value, "", false) == 0 || Strings.Len(Value) == 0)
+				{
+					return;
+				}
+				ListBox1.Items.Add(Value);
+				checked
+				{
+					ListBox1.SelectedIndex = ListBox1.Items.Count - 1;
+					if (ListBox1.Items.Count >= 10000)
+					{
+						ListBox1.Items.Clear();
+					}
+				}
+			}
+			catch (Exception ex)
+			{
+				ProjectData.SetProjectError(ex);
+				Exception ex2 = ex;
+				ProjectData.ClearProjectError();
+			}
+		}
+
+		private bool Firmware_Session()
+		{
+			bool result = false;
+			try
+			{
+				ButtonOn(0);
+				ListBox1.Items.Clear();
+				InfoAdd("Firmware Upload was started");
+				InfoAdd(lbFirmware.Text);
+				InfoAdd("Uploading...");
+				if (SerialPort1.IsOpen)
+				{
+					SendFString("upload\r".ToCharArray(), 6);
+				}
+				if (LikeOperator.LikeString(TagString, "*Are you sure?*", CompareMethod.Binary))
+				{
+					if (SerialPort1.IsOpen)
+					{
+						SendFString("definitely\r".ToCharArray(), 10);
+					}
+					if (LikeOperator.LikeString(TagString, "*Send the code.*", CompareMethod.Binary) && Firmware_StartUpload())
+					{
+						InfoAdd("Firmware Upload completed");
+						EndTime = DateTime.Now;
+						try
+						{
+							InfoAdd(GetTimeResult(StartTime, EndTime));
+						}
+						catch (Exception ex)
+						{
+							ProjectData.SetProjectError(ex);
+							Exception ex2 = ex;
+							ProjectData.ClearProjectError();
+						}
+					}
+				}
+				isSession = false;
+			}
+			finally
+			{
+				ButtonOn(1);
+			}
+			return result;
+		}
+
+		private bool Firmware_StartUpload()
+		{
+			bool result = default(bool);
+			checked
+			{
+				char[] array = new char[15 + 1];
+				char[] array2 = new char[511 + 1];
+				byte[] array3 = new byte[1 + 1];
+				bool flag = false;
+				bool flag2 = false;
+				isSession = true;
+				InfoAdd("StartUpload");
+				PBar1.Maximum = PBarCount;
+				PBar1.Value = 0;
+				StartTime = DateTime.Now;
+				int num = 0;
+				while (true)
+				{
+					if (touched[num])
+					{
+						Application.DoEvents();
+						int value = PBar1.Value;
+						ProgressBar pBar = PBar1;
+						pBar.Value = 1 + value;
+						PBar1.Refresh();
+						if (Firmware == 1)
+						{
+							int num2 = 0;
+							while (num2 < 512)
+							{
+								Application.DoEvents();
+								bool flag3 = false;
+								int num3 = 0;
+								while (true)
+								{
+									if (data[num, num2 + num3] != Strings.ChrW(Strings.Asc(Conversions.ToString(255))))
+									{
+										flag3 = true;
+									}
+									array[num3] = data[num, num2 + num3];
+									if (num3 == 15)
+									{
+										break;
+									}
+									num3++;
+								}
+								if (flag3)
+								{
+									if (!Firmware_Packed(15, num * 512 + num2, 16, array))
+									{
+										InfoAdd("Error: Firmware_Packed");
+										flag2 = false;
+										isSession = false;
+										return false;
+									}
+									flag = true;
+									System.Threading.Thread.Sleep(10);
+								}
+								num2 += 16;
+							}
+						}
+						else if (Firmware == 0)
+						{
+							int num4 = 0;
+							do
+							{
+								array2[num4] = data[num, num4];
+								num4++;
+							}
+							while (num4 != 512);
+							if (!Firmware_Packed(255, num * 512, 512, array2))
+							{
+								InfoAdd("Error: Firmware_Packed");
+								flag2 = false;
+								isSession = false;
+								return false;
+							}
+							flag = true;
+							System.Threading.Thread.Sleep(10);
+						}
+					}
+					if (num == 127)
+					{
+						break;
+					}
+					num++;
+				}
+				array[0] = '0';
+				array3[0] = 0;
+				if (flag)
+				{
+					SendDData(array3, 1, 0);
+					if (LikeOperator.LikeString(TagString, "+", CompareMethod.Binary))
+					{
+						flag2 = true;
+					}
+				}
+				result = flag2;
+			}
+			return result;
+		}
+
+		private bool Firmware_StartUpload_alt()
+		{
+			bool result = default(bool);
+			checked
+			{
+				char[] array = new char[15 + 1];
+				byte[] array2 = new byte[1 + 1];
+				bool flag = false;
+				bool flag2 = false;
+				isSession = true;
+				InfoAdd("StartUpload");
+				PBar1.Maximum = PBarCount;
+				PBar1.Value = 0;
+				StartTime = DateTime.Now;
+				lbCount.Visible = true;
+				lbCount.Text = Conversions.ToString(PBar1.Value) + " - " + Conversions.ToString(PBar1.Maximum);
+				lbCount.Refresh();
+				int num = 0;
+				while (true)
+				{
+					if (touched[num])
+					{
+						Application.DoEvents();
+						int value = PBar1.Value;
+						ProgressBar pBar = PBar1;
+						pBar.Value = 1 + value;
+						PBar1.Refresh();
+						lbCount.Text = Conversions.ToString(PBar1.Value) + " - " + Conversions.ToString(PBar1.Maximum);
+						lbCount.Refresh();
+						if (Firmware == 1)
+						{
+							int num2 = 0;
+							while (num2 < 512)
+							{
+								Application.DoEvents();
+								bool flag3 = false;
+								int num3 = 0;
+								while (true)
+								{
+									if (data[num, num2 + num3] != Strings.ChrW(Strings.Asc(Conversions.ToString(255))))
+									{
+										flag3 = true;
+									}
+									array[num3] = data[num, num2 + num3];
+									if (num3 == 15)
+									{
+										break;
+									}
+									num3++;
+								}
+								if (flag3)
+								{
+									if (!Firmware_Packed(15, num * 512 + num2, 16, array))
+									{
+										InfoAdd("Error: Firmware_Packed");
+										flag2 = false;
+										isSession = false;
+										return false;
+									}
+									flag = true;
+									System.Threading.Thread.Sleep(10);
+								}
+								num2 += 16;
+							}
+						}
+					}
+					if (IsClosing)
+					{
+						return false;
+					}
+					if (num == 127)
+					{
+						break;
+					}
+					num++;
+				}
+				array[0] = '0';
+				array2[0] = 0;
+				if (flag)
+				{
+					SendDData(array2, 1, 0);
+					if (LikeOperator.LikeString(TagString, "+", CompareMethod.Binary))
+					{
+						flag2 = true;
+					}
+				}
+				result = flag2;
+			}
+			return result;
+		}
+
+		public bool SendDString(byte[] RData, int len, int adr)
+		{
+			bool flag = false;
+			ClearComData();
+			ClearComBuffer();
+			SendDData(RData, len, adr);
+			DelayTimer.Enabled = true;
+			while (DelayTimer.Enabled)
+			{
+				Application.DoEvents();
+			}
+			flag = Operators.CompareString(TagString, "", false) != 0;
+			if (!flag)
+			{
+				InfoAdd("no rx");
+			}
+			return flag;
+		}
+
+		private void SendDData(byte[] RData, int len, int adr)
+		{
+			InfoAdd("Next:" + adr);
+			checked
+			{
+				int num = len;
+				int num2 = 0;
+				while (true)
+				{
+					if (num2 > num)
+					{
+						break;
+					}
+					SerialPort1.Write(RData, num2, 1);
+					num2++;
+				}
+			}
+		}
+
+		public bool SendFString(char[] RData, int len)
+		{
+			bool flag = false;
+			ClearComData();
+			ClearComBuffer();
+			SendFData(RData, len);
+			DelayTimer.Enabled = true;
+			while (DelayTimer.Enabled)
+			{
+				Application.DoEvents();
+			}
+			flag = Operators.CompareString(TagString, "", false) != 0;
+			if (!flag)
+			{
+				InfoAdd("no rx");
+				if (IsBoot)
+				{
+					InfoAdd("");
+					InfoAdd("INFORMATION");
+					InfoAdd("Firmwareupload failed!");
+					InfoAdd("Perform the following procedure:");
+					InfoAdd("Placed the MC9090 into the craddle");
+					InfoAdd("and remove it after minimum 5 seconds");
+					InfoAdd("At the first, please Check the Power ON");
+					IsBoot = false;
+				}
+			}
+			return flag;
+		}
+
+		private void SendFData(char[] RData, int len)
+		{
+			string text = "";
+			checked
+			{
+				int num = len;
+				int num2 = 0;
+				while (true)
+				{
+					if (num2 > num)
+					{
+						break;
+					}
+					text += Conversions.ToString(RData[num2]);
+					SerialPort1.Write(RData, num2, 1);
+					num2++;
+				}
+				InfoAdd("tx:" + text);
+			}
+		}
+
+		private bool Firmware_Packed(int cmd, int adr, int len, char[] pData)
+		{
+			char[] array = new char[516];
+			byte[] array2 = new byte[516];
+			byte b = 0;
+			int num = 0;
+			int num2 = 0;
+			checked
+			{
+				int num3 = len + 3;
+				for (int i = num2; i <= num3; i++)
+				{
+					array2[i] = 0;
+				}
+				array2[num] = (byte)cmd;
+				num++;
+				array2[num] = (byte)(adr & 0xFF);
+				num++;
+				array2[num] = (byte)((adr >> 8) & 0xFF);
+				num++;
+				int num4 = 0;
+				int num5 = len - 1;
+				for (int i = num4; i <= num5; i++)
+				{
+					array2[num] = (byte)Strings.Asc(pData[i]);
+					num++;
+				}
+				b = 0;
+				int num6 = 0;
+				int num7 = len + 2;
+				for (int i = num6; i <= num7; i++)
+				{
+					b = (byte)(b ^ array2[i]);
+				}
+				array2[len + 3] = b;
+				array = TIDMy.ByteToASCII(array2).ToCharArray();
+				if (SerialPort1.IsOpen)
+				{
+					SendDString(array2, len + 3, adr);
+				}
+				return Strings.InStr(TagString, "+") != 0;
+			}
+		}
+
+		private bool Firmware_Packed_alt(int cmd, int adr, int len, char[] pData)
+		{
+			char[] array = new char[19 + 1];
+			byte[] array2 = new byte[19 + 1];
+			byte b = 0;
+			int num = 0;
+			checked
+			{
+				int num2 = 0;
+				do
+				{
+					array2[num2] = 0;
+					num2++;
+				}
+				while (num2 != 20);
+				array2[num] = (byte)cmd;
+				num++;
+				array2[num] = (byte)(adr & 0xFF);
+				num++;
+				array2[num] = (byte)((adr >> 8) & 0xFF);
+				num++;
+				int num3 = 0;
+				int num4 = len - 1;
+				int num5;
+				for (num5 = num3; num5 <= num4; num5++)
+				{
+					array2[num] = (byte)Strings.Asc(pData[num5]);
+					num++;
+				}
+				b = 0;
+				num5 = 0;
+				do
+				{
+					b = (byte)(b ^ array2[num5]);
+					num5++;
+				}
+				while (num5 != 19);
+				array2[19] = b;
+				array = TIDMy.ByteToASCII(array2).ToCharArray();
+				if (SerialPort1.IsOpen)
+				{
+					SendDString(array2, 19, adr);
+				}
+				return Strings.InStr(TagString, "+") != 0;
+			}
+		}
+
+		private bool Firmware_Open(string frmFile)
+		{
+			checked
+			{
+				int num = 0;
+				char[] array = new char[4096];
+				bool result = true;
+				ListBox1.Items.Clear();
+				PBarCount = 0;
+				int lowerBound = touched.GetLowerBound(0);
+				int upperBound = touched.GetUpperBound(0);
+				for (int i = lowerBound; i <= upperBound; i++)
+				{
+					touched[i] = false;
+				}
+				int lowerBound2 = data.GetLowerBound(0);
+				int upperBound2 = data.GetUpperBound(0);
+				int num2 = lowerBound2;
+				while (num2 <= upperBound2)
+				{
+					int lowerBound3 = data.GetLowerBound(1);
+					int upperBound3 = data.GetUpperBound(1);
+					int num3 = lowerBound3;
+					while (num3 <= upperBound3)
+					{
+						data[num2, num3] = ' ';
+						num3++;
+					}
+					num2++;
+				}
+				FileStream fileStream = new FileStream(frmFile, FileMode.Open, FileAccess.Read, FileShare.Read);
+				StreamReader streamReader = new StreamReader(fileStream);
+				int lineCount = 0;
+				while (streamReader.Peek() > -1)
+				{
+					array = streamReader.ReadLine().ToCharArray();
+					lineCount++;
+					InfoAdd(lineCount + " - " + new string(array));
+					if (Operators.CompareString(Conversions.ToString(array[0]), "@", false) != 0)
+					{
+						continue;
+					}
+					if (Operators.CompareString(Conversions.ToString(array[5]), ":", false) != 0)
+					{
+						InfoAdd(": missing");
+						streamReader.Close();
+						fileStream.Close();
+						return false;
+					}
+					num = Convert.ToInt32(Conversions.ToString(array[1]) + Conversions.ToString(array[2]) + Conversions.ToString(array[3]) + Conversions.ToString(array[4]), 16);
+					num = (int)Math.Round((double)num / 512.0);
+					if (num < 0 || num >= touched.Length)
+					{
+						InfoAdd("bad address");
+						streamReader.Close();
+						fileStream.Close();
+						return false;
+					}
+					if (touched[num])
+					{
+						InfoAdd("same page more than one time");
+						streamReader.Close();
+						fileStream.Close();
+						return false;
+					}
+					touched[num] = true;
+					PBarCount = PBarCount + 1;
+					string text = "";
+					char[] array2 = new char[3];
+					array2[0] = '0';
+					array2[1] = '0';
+					array2[2] = '0';
+					int num8 = 0;
+					do
+					{
+						array2[0] = array[6 + 2 * num8];
+						array2[1] = array[7 + 2 * num8];
+						array2[2] = ' ';
+						int num5 = Convert.ToInt32(Strings.Trim(new string(array2)), 16);
+						data[num, num8] = Strings.Chr(num5);
+						text = text + " " + num5;
+						num8++;
+					}
+					while (num8 != 512);
+				}
+				streamReader.Close();
+				fileStream.Close();
+				return result;
+			}
+		}
+
+		public string GetTimeResult(DateTime t1, DateTime t2)
+		{
+			string result = "";
+			long num = checked(t2.ToFileTime() - t1.ToFileTime());
+			long num2 = Convert.ToInt64(num / 10000000.0);
+			InfoAdd("Totaltime Sec.:" + num2);
+			return result;
+		}
+
+		private void MenuItem3_Click(object sender, EventArgs e)
+		{
+		}
+
+		private void InitTimer_Tick(object sender, EventArgs e)
+		{
+			InitTimer.Enabled = false;
+			if (OpenCOMPort(true))
+			{
+				cbCheckRFID.Checked = true;
+				Delay(500);
+				cbCheckRFID_Click(null, null);
+			}
+		}
+
+		private void MenuItem4_Click(object sender, EventArgs e)
+		{
+			Interaction.MsgBox(Text + "\r\n04.08.2011", MsgBoxStyle.Information);
+		}
+
+		private void RTSItem_Click(object sender, EventArgs e)
+		{
+			RTSItem.Checked = !RTSItem.Checked;
+			if (RTSItem.Checked)
+			{
+				SerialPort1.RtsEnable = true;
+				InfoAdd("RTS On");
+			}
+			else
+			{
+				SerialPort1.RtsEnable = false;
+				InfoAdd("RTS OFF");
+			}
+			PinText = "RTSClick";
+			Pinchange();
+		}
+
+		private void DTRItem_Click(object sender, EventArgs e)
+		{
+			DTRItem.Checked = !DTRItem.Checked;
+			if (DTRItem.Checked)
+			{
+				SerialPort1.DtrEnable = true;
+				InfoAdd("DTR On");
+			}
+			else
+			{
+				SerialPort1.DtrEnable = false;
+				InfoAdd("DTR OFF");
+			}
+			PinText = "DTRClick";
+			Pinchange();
+		}
+
+		private void btTagInfo_Click(object sender, EventArgs e)
+		{
+			if (Operators.CompareString(Strings.Trim(lbFirmware.Text), "", false) != 0)
+			{
+				frmTagInfo frmTagInfo = new frmTagInfo();
+				frmTagInfo.SetItemsToListView(lbFirmware.Text);
+				frmTagInfo.lbFirmware.Text = lbFirmware.Text;
+				frmTagInfo.ShowDialog();
+				frmTagInfo?.Dispose();
+			}
+		}
+
+		public void Delay(int zeit)
+		{
+			int tickCount = Environment.TickCount;
+			while (checked(Environment.TickCount - tickCount) < zeit)
+			{
+				Application.DoEvents();
+			}
+		}
+
+		private void PowerON()
+		{
+			InfoAdd("Send Command Power ON");
+			if (SerialPort1.IsOpen)
+			{
+				SendFString("@btrw\r".ToCharArray(), 5);
+			}
+		}
+
+		private void PowerOFF()
+		{
+			InfoAdd("Send Command Power OFF");
+			if (SerialPort1.IsOpen)
+			{
+				SendFString("@soff\r".ToCharArray(), 5);
+			}
+		}
+
+		private void cbCheckRFID_Click(object sender, EventArgs e)
+		{
+			if (cbCheckRFID.Checked)
+			{
+				PowerON();
+				Delay(500);
+				btSend_Click(null, null);
+			}
+			else
+			{
+				PowerOFF();
+			}
+		}
+
+		private void cbCheckRFID_CheckStateChanged(object sender, EventArgs e)
+		{
+		}
+
+		private delegate void DSub1();
+
+		private delegate void DSub2();
+
+		private delegate void DSub3();
+	}
+}
