@@ -3,7 +3,9 @@
  * named by RFID_STUBS, one value a line:
  *     reg HKLM\<key path> <value name> sz <text>
  *     reg HKLM\<key path> <value name> dword <number>
- * (roots: HKCR, HKCU, HKLM, HKU). Other lines belong to the other stand-ins. */
+ * (roots: HKCR, HKCU, HKLM, HKU). Other lines belong to the other stand-ins.
+ * The sound and keyboard calls print what the handheld would do (the beep, the wave file played, each key
+ * typed), so a run shows it. */
 #include <stdio.h>
 #include <stdlib.h>
 #include <string.h>
@@ -92,4 +94,35 @@ int RegQueryValueEx(uint32_t handle, const char *name, uint32_t reserved, uint32
     }
     *size = n;
     return 0;
+}
+
+int MessageBeep(int type)
+{
+    printf("coredll: MessageBeep 0x%X\n", type);
+    fflush(stdout);
+    return 1;
+}
+
+/* Plays the wave file (CE paths use backslashes); FALSE when it can't be opened. */
+int PlaySound(const char *file, void *module, int flags)
+{
+    char path[1024];
+    FILE *f;
+    int i;
+    snprintf(path, sizeof path, "%s", file ? file : "");
+    for (i = 0; path[i]; i++) if (path[i] == '\\') path[i] = '/';
+    f = fopen(path, "rb");
+    printf("coredll: PlaySound %s%s\n", path, f ? "" : " (not found)");
+    fflush(stdout);
+    if (!f) return 0;
+    fclose(f);
+    return 1;
+}
+
+void keybd_event(uint8_t vk, uint8_t scan, int flags, int extra)
+{
+    if (flags & 2) return; /* KEYEVENTF_KEYUP */
+    if (vk == 0x0D) printf("coredll: key Enter\n");
+    else printf("coredll: key %c\n", vk);
+    fflush(stdout);
 }

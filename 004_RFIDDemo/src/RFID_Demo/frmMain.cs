@@ -9,6 +9,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using Microsoft.WindowsCE.Forms;
 using Symbol.ResourceCoordination;
+using ALRALIO;
 
 namespace RFID_Demo
 {
@@ -156,6 +157,10 @@ namespace RFID_Demo
                 MyBTLF.WriteTimeOut = TempInd;
                 Ini.Settings.SetValue("WriteTimeOut", MyBTLF.WriteTimeOut);
             }
+            else
+            {
+                MyBTLF.WriteTimeOut = TempInd;
+            }
 
             RFIDSelretec.MifareKey = Ini.Settings.GetString("MifareKey");
             if (String.IsNullOrEmpty(RFIDSelretec.MifareKey))
@@ -216,7 +221,7 @@ namespace RFID_Demo
             Ini.Settings.SetValue("Sound", SoundItem.Checked);
             Ini.Settings.SetValue("WriteTimeOut", MyBTLF.WriteTimeOut);
             Ini.Settings.SetValue("ReadTimeOut", MyBTLF.ReadTimeOut);
-            Ini.Settings.SetValue("RW_Repeat", RFIDSelretec.RW_TimeInterval);
+            Ini.Settings.SetValue("RW_TimeInterval", RFIDSelretec.RW_TimeInterval);
         }
         #endregion
         #region Database
@@ -444,7 +449,7 @@ namespace RFID_Demo
         /// </summary>
         private void frmMain_Load(object sender, EventArgs e)
         {
-            Root = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase);
+            Root = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
 
             ReadIni();
 
@@ -1372,8 +1377,8 @@ namespace RFID_Demo
         }
 
         /// <summary>
-        /// GetISOMode returns -1 on error, 0 for host and 1 for scan. Any other value shows an
-        /// empty message.
+        /// GetISOMode returns the reader's status; on success ISOMode holds 0 for host and 1 for
+        /// scan. An error, or any other mode, shows "Error" or an empty message.
         /// </summary>
         private void CheckModeItem_Click(object sender, EventArgs e)
         {
@@ -1381,7 +1386,7 @@ namespace RFID_Demo
             string INFO = string.Empty;
             RFIDSelretec.CheckReaderCTS();
             Delay(100);
-            Ret = RFIDSelretec.GetISOMode();
+            Ret = RFIDSelretec.GetISOMode() == 0 ? RFIDSelretec.ISOMode : -1;
             if(Ret == -1)
             {
                 INFO = "Error";
