@@ -1,5 +1,4 @@
 using System;
-using LORNEBEX.ISCReader;
 
 namespace LORNEBEX.TagHandler
 {

@@ -10,13 +10,13 @@ namespace LORNEBEX.TagHandler
         /// Passes this family's handler type to the base; the internal constructor lets derived
         /// handlers pass their own type.
         /// </summary>
-        public FedmIscTagHandler_ISO15693_NXP_ICODE_SLI_S(LORNEBEX.ID.FedmIscReader iscReader, FedmIsoTableItem tabItem)
+        public FedmIscTagHandler_ISO15693_NXP_ICODE_SLI_S(FedmIscReader iscReader, FedmIsoTableItem tabItem)
             : base(iscReader, 0xe0040006u, tabItem)
         {
             tagName = "ISO 15693 : NXP I-Code SLI-S";
         }
 
-        internal FedmIscTagHandler_ISO15693_NXP_ICODE_SLI_S(LORNEBEX.ID.FedmIscReader iscReader, uint tagHandlerType, FedmIsoTableItem tabItem)
+        internal FedmIscTagHandler_ISO15693_NXP_ICODE_SLI_S(FedmIscReader iscReader, uint tagHandlerType, FedmIsoTableItem tabItem)
             : base(iscReader, tagHandlerType, tabItem)
         {
             tagName = "ISO 15693 : NXP I-Code SLI-S";

@@ -1,0 +1,10 @@
+namespace LORNEBEX.TagHandler
+{
+    public class FedmIscTagHandler_ISO14443_Innovatron : FedmIscTagHandler_ISO14443
+    {
+        public FedmIscTagHandler_ISO14443_Innovatron(FedmIscReader iscReader, FedmIsoTableItem tabItem)
+            : base(iscReader, TYPE_ISO14443_INNOVATRON, tabItem)
+        {
+        }
+    }
+}

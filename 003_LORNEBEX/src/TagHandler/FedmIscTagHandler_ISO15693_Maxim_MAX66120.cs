@@ -1,0 +1,10 @@
+namespace LORNEBEX.TagHandler
+{
+    public class FedmIscTagHandler_ISO15693_Maxim_MAX66120 : FedmIscTagHandler_ISO15693_Maxim
+    {
+        public FedmIscTagHandler_ISO15693_Maxim_MAX66120(FedmIscReader iscReader, FedmIsoTableItem tabItem)
+            : base(iscReader, TYPE_ISO15693_MAXIM_MAX66120, tabItem)
+        {
+        }
+    }
+}
