@@ -253,7 +253,7 @@ namespace LORNEBEX
                 return isAntNr;
             else if (dataID.Equals("DATA_INPUT"))
                 return isInput;
-            else if (dataID.Equals("DATA_MAC_ADDR"))
+            else if (dataID.Equals("DATA_MAC_ADR"))
                 return isMacAddr;
             else if (dataID.Equals("DATA_ANT_RSSI"))
                 return isRSSI;
@@ -850,8 +850,6 @@ namespace LORNEBEX
          */
         public override int GetData(String dataID, out String data)
         {
-            // Only "DATA_BLOCKSIZE" (without an underscore) reaches DATA_BLOCK_SIZE here. The
-            // other overloads use "DATA_BLOCK_SIZE".
             if (dataID.Equals("DATA_SNR"))
                 return GetData(FedmIscCoreConstants.DATA_SNR, out data);
             else if (dataID.Equals("DATA_EPC_CL1_GEN2_PC"))
@@ -876,7 +874,7 @@ namespace LORNEBEX
                 return GetData(FedmIscCoreConstants.DATA_DBN, out data);
             else if (dataID.Equals("DATA_ANT_NR"))
                 return GetData(FedmIscCoreConstants.DATA_ANT_NR, out data);
-            else if (dataID.Equals("DATA_BLOCKSIZE"))
+            else if (dataID.Equals("DATA_BLOCK_SIZE"))
                 return GetData(FedmIscCoreConstants.DATA_BLOCK_SIZE, out data);
             else if (dataID.Equals("DATA_INPUT"))
                 return GetData(FedmIscCoreConstants.DATA_INPUT, out data);
@@ -1422,19 +1420,19 @@ namespace LORNEBEX
            switch (epcType)
             {
                 case 0:
-                    return ((uid[7 ] & 0x0F) |
-                        (uid[8] << 24) |
+                    return (((long)(uid[7 ] & 0x0F) << 32) |
+                        ((long)uid[8] << 24) |
                         (uid[9] << 16) |
                         (uid[10] << 8) |
-                        (uid[ 1 ])
+                        (uid[ 11 ])
                         );
                 case 1:
                     return (uid[5] << 16) |
                         (uid[6] << 8) |
                         (uid[7]);
                 case 2:
-                    return (uid[3] & 0x3) |
-                        (uid[4] << 24) |
+                    return ((long)(uid[3] & 0x3) << 32) |
+                        ((long)uid[4] << 24) |
                         (uid[5] << 16) |
                         (uid[6] << 8) |
                         (uid[7]);

@@ -460,6 +460,7 @@ namespace LORNEBEX
 
         public void SetLastError(Int32 error)
         {
+            FedmIscReaderModule_SetLastError(m_iModuleHnd, error);
         }
         
         public Int32 GetLastStatus()
@@ -938,7 +939,7 @@ namespace LORNEBEX
             iRet = FETCL_GetResponseData(iApduHnd, ref ucApduData[0], iRspApduLen);
             if (iRet < 0)
             {
-                iError = iRet;
+                m_FedmTclApduResponseDelegate(iRet, null);
                 return;
             }
             if (iRet > 0)
@@ -1520,8 +1521,7 @@ namespace LORNEBEX
                 case 0x04001005:
                 case 0x04001006:
                     // Only a negative result from reading the block size stops the write. A
-                    // positive non-OK code continues, and that code is what gets returned at the
-                    // end.
+                    // positive non-OK code continues; the write's own result is returned.
                     error = GetTableData(idx, tableID, 0x04000004, out length);
                     if (error < 0)
                     {
@@ -1549,9 +1549,7 @@ namespace LORNEBEX
             {
                 ucData[i] = data[i];
             }
-            // The return value of this native write is not used. The method returns the error left
-            // over from the length lookup.
-            FedmIscReaderModule_SetUCharTableData_II(m_iModuleHnd, idx, tableID, (Int32)dataID, blockNr, ref ucData[0], (Int32)length);
+            error = FedmIscReaderModule_SetUCharTableData_II(m_iModuleHnd, idx, tableID, (Int32)dataID, blockNr, ref ucData[0], (Int32)length);
 
             return error;
         }

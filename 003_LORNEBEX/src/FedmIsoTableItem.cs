@@ -1367,7 +1367,7 @@ namespace LORNEBEX
             else if (dataID.Equals("DATA_EPC_CL1_GEN2_PC"))
                 return GetData(0x08000018L, out data);
 
-            return (int)FedmError.FEDM_ERROR_NO_ERROR;
+            return -118;
         }
 
         /// <summary>
@@ -3294,7 +3294,7 @@ namespace LORNEBEX
 			{
 				case 0x00:
 				{
-					return ((uid[7] & 0x0F) | (uid[8] << 24) | (uid[9] << 16) | (uid[10] << 8) | (uid[1]));
+					return (((long)(uid[7] & 0x0F) << 32) | ((long)uid[8] << 24) | (uid[9] << 16) | (uid[10] << 8) | (uid[11]));
 				}
 				case 0x01:
 				{
@@ -3304,7 +3304,7 @@ namespace LORNEBEX
 				}
 				case 0x02:
 				{
-					return ((uid[3] & 0x03) | (uid[4] << 24) | (uid[5] << 16) | (uid[6] << 8) | (uid[7]));
+					return (((long)(uid[3] & 0x03) << 32) | ((long)uid[4] << 24) | (uid[5] << 16) | (uid[6] << 8) | (uid[7]));
 				}
 				case 0x03:
 				{

@@ -1000,7 +1000,7 @@ namespace LORNEBEX.TagHandler
         /// <param name="iscReader">The instance of FedmIscReader</param>
         /// <param name="tabItem">The current instance of FedmIsoTableItem</param>
         public FedmIscTagHandler_ISO15693_Maxim(FedmIscReader iscReader, FedmIsoTableItem tabItem)
-            : base(iscReader, TYPE_ISO15693, tabItem)
+            : base(iscReader, TYPE_ISO15693_MAXIM, tabItem)
         {
             // Set after the base constructor has run Init, so for this class the fixed name stays
             // in place.

@@ -264,7 +264,7 @@ namespace LORNEBEX.TagHandler
 
             if (sDFName != null)
             {
-                sDFlen = sDFName.Length;
+                sDFlen = sDFName.Length / 2;
             }
 
             byte[] buffer = null;
@@ -303,7 +303,7 @@ namespace LORNEBEX.TagHandler
                 // The DF name is expected as hex digit pairs and is converted to bytes before
                 // being copied in.
                 GetByteArray(sDFName, ref sdfbuffer);
-                System.Array.Copy(sdfbuffer, 0, buffer, index, sDFName.Length);
+                System.Array.Copy(sdfbuffer, 0, buffer, index, sDFlen);
             }
 
             return parent.Apdu(buffer, out pucResponseData);

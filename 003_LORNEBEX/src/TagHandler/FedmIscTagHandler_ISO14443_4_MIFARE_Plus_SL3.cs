@@ -764,7 +764,7 @@ namespace LORNEBEX.TagHandler
                 ulAddr = BlockNo & 0x000000FF;
                 // Data is copied from the tag table only on success; on error ResponseData stays
                 // null.
-                iscReader.GetTableData((int)tabItem.tabIndex, 2, 0x04000002L, (int)ulAddr, (int)Ext, out ResponseData);
+                iscReader.GetTableData((int)tabItem.tabIndex, 2, 0x04000001L, (int)ulAddr, (int)Ext, out ResponseData);
                 m_ucErrorSource = 0;
                 m_uiErrorCode = 0;
             }

@@ -7,7 +7,7 @@ namespace LORNEBEX.TagHandler
     public class FedmIscTagHandler_ISO14443_4_Maxim_MAX66020 : FedmIscTagHandler_ISO14443_4_Maxim
     {
         public FedmIscTagHandler_ISO14443_4_Maxim_MAX66020(FedmIscReader iscReader, FedmIsoTableItem tabItem)
-            : base(iscReader, 61u, tabItem)
+            : base(iscReader, TYPE_ISO14443_4_MAXIM_MAX66020, tabItem)
         {
             tagName = "ISO 14443 Type B : Maxim MAX66020";
         }

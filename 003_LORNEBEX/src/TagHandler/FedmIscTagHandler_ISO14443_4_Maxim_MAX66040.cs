@@ -9,7 +9,7 @@ namespace LORNEBEX.TagHandler
         private byte[] ucChallenge;
 
         public FedmIscTagHandler_ISO14443_4_Maxim_MAX66040(FedmIscReader iscReader, FedmIsoTableItem tabItem)
-            : base(iscReader, 61, tabItem)
+            : base(iscReader, TYPE_ISO14443_4_MAXIM_MAX66040, tabItem)
         {
             this.tagName = "ISO 14443 Type B : Maxim MAX66040";
             //**************************************************

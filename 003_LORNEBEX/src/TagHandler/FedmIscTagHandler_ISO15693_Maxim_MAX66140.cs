@@ -29,7 +29,7 @@ namespace LORNEBEX.TagHandler
         /// </param>
         /// <exception cref="IOException">An communication error during command execution has occurred.</exception>
         public FedmIscTagHandler_ISO15693_Maxim_MAX66140(FedmIscReader iscReader, FedmIsoTableItem tabItem)
-            : base(iscReader, 0xE0000000, tabItem)
+            : base(iscReader, TYPE_ISO15693_MAXIM_MAX66140, tabItem)
         {
             tagName = "ISO 15693 : Maxim MAX66140";
 

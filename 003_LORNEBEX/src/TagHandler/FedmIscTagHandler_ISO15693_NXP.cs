@@ -14,7 +14,7 @@ namespace LORNEBEX.TagHandler
         /// one through the internal constructor.
         /// </summary>
         public FedmIscTagHandler_ISO15693_NXP(FedmIscReader iscReader, FedmIsoTableItem tabItem)
-            : base(iscReader, 0xE0040200, tabItem)
+            : base(iscReader, TYPE_ISO15693_NXP, tabItem)
         {
             this.tagName = "ISO 15693 : NXP";
         }

@@ -20,7 +20,7 @@ namespace LORNEBEX.TagHandler
         /// constructor.
         /// </summary>
         public FedmIscTagHandler_ISO15693_NXP_ICODE_SLI(FedmIscReader iscReader, FedmIsoTableItem tabItem)
-            : base(iscReader, 0xE0040201, tabItem)
+            : base(iscReader, TYPE_ISO15693_NXP_ICODE_SLI, tabItem)
         {
             this.tagName = "ISO 15693 : NXP I-Code SLI";
         }
