@@ -529,7 +529,7 @@ namespace RFID_Demo
                         frmLFDlg.IsFirst = false;
                         frmLFDlg.SetActiveButton();
                     }
-                    frmLFDlg.ShowDialog();
+                    ShowDialogCE(frmLFDlg);
                     if (frmLFDlg != null)
                     {
                         frmLFDlg.Dispose();
@@ -554,7 +554,7 @@ namespace RFID_Demo
                             frmHFDlg.lbReaderInfo.Refresh();
                         }
                     }
-                    frmHFDlg.ShowDialog();
+                    ShowDialogCE(frmHFDlg);
                     if (frmHFDlg != null)
                     {
                         frmHFDlg.Dispose();
@@ -586,7 +586,7 @@ namespace RFID_Demo
                         }
                     }
 
-                    frmUHFDlg.ShowDialog();
+                    ShowDialogCE(frmUHFDlg);
                     if (frmUHFDlg != null)
                     {
                         frmUHFDlg.Dispose();
@@ -1202,6 +1202,21 @@ namespace RFID_Demo
                     frmRFIDDataDlg.Dispose();
                     frmRFIDDataDlg = null;
                 }
+            }
+        }
+
+        /// <summary>
+        /// On the handheld a dialog hidden by its Auto (Hide) item stays open behind the tray icon;
+        /// on the desktop hiding ends ShowDialog. So the dialog is kept while the program is hidden,
+        /// and while the tray's Show has brought it back, until it is closed.
+        /// </summary>
+        private void ShowDialogCE(Form Dlg)
+        {
+            Dlg.ShowDialog();
+            while (!this.IsDisposed && !Dlg.IsDisposed && (!this.Visible || Dlg.Visible))
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
             }
         }
 
