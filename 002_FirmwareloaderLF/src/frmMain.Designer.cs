@@ -85,6 +85,8 @@ namespace FirmwareloaderLF
 			MyPinChange = Pinchange;
 			MyErrorChange = ErrorChange;
 			InitializeComponent();
+			// Mono raises no DataReceived for a serial port: there the port is polled for it
+			new Timer(components) { Interval = 20, Enabled = Type.GetType("Mono.Runtime") != null }.Tick += (s, e) => { if (SerialPort1.IsOpen && SerialPort1.BytesToRead > 0) SerialPort1_DataReceived(SerialPort1, null); };
 		}
 
 		public static void Main()
