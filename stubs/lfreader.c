@@ -31,7 +31,7 @@ static void quit(int sig)
 
 static void reply(const char *text)
 {
-	dprintf(m, "%s\r\n", text);
+	dprintf(m, "%s\r", text);
 	printf("tx %s\n", text);
 	fflush(stdout);
 }
