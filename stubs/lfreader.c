@@ -33,7 +33,6 @@ static void reply(const char *text)
 {
 	dprintf(m, "%s\r", text);
 	printf("tx %s\n", text);
-	fflush(stdout);
 }
 
 static int get(void)
@@ -100,8 +99,8 @@ int main(int argc, char **argv)
 	}
 	signal(SIGTERM, quit);
 	signal(SIGINT, quit);
+	setvbuf(stdout, NULL, _IOLBF, 0);
 	printf("COM1 -> %s, %s\n", ptsname(m), boot);
-	fflush(stdout);
 	char line[64];
 	int len = 0, on = 0, state = 0; /* 0 firmware, 1 boot, 2 upload asked, 3 code */
 	for (;;) {
