@@ -1,0 +1,159 @@
+/* Stand-in for feiscce.dll, the protocol library of the handheld's HF/UHF reader module (used by the demo's
+ * RFIDSelretec). Only the functions the code calls. A reader object talks to the reader attached at its
+ * port (the "PortHnd" parameter: a handle of the fecomce or feusbce stand-in); the reader itself, its
+ * configuration blocks and the transponders in its field are simulated in isoreader.h from the description
+ * file, read when the port is given. With no reader attached, commands time out (-1030 on COM, -1130 on USB).
+ * Data are binary (data format 0); the bus address is not checked. */
+#include "isoreader.h"
+
+#define READERS 8
+static struct { int hnd, port, attached; } rdrs[READERS];
+static int next_hnd = 1;
+
+static int find(int hnd)
+{
+    int i;
+    for (i = 0; i < READERS; i++) if (hnd > 0 && rdrs[i].hnd == hnd) return i;
+    return -1;
+}
+
+/* 0 when the reader answers, else the error code. */
+static int check(int hnd)
+{
+    int i = find(hnd);
+    if (i < 0) return -4020;                                    /* unknown reader handle */
+    if (!rdrs[i].port) return -4004;                            /* no port */
+    if (!rdrs[i].attached) return (rdrs[i].port & 0xFF) == ISO_USB ? -1130 : -1030;  /* timeout */
+    return 0;
+}
+
+static int set_port(int i, int port)
+{
+    char name[8];
+    if (port <= 0 || ((port & 0xFF) != ISO_USB && ((port & 0xFF) < 1 || (port & 0xFF) > 9))) return -4004;
+    rdrs[i].port = port;
+    rdrs[i].attached = iso_open(ISO_PORT_NAME(port, name));
+    return 0;
+}
+
+int FEISC_NewReader(int port)
+{
+    int i;
+    for (i = 0; i < READERS && rdrs[i].hnd; i++) ;
+    if (i == READERS) return -4000;                             /* no new reader object */
+    rdrs[i].hnd = next_hnd++;
+    rdrs[i].port = rdrs[i].attached = 0;
+    if (port) set_port(i, port);
+    return rdrs[i].hnd;
+}
+
+int FEISC_DeleteReader(int hnd)
+{
+    int i = find(hnd);
+    if (i < 0) return -4020;
+    rdrs[i].hnd = 0;
+    return 0;
+}
+
+/* PortHnd (a port handle), PowerOnTime and WaitAfterPowerOn (ms). */
+int FEISC_SetReaderPara(int hnd, const char *para, const char *value)
+{
+    int i = find(hnd);
+    if (i < 0) return -4020;
+    if (!strcmp(para, "PortHnd")) return set_port(i, atoi(value));
+    if (strcmp(para, "PowerOnTime") && strcmp(para, "WaitAfterPowerOn")) return -4050;   /* unknown parameter */
+    return atoi(value) < 0 ? -4051 : 0;
+}
+
+void FEISC_GetDLLVersion(char *version)
+{
+    strcpy(version, "01.00.00 feiscce stand-in");
+}
+
+int FEISC_GetErrorText(int code, char *text)
+{
+    static const struct { int code; const char *text; } texts[] = {
+        { -1030, "timeout: the reader does not answer" }, { -1130, "timeout: the reader does not answer" },
+        { -4000, "no new reader object" }, { -4004, "unknown port" }, { -4020, "unknown reader handle" },
+        { -4050, "unknown parameter" }, { -4051, "parameter out of range" } };
+    unsigned int i;
+    for (i = 0; i < sizeof texts / sizeof texts[0]; i++)
+        if (texts[i].code == code) { strcpy(text, texts[i].text); return 0; }
+    strcpy(text, "unknown error code");
+    return -4051;
+}
+
+int FEISC_0x63_CPUReset(int hnd, unsigned char bus)
+{
+    int r = check(hnd);
+    if (r) return r;
+    iso_rdr.rf = 1;
+    iso_rdr.selected = iso_rdr.auth_sector = -1;
+    return 0;
+}
+
+int FEISC_0x65_SoftVersion(int hnd, unsigned char bus, unsigned char *version, int format)
+{
+    int r = check(hnd);
+    if (!r) memcpy(version, iso_rdr.info, sizeof iso_rdr.info);
+    return r;
+}
+
+int FEISC_0x66_ReaderInfo(int hnd, unsigned char bus, unsigned char mode, unsigned char *info, int format)
+{
+    int r = check(hnd);
+    if (r) return r;
+    if (mode) return ISO_RANGE;
+    memcpy(info, iso_rdr.info, sizeof iso_rdr.info);
+    return 0;
+}
+
+int FEISC_0x69_RFReset(int hnd, unsigned char bus)
+{
+    int r = check(hnd);
+    if (!r) {
+        iso_rdr.rf = 1;
+        iso_rdr.selected = iso_rdr.auth_sector = -1;
+    }
+    return r;
+}
+
+int FEISC_0x6A_RFOnOff(int hnd, unsigned char bus, unsigned char rf)
+{
+    int r = check(hnd);
+    if (!r) iso_rdr.rf = rf & 1;
+    return r;
+}
+
+int FEISC_0x80_ReadConfBlock(int hnd, unsigned char bus, unsigned char adr, unsigned char *block, int format)
+{
+    int r = check(hnd);
+    if (!r) memcpy(block, iso_rdr.cfg[adr], ISO_CFG);
+    return r;
+}
+
+int FEISC_0x81_WriteConfBlock(int hnd, unsigned char bus, unsigned char adr, const unsigned char *block, int format)
+{
+    int r = check(hnd);
+    if (!r) memcpy(iso_rdr.cfg[adr], block, ISO_CFG);
+    return r;
+}
+
+int FEISC_0x83_ResetConfBlock(int hnd, unsigned char bus, unsigned char adr)
+{
+    int r = check(hnd);
+    if (!r) memset(iso_rdr.cfg[adr], 0, ISO_CFG);
+    return r;
+}
+
+int FEISC_0xB0_ISOCmd(int hnd, unsigned char bus, const unsigned char *req, int reqlen, unsigned char *rsp, int *rsplen, int format)
+{
+    int r = check(hnd);
+    return r ? r : iso_cmd(req, reqlen, rsp, rsplen);
+}
+
+int FEISC_0xB2_ISOCmd(int hnd, unsigned char bus, const unsigned char *req, int reqlen, unsigned char *rsp, int *rsplen, int format)
+{
+    int r = check(hnd);
+    return r ? r : iso_cmd_14443(req, reqlen, rsp, rsplen);
+}
