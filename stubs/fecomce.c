@@ -1,12 +1,12 @@
 /* Stand-in for fecomce.dll, the serial-port library of the handheld's HF/UHF reader module (used by the
  * demo's RFIDSelretec). Only the functions the code calls. The ports COM1..COM9 open (each open gives its
- * own handle); a reader is attached to a port when an iso-reader line of the description file names it
- * (see isoreader.h), looked up when the port is opened. The CTS, DSR and DCD lines are ON while a reader
- * is attached, OFF otherwise; DTR and RTS are what was set. */
+ * own handle); a reader is attached to a port while an iso-reader line of the description file names it
+ * (see isoreader.h). The CTS, DSR and DCD lines are ON while a reader is attached, OFF otherwise; DTR and
+ * RTS are what was set. */
 #include "isoreader.h"
 
 #define PORTS 16
-static struct port { int hnd, attached, dtr, rts; char para[4][16]; } ports[PORTS];
+static struct port { int hnd, dtr, rts; char para[4][16]; } ports[PORTS];
 static int next_seq = 1;
 static const char *paras[4] = { "Baud", "Frame", "Timeout", "CharTimeoutMpy" };
 
@@ -24,15 +24,12 @@ void FECOM_GetDLLVersion(char *version)
 
 int FECOM_OpenPort(const char *nr)
 {
-    char name[8];
     int n = atoi(nr), i;
     if (n < 1 || n > 9) return -1053; /* port number out of range */
     for (i = 0; i < PORTS && ports[i].hnd; i++) ;
     if (i == PORTS) return -1003;     /* no memory */
     memset(&ports[i], 0, sizeof ports[i]);
     ports[i].hnd = next_seq++ << 8 | n;
-    sprintf(name, "com%d", n);
-    ports[i].attached = iso_attached(name);
     return ports[i].hnd;
 }
 
@@ -65,6 +62,7 @@ int FECOM_DoPortCmd(int hnd, const char *cmd, char *value)
 {
     struct port *p = find(hnd);
     int *line = NULL, state;
+    char name[8];
     if (!p) return -1020;
     if (strlen(cmd) != 6) return -1050;
     if (!strcmp(cmd + 3, "DTR")) line = &p->dtr;
@@ -76,7 +74,8 @@ int FECOM_DoPortCmd(int hnd, const char *cmd, char *value)
     }
     if (strncmp(cmd, "Get", 3)) return -1050;
     if (line) state = *line;
-    else if (!strcmp(cmd + 3, "CTS") || !strcmp(cmd + 3, "DSR") || !strcmp(cmd + 3, "DCD")) state = p->attached;
+    else if (!strcmp(cmd + 3, "CTS") || !strcmp(cmd + 3, "DSR") || !strcmp(cmd + 3, "DCD"))
+        state = iso_attached(ISO_PORT_NAME(p->hnd, name));
     else return -1050;
     strcpy(value, state ? "ON" : "OFF");
     return 0;

@@ -2,12 +2,13 @@
  * RFIDSelretec). Only the functions the code calls. A reader object talks to the reader attached at its
  * port (the "PortHnd" parameter: a handle of the fecomce or feusbce stand-in); the reader itself, its
  * configuration blocks and the transponders in its field are simulated in isoreader.h from the description
- * file, read when the port is given. With no reader attached, commands time out (-1030 on COM, -1130 on USB).
+ * file, read when the port is given. Each command first looks in the file whether a reader is still attached
+ * at the port (so a reader can be pulled and put back): if not, it times out (-1030 on COM, -1130 on USB).
  * Data are binary (data format 0); the bus address is not checked. */
 #include "isoreader.h"
 
 #define READERS 8
-static struct { int hnd, port, attached; } rdrs[READERS];
+static struct { int hnd, port; } rdrs[READERS];
 static int next_hnd = 1;
 
 static int find(int hnd)
@@ -21,9 +22,11 @@ static int find(int hnd)
 static int check(int hnd)
 {
     int i = find(hnd);
+    char name[8];
     if (i < 0) return -4020;                                    /* unknown reader handle */
     if (!rdrs[i].port) return -4004;                            /* no port */
-    if (!rdrs[i].attached) return (rdrs[i].port & 0xFF) == ISO_USB ? -1130 : -1030;  /* timeout */
+    if (!iso_attached(ISO_PORT_NAME(rdrs[i].port, name)))
+        return (rdrs[i].port & 0xFF) == ISO_USB ? -1130 : -1030;  /* timeout */
     return 0;
 }
 
@@ -32,7 +35,7 @@ static int set_port(int i, int port)
     char name[8];
     if (port <= 0 || ((port & 0xFF) != ISO_USB && ((port & 0xFF) < 1 || (port & 0xFF) > 9))) return -4004;
     rdrs[i].port = port;
-    rdrs[i].attached = iso_open(ISO_PORT_NAME(port, name));
+    iso_open(ISO_PORT_NAME(port, name));
     return 0;
 }
 
@@ -42,7 +45,7 @@ int FEISC_NewReader(int port)
     for (i = 0; i < READERS && rdrs[i].hnd; i++) ;
     if (i == READERS) return -4000;                             /* no new reader object */
     rdrs[i].hnd = next_hnd++;
-    rdrs[i].port = rdrs[i].attached = 0;
+    rdrs[i].port = 0;
     if (port) set_port(i, port);
     return rdrs[i].hnd;
 }

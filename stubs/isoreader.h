@@ -11,8 +11,9 @@
  *       reader EPC Class 1 Gen 2). Memory: blocks of block size bytes (EPC: the user bank in 2-byte words),
  *       filled from data (hex, may be split into several words), the rest 0. key = the Mifare key of every
  *       sector (sectors of 4 blocks).
- * The file is read when a port or reader is opened. The reader's configuration blocks and a transponder's
- * memory are kept for the rest of the run while the line describing them stays the same, so writes stay. */
+ * The reader and the transponders are read when the reader's port is given (iso_open); whether the reader
+ * is attached, at each command. The reader's configuration blocks and a transponder's memory are kept for
+ * the rest of the run while the line describing them stays the same, so writes stay. */
 #include <stdio.h>
 #include <stdlib.h>
 #include <string.h>
@@ -42,7 +43,7 @@ struct iso_tag {
 
 struct iso_reader {
     char line[256];
-    int attached, uhf, rf, selected, auth_sector;  /* selected: index of the selected tag or -1 */
+    int uhf, rf, selected, auth_sector;  /* selected: index of the selected tag or -1 */
     unsigned char info[7];              /* software revision (3), hardware type, reader type, transponder types (2) */
     unsigned char cfg[256][ISO_CFG];
 };
@@ -120,8 +121,7 @@ ISO_FN int iso_open(const char *port)
     static struct iso_tag fresh[ISO_TAGS];
     char line[1024] = "", *save, *t;
     unsigned int v;
-    int n, i, j;
-    iso_rdr.attached = iso_scan(port, line, fresh, &n);
+    int n, i, j, found = iso_scan(port, line, fresh, &n);
     for (i = 0; i < n; i++)
         for (j = 0; j < iso_ntags; j++)
             if (!strcmp(fresh[i].line, iso_tags[j].line)) { fresh[i] = iso_tags[j]; break; }
@@ -142,7 +142,7 @@ ISO_FN int iso_open(const char *port)
     }
     iso_rdr.rf = 1;
     iso_rdr.selected = iso_rdr.auth_sector = -1;
-    return iso_rdr.attached;
+    return found;
 }
 
 /* The transponders the reader's field reaches: HF readers see the HF kinds, UHF readers EPC. */

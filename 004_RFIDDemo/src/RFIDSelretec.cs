@@ -2441,13 +2441,12 @@ public class RFIDSelretec
             if (iRspLen > 0)
             {
                 TempData = GetByteBufferToHex(cRspData, iRspLen);
-                // UIDNr stays empty when the response is too short or the first byte is not 1.
-                // Callers then fail their own length checks: 16 for HF blocks, 24 for the UHF
-                // variants.
+                // UIDNr stays empty when the response is too short or the first byte is not 1
+                // (several transponders answered); the read then fails.
                 UIDNr = CheckTAGData(TempData);
             }
         }
-        Result = (R_Result == 0);
+        Result = (R_Result == 0) & UIDNr != "";
         return Result;
     }
     //--------------------------------------------------

@@ -609,7 +609,7 @@ namespace RFID_Demo
 							InfoAdd("SetKey Mifare");
 							fc.RFIDSelretec.SetKeyMifare (Convert.ToByte(NumBlock.Value));
 							InfoAdd("Read Mifare");
-							if (fc.RFIDSelretec.WriteMifare(Convert.ToByte(NumBlock.Value), 1, fc.RFIDSelretec.ASCIIToHex(this.txtData.Text), 0))					// Write 1 Blocks with 16 Byte User Data
+							if (fc.RFIDSelretec.WriteMifare(Convert.ToByte(NumBlock.Value), 1, this.txtData.Text, 0))					// Write 1 Blocks with 16 Byte User Data
 							{
 								InfoAdd("Write = OK");
 							}

@@ -281,11 +281,11 @@ namespace RFID_Demo
 				{
 					strBlockData += " ";
 				}
-				if (strBlockData.Length == 16)
+				if (strBlockData.Length <= 16)
 				{
 					fc.RFIDSelretec.SelectMifare();
 					fc.RFIDSelretec.SetKeyMifare(2);
-					function_return_value = fc.RFIDSelretec.WriteMifare(2, 1, fc.RFIDSelretec.ASCIIToHex(strBlockData), 0);
+					function_return_value = fc.RFIDSelretec.WriteMifare(2, 1, strBlockData, 0);
 				}
 
 			}
