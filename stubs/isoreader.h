@@ -14,6 +14,7 @@
  * The reader and the transponders are read when the reader's port is given (iso_open); whether the reader
  * is attached, at each command. The reader's configuration blocks and a transponder's memory are kept for
  * the rest of the run while the line describing them stays the same, so writes stay. */
+#include <ctype.h>
 #include <stdio.h>
 #include <stdlib.h>
 #include <string.h>
@@ -42,7 +43,7 @@ struct iso_tag {
 };
 
 struct iso_reader {
-    char line[256];
+    char line[1024];
     int uhf, rf, selected, auth_sector;  /* selected: index of the selected tag or -1 */
     unsigned char info[7];              /* software revision (3), hardware type, reader type, transponder types (2) */
     unsigned char cfg[256][ISO_CFG];
@@ -59,7 +60,7 @@ ISO_FN int iso_hex(const char *s, unsigned char *out, int max)
     unsigned int b;
     if (strlen(s) % 2) return -1;
     for (; *s; s += 2) {
-        if (n >= max || sscanf(s, "%2x", &b) != 1 || !strchr("0123456789abcdefABCDEF", s[1])) return -1;
+        if (n >= max || !isxdigit((unsigned char)s[0]) || !isxdigit((unsigned char)s[1]) || sscanf(s, "%2x", &b) != 1) return -1;
         out[n++] = (unsigned char)b;
     }
     return n;
