@@ -133,11 +133,11 @@ namespace Tests
             Ui.Click(dlg, "btGetVersion_Click");
             Assert.Contains("Software Revision:020300", Log(dlg));
             ReadWrite(dlg, 10);
-            Assert.Equal("TAG-0001", Ui.Field<TextBox>(dlg, "txtData").Text);
+            Assert.Equal("TAG-0001", dlg.txtData.Text);
             ReadWrite(dlg, 10, "HELLO-01");
             Assert.Equal("Write = OK", Log(dlg).Last());
             ReadWrite(dlg, 10);
-            Assert.Equal("HELLO-01", Ui.Field<TextBox>(dlg, "txtData").Text);
+            Assert.Equal("HELLO-01", dlg.txtData.Text);
             Demo.Exit(fc);
         }
 
@@ -172,11 +172,11 @@ namespace Tests
             Ui.OnDialog(key => { ((frmMifareKey)key).txtKey.Text = "ffffffffffff"; Ui.Press(key, "OK"); });
             Ui.Click(dlg, "MifareItem_Click");
             ReadWrite(dlg, 2);
-            Assert.Equal("MIFARE-DEMO-0001", Ui.Field<TextBox>(dlg, "txtData").Text);
+            Assert.Equal("MIFARE-DEMO-0001", dlg.txtData.Text);
             ReadWrite(dlg, 2, "WRITTEN-BY-TEST!");
             Assert.Equal("Write = OK", Log(dlg).Last());
             ReadWrite(dlg, 2);
-            Assert.Equal("WRITTEN-BY-TEST!", Ui.Field<TextBox>(dlg, "txtData").Text);
+            Assert.Equal("WRITTEN-BY-TEST!", dlg.txtData.Text);
             Demo.Exit(fc);
         }
 
@@ -190,11 +190,11 @@ namespace Tests
             Ui.Click(dlg, "btGetVersion_Click");
             Assert.Equal("Reader Type:50 / ID ISC.MU02", dlg.lbReaderInfo.Text);
             ReadWrite(dlg, 3);
-            Assert.Equal("EPC-0001", Ui.Field<TextBox>(dlg, "txtData").Text);
+            Assert.Equal("EPC-0001", dlg.txtData.Text);
             ReadWrite(dlg, 3, "UHFDAT-2");
             Assert.Equal("Write = OK", Log(dlg).Last());
             ReadWrite(dlg, 3);
-            Assert.Equal("UHFDAT-2", Ui.Field<TextBox>(dlg, "txtData").Text);
+            Assert.Equal("UHFDAT-2", dlg.txtData.Text);
             Demo.Exit(fc);
         }
 
