@@ -148,6 +148,18 @@ namespace Tests
         }
 
         [Fact]
+        public void ReaderShuttingDownClosesTheDialogsAndTheProgram()
+        {
+            frmMain fc = Demo.Start(Port, PortName, Reader, Hitag);
+            frmLF dlg = OpenLf(fc, 1);
+            fc.MyBTLF.ShutDownActive = true;
+            Ui.OnDialog(d => Ui.Press(d, "Yes"));
+            fc.MyBTLF.Active = false;
+            Assert.True(dlg.IsDisposed);
+            Assert.True(fc.IsDisposed);
+        }
+
+        [Fact]
         public void ReadWriteDataStoresTheTagInTheDatabaseAndUpdatesIt()
         {
             frmMain fc = Demo.Start(Port, PortName, Reader, Hitag);
@@ -222,9 +234,9 @@ namespace Tests
         {
             frmMain fc = Demo.Start(Port, PortName, Reader);
             string info = null;
-            Ui.OnDialog(d => { info = d.Text; Ui.Press(d, "OK"); });
+            Ui.OnDialog(d => { info = Ui.Field<string>(d, "msgbox_text"); Ui.Press(d, "OK"); });
             Ui.Click(fc, "InfoItem_Click");
-            Assert.NotNull(info);
+            Assert.EndsWith("12.06.2014 (Brazil)", info);
             Assert.True(Ui.Field<MenuItem>(fc, "SoundItem").Checked);
             Ui.Click(fc, "SoundItem_Click");
             Assert.False(Ui.Field<MenuItem>(fc, "SoundItem").Checked);
