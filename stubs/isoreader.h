@@ -11,6 +11,9 @@
  *       reader EPC Class 1 Gen 2). Memory: blocks of block size bytes (EPC: the user bank in 2-byte words),
  *       filled from data (hex, may be split into several words), the rest 0. key = the Mifare key of every
  *       sector (sectors of 4 blocks).
+ *       More words: ats=<hex> an ISO 14443-4 (T=CL) transponder with this ATS (TL first) that answers APDUs;
+ *       tid=<hex> the TID bank, pwd=<16 hex> the reserved bank (kill and access password) of an EPC
+ *       transponder; locked=<n>,... blocks locked from the start.
  * The reader and the transponders are read when the reader's port is given (iso_open); whether the reader
  * is attached, at each command. The reader's configuration blocks and a transponder's memory are kept for
  * the rest of the run while the line describing them stays the same, so writes stay. */
@@ -40,6 +43,8 @@ struct iso_tag {
     int uidlen, blocks, bsize;
     unsigned char key[6];
     unsigned char mem[ISO_MEM];
+    unsigned char lock[256], afi, dsfid, afilock, dsfidlock, quiet, ats[32], tid[32], res[8];
+    int atslen, tidlen;
 };
 
 struct iso_reader {
@@ -99,6 +104,11 @@ ISO_FN int iso_scan(const char *port, char *rline, struct iso_tag *tags, int *nt
                 || g->blocks * g->bsize > ISO_MEM) continue;
             while ((t = strtok_r(NULL, " \t", &save))) {
                 if (!strncmp(t, "key=", 4)) iso_hex(t + 4, g->key, 6);
+                else if (!strncmp(t, "ats=", 4)) g->atslen = iso_hex(t + 4, g->ats, 32);
+                else if (!strncmp(t, "tid=", 4)) g->tidlen = iso_hex(t + 4, g->tid, 32);
+                else if (!strncmp(t, "pwd=", 4)) iso_hex(t + 4, g->res, 8);
+                else if (!strncmp(t, "locked=", 7))
+                    for (t += 6; t && (k = atoi(t + 1)) >= 0 && k < 256; t = strchr(t + 1, ',')) g->lock[k] = 1;
                 else if ((k = iso_hex(t, g->mem + off, g->blocks * g->bsize - off)) > 0) off += k;
             }
             (*ntags)++;
@@ -173,9 +183,9 @@ ISO_FN int iso_inventory(unsigned char *rsp, int *rsplen)
     rsp[0] = 0;
     for (i = 0; i < iso_ntags; i++) {
         struct iso_tag *g = &iso_tags[i];
-        if (!iso_in_field(i)) continue;
+        if (!iso_in_field(i) || g->quiet) continue;
         rsp[p++] = g->type;
-        if (g->type == 0x03) rsp[p++] = 0;
+        if (g->type == 0x03) rsp[p++] = g->dsfid;
         else {
             pc = g->type == 0x84 ? (g->uidlen / 2) << 11 : 0;
             rsp[p++] = 0; rsp[p++] = g->uidlen; rsp[p++] = pc >> 8; rsp[p++] = pc;
@@ -188,19 +198,43 @@ ISO_FN int iso_inventory(unsigned char *rsp, int *rsplen)
     return rsp[0] ? ISO_OK : ISO_NO_TAG;
 }
 
-/* ISO command (0xB0). req[0]: 0x01 inventory, 0x23 read / 0x24 write multiple blocks, 0x25 select.
- * req[1] mode: bits 0-2 = 0 non-addressed (the one tag in the field), 1 addressed (UID follows: 8 bytes, or
- * a length byte first with bit 4), 2 selected; bit 5 = bank byte and 2-byte address (else 1-byte address).
- * Then address, block count, and for writes the block size and the data. Read answer: count, block size,
- * then per block a security byte (0) and the data. */
+/* A bank of an EPC transponder as 2-byte words (0 reserved, 1 EPC: CRC, PC, EPC; 2 TID; 3 user); bank 1
+ * is built into buf. Returns the word count. */
+ISO_FN int iso_bank(struct iso_tag *g, int bank, unsigned char *buf, unsigned char **words)
+{
+    int pc = (g->uidlen / 2) << 11;
+    if (bank == 0) { *words = g->res; return 4; }
+    if (bank == 2) { *words = g->tid; return g->tidlen / 2; }
+    if (bank == 3) { *words = g->mem; return g->blocks * g->bsize / 2; }
+    buf[0] = buf[1] = 0; buf[2] = pc >> 8; buf[3] = pc;
+    memcpy(buf + 4, g->uid, g->uidlen);
+    *words = buf;
+    return 2 + g->uidlen / 2;
+}
+
+#define ISO_ERROR(code) (rsp[0] = (code), *rsplen = 1, 0x95)   /* the transponder's ISO error code */
+
+/* ISO command (0xB0). req[0]: 0x01 inventory, 0x02 stay quiet, 0x22 lock / 0x23 read / 0x24 write multiple
+ * blocks, 0x25 select, 0x26 reset to ready, 0x27/0x28 write/lock AFI, 0x29/0x2A write/lock DSFID, 0x2B system
+ * information, 0x2C block security status, 0xC0 halt (ISO 14443). req[1] mode: bits 0-2 = 0 non-addressed
+ * (the one tag in the field), 1 addressed (UID follows: 8 bytes, or a length byte first with bit 4), 2
+ * selected; bit 5 = bank byte (EPC bank in bits 0-1) and 2-byte address (else 1-byte address). Then
+ * address, block count (EPC: 0 = to the bank's end), and for writes the block size and the data; AFI and
+ * DSFID writes: the value. Read answer: count, block size, then per block a security byte (1 = locked)
+ * and the data. Select answers a 14443 tag's card information: format 1 (ATQA, SAK, ATS) for a T=CL tag,
+ * else 3 (ATQA, SAK). System information: info flags, UID (8), DSFID, AFI, blocks - 1, block size - 1,
+ * IC reference. A 15693 command to another kind gets ISO_TYPE; a write to a locked block or value the
+ * ISO error 0x12, locking a locked one 0x11. */
 ISO_FN int iso_cmd(const unsigned char *req, int reqlen, unsigned char *rsp, int *rsplen)
 {
-    int p = 2, mode, len = 8, t = -1, i, adr, n, bank = 3, k = 0;
+    int p = 2, mode, len = 8, t = -1, i, adr, n, bank = 3, k = 0, words, c;
+    unsigned char buf[64], *w;
     struct iso_tag *g;
     *rsplen = 0;
     if (reqlen < 2) return ISO_LENGTH;
-    if (req[0] == 0x01) return iso_inventory(rsp, rsplen);
-    if (req[0] < 0x23 || req[0] > 0x25) return ISO_UNKNOWN_CMD;
+    c = req[0];
+    if (c == 0x01) return iso_inventory(rsp, rsplen);
+    if (c != 0x02 && c != 0xC0 && (c < 0x22 || c > 0x2C)) return ISO_UNKNOWN_CMD;
     mode = req[1];
     if ((mode & 7) == 1) {
         if (mode & 0x10) len = req[p++];
@@ -208,34 +242,78 @@ ISO_FN int iso_cmd(const unsigned char *req, int reqlen, unsigned char *rsp, int
         t = iso_find(req + p, len);
         p += len;
     } else if ((mode & 7) == 2) t = iso_rdr.selected;
-    else for (i = 0, k = 0; i < iso_ntags; i++) if (iso_in_field(i) && k++ == 0) t = i;
+    else for (i = 0, k = 0; i < iso_ntags; i++) if (iso_in_field(i) && !iso_tags[i].quiet && k++ == 0) t = i;
     if ((mode & 7) == 0 && k > 1) return ISO_COLLISION;
     if (t < 0) return ISO_NO_TAG;
-    if (req[0] == 0x25) {
+    g = &iso_tags[t];
+    if (c == 0x25) {
         iso_rdr.selected = t;
         iso_rdr.auth_sector = -1;
+        if (g->type == 0x04) {
+            rsp[0] = g->atslen ? 1 : 3; rsp[1] = 0; rsp[2] = 0x44; rsp[3] = g->atslen ? 0x20 : 0x08;
+            memcpy(rsp + 4, g->ats, g->atslen);
+            *rsplen = 4 + g->atslen;
+        }
         return ISO_OK;
     }
-    g = &iso_tags[t];
-    if (mode & 0x20) { bank = req[p]; adr = req[p + 1] << 8 | req[p + 2]; p += 3; }
+    if (c == 0xC0) {
+        if (g->type != 0x04) return ISO_TYPE;
+        iso_rdr.selected = -1;
+        return ISO_OK;
+    }
+    if (g->type != 0x03 && c != 0x23 && c != 0x24) return ISO_TYPE;
+    switch (c) {
+    case 0x02: g->quiet = 1; return ISO_OK;
+    case 0x26: g->quiet = 0; return ISO_OK;
+    case 0x27: if (g->afilock) return ISO_ERROR(0x12); g->afi = req[p]; return ISO_OK;
+    case 0x28: if (g->afilock) return ISO_ERROR(0x11); g->afilock = 1; return ISO_OK;
+    case 0x29: if (g->dsfidlock) return ISO_ERROR(0x12); g->dsfid = req[p]; return ISO_OK;
+    case 0x2A: if (g->dsfidlock) return ISO_ERROR(0x11); g->dsfidlock = 1; return ISO_OK;
+    case 0x2B:
+        rsp[0] = 0x0F; memcpy(rsp + 1, g->uid, 8); rsp[9] = g->dsfid; rsp[10] = g->afi;
+        rsp[11] = g->blocks - 1; rsp[12] = g->bsize - 1; rsp[13] = 0;
+        *rsplen = 14;
+        return ISO_OK;
+    }
+    if (mode & 0x20) { bank = req[p] & 3; adr = req[p + 1] << 8 | req[p + 2]; p += 3; }
     else adr = req[p++];
     n = req[p++];
     if (reqlen < p) return ISO_LENGTH;
-    if (bank != 3 || n < 1 || adr + n > g->blocks) return ISO_ADR;
+    if (g->type == 0x84) {
+        words = iso_bank(g, bank, buf, &w);
+        if (!n && adr < words) n = words - adr;
+        if (n < 1 || adr + n > words) return ISO_ADR;
+    } else if (bank != 3 || n < 1 || adr + n > g->blocks) return ISO_ADR;
+    else w = g->mem;
     if (g->type == 0x04)
         for (i = adr; i < adr + n; i++) if (i / 4 != iso_rdr.auth_sector) return ISO_CRC;
-    if (req[0] == 0x23) {
+    if (c == 0x2C) {
+        memcpy(rsp, g->lock + adr, n);
+        *rsplen = n;
+        return ISO_OK;
+    }
+    if (c == 0x22) {
+        for (i = adr; i < adr + n; i++) if (g->lock[i]) return ISO_ERROR(0x11);
+        memset(g->lock + adr, 1, n);
+        return ISO_OK;
+    }
+    if (c == 0x23) {
         if (2 + n * (1 + g->bsize) > 512) return ISO_RANGE;
         rsp[0] = n; rsp[1] = g->bsize;
         for (i = 0, p = 2; i < n; i++, p += 1 + g->bsize) {
-            rsp[p] = 0;
-            memcpy(rsp + p + 1, g->mem + (adr + i) * g->bsize, g->bsize);
+            rsp[p] = g->type == 0x84 ? 0 : g->lock[adr + i];
+            memcpy(rsp + p + 1, w + (adr + i) * g->bsize, g->bsize);
         }
         *rsplen = p;
         return ISO_OK;
     }
     if (reqlen < p + 1 + n * g->bsize || req[p] != g->bsize) return ISO_LENGTH;
-    memcpy(g->mem + adr * g->bsize, req + p + 1, n * g->bsize);
+    for (i = adr; i < adr + n && g->type != 0x84; i++) if (g->lock[i]) return ISO_ERROR(0x12);
+    memcpy(w + adr * g->bsize, req + p + 1, n * g->bsize);
+    if (w == buf) {                                         /* EPC bank: the PC gives the EPC's length */
+        g->uidlen = (buf[2] >> 3) * 2 > 12 ? 12 : (buf[2] >> 3) * 2;
+        memcpy(g->uid, buf + 4, g->uidlen);
+    }
     return ISO_OK;
 }
 

@@ -1,0 +1,560 @@
+/* Stand-in for the native reader module that LORNEBEX's FedmIscReaderModule_PInvoke imports (its DllImport
+ * name is this file's name). Only the functions the library's jobs call. A module keeps the reader's data
+ * (the request and response fields of the protocols, by data ID) and the ISO table (one row per transponder
+ * of the last inventory), and talks to the reader through the feiscce stand-in (linked; the reader handle
+ * is a feiscce reader object), whose simulated reader and transponders (isoreader.h) answer the commands.
+ * Strings are UTF-16 (CharSet.Unicode).
+ * Data IDs are texts "mem block-group block byte count bit bits" (decimal): the value sits in block
+ * <block> at byte <byte>, <count> bytes, big-endian; with <bits> > 0 it is <bits> bits from bit <bit>
+ * of that byte. The request fields SendProtocol reads (block 8: command, mode; 9: UID length, EPC bank,
+ * address, count, block size; 110: UID) and the ones it writes (10: blocks in the answer, card information
+ * format; 11 byte 25: ISO error) are the ones the tag handlers set and read.
+ * Own error codes: -101 unknown module, -111 not connected, -118 unknown data ID or table, -107 no such
+ * table row. Reader status bytes pass on as SendProtocol's result. */
+#include "isoreader.h"
+
+int FEISC_NewReader(int port);
+int FEISC_DeleteReader(int hnd);
+int FEISC_GetErrorText(int code, char *text);
+int FEISC_0x66_ReaderInfo(int hnd, unsigned char bus, unsigned char mode, unsigned char *info, int format);
+int FEISC_0xB0_ISOCmd(int hnd, unsigned char bus, const unsigned char *req, int reqlen, unsigned char *rsp, int *rsplen, int format);
+
+typedef unsigned short wch;
+#define MODS 4
+#define ROWS 16
+
+struct row {
+    unsigned char f[32][12], flen[32];   /* 0x08000000 + i fields; 30: block size, 31: selected */
+    unsigned char blk[8][ISO_MEM];       /* RxDB, TxDB, then EPC/TID/reserved banks (receive, send) */
+    unsigned char sec[256];
+};
+static struct mod {
+    int used, rdr, bus, err, status;
+    unsigned char info[7], db[128][128], cardinfo[64];
+    char para[4][2][64];
+    int nrows;
+    struct row rows[ROWS];
+} mods[MODS];
+
+static struct mod *mod(int h)
+{
+    return h >= 1 && h <= MODS && mods[h - 1].used ? &mods[h - 1] : NULL;
+}
+
+static char *narrow(const wch *w, char *out, int max)
+{
+    int i;
+    for (i = 0; w && w[i] && i < max - 1; i++) out[i] = (char)w[i];
+    out[i] = 0;
+    return out;
+}
+
+static void widen(const char *s, wch *out)
+{
+    do *out++ = (unsigned char)*s; while (*s++);
+}
+
+int FedmIscReader_Init(void)
+{
+    int i;
+    for (i = 0; i < MODS && mods[i].used; i++) ;
+    if (i == MODS) return 0;
+    memset(&mods[i], 0, sizeof mods[i]);
+    mods[i].used = 1;
+    mods[i].bus = 255;
+    return i + 1;
+}
+
+int FedmIscReaderModule_DisConnect(int h)
+{
+    struct mod *m = mod(h);
+    if (!m) return -101;
+    if (!m->rdr) return -111;
+    FEISC_DeleteReader(m->rdr);
+    m->rdr = 0;
+    return 0;
+}
+
+void FedmIscReaderModule_Destroy(int h)
+{
+    if (mod(h)) {
+        FedmIscReaderModule_DisConnect(h);
+        mods[h - 1].used = 0;
+    }
+}
+
+const wch *FedmIscReaderModule_GetLibVersion(int h)
+{
+    static wch v[64];
+    widen("01.00.00 reader module stand-in", v);
+    return v;
+}
+
+int FedmIscReaderModule_GetLastError(int h) { return mod(h) ? mod(h)->err : -101; }
+int FedmIscReaderModule_GetLastStatus(int h) { return mod(h) ? mod(h)->status : -101; }
+
+int FedmIscReaderModule_GetErrorText(int h, wch *out, int code)
+{
+    char text[256] = "unknown error code";
+    if (code == 0) strcpy(text, "OK");
+    else if (code == -101) strcpy(text, "unknown module");
+    else if (code == -107) strcpy(text, "no such table row");
+    else if (code == -111) strcpy(text, "not connected");
+    else if (code == -118) strcpy(text, "unknown data ID or table");
+    else FEISC_GetErrorText(code, text);
+    widen(text, out);
+    return 0;
+}
+
+int FedmIscReaderModule_GetStatusText(int h, wch *out, unsigned char status)
+{
+    static const struct { int st; const char *text; } texts[] = {
+        { ISO_OK, "OK" }, { ISO_NO_TAG, "no transponder" }, { ISO_CRC, "CRC error" }, { ISO_ADR, "address error" },
+        { ISO_TYPE, "wrong transponder type" }, { ISO_COLLISION, "collision" }, { ISO_RANGE, "range error" },
+        { ISO_UNKNOWN_CMD, "unknown command" }, { ISO_LENGTH, "length error" }, { 0x95, "ISO error" } };
+    unsigned int i;
+    for (i = 0; i < sizeof texts / sizeof texts[0]; i++)
+        if (texts[i].st == status) { widen(texts[i].text, out); return 0; }
+    widen("unknown status", out);
+    return 0;
+}
+
+/* The port handle of feiscce: the COM port number, or ISO_USB. The reader must answer its info. */
+static int connect(struct mod *m, int port)
+{
+    int r;
+    if (m->rdr) FEISC_DeleteReader(m->rdr);
+    m->rdr = FEISC_NewReader(port);
+    if (m->rdr < 0) return m->err = m->rdr, m->rdr = 0, m->err;
+    if ((r = FEISC_0x66_ReaderInfo(m->rdr, m->bus, 0, m->info, 0))) {
+        FEISC_DeleteReader(m->rdr);
+        m->rdr = 0;
+    }
+    return m->err = r;
+}
+
+int FedmIscReaderModule_ConnectCOMM(int h, int port)
+{
+    return !mod(h) ? -101 : port < 1 || port > 9 ? -4004 : connect(mod(h), port);
+}
+
+/* Any device ID the USB scan gave: the reader at the port usb. */
+int FedmIscReaderModule_ConnectUSB(int h, long long id)
+{
+    return mod(h) ? connect(mod(h), ISO_USB) : -101;
+}
+
+int FedmIscReaderModule_IsConnected(int h) { return mod(h) && mod(h)->rdr; }
+
+/* Port and reader parameters: kept by name (4 each) and given back. */
+static int para(int h, int kind, const wch *wname, const wch *wval, wch *out)
+{
+    struct mod *m = mod(h);
+    char name[64], val[64];
+    int i;
+    if (!m) return -101;
+    narrow(wname, name, 64);
+    for (i = 0; i < 4 && m->para[i][0][0] && strcmp(m->para[i][0] + 1, name); i++) ;
+    if (out) {
+        if (i == 4 || !m->para[i][0][0] || m->para[i][0][0] != kind) return -118;
+        widen(m->para[i][1], out);
+        return 0;
+    }
+    if (i == 4) return -118;
+    m->para[i][0][0] = kind;
+    strcpy(m->para[i][0] + 1, name);
+    strcpy(m->para[i][1], narrow(wval, val, 64));
+    return 0;
+}
+
+int FedmIscReaderModule_SetPortPara(int h, const wch *p, const wch *v) { return para(h, 'P', p, v, NULL); }
+int FedmIscReaderModule_GetPortPara(int h, const wch *p, wch *out) { return para(h, 'P', p, NULL, out); }
+int FedmIscReaderModule_SetReaderPara(int h, const wch *p, const wch *v) { return para(h, 'R', p, v, NULL); }
+int FedmIscReaderModule_GetReaderPara(int h, const wch *p, wch *out) { return para(h, 'R', p, NULL, out); }
+
+void FedmIscReaderModule_SetBusAddress(int h, unsigned char bus) { if (mod(h)) mod(h)->bus = bus; }
+unsigned char FedmIscReaderModule_GetBusAddress(int h) { return mod(h) ? mod(h)->bus : 0; }
+unsigned char FedmIscReaderModule_GetReaderType(int h) { return mod(h) ? mod(h)->info[4] : 0; }
+int FedmIscReaderModule_GetReaderHnd(int h) { return mod(h) ? mod(h)->rdr : -101; }
+
+int FedmIscReaderModule_GetReaderName(int h, wch *out)
+{
+    char name[32];
+    if (!mod(h)) return -101;
+    sprintf(name, "reader type %d", mod(h)->info[4]);
+    widen(mod(h)->rdr ? name : "", out);
+    return 0;
+}
+
+int FedmIscReaderModule_GetTagName(int h, unsigned char type, wch *out)
+{
+    widen(type == 0x03 ? "ISO 15693" : type == 0x04 ? "ISO 14443-A" : type == 0x84 ? "EPC Class 1 Gen 2" : "unknown", out);
+    return 0;
+}
+
+/* ---- data by ID ---- */
+
+/* The bytes an ID names; count, bit and bits of the ID. NULL for a malformed ID. */
+static unsigned char *field(struct mod *m, const wch *wid, int *cnt, int *bit, int *bits)
+{
+    char id[64];
+    int f[7];
+    if (!m || sscanf(narrow(wid, id, 64), "%d %d %d %d %d %d %d", f, f + 1, f + 2, f + 3, f + 4, f + 5, f + 6) != 7
+        || f[2] < 0 || f[2] > 127 || f[3] < 0 || f[4] < 1 || f[3] + f[4] > 128 || f[5] > 7 || f[5] + f[6] > 8) return NULL;
+    *cnt = f[4]; *bit = f[5]; *bits = f[6];
+    return m->db[f[2]] + f[3];
+}
+
+static int put(int h, const wch *id, unsigned long long v)
+{
+    int cnt, bit, bits, i;
+    unsigned char *p = field(mod(h), id, &cnt, &bit, &bits);
+    if (!p) return -118;
+    if (bits) p[0] = (p[0] & ~(((1 << bits) - 1) << bit)) | ((v & ((1 << bits) - 1)) << bit);
+    else for (i = cnt - 1; i >= 0; i--, v >>= 8) p[i] = v;
+    return 0;
+}
+
+static int get(int h, const wch *id, unsigned long long *v)
+{
+    int cnt, bit, bits, i;
+    unsigned char *p = field(mod(h), id, &cnt, &bit, &bits);
+    if (!p) return -118;
+    if (bits) *v = (p[0] >> bit) & ((1 << bits) - 1);
+    else for (*v = 0, i = 0; i < cnt && i < 8; i++) *v = *v << 8 | p[i];
+    return 0;
+}
+
+int FedmIscReaderModule_SetBoolData(int h, const wch *id, int v) { return put(h, id, v != 0); }
+int FedmIscReaderModule_SetUCharData(int h, const wch *id, unsigned char v) { return put(h, id, v); }
+int FedmIscReaderModule_SetIntData(int h, const wch *id, unsigned int v) { return put(h, id, v); }
+int FedmIscReaderModule_SetLongData(int h, const wch *id, long long v) { return put(h, id, v); }
+
+int FedmIscReaderModule_GetBoolData(int h, const wch *id, int *v)
+{
+    unsigned long long x = 0;
+    int r = get(h, id, &x);
+    *v = x != 0;
+    return r;
+}
+
+int FedmIscReaderModule_GetIntData(int h, const wch *id, unsigned int *v)
+{
+    unsigned long long x = 0;
+    int r = get(h, id, &x);
+    *v = x;
+    return r;
+}
+
+int FedmIscReaderModule_GetLongData(int h, const wch *id, long long *v)
+{
+    unsigned long long x = 0;
+    int r = get(h, id, &x);
+    *v = x;
+    return r;
+}
+
+int FedmIscReaderModule_SetUCharArrayData(int h, const wch *id, const unsigned char *buf, int len)
+{
+    int cnt, bit, bits;
+    unsigned char *p = field(mod(h), id, &cnt, &bit, &bits);
+    if (!p) return -118;
+    memcpy(p, buf, len < cnt ? len : cnt);
+    return 0;
+}
+
+int FedmIscReaderModule_GetUCharData(int h, const wch *id, unsigned char *buf, int len)
+{
+    int cnt, bit, bits;
+    unsigned long long v;
+    unsigned char *p = field(mod(h), id, &cnt, &bit, &bits);
+    if (!p) return -118;
+    if (bits) return get(h, id, &v), buf[0] = v, 0;
+    memcpy(buf, p, len < cnt ? len : cnt);
+    return 0;
+}
+
+/* Hex text (two characters a byte). */
+int FedmIscReaderModule_SetStringData(int h, const wch *id, const wch *text)
+{
+    char hex[300];
+    unsigned char b[128];
+    int n = iso_hex(narrow(text, hex, sizeof hex), b, sizeof b);
+    return n < 0 ? -118 : FedmIscReaderModule_SetUCharArrayData(h, id, b, n);
+}
+
+int FedmIscReaderModule_GetStringData(int h, const wch *id, unsigned char *out, int len)
+{
+    unsigned char b[128];
+    char hex[3];
+    int i, r = FedmIscReaderModule_GetUCharData(h, id, b, len / 2);
+    for (i = 0; !r && i < len / 2; i++) { sprintf(hex, "%02X", b[i]); memcpy(out + 2 * i, hex, 2); }
+    return r;
+}
+
+/* Reader memory 0x0A: the card information of the last selected ISO 14443 transponder at 0x0800. */
+int FedmIscReaderModule_GetUCharArrayData(int h, int adr, unsigned char *buf, int len, int mem)
+{
+    struct mod *m = mod(h);
+    if (!m) return -101;
+    if (mem != 0x0A || adr < 0x0800 || adr - 0x0800 + len > 64) return -118;
+    memcpy(buf, m->cardinfo + adr - 0x0800, len);
+    return 0;
+}
+
+/* ---- the ISO table (ID 2) ---- */
+
+static struct row *row(int h, int idx, int tab)
+{
+    struct mod *m = mod(h);
+    return m && tab == 2 && idx >= 0 && idx < m->nrows ? &m->rows[idx] : NULL;
+}
+
+/* The field slot of a table data ID, or -1. */
+static int slot(unsigned int id)
+{
+    return (id & 0xFFFFFFE0) == 0x08000000 ? (int)(id & 0x1F) : id == 0x04000004 ? 30 : id == 0x80000002 ? 31 : -1;
+}
+
+/* The block area of a table data ID, or -1: RxDB, TxDB, EPC bank (receive, send), TID bank, reserved bank. */
+static int area(unsigned int id)
+{
+    return id == 0x04000001 || id == 0x04000002 ? (int)(id - 0x04000001) : id >= 0x04001001 && id <= 0x04001006 ? (int)(id - 0x04001001 + 2) : -1;
+}
+
+static void setf(struct row *r, int s, const unsigned char *b, int len)
+{
+    memcpy(r->f[s], b, len);
+    r->flen[s] = len;
+}
+
+static unsigned long long getf(struct row *r, int s)
+{
+    unsigned long long v = 0;
+    int i;
+    for (i = 0; i < r->flen[s]; i++) v = v << 8 | r->f[s][i];
+    return v;
+}
+
+static void setv(struct row *r, int s, unsigned long long v)
+{
+    int i, n = r->flen[s] ? r->flen[s] : 1;
+    for (i = n - 1; i >= 0; i--, v >>= 8) r->f[s][i] = v;
+    r->flen[s] = n;
+}
+
+int FedmIscReaderModule_GetTableSize(int h, int tab) { return !mod(h) ? -101 : tab == 2 ? ROWS : -118; }
+int FedmIscReaderModule_GetTableLength(int h, int tab) { return !mod(h) ? -101 : tab == 2 ? mod(h)->nrows : -118; }
+
+int FedmIscReaderModule_ResetTable(int h, int tab, unsigned int flags)
+{
+    if (!mod(h)) return -101;
+    if (tab != 2) return -118;
+    mod(h)->nrows = 0;
+    return 0;
+}
+
+#define TABLE_GET(name, type) \
+int FedmIscReaderModule_##name(int h, int idx, int tab, unsigned int id, type *v) \
+{ \
+    struct row *r = row(h, idx, tab); \
+    int s = slot(id); \
+    if (!r) return -107; \
+    if (s < 0) return -118; \
+    *v = getf(r, s); \
+    return 0; \
+}
+TABLE_GET(GetBoolTableData, int)
+TABLE_GET(GetUCharTableData_I, unsigned char)
+TABLE_GET(GetIntTableData_I, unsigned int)
+
+#define TABLE_SET(name, type) \
+int FedmIscReaderModule_##name(int h, int idx, int tab, unsigned int id, type v) \
+{ \
+    struct row *r = row(h, idx, tab); \
+    int s = slot(id); \
+    if (!r) return -107; \
+    if (s < 0) return -118; \
+    setv(r, s, v); \
+    return 0; \
+}
+TABLE_SET(SetUCharTableData_I, unsigned char)
+TABLE_SET(SetIntTableData, unsigned int)
+
+/* The field's bytes (the serial number, the PC). */
+int FedmIscReaderModule_GetUCharTableData_III(int h, int idx, int tab, unsigned int id, unsigned char *buf, int len)
+{
+    struct row *r = row(h, idx, tab);
+    int s = slot(id);
+    if (!r) return -107;
+    if (s < 0 || len > 12) return -118;
+    memcpy(buf, r->f[s], len);
+    return 0;
+}
+
+int FedmIscReaderModule_GetStringTableData_I(int h, int idx, int tab, unsigned int id, wch *out, int len)
+{
+    struct row *r = row(h, idx, tab);
+    int s = slot(id), i;
+    char hex[32];
+    if (!r) return -107;
+    if (s < 0) return -118;
+    for (i = 0; i < r->flen[s] && 2 * i + 2 < len; i++) sprintf(hex + 2 * i, "%02X", r->f[s][i]);
+    hex[2 * i] = 0;
+    widen(hex, out);
+    return 0;
+}
+
+int FedmIscReaderModule_FindBoolTableIndex(int h, int start, int tab, unsigned int id, int v)
+{
+    int i, s = slot(id);
+    if (!mod(h)) return -101;
+    if (s < 0 || tab != 2) return -118;
+    for (i = start < 0 ? 0 : start; i < mod(h)->nrows; i++)
+        if ((getf(&mod(h)->rows[i], s) != 0) == (v != 0)) return i;
+    return -107;
+}
+
+/* Blocks of the row's block size (the security status: one byte a block); addressed: bytes. */
+static unsigned char *blocks(int h, int idx, int tab, unsigned int id, int first, int len, int bytes)
+{
+    struct row *r = row(h, idx, tab);
+    int a = area(id), off = bytes ? first : first * (int)getf(r ? r : &mods[0].rows[0], 30);
+    if (!r || first < 0 || (a < 0 && id != 0x04000003)) return NULL;
+    if (id == 0x04000003) return first + len <= 256 ? r->sec + first : NULL;
+    return off + len <= ISO_MEM ? r->blk[a] + off : NULL;
+}
+
+int FedmIscReaderModule_GetUCharTableData_II(int h, int idx, int tab, unsigned int id, int nr, unsigned char *buf, int len)
+{
+    unsigned char *p = blocks(h, idx, tab, id, nr, len, 0);
+    if (!p) return row(h, idx, tab) ? -118 : -107;
+    memcpy(buf, p, len);
+    return 0;
+}
+
+int FedmIscReaderModule_SetUCharTableData_II(int h, int idx, int tab, int id, int nr, const unsigned char *buf, int len)
+{
+    unsigned char *p = blocks(h, idx, tab, id, nr, len, 0);
+    if (!p) return row(h, idx, tab) ? -118 : -107;
+    memcpy(p, buf, len);
+    return 0;
+}
+
+int FedmIscReaderModule_GetUCharTableDataAddressed(int h, int idx, int tab, int id, int start, int n, unsigned char *buf, int len)
+{
+    unsigned char *p = blocks(h, idx, tab, id, start, n, 1);
+    if (!p) return row(h, idx, tab) ? -118 : -107;
+    memcpy(buf, p, n < len ? n : len);
+    return 0;
+}
+
+int FedmIscReaderModule_SetUCharTableDataAddressed(int h, int idx, int tab, int id, int start, int n, const unsigned char *buf)
+{
+    unsigned char *p = blocks(h, idx, tab, id, start, n, 1);
+    if (!p) return row(h, idx, tab) ? -118 : -107;
+    memcpy(p, buf, n);
+    return 0;
+}
+
+/* ---- protocols ---- */
+
+/* The row of the transponder a request addresses: by UID, the selected one, or the first. */
+static int target(struct mod *m, int mode, int uidlen)
+{
+    int i;
+    for (i = 0; i < m->nrows; i++) {
+        struct row *r = &m->rows[i];
+        if ((mode & 7) == 1 ? r->flen[2] == uidlen && !memcmp(r->f[2], m->db[110], uidlen)
+            : (mode & 7) == 2 ? r->f[31][0] : 1) return i;
+    }
+    return -1;
+}
+
+/* Inventory answer into the table: type, then DSFID (15693) or 0, UID length, PC; then the UID. */
+static void inventory(struct mod *m, const unsigned char *rsp)
+{
+    int i, p = 1;
+    unsigned char len, type;
+    memset(m->rows, 0, sizeof m->rows);
+    for (i = 0; i < rsp[0] && i < ROWS; i++) {
+        struct row *r = &m->rows[i];
+        setf(r, 1, rsp + p, 1);
+        if ((type = rsp[p++]) == 0x03) { setf(r, 12, rsp + p++, 1); len = 8; }
+        else { len = rsp[p + 1]; setf(r, 0x18, rsp + p + 2, 2); p += 4; }
+        setf(r, 2, rsp + p, len);
+        setf(r, 3, &len, 1);
+        r->f[30][0] = type == 0x84 ? 2 : type == 0x04 ? 16 : 4;
+        r->flen[30] = 1;
+        r->flen[31] = 1;
+        p += len;
+    }
+    m->nrows = i;
+}
+
+static int cmd_b0(struct mod *m)
+{
+    unsigned char req[ISO_MEM + 64], rsp[ISO_MEM + 64], *d9 = m->db[9];
+    int n = 2, rl = 0, st, c = m->db[8][0], mode = m->db[8][1], len = mode & 0x10 ? d9[0] : 8, t, i, bs, cnt, a = 0;
+    struct row *r;
+    req[0] = c; req[1] = mode;
+    if ((mode & 7) == 1) {
+        if (mode & 0x10) req[n++] = len;
+        memcpy(req + n, m->db[110], len);
+        n += len;
+    }
+    t = target(m, mode, len);
+    r = t < 0 ? NULL : &m->rows[t];
+    if (mode & 0x20) {                       /* EPC bank: RxDB for the user bank, else the bank's area */
+        a = (d9[1] & 3) == 3 ? 0 : (d9[1] & 3) == 1 ? 2 : (d9[1] & 3) == 2 ? 4 : 6;
+        req[n++] = d9[1]; req[n++] = d9[2]; req[n++] = d9[3];
+    } else if (c == 0x22 || c == 0x23 || c == 0x24 || c == 0x2C) req[n++] = d9[3];
+    if (c == 0x22 || c == 0x23 || c == 0x24 || c == 0x2C) req[n++] = d9[4];
+    if (c == 0x27 || c == 0x29) req[n++] = r ? r->f[c == 0x27 ? 11 : 12][0] : 0;
+    if (c == 0x24) {
+        req[n++] = bs = d9[5];
+        cnt = d9[4] * bs;
+        if (!r || ((mode & 0x20 ? d9[2] << 8 | d9[3] : d9[3]) * bs + cnt > ISO_MEM)) return ISO_LENGTH;
+        memcpy(req + n, r->blk[a + 1] + (mode & 0x20 ? d9[2] << 8 | d9[3] : d9[3]) * bs, cnt);
+        n += cnt;
+    }
+    st = FEISC_0xB0_ISOCmd(m->rdr, m->bus, req, n, rsp, &rl, 0);
+    if (st == 0x95) m->db[11][25] = rsp[0];
+    if (st || (!r && c != 1)) return st;
+    switch (c) {
+    case 0x01: inventory(m, rsp); break;
+    case 0x23:
+        i = mode & 0x20 ? d9[2] << 8 | d9[3] : d9[3];
+        r->f[30][0] = bs = rsp[1];
+        m->db[10][2] = rsp[0];
+        for (cnt = 0; cnt < rsp[0] && (i + cnt + 1) * bs <= ISO_MEM; cnt++) {
+            r->sec[(i + cnt) & 0xFF] = rsp[2 + cnt * (bs + 1)];
+            memcpy(r->blk[a] + (i + cnt) * bs, rsp + 3 + cnt * (bs + 1), bs);
+        }
+        break;
+    case 0x25:
+        for (i = 0; i < m->nrows; i++) m->rows[i].f[31][0] = i == t;
+        m->db[10][6] = rl ? rsp[0] : 0;
+        if (rl > 1) memcpy(m->cardinfo, rsp + 1, rl - 1 > 64 ? 64 : rl - 1);
+        break;
+    case 0xC0: r->f[31][0] = 0; break;
+    case 0x2B:
+        setf(r, 2, rsp + 1, 8); setf(r, 12, rsp + 9, 1); setf(r, 11, rsp + 10, 1); setf(r, 14, rsp + 13, 1);
+        setf(r, 13, rsp + 11, 2); r->f[13][0] = rsp[12]; r->f[13][1] = rsp[11];
+        break;
+    case 0x2C: memcpy(r->sec + d9[3], rsp, rl); break;
+    }
+    return st;
+}
+
+int FedmIscReaderModule_SendProtocol__IB(int h, unsigned char cmd)
+{
+    struct mod *m = mod(h);
+    int st;
+    if (!m) return -101;
+    if (!m->rdr) return m->err = -111;
+    st = cmd == 0xB0 ? cmd_b0(m) : ISO_UNKNOWN_CMD;
+    if (st < 0) m->err = st;
+    else m->err = 0, m->status = st;
+    return st;
+}

@@ -1,0 +1,161 @@
+using System.Collections.Generic;
+using System.Text;
+using LORNEBEX;
+using LORNEBEX.TagHandler;
+using Xunit;
+
+namespace Tests
+{
+    // The library's jobs through FedmIscReader and the native stand-ins (stubs/), with the reader and
+    // transponders each test describes.
+    public class LornebexReaderTests
+    {
+        const int Iso = FedmIscReaderConst.ISO_TABLE;
+
+        // A reader on COM1 with these transponders, connected, after an inventory.
+        static FedmIscReader Reader(string kind, params string[] tags)
+        {
+            var lines = new string[tags.Length + 1];
+            lines[0] = "iso-reader " + kind + " com1 usb";
+            tags.CopyTo(lines, 1);
+            Device.Describe(lines);
+            var reader = new FedmIscReader();
+            Assert.Equal(0, reader.ConnectCOMM(1));
+            Inventory(reader);
+            return reader;
+        }
+
+        static int Inventory(FedmIscReader reader)
+        {
+            reader.ResetTable(Iso);
+            reader.SetData("03 10 08 01 01 00 00", (byte)0);
+            reader.SetData("03 10 08 00 01 00 00", (byte)1);
+            return reader.SendProtocol(0xB0);
+        }
+
+        [Fact]
+        public void ReaderModuleConnectsAndKeepsItsData()
+        {
+            Device.Describe("iso-reader hf 31 com1");
+            var reader = new FedmIscReader();
+            Assert.Equal(-1030, reader.ConnectCOMM(2));           // no reader there
+            Assert.False(reader.IsConnected());
+            Assert.Equal(-111, reader.SendProtocol(0xB0));
+            Assert.Equal(-111, reader.GetLastError());
+            Assert.Equal("not connected", reader.GetErrorText(-111));
+            Assert.Equal(0, reader.ConnectCOMM(1));
+            Assert.True(reader.IsConnected());
+            Assert.Equal(31, reader.GetReaderType());
+            Assert.Equal("reader type 31", reader.GetReaderName());
+            Assert.NotEqual(0, reader.GetReaderHnd());
+            Assert.Equal("ISO 15693", reader.GetTransponderName(3));
+            Assert.Equal(0, reader.SetPortPara("Baud", "38400"));
+            Assert.Equal("38400", reader.GetPortPara("Baud"));
+            reader.SetBusAddress(5);
+            Assert.Equal(5, reader.GetBusAddress());
+
+            Assert.Equal(0, reader.SetData("03 10 12 10 04 00 00", 0x01020304L));
+            Assert.Equal(0, reader.GetData("03 10 12 10 04 00 00", out uint u));
+            Assert.Equal(0x01020304u, u);
+            Assert.Equal(0, reader.SetData("03 10 12 10 01 03 01", true));      // bit 3 of the first byte
+            Assert.Equal(0, reader.GetData("03 10 12 10 01 00 00", out byte b));
+            Assert.Equal(0x09, b);
+            Assert.Equal(0, reader.SetData("03 10 12 10 04 00 00", "A1B2C3D4"));
+            Assert.Equal(0, reader.GetData("03 10 12 10 04 00 00", out string s));
+            Assert.Equal("A1B2C3D4", s);
+            Assert.Equal(-118, reader.SetData("no id", (byte)1));
+
+            Assert.Equal(1, Inventory(reader));                         // no transponder
+            Assert.Equal(1, reader.GetLastStatus());
+            Assert.Equal("no transponder", reader.GetStatusText(1));
+            Assert.Equal(0, reader.GetTableLength(Iso));
+            Assert.Null(reader.GetTagHandler(0));
+            Assert.Equal(0, reader.DisConnect());
+            Assert.False(reader.IsConnected());
+        }
+
+        [Fact]
+        public void Iso15693StandardCommands()
+        {
+            var reader = Reader("hf 31", "iso-tag iso15693 E004015012345678 8x4 0000000000000000 5441472D30303031",
+                                "iso-tag iso15693 E0070000AABBCCDD 8x4 locked=7");
+            Assert.Equal(2, reader.GetTableLength(Iso));
+            var tag = (FedmIscTagHandler_ISO15693)reader.GetTagHandler(0);
+            Assert.Equal("E004015012345678", tag.GetUid());
+
+            Assert.Equal(0, tag.ReadMultipleBlocks(2, 2, out uint size, out byte[] data));
+            Assert.Equal(4u, size);
+            Assert.Equal("TAG-0001", Encoding.ASCII.GetString(data));
+            Assert.Equal(0, tag.WriteMultipleBlocks(0, 2, 4, Encoding.ASCII.GetBytes("NEW-DATA")));
+            Assert.Equal(0, tag.LockMultipleBlocks(1, 1));
+            Assert.Equal(0, tag.ReadMultipleBlocks(0, 2, out size, out byte[] sec, out data));
+            Assert.Equal("NEW-DATA", Encoding.ASCII.GetString(data));
+            Assert.Equal(new byte[] { 0, 1 }, sec);
+            Assert.Equal(0, tag.GetMultipleBlockSecurityStatus(0, 3, out sec));
+            Assert.Equal(new byte[] { 0, 1, 0 }, sec);
+
+            Assert.Equal(0, tag.WriteAFI(0x07));
+            Assert.Equal(0, tag.WriteDSFID(0x42));
+            Assert.Equal(0, tag.LockAFI());
+            Assert.Equal(0, tag.GetSystemInformation(out string uid, out byte afi, out uint mem, out byte icRef));
+            Assert.Equal("E004015012345678", uid);
+            Assert.Equal(0x07, afi);
+            Assert.Equal(0x0307u, mem);                                 // block size - 1, blocks - 1
+
+            // a locked block or AFI: the transponder's ISO error
+            Assert.Equal(149, tag.WriteMultipleBlocks(1, 1, 4, new byte[8]));
+            Assert.Equal(0x12, tag.GetLastISOErrorCode());
+            Assert.Equal(149, tag.LockAFI());
+            Assert.Equal(0x11, tag.GetLastISOErrorCode());
+            Assert.Equal(4, tag.ReadMultipleBlocks(7, 2, out size, out data));   // past the end: the reader's status
+
+            // quiet transponders leave the inventory until reset to ready
+            Assert.Equal(0, tag.StayQuiet());
+            Assert.Equal(0, Inventory(reader));
+            Assert.Equal(1, reader.GetTableLength(Iso));
+            Assert.Equal(0, tag.ResetToReady());
+            Assert.Equal(0, Inventory(reader));
+            Assert.Equal(2, reader.GetTableLength(Iso));
+            Assert.Equal(0, ((FedmIscTagHandler_ISO15693)reader.GetTagHandler(1)).GetMultipleBlockSecurityStatus(6, 2, out sec));
+            Assert.Equal(new byte[] { 0, 1 }, sec);
+        }
+    
+        class Listener : FeUsbListener
+        {
+            public List<string> Events = new List<string>();
+            public void OnConnectReader(int hnd, long id) { Events.Add("connect " + id.ToString("X")); }
+            public void OnDisConnectReader(int hnd, long id) { Events.Add("disconnect " + id.ToString("X")); }
+        }
+
+        [Fact]
+        public void UsbScanOpenAndClose()
+        {
+            Device.Describe("iso-reader uhf 50 usb id=0000ABCD");
+            var usb = new FeUsb();
+            var listener = new Listener();
+            usb.AddEventListener(0, listener, 1);
+            usb.AddEventListener(0, listener, 2);
+            Assert.Equal(1, usb.Scan(0x0F, null));
+            Assert.Equal(1, usb.ScanListSize);
+            Assert.Equal("0000ABCD", usb.GetScanListPara(0, "Device-ID"));
+            var e = Assert.Throws<FePortDriverException>(() => usb.GetScanListPara(0, "Product"));
+            Assert.Equal(-1151, e.ErrorCode);
+            int hnd = usb.OpenDevice(0xABCD);
+            Assert.Equal(hnd, usb.GetDeviceList(0));
+            Assert.Equal(0, usb.CloseDevice(hnd));
+            Assert.Equal(new[] { "connect ABCD", "disconnect ABCD" }, listener.Events);
+            usb.RemoveEventListener(0, listener, 1);
+            usb.RemoveEventListener(0, listener, 2);
+
+            e = Assert.Throws<FePortDriverException>(() => usb.OpenDevice(0x1234));
+            Assert.Equal("no device found", e.Message);
+            Assert.Equal(-1112, usb.GetLastError(0));
+
+            var reader = new FedmIscReader();
+            Assert.Equal(0, reader.ConnectUSB(0xABCD));
+            Assert.Equal(50, reader.GetReaderType());
+            Device.Describe("iso-reader uhf 50 com1");
+            Assert.Throws<FePortDriverException>(() => usb.Scan(1, null));
+        }
+    }
+}
