@@ -18,6 +18,7 @@ int FEISC_DeleteReader(int hnd);
 int FEISC_GetErrorText(int code, char *text);
 int FEISC_0x66_ReaderInfo(int hnd, unsigned char bus, unsigned char mode, unsigned char *info, int format);
 int FEISC_0xB0_ISOCmd(int hnd, unsigned char bus, const unsigned char *req, int reqlen, unsigned char *rsp, int *rsplen, int format);
+int FEISC_0xB3_ISOCmd(int hnd, unsigned char bus, const unsigned char *req, int reqlen, unsigned char *rsp, int *rsplen, int format);
 
 typedef unsigned short wch;
 #define MODS 4
@@ -492,6 +493,13 @@ static void inventory(struct mod *m, const unsigned char *rsp)
     m->nrows = i;
 }
 
+/* The table keeps the EPC bank's words low byte first. */
+static void swap_words(unsigned char *p, int n, int a)
+{
+    unsigned char b;
+    for (; a == 2 && n > 1; n -= 2, p += 2) b = p[0], p[0] = p[1], p[1] = b;
+}
+
 static int cmd_b0(struct mod *m)
 {
     unsigned char req[ISO_MEM + 64], rsp[ISO_MEM + 64], *d9 = m->db[9];
@@ -516,6 +524,7 @@ static int cmd_b0(struct mod *m)
         cnt = d9[4] * bs;
         if (!r || ((mode & 0x20 ? d9[2] << 8 | d9[3] : d9[3]) * bs + cnt > ISO_MEM)) return ISO_LENGTH;
         memcpy(req + n, r->blk[a + 1] + (mode & 0x20 ? d9[2] << 8 | d9[3] : d9[3]) * bs, cnt);
+        swap_words(req + n, cnt, a);
         n += cnt;
     }
     st = FEISC_0xB0_ISOCmd(m->rdr, m->bus, req, n, rsp, &rl, 0);
@@ -530,6 +539,7 @@ static int cmd_b0(struct mod *m)
         for (cnt = 0; cnt < rsp[0] && (i + cnt + 1) * bs <= ISO_MEM; cnt++) {
             r->sec[(i + cnt) & 0xFF] = rsp[2 + cnt * (bs + 1)];
             memcpy(r->blk[a] + (i + cnt) * bs, rsp + 3 + cnt * (bs + 1), bs);
+            swap_words(r->blk[a] + (i + cnt) * bs, bs, a);
         }
         break;
     case 0x25:
@@ -547,13 +557,40 @@ static int cmd_b0(struct mod *m)
     return st;
 }
 
+/* EPC Class 1 Gen 2 (block 27: command, mode; 28: UID length, bank, block pointer, range, mask, answered
+ * mask at 18; 30: kill password, 31: lock bits, 32: access password, each after its length; 113: UID). */
+static int cmd_b3(struct mod *m)
+{
+    unsigned char req[128], rsp[64], *d = m->db[28], *pw = m->db[m->db[27][0] == 0x18 ? 30 : 32];
+    int n = 2, rl = 0, st, c = m->db[27][0], mode = m->db[27][1], len = mode & 0x10 ? d[0] : 8;
+    req[0] = c; req[1] = mode;
+    if ((mode & 7) == 1) {
+        if (mode & 0x10) req[n++] = len;
+        memcpy(req + n, m->db[113], len);
+        n += len;
+    }
+    if (c == 0x25 || c == 0x26) {
+        req[n++] = d[1] & 3; req[n++] = d[7]; req[n++] = d[8]; req[n++] = d[9];
+        if (c == 0x25) { memcpy(req + n, d + 10, 2 * d[9]); n += 2 * d[9]; }
+    }
+    if (pw[0] > 31) return ISO_LENGTH;
+    req[n++] = pw[0];
+    memcpy(req + n, pw + 1, pw[0]);
+    n += pw[0];
+    if (c == 0x22) { memcpy(req + n, m->db[31] + 1, 3); n += 3; }
+    st = FEISC_0xB3_ISOCmd(m->rdr, m->bus, req, n, rsp, &rl, 0);
+    if (st == 0x95) m->db[11][28] = rsp[0];
+    if (!st && c == 0x26) memcpy(d + 18, rsp, rl > 8 ? 8 : rl);
+    return st;
+}
+
 int FedmIscReaderModule_SendProtocol__IB(int h, unsigned char cmd)
 {
     struct mod *m = mod(h);
     int st;
     if (!m) return -101;
     if (!m->rdr) return m->err = -111;
-    st = cmd == 0xB0 ? cmd_b0(m) : ISO_UNKNOWN_CMD;
+    st = cmd == 0xB0 ? cmd_b0(m) : cmd == 0xB3 ? cmd_b3(m) : ISO_UNKNOWN_CMD;
     if (st < 0) m->err = st;
     else m->err = 0, m->status = st;
     return st;

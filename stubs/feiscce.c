@@ -160,3 +160,9 @@ int FEISC_0xB2_ISOCmd(int hnd, unsigned char bus, const unsigned char *req, int 
     int r = check(hnd);
     return r ? r : iso_cmd_14443(req, reqlen, rsp, rsplen);
 }
+
+int FEISC_0xB3_ISOCmd(int hnd, unsigned char bus, const unsigned char *req, int reqlen, unsigned char *rsp, int *rsplen, int format)
+{
+    int r = check(hnd);
+    return r ? r : iso_cmd_epc(req, reqlen, rsp, rsplen);
+}

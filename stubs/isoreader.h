@@ -43,7 +43,7 @@ struct iso_tag {
     int uidlen, blocks, bsize;
     unsigned char key[6];
     unsigned char mem[ISO_MEM];
-    unsigned char lock[256], afi, dsfid, afilock, dsfidlock, quiet, ats[32], tid[32], res[8];
+    unsigned char lock[256], afi, dsfid, afilock, dsfidlock, quiet, ats[32], tid[32], res[8], banklock;
     int atslen, tidlen;
 };
 
@@ -308,6 +308,8 @@ ISO_FN int iso_cmd(const unsigned char *req, int reqlen, unsigned char *rsp, int
         return ISO_OK;
     }
     if (reqlen < p + 1 + n * g->bsize || req[p] != g->bsize) return ISO_LENGTH;
+    if (g->type == 0x84 && (g->banklock >> bank & 1 || (bank == 3 && memchr(g->lock + adr, 1, n))))
+        return ISO_ERROR(0x04);                             /* EPC: memory locked */
     for (i = adr; i < adr + n && g->type != 0x84; i++) if (g->lock[i]) return ISO_ERROR(0x12);
     memcpy(w + adr * g->bsize, req + p + 1, n * g->bsize);
     if (w == buf) {                                         /* EPC bank: the PC gives the EPC's length */
@@ -331,4 +333,60 @@ ISO_FN int iso_cmd_14443(const unsigned char *req, int reqlen, unsigned char *rs
     if (req[2] >= g->blocks) return ISO_ADR;
     iso_rdr.auth_sector = memcmp(req + 4, g->key, 6) ? -1 : req[2] / 4;
     return iso_rdr.auth_sector < 0 ? ISO_CRC : ISO_OK;
+}
+
+/* EPC Class 1 Gen 2 command (0xB3). req[0]: 0x18 kill, 0x22 lock, 0x25 block permalock, 0x26 read permalock
+ * status; req[1] mode as for 0xB0 (0 or 1; UID length byte with bit 4). Then kill: password length and
+ * kill password; lock: password length, access password, the 3 bytes of mask and action bits (a bank's
+ * write lock: mask and action bit 1 of its pair); permalock: bank, block pointer (2), range, mask (2 a
+ * range; block permalock), password length, password. The answer of read permalock status is the mask.
+ * A password must match the reserved bank's (kill: a kill password that is not 0; lock and permalock: the
+ * access password when it is not 0), else ISO error 0x0F; a killed tag no longer answers. Permalocked
+ * blocks (2-byte words of the user bank) refuse writes (ISO error 0x04). */
+ISO_FN int iso_cmd_epc(const unsigned char *req, int reqlen, unsigned char *rsp, int *rsplen)
+{
+    static const unsigned char zero[4];
+    int p = 2, len = 8, t = -1, i, k = 0, bank = 3, ptr = 0, range = 0;
+    const unsigned char *pwd, *mask = NULL;
+    struct iso_tag *g;
+    *rsplen = 0;
+    if (reqlen < 3) return ISO_LENGTH;
+    if ((req[1] & 7) == 1) {
+        if (req[1] & 0x10) len = req[p++];
+        t = iso_find(req + p, len);
+        p += len;
+    } else for (i = 0; i < iso_ntags; i++) if (iso_in_field(i) && !iso_tags[i].quiet && k++ == 0) t = i;
+    if (k > 1) return ISO_COLLISION;
+    if (t < 0 || iso_tags[t].quiet == 2) return ISO_NO_TAG;
+    g = &iso_tags[t];
+    if (g->type != 0x84) return ISO_TYPE;
+    if (req[0] == 0x25 || req[0] == 0x26) {
+        bank = req[p]; ptr = req[p + 1] << 8 | req[p + 2]; range = req[p + 3]; p += 4;
+        if (req[0] == 0x25) { mask = req + p; p += 2 * range; }
+    }
+    if (reqlen < p + 1 + req[p] + (req[0] == 0x22 ? 3 : 0)) return ISO_LENGTH;
+    pwd = req + p + 1;
+    if (req[0] == 0x18) {
+        if (req[p] != 4 || !memcmp(g->res, zero, 4) || memcmp(pwd, g->res, 4)) return ISO_ERROR(0x0F);
+        g->quiet = 2;
+        return ISO_OK;
+    }
+    if (memcmp(g->res + 4, zero, 4) && (req[p] != 4 || memcmp(pwd, g->res + 4, 4))) return ISO_ERROR(0x0F);
+    if (req[0] == 0x22) {
+        const unsigned char *m = pwd + req[p];
+        unsigned int bits = m[0] << 16 | m[1] << 8 | m[2];
+        for (i = 1; i < 4; i++)         /* EPC, TID, user: the 3rd to 5th pairs of the masks, then of the actions */
+            if (bits >> (23 - 2 * (i + 1)) & 1)
+                g->banklock = (g->banklock & ~(1 << i)) | ((bits >> (13 - 2 * (i + 1)) & 1) << i);
+        return ISO_OK;
+    }
+    if (req[0] != 0x25 && req[0] != 0x26) return ISO_UNKNOWN_CMD;
+    if (bank != 3 || range < 1 || (ptr + range) * 16 > 256) return ISO_ADR;
+    for (i = 0; i < range * 16; i++) {
+        if (mask && mask[i / 8] >> (7 - i % 8) & 1) g->lock[ptr * 16 + i] = 1;
+        if (i % 8 == 0) rsp[i / 8] = 0;
+        rsp[i / 8] |= g->lock[ptr * 16 + i] << (7 - i % 8);
+    }
+    *rsplen = mask ? 0 : 2 * range;
+    return ISO_OK;
 }

@@ -120,6 +120,41 @@ namespace Tests
             Assert.Equal(new byte[] { 0, 1 }, sec);
         }
     
+        [Fact]
+        public void EpcClass1Gen2Commands()
+        {
+            var reader = Reader("uhf 50", "iso-tag epc 3005FB63AC1F3681EC880468 32x2 tid=E2801130200020AB pwd=1111111122222222 000000000000 4550432D30303031");
+            var tag = (FedmIscTagHandler_EPC_Class1_Gen2)reader.GetTagHandler(0);
+            Assert.Equal("3005FB63AC1F3681EC880468", tag.GetEpcOfUid());
+
+            Assert.Equal(0, tag.ReadCompleteBank(2, "", out byte[] data, out uint words));
+            Assert.Equal(4u, words);
+            Assert.Equal("E2801130200020AB", FeHexConvert.ByteArrayToHexString(data));
+            Assert.Equal(0, tag.ReadMultipleBlocks(3, 3, 4, "", out data));
+            Assert.Equal("EPC-0001", Encoding.ASCII.GetString(data));
+            Assert.Equal(0, tag.WriteMultipleBlocks(3, 0, 2, "", new byte[] { 1, 2, 3, 4 }));
+            Assert.Equal(0, tag.ReadMultipleBlocks(3, 0, 2, "", out data));
+            Assert.Equal(new byte[] { 1, 2, 3, 4 }, data);
+
+            // locking needs the access password; then the user bank refuses writes
+            Assert.Equal(149, tag.Lock("", 0, 0, 0, 0, 0, 0, 0, 0, 2, 2));
+            Assert.Equal(0x0F, tag.GetLastISOErrorCode());
+            Assert.Equal(0, tag.Lock("22222222", 0, 0, 0, 0, 0, 0, 0, 0, 2, 2));
+            Assert.Equal(149, tag.WriteMultipleBlocks(3, 0, 1, "", new byte[2]));
+            Assert.Equal(0x04, tag.GetLastISOErrorCode());
+            Assert.Equal(0, tag.BlockPermalock(3, 0, 1, "22222222", new byte[] { 0x00, 0x01 }));
+            Assert.Equal(0, tag.ReadPermalockStatus(3, 0, 1, "22222222", out byte[] mask));
+            Assert.Equal(new byte[] { 0x00, 0x01 }, mask);
+
+            Assert.Equal(0, tag.WriteEPC("112233445566778899AABBCC", ""));
+            Assert.Equal(0, Inventory(reader));
+            tag = (FedmIscTagHandler_EPC_Class1_Gen2)reader.GetTagHandler(0);
+            Assert.Equal("112233445566778899AABBCC", tag.GetEpcOfUid());
+            Assert.Equal(149, tag.Kill("12345678"));
+            Assert.Equal(0, tag.Kill("11111111"));
+            Assert.Equal(1, Inventory(reader));
+        }
+
         class Listener : FeUsbListener
         {
             public List<string> Events = new List<string>();
