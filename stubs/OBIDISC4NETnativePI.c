@@ -18,6 +18,7 @@ int FEISC_DeleteReader(int hnd);
 int FEISC_GetErrorText(int code, char *text);
 int FEISC_0x66_ReaderInfo(int hnd, unsigned char bus, unsigned char mode, unsigned char *info, int format);
 int FEISC_0xB0_ISOCmd(int hnd, unsigned char bus, const unsigned char *req, int reqlen, unsigned char *rsp, int *rsplen, int format);
+int FEISC_0xB2_ISOCmd(int hnd, unsigned char bus, const unsigned char *req, int reqlen, unsigned char *rsp, int *rsplen, int format);
 int FEISC_0xB3_ISOCmd(int hnd, unsigned char bus, const unsigned char *req, int reqlen, unsigned char *rsp, int *rsplen, int format);
 
 typedef unsigned short wch;
@@ -484,6 +485,8 @@ static void inventory(struct mod *m, const unsigned char *rsp)
         if ((type = rsp[p++]) == 0x03) { setf(r, 12, rsp + p++, 1); len = 8; }
         else { len = rsp[p + 1]; setf(r, 0x18, rsp + p + 2, 2); p += 4; }
         setf(r, 2, rsp + p, len);
+        r->f[16][0] = type == 0x04 ? (len > 4) + (len > 8) : 0;     /* optInfo: ISO 14443-A UID size */
+        r->flen[16] = 1;
         setf(r, 3, &len, 1);
         r->f[30][0] = type == 0x84 ? 2 : type == 0x04 ? 16 : 4;
         r->flen[30] = 1;
@@ -557,6 +560,16 @@ static int cmd_b0(struct mod *m)
     return st;
 }
 
+/* ISO 14443 (block 14: command, mode; block 15 byte 19: key index). The T=CL parameters (0x2B) go to the
+ * selected row. */
+static int cmd_b2(struct mod *m)
+{
+    unsigned char req[3] = { m->db[14][0], m->db[14][1], m->db[15][19] }, rsp[64];
+    int rl = 0, i, st = FEISC_0xB2_ISOCmd(m->rdr, m->bus, req, 3, rsp, &rl, 0), t = target(m, 2, 0);
+    for (i = 0; !st && req[0] == 0x2B && t >= 0 && i < 6; i++) setf(&m->rows[t], 0x11 + i, rsp + i, 1);
+    return st;
+}
+
 /* EPC Class 1 Gen 2 (block 27: command, mode; 28: UID length, bank, block pointer, range, mask, answered
  * mask at 18; 30: kill password, 31: lock bits, 32: access password, each after its length; 113: UID). */
 static int cmd_b3(struct mod *m)
@@ -590,7 +603,7 @@ int FedmIscReaderModule_SendProtocol__IB(int h, unsigned char cmd)
     int st;
     if (!m) return -101;
     if (!m->rdr) return m->err = -111;
-    st = cmd == 0xB0 ? cmd_b0(m) : cmd == 0xB3 ? cmd_b3(m) : ISO_UNKNOWN_CMD;
+    st = cmd == 0xB0 ? cmd_b0(m) : cmd == 0xB2 ? cmd_b2(m) : cmd == 0xB3 ? cmd_b3(m) : ISO_UNKNOWN_CMD;
     if (st < 0) m->err = st;
     else m->err = 0, m->status = st;
     return st;

@@ -5,12 +5,13 @@
  *   iso-reader <hf|uhf> <type> <port>... [sw=<6 hex>] [hw=<2 hex>] [tr=<4 hex>]
  *       the reader module, reachable at the ports named (com1..com9, usb). type = the reader type number of
  *       its info answer (decimal: 31 = ID ISC.M02, an HF reader; 50 = ID ISC.MU02, a UHF reader); sw, hw, tr =
- *       software revision, hardware type and transponder-type bits of the same answer (default 0).
+ *       software revision, hardware type and transponder-type bits of the same answer (default 0);
+ *       key0= to key3=<32 hex>: the reader's keys (ISO 14443 authentication by key index).
  *   iso-tag <iso15693|iso14443a|epc> <UID hex> <blocks>x<block size> [key=<12 hex>] [<data hex>]
  *       a transponder in the reader's field (an HF reader sees ISO 15693 and ISO 14443-A (Mifare), a UHF
  *       reader EPC Class 1 Gen 2). Memory: blocks of block size bytes (EPC: the user bank in 2-byte words),
  *       filled from data (hex, may be split into several words), the rest 0. key = the Mifare key of every
- *       sector (sectors of 4 blocks).
+ *       sector (sectors of 4 blocks); key=<32 hex>: the key of a MIFARE Ultralight C.
  *       More words: ats=<hex> an ISO 14443-4 (T=CL) transponder with this ATS (TL first) that answers APDUs;
  *       tid=<hex> the TID bank, pwd=<16 hex> the reserved bank (kill and access password) of an EPC
  *       transponder; locked=<n>,... blocks locked from the start.
@@ -41,7 +42,7 @@ struct iso_tag {
     int type;                           /* 0x03 ISO 15693, 0x04 ISO 14443-A, 0x84 EPC Class 1 Gen 2 */
     unsigned char uid[12];
     int uidlen, blocks, bsize;
-    unsigned char key[6];
+    unsigned char key[16];
     unsigned char mem[ISO_MEM];
     unsigned char lock[256], afi, dsfid, afilock, dsfidlock, quiet, ats[32], tid[32], res[8], banklock;
     int atslen, tidlen;
@@ -51,7 +52,7 @@ struct iso_reader {
     char line[1024];
     int uhf, rf, selected, auth_sector;  /* selected: index of the selected tag or -1 */
     unsigned char info[7];              /* software revision (3), hardware type, reader type, transponder types (2) */
-    unsigned char cfg[256][ISO_CFG];
+    unsigned char cfg[256][ISO_CFG], keys[4][16];
 };
 
 __attribute__((unused)) static struct iso_reader iso_rdr;
@@ -103,7 +104,7 @@ ISO_FN int iso_scan(const char *port, char *rline, struct iso_tag *tags, int *nt
             if (sscanf(size, "%dx%d", &g->blocks, &g->bsize) != 2 || g->blocks < 1 || g->bsize < 1
                 || g->blocks * g->bsize > ISO_MEM) continue;
             while ((t = strtok_r(NULL, " \t", &save))) {
-                if (!strncmp(t, "key=", 4)) iso_hex(t + 4, g->key, 6);
+                if (!strncmp(t, "key=", 4)) iso_hex(t + 4, g->key, 16);
                 else if (!strncmp(t, "ats=", 4)) g->atslen = iso_hex(t + 4, g->ats, 32);
                 else if (!strncmp(t, "tid=", 4)) g->tidlen = iso_hex(t + 4, g->tid, 32);
                 else if (!strncmp(t, "pwd=", 4)) iso_hex(t + 4, g->res, 8);
@@ -148,6 +149,7 @@ ISO_FN int iso_open(const char *port)
         while ((t = strtok_r(NULL, " \t", &save))) {
             if (!strncmp(t, "sw=", 3)) iso_hex(t + 3, iso_rdr.info, 3);
             if (!strncmp(t, "hw=", 3)) iso_hex(t + 3, iso_rdr.info + 3, 1);
+            if (!strncmp(t, "key", 3) && t[3] >= '0' && t[3] <= '3' && t[4] == '=') iso_hex(t + 5, iso_rdr.keys[t[3] - '0'], 16);
             if (!strncmp(t, "tr=", 3) && sscanf(t + 3, "%4x", &v) == 1) { iso_rdr.info[5] = v >> 8; iso_rdr.info[6] = v; }
         }
     }
@@ -319,17 +321,47 @@ ISO_FN int iso_cmd(const unsigned char *req, int reqlen, unsigned char *rsp, int
     return ISO_OK;
 }
 
+/* APDU of an ISO 14443-4 transponder (ISO 7816-4 on its memory as one file): READ BINARY (0xB0: offset
+ * P1 P2, Le) and UPDATE BINARY (0xD6: offset, Lc, data); other instructions 6D00, past the end 6B00. */
+ISO_FN int iso_apdu(struct iso_tag *g, const unsigned char *a, int len, unsigned char *rsp, int *rsplen)
+{
+    int off = len >= 4 ? a[2] << 8 | a[3] : 0, n = len == 5 ? (a[4] ? a[4] : 256) : len > 5 ? a[4] : 0, sw = 0x9000;
+    *rsplen = 0;
+    if (len < 4) sw = 0x6700;
+    else if (a[1] != 0xB0 && a[1] != 0xD6) sw = 0x6D00;
+    else if (off + n > g->blocks * g->bsize || (a[1] == 0xD6 && len < 5 + n)) sw = a[1] == 0xD6 && len < 5 + n ? 0x6700 : 0x6B00;
+    else if (a[1] == 0xB0) memcpy(rsp, g->mem + off, *rsplen = n);
+    else memcpy(g->mem + off, a + 5, n);
+    rsp[(*rsplen)++] = sw >> 8;
+    rsp[(*rsplen)++] = sw;
+    return ISO_OK;
+}
+
 /* ISO 14443 command (0xB2). 0xB0 = authenticate the selected Mifare tag for the sector of a block:
- * req[2] block, req[3] key type (ignored: one key), req[4..9] key. */
+ * req[2] block, req[3] key type (ignored: one key), req[4..9] key. 0xB2 = authenticate the selected
+ * MIFARE Ultralight C with the reader's key of index req[2]. T=CL with the selected ISO 14443-4 tag (the
+ * fetclce stand-in): 0x2B its parameters from the ATS (FSCI, FWI, DSI, DRI, NAD and CID support), 0xBE an
+ * APDU (from req[1]), 0xBD ping, 0xBC deselect. */
 ISO_FN int iso_cmd_14443(const unsigned char *req, int reqlen, unsigned char *rsp, int *rsplen)
 {
     struct iso_tag *g;
     *rsplen = 0;
-    if (reqlen < 1 || req[0] != 0xB0) return ISO_UNKNOWN_CMD;
-    if (reqlen < 10) return ISO_LENGTH;
+    if (reqlen < 1 || !req[0] || !strchr("\xB0\xB2\x2B\xBE\xBD\xBC", req[0])) return ISO_UNKNOWN_CMD;
+    if (reqlen < (req[0] == 0xB0 ? 10 : req[0] == 0xB2 ? 3 : 1)) return ISO_LENGTH;
     if (iso_rdr.selected < 0) return ISO_NO_TAG;
     g = &iso_tags[iso_rdr.selected];
-    if (g->type != 0x04) return ISO_TYPE;
+    if (g->type != 0x04 || (req[0] >= 0xBC && req[0] <= 0xBE && !g->atslen)) return ISO_TYPE;
+    if (req[0] == 0xBE) return iso_apdu(g, req + 1, reqlen - 1, rsp, rsplen);
+    if (req[0] == 0xBC) iso_rdr.selected = -1;
+    if (req[0] == 0xBC || req[0] == 0xBD) return ISO_OK;
+    if (req[0] == 0x2B) {
+        if (g->atslen < 5) return ISO_TYPE;
+        rsp[0] = g->ats[1] & 0x0F; rsp[1] = g->ats[3] >> 4; rsp[2] = g->ats[2] >> 4 & 7; rsp[3] = g->ats[2] & 7;
+        rsp[4] = g->ats[4] & 1; rsp[5] = g->ats[4] >> 1 & 1;
+        *rsplen = 6;
+        return ISO_OK;
+    }
+    if (req[0] == 0xB2) return req[2] < 4 && !memcmp(iso_rdr.keys[req[2]], g->key, 16) ? ISO_OK : ISO_CRC;
     if (req[2] >= g->blocks) return ISO_ADR;
     iso_rdr.auth_sector = memcmp(req + 4, g->key, 6) ? -1 : req[2] / 4;
     return iso_rdr.auth_sector < 0 ? ISO_CRC : ISO_OK;

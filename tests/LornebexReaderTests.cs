@@ -155,6 +155,79 @@ namespace Tests
             Assert.Equal(1, Inventory(reader));
         }
 
+        // Selects the transponder with this UID (8 bytes, else with its length).
+        static int Select(FedmIscReader reader, string uid)
+        {
+            reader.SetData("03 10 08 01 01 00 00", (byte)0);
+            reader.SetData("03 10 08 01 01 00 03", (byte)1);
+            reader.SetData("03 10 08 01 01 04 01", uid.Length != 16);
+            reader.SetData("03 10 09 00 01 00 00", (byte)(uid.Length / 2));
+            reader.SetData("03 10 110 00 96 00 00", uid);
+            reader.SetData("03 10 08 00 01 00 00", (byte)0x25);
+            return reader.SendProtocol(0xB0);
+        }
+
+        // The table item a host builds for a handler of a more specific kind than the inventory's.
+        static FedmIsoTableItem Item(FedmIscReader reader, int idx, byte type)
+        {
+            var item = new FedmIsoTableItem((uint)idx, reader) { transponderType = type };
+            reader.GetTableData(idx, Iso, FedmIscReaderConst.DATA_SNR, out string uid);
+            item.SetData("DATA_SNR", uid);
+            return item;
+        }
+
+        [Fact]
+        public void Iso14443CardInfoHaltAndUltralight()
+        {
+            var reader = Reader("hf 31 key2=00112233445566778899AABBCCDDEEFF",
+                                "iso-tag iso14443a 00F7E6D5C4B3A204 16x4 key=00112233445566778899AABBCCDDEEFF");
+            var tag = (FedmIscTagHandler_ISO14443)reader.GetTagHandler(0);
+            Assert.Equal("ISO 14443 Type A", tag.GetTagName());
+            Assert.Equal("NXP Semiconductors", tag.GetManufacturerName());     // UID in the reader's order, low byte first
+
+            var ul = new FedmIscTagHandler_ISO14443_3_MIFARE_Ultralight(reader, Item(reader, 0, 4));
+            Assert.Equal(-109, ul.GetCardInfo(out byte format, out byte[] info));   // nothing selected yet
+            Assert.Equal(0, Select(reader, "00F7E6D5C4B3A204"));
+            Assert.Equal(0, ul.GetCardInfo(out format, out info));
+            Assert.Equal(3, format);
+            Assert.Equal(new byte[] { 0x00, 0x44, 0x08 }, info);
+            Assert.Equal(2, ul.Authent(1));                                 // another key: no valid answer
+            Assert.Equal(0, ul.Authent(2));
+            Assert.Equal(0, ul.Halt());
+            Assert.Equal(1, ul.Halt());                                     // none selected now
+            Assert.Equal(1, ul.Authent(2));
+        }
+
+        [Fact]
+        public void Iso14443_4TclApdus()
+        {
+            var reader = Reader("hf 31", "iso-tag iso14443a 00F7E6D5C4B3A204 8x16 ats=0578807002 48454C4C4F",
+                                "iso-tag iso14443a 00000000A1A2A3A4 4x16");
+            Assert.Equal(0, Select(reader, "00000000A1A2A3A4"));        // no ATS: not a T=CL transponder
+            var plain = new FedmIscTagHandler_ISO14443_4(reader, Item(reader, 1, 4));
+            Assert.Equal(5, plain.Apdu(new byte[] { 0x00, 0xB0, 0x00, 0x00, 0x02 }, out byte[] rsp));
+
+            Assert.Equal(0, Select(reader, "00F7E6D5C4B3A204"));
+            var tcl = new FedmIscTagHandler_ISO14443_4(reader, Item(reader, 0, 4));
+            Assert.Equal(0, tcl.GetTransponderInfo(out byte fsci, out byte fwi, out byte dsi, out byte dri, out byte nad, out byte cid));
+            Assert.Equal(new byte[] { 8, 7, 0, 0, 0, 1 }, new[] { fsci, fwi, dsi, dri, nad, cid });
+
+            Assert.Equal(0, tcl.Apdu(new byte[] { 0x00, 0xB0, 0x00, 0x00, 0x05 }, out rsp));
+            Assert.Equal("HELLO\u0090\0", Encoding.GetEncoding(28591).GetString(rsp));
+            Assert.Equal(0, tcl.Apdu(new byte[] { 0x00, 0xD6, 0x00, 0x01, 0x02, 0x41, 0x4C }, out rsp));
+            Assert.Equal(new byte[] { 0x90, 0x00 }, rsp);
+            Assert.Equal(0, tcl.Apdu(new byte[] { 0x00, 0xB0, 0x00, 0x00, 0x03 }, out rsp));
+            Assert.Equal(new byte[] { 0x48, 0x41, 0x4C, 0x90, 0x00 }, rsp);
+            Assert.Equal(0, tcl.Apdu(new byte[] { 0x00, 0xCA, 0x00, 0x00, 0x00 }, out rsp));
+            Assert.Equal(new byte[] { 0x6D, 0x00 }, rsp);                     // unsupported instruction
+
+            tcl.SetCID(1);
+            Assert.Equal(0, tcl.EnableCID(true));
+            Assert.Equal(0, tcl.Ping());
+            Assert.Equal(0, tcl.Deselect());
+            Assert.Equal(1, tcl.Ping());                                      // deselected: no transponder
+        }
+
         class Listener : FeUsbListener
         {
             public List<string> Events = new List<string>();
