@@ -18,6 +18,7 @@ int FEISC_DeleteReader(int hnd);
 int FEISC_GetErrorText(int code, char *text);
 int FEISC_0x66_ReaderInfo(int hnd, unsigned char bus, unsigned char mode, unsigned char *info, int format);
 int FEISC_0xB0_ISOCmd(int hnd, unsigned char bus, const unsigned char *req, int reqlen, unsigned char *rsp, int *rsplen, int format);
+int FEISC_0xB1_ISOCmd(int hnd, unsigned char bus, const unsigned char *req, int reqlen, unsigned char *rsp, int *rsplen, int format);
 int FEISC_0xB2_ISOCmd(int hnd, unsigned char bus, const unsigned char *req, int reqlen, unsigned char *rsp, int *rsplen, int format);
 int FEISC_0xB3_ISOCmd(int hnd, unsigned char bus, const unsigned char *req, int reqlen, unsigned char *rsp, int *rsplen, int format);
 
@@ -462,16 +463,18 @@ int FedmIscReaderModule_SetUCharTableDataAddressed(int h, int idx, int tab, int 
 /* ---- protocols ---- */
 
 /* The row of the transponder a request addresses: by UID, the selected one, or the first. */
-static int target(struct mod *m, int mode, int uidlen)
+static int target_uid(struct mod *m, int mode, const unsigned char *uid, int uidlen)
 {
     int i;
     for (i = 0; i < m->nrows; i++) {
         struct row *r = &m->rows[i];
-        if ((mode & 7) == 1 ? r->flen[2] == uidlen && !memcmp(r->f[2], m->db[110], uidlen)
+        if ((mode & 7) == 1 ? r->flen[2] == uidlen && !memcmp(r->f[2], uid, uidlen)
             : (mode & 7) == 2 ? r->f[31][0] : 1) return i;
     }
     return -1;
 }
+
+#define target(m, mode, uidlen) target_uid(m, mode, (m)->db[110], uidlen)
 
 /* Inventory answer into the table: type, then DSFID (15693) or 0, UID length, PC; then the UID. */
 static void inventory(struct mod *m, const unsigned char *rsp)
@@ -560,6 +563,36 @@ static int cmd_b0(struct mod *m)
     return st;
 }
 
+/* ISO 15693 custom commands (block 11: command, mode, manufacturer code at 2, UID at 6; parameters in
+ * blocks 12 and 13, the answer into block 17; the blocks read into the row's RxDB and security status,
+ * Infineon writes sent from its TxDB). */
+static int cmd_b1(struct mod *m)
+{
+    unsigned char req[ISO_MEM + 128], rsp[600], *d = m->db[11];
+    int n = 3, rl = 0, st, i, bs, t = target_uid(m, d[1], d + 6, 8);
+    req[0] = d[2]; req[1] = d[0]; req[2] = d[1];
+    if ((d[1] & 7) == 1) { memcpy(req + n, d + 6, 8); n += 8; }
+    memcpy(req + n, m->db[12], 32); memcpy(req + n + 32, m->db[13], 32);
+    n += 64;
+    if (d[2] == 5 && d[0] == 0x30 && t >= 0) {
+        bs = m->db[13][0];
+        if ((m->db[12][28] + m->db[12][29]) * bs > ISO_MEM) return ISO_LENGTH;
+        memcpy(req + n, m->rows[t].blk[1] + m->db[12][28] * bs, m->db[12][29] * bs);
+        n += m->db[12][29] * bs;
+    }
+    st = FEISC_0xB1_ISOCmd(m->rdr, m->bus, req, n, rsp, &rl, 0);
+    if (st == 0x95) d[25] = rsp[0];
+    if (st == 0x95 && rl >= 28) m->db[17][27] = rsp[27];
+    if (st) return st;
+    memcpy(m->db[17], rsp, rl < 32 ? rl : 32);
+    for (i = 0, bs = rsp[34]; rl > 35 && t >= 0 && i < rsp[33] && (rsp[32] + i + 1) * bs <= ISO_MEM; i++) {
+        m->rows[t].sec[rsp[32] + i] = rsp[35 + i * (bs + 1)];
+        memcpy(m->rows[t].blk[0] + (rsp[32] + i) * bs, rsp + 36 + i * (bs + 1), bs);
+        m->rows[t].f[30][0] = bs;
+    }
+    return st;
+}
+
 /* ISO 14443 (block 14: command, mode; block 15 byte 19: key index). The T=CL parameters (0x2B) go to the
  * selected row. */
 static int cmd_b2(struct mod *m)
@@ -603,7 +636,7 @@ int FedmIscReaderModule_SendProtocol__IB(int h, unsigned char cmd)
     int st;
     if (!m) return -101;
     if (!m->rdr) return m->err = -111;
-    st = cmd == 0xB0 ? cmd_b0(m) : cmd == 0xB2 ? cmd_b2(m) : cmd == 0xB3 ? cmd_b3(m) : ISO_UNKNOWN_CMD;
+    st = cmd == 0xB0 ? cmd_b0(m) : cmd == 0xB1 ? cmd_b1(m) : cmd == 0xB2 ? cmd_b2(m) : cmd == 0xB3 ? cmd_b3(m) : ISO_UNKNOWN_CMD;
     if (st < 0) m->err = st;
     else m->err = 0, m->status = st;
     return st;

@@ -166,3 +166,9 @@ int FEISC_0xB3_ISOCmd(int hnd, unsigned char bus, const unsigned char *req, int 
     int r = check(hnd);
     return r ? r : iso_cmd_epc(req, reqlen, rsp, rsplen);
 }
+
+int FEISC_0xB1_ISOCmd(int hnd, unsigned char bus, const unsigned char *req, int reqlen, unsigned char *rsp, int *rsplen, int format)
+{
+    int r = check(hnd);
+    return r ? r : iso_cmd_custom(req, reqlen, rsp, rsplen);
+}

@@ -13,7 +13,7 @@
  *       filled from data (hex, may be split into several words), the rest 0. key = the Mifare key of every
  *       sector (sectors of 4 blocks); key=<32 hex>: the key of a MIFARE Ultralight C.
  *       More words: ats=<hex> an ISO 14443-4 (T=CL) transponder with this ATS (TL first) that answers APDUs;
- *       tid=<hex> the TID bank, pwd=<16 hex> the reserved bank (kill and access password) of an EPC
+ *       tid=<hex> the TID bank (an ICODE SLI-S: its EPC), pwd=<16 hex> the reserved bank (kill and access password) of an EPC
  *       transponder; locked=<n>,... blocks locked from the start.
  * The reader and the transponders are read when the reader's port is given (iso_open); whether the reader
  * is attached, at each command. The reader's configuration blocks and a transponder's memory are kept for
@@ -45,6 +45,7 @@ struct iso_tag {
     unsigned char key[16];
     unsigned char mem[ISO_MEM];
     unsigned char lock[256], afi, dsfid, afilock, dsfidlock, quiet, ats[32], tid[32], res[8], banklock;
+    unsigned char eas, easlock, pwd[8][6], kswlock, prot[64], aqm;
     int atslen, tidlen;
 };
 
@@ -421,4 +422,92 @@ ISO_FN int iso_cmd_epc(const unsigned char *req, int reqlen, unsigned char *rsp,
     }
     *rsplen = mask ? 0 : 2 * range;
     return ISO_OK;
+}
+
+/* ISO 15693 custom command (0xB1). req[0] manufacturer code (the tag's UID byte 1 must match, else
+ * ISO_TYPE), req[1] command, req[2] mode (0xB0's, with an 8-byte UID), then the parameter blocks P and Q
+ * (32 bytes each: the reader module's data blocks 12 and 13), then for a write the blocks. The answer: 32
+ * bytes (the module's block 17), then for reads first block, count, block size and per block a security
+ * byte and the data. Commands (P<n>/Q<n>: the byte at n):
+ *   NXP (4): A2/A3 set/reset EAS, A4 lock EAS (then ISO error 0x12), A5 EAS alarm (no answer without EAS);
+ *     B2 random number (answer 1-2); B3 set password P9 id, P10-13 (privacy: id 4 leaves it), B4 write
+ *     password (after its set password), BA enable privacy (no inventory answer); A8 read EPC (answer 3-14,
+ *     the tid= bytes), B6 protect page P4 with P5, B8 protection status of blocks P26, count P27.
+ *   Infineon (5): 0x10 read blocks P28, count P29; 0x30 write them (block size Q0); AB quiet bit Q1.
+ *   STM (2): B1 write password P14 number, P15-18; B3 present password (a wrong one: ISO error 0x0F);
+ *     A6 kill with password 0 (P15-18).
+ *   KSW (0x17): A4 lock with the password Q12-17, A5 unlock with it (a wrong one: ISO error 0x0F).
+ * Other commands: ISO_UNKNOWN_CMD. */
+ISO_FN int iso_cmd_custom(const unsigned char *req, int reqlen, unsigned char *rsp, int *rsplen)
+{
+    int mode, t = -1, i, k = 0, p = 3, first, n, bs;
+    const unsigned char *P, *Q;
+    struct iso_tag *g;
+    *rsplen = 0;
+    if (reqlen < 3) return ISO_LENGTH;
+    mode = req[2];
+    if ((mode & 7) == 1) { t = iso_find(req + 3, 8); p += 8; }
+    else if ((mode & 7) == 2) t = iso_rdr.selected;
+    else for (i = 0; i < iso_ntags; i++) if (iso_in_field(i) && !iso_tags[i].quiet && k++ == 0) t = i;
+    if (k > 1) return ISO_COLLISION;
+    if (reqlen < p + 64) return ISO_LENGTH;
+    if (t < 0 || iso_tags[t].quiet == 2) return ISO_NO_TAG;
+    g = &iso_tags[t];
+    if (g->type != 0x03 || g->uid[1] != req[0]) return ISO_TYPE;
+    P = req + p; Q = P + 32;
+    memset(rsp, 0, 32);
+    *rsplen = 32;
+    switch (req[0] << 8 | req[1]) {
+    case 0x04A2: case 0x04A3:
+        if (g->easlock) return ISO_ERROR(0x12);
+        g->eas = req[1] == 0xA2;
+        return ISO_OK;
+    case 0x04A4: g->easlock = 1; return ISO_OK;
+    case 0x04A5: return g->eas ? ISO_OK : ISO_NO_TAG;
+    case 0x04B2: rsp[1] = rand(); rsp[2] = rand(); return ISO_OK;
+    case 0x04B3:
+        if (P[9] > 7 || memcmp(P + 10, g->pwd[P[9]], 4)) return ISO_ERROR(0x0F);
+        if (P[9] == 4 && g->quiet == 3) g->quiet = 0;
+        g->pwd[P[9]][5] = 1;                                /* this password was given */
+        return ISO_OK;
+    case 0x04B4:
+        if (P[9] > 7 || !g->pwd[P[9]][5]) return ISO_ERROR(0x0F);
+        memcpy(g->pwd[P[9]], P + 10, 4);
+        return ISO_OK;
+    case 0x04BA: g->quiet = 3; return ISO_OK;
+    case 0x04A8: memcpy(rsp + 3, g->tid, 12); return ISO_OK;
+    case 0x04B6: if (P[4] < 64) g->prot[P[4]] = P[5]; return ISO_OK;
+    case 0x04B8: case 0x0510:
+        first = req[1] == 0xB8 ? P[26] : P[28]; n = req[1] == 0xB8 ? P[27] : P[29]; bs = g->bsize;
+        if (n < 1 || first + n > g->blocks || 35 + n * (bs + 1) > 512) return ISO_ADR;
+        rsp[32] = first; rsp[33] = n; rsp[34] = bs; rsp[28] = n; rsp[29] = bs;
+        for (i = 0; i < n; i++) {
+            rsp[35 + i * (bs + 1)] = req[1] == 0xB8 ? g->prot[(first + i) / 4 & 63] : g->lock[first + i];
+            memcpy(rsp + 36 + i * (bs + 1), g->mem + (first + i) * bs, bs);
+        }
+        *rsplen = 35 + n * (bs + 1);
+        return ISO_OK;
+    case 0x0530:
+        first = P[28]; n = P[29];
+        if (Q[0] != g->bsize || reqlen < p + 64 + n * Q[0]) return ISO_LENGTH;
+        if (n < 1 || first + n > g->blocks) return ISO_ADR;
+        for (i = first; i < first + n; i++)
+            if (g->lock[i]) { rsp[0] = 0x12; rsp[27] = i; return 0x95; }    /* ISO error; the block at 27 */
+        memcpy(g->mem + first * g->bsize, Q + 32, n * g->bsize);
+        return ISO_OK;
+    case 0x05AB: g->aqm = Q[1]; return ISO_OK;
+    case 0x02B1: if (P[14] < 8) memcpy(g->pwd[P[14]], P + 15, 4); return ISO_OK;
+    case 0x02B3: return P[14] < 8 && !memcmp(g->pwd[P[14]], P + 15, 4) ? ISO_OK : ISO_ERROR(0x0F);
+    case 0x02A6:
+        if (memcmp(g->pwd[0], P + 15, 4)) return ISO_ERROR(0x0F);
+        g->quiet = 2;
+        return ISO_OK;
+    case 0x17A4: memcpy(g->pwd[0], Q + 12, 6); g->kswlock = 1; return ISO_OK;
+    case 0x17A5:
+        if (memcmp(g->pwd[0], Q + 12, 6)) return ISO_ERROR(0x0F);
+        g->kswlock = 0;
+        return ISO_OK;
+    }
+    *rsplen = 0;
+    return ISO_UNKNOWN_CMD;
 }

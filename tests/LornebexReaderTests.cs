@@ -155,6 +155,64 @@ namespace Tests
             Assert.Equal(1, Inventory(reader));
         }
 
+        [Fact]
+        public void Iso15693CustomCommandsOfEachChipFamily()
+        {
+            var reader = Reader("hf 31", "iso-tag iso15693 E004010000000001 8x4", "iso-tag iso15693 E004060000000002 8x4",
+                                "iso-tag iso15693 E004020000000003 16x4 tid=000102030405060708090A0B",
+                                "iso-tag iso15693 E005020000000004 8x4 00000000 494E4649 locked=3",
+                                "iso-tag iso15693 E002280000000005 8x4", "iso-tag iso15693 E017000000000006 8x4");
+            Assert.Equal(6, reader.GetTableLength(Iso));
+
+            var sli = (FedmIscTagHandler_ISO15693_NXP_ICODE_SLI)reader.GetTagHandler(0);
+            Assert.Equal(0, sli.SetEAS());
+            Assert.Equal(0, sli.EASAlarm());
+            Assert.Equal(0, sli.ResetEAS());
+            Assert.Equal(1, sli.EASAlarm());                                 // no EAS: no answer
+            Assert.Equal(0, sli.LockEAS());
+            Assert.Equal(149, sli.SetEAS());
+
+            var sliL = (FedmIscTagHandler_ISO15693_NXP_ICODE_SLI_L)reader.GetTagHandler(1);
+            Assert.Equal(0, sliL.GetRandomNumber(out byte[] random));
+            Assert.Equal(2, random.Length);
+            Assert.Equal(149, sliL.WritePassword(1, "11223344"));               // not given yet
+            Assert.Equal(0, sliL.SetPassword(1, "00000000"));
+            Assert.Equal(0, sliL.WritePassword(1, "11223344"));
+            Assert.Equal(149, sliL.SetPassword(1, "00000000"));
+
+            var sliS = (FedmIscTagHandler_ISO15693_NXP_ICODE_SLI_S)reader.GetTagHandler(2);
+            Assert.Equal(0, sliS.ReadEPC(out byte[] epc));
+            Assert.Equal("000102030405060708090A0B", FeHexConvert.ByteArrayToHexString(epc));
+            Assert.Equal(0, sliS.ProtectPage(1, 0x11));
+            Assert.Equal(0, sliS.GetMultipleBlockProtectionStatus(3, 2, out byte[] prot));
+            Assert.Equal(new byte[] { 0x00, 0x11 }, prot);
+
+            var infineon = (FedmIscTagHandler_ISO15693_Infineon)reader.GetTagHandler(3);
+            Assert.Equal(0, infineon.Read(1, 1, out byte size, out byte[] sec, out byte[] data));
+            Assert.Equal("INFI", Encoding.ASCII.GetString(data));
+            Assert.Equal(0, infineon.Write(0, 1, 4, Encoding.ASCII.GetBytes("NEON")));
+            Assert.Equal(0, infineon.Read(0, 4, out size, out sec, out data));
+            Assert.Equal("NEONINFI", Encoding.ASCII.GetString(data, 0, 8));
+            Assert.Equal(new byte[] { 0, 0, 0, 1 }, sec);
+            Assert.Equal(149, infineon.Write(3, 1, 4, new byte[4]));
+            Assert.Equal(3u, infineon.GetLastErrorDBAddress());
+
+            var stm = (FedmIscTagHandler_ISO15693_STM_LRIS2K)reader.GetTagHandler(4);
+            Assert.Equal(0, stm.WritePassword(1, "01020304"));
+            Assert.Equal(0, stm.PresentPassword(1, "01020304"));
+            Assert.Equal(149, stm.PresentPassword(1, "00000000"));
+
+            var ksw = (FedmIscTagHandler_ISO15693_KSW)reader.GetTagHandler(5);
+            Assert.Equal(0, ksw.Lock("A1A2A3A4A5A6"));
+            Assert.Equal(149, ksw.Unlock("000000000000"));
+            Assert.Equal(0, ksw.Unlock("A1A2A3A4A5A6"));
+
+            Assert.Equal(0, stm.Kill("00000000"));
+            Assert.Equal(0, sliL.EnablePrivacy());
+            Assert.Equal(0, Inventory(reader));
+            Assert.Equal(4, reader.GetTableLength(Iso));                    // killed and private ones keep silent
+        }
+
         // Selects the transponder with this UID (8 bytes, else with its length).
         static int Select(FedmIscReader reader, string uid)
         {
