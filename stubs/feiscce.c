@@ -172,3 +172,11 @@ int FEISC_0xB1_ISOCmd(int hnd, unsigned char bus, const unsigned char *req, int 
     int r = check(hnd);
     return r ? r : iso_cmd_custom(req, reqlen, rsp, rsplen);
 }
+
+/* The mode and the expected answer length are not needed: the answer says its length. */
+int FEISC_0xBF_ISOTranspCmd(int hnd, unsigned char bus, int mode, int rsplength, const unsigned char *req, int reqlen,
+                            unsigned char *rsp, int *rsplen, int format)
+{
+    int r = check(hnd);
+    return r ? r : iso_transp(req, reqlen, rsp, rsplen);
+}

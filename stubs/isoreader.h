@@ -45,7 +45,7 @@ struct iso_tag {
     unsigned char key[16];
     unsigned char mem[ISO_MEM];
     unsigned char lock[256], afi, dsfid, afilock, dsfidlock, quiet, ats[32], tid[32], res[8], banklock;
-    unsigned char eas, easlock, pwd[8][6], kswlock, prot[64], aqm;
+    unsigned char eas, easlock, pwd[8][6], kswlock, prot[64], aqm, mbuf[9], mbuf_ok;
     int atslen, tidlen;
 };
 
@@ -510,4 +510,64 @@ ISO_FN int iso_cmd_custom(const unsigned char *req, int reqlen, unsigned char *r
     }
     *rsplen = 0;
     return ISO_UNKNOWN_CMD;
+}
+
+/* ISO 15693 transparent frame (0xBF): 0x02, 0x1F, request flags (0x20 addressed: the UID follows, low byte
+ * first; 0x10 selected; 0x40 option: the security byte in the answer), command, for custom commands
+ * (0xA0 up) the manufacturer code, then the parameters. Answers: the response flags (0), then the data.
+ * 0x20 read single block (8-byte blocks); Maxim (0x2B): 0xA1 write buffer (block, 8 bytes), 0xA2 read
+ * buffer (block, data; ISO error 0xA3 before a write), 0xA4 custom read block (data and its CRC, low
+ * byte first). Other commands: ISO error 0x01 (not supported); custom ones of another maker: no answer. */
+ISO_FN int iso_transp(const unsigned char *req, int reqlen, unsigned char *rsp, int *rsplen)
+{
+    int fl, c, p = 4, t = -1, i, k = 0, b, crc, sec;
+    unsigned char uid[8];
+    struct iso_tag *g;
+    *rsplen = 0;
+    if (reqlen < 4) return ISO_LENGTH;
+    fl = req[2]; c = req[3];
+    if (c >= 0xA0) p++;
+    if (fl & 0x20) {
+        if (reqlen < p + 8) return ISO_LENGTH;
+        for (i = 0; i < 8; i++) uid[i] = req[p + 7 - i];
+        t = iso_find(uid, 8);
+        p += 8;
+    } else if (fl & 0x10) t = iso_rdr.selected;
+    else for (i = 0; i < iso_ntags; i++) if (iso_in_field(i) && !iso_tags[i].quiet && k++ == 0) t = i;
+    if (k > 1) return ISO_COLLISION;
+    if (t < 0 || iso_tags[t].type != 0x03 || (c >= 0xA0 && iso_tags[t].uid[1] != req[4])) return ISO_NO_TAG;
+    g = &iso_tags[t];
+    b = p < reqlen ? req[p] : -1;
+    sec = fl & 0x40 ? 1 : 0;
+    rsp[0] = 0;
+    if ((c == 0x20 || c == 0xA1 || c == 0xA4) && (b < 0 || b >= g->blocks || g->bsize != 8)) return ISO_ERROR(0x10);
+    if (c == 0x20 || (c == 0xA4 && g->uid[1] == 0x2B)) {
+        rsp[1] = g->lock[b];
+        memcpy(rsp + 1 + sec, g->mem + b * 8, 8);
+        *rsplen = 9 + sec;
+        if (c == 0xA4) {                                /* CRC-16 of ISO 15693 over the block's data */
+            for (crc = 0xFFFF, i = 0; i < 64; i++)
+                crc = (crc ^ (g->mem[b * 8 + i / 8] >> (i % 8))) & 1 ? (crc >> 1) ^ 0x8408 : crc >> 1;
+            crc = ~crc & 0xFFFF;
+            rsp[(*rsplen)++] = crc;
+            rsp[(*rsplen)++] = crc >> 8;
+        }
+        return ISO_OK;
+    }
+    if (c == 0xA1 && g->uid[1] == 0x2B) {
+        if (reqlen < p + 9) return ISO_LENGTH;
+        memcpy(g->mbuf, req + p + 1, 8);
+        g->mbuf[8] = b;
+        g->mbuf_ok = 1;
+        *rsplen = 1;
+        return ISO_OK;
+    }
+    if (c == 0xA2 && g->uid[1] == 0x2B) {
+        if (!g->mbuf_ok) return ISO_ERROR(0xA3);
+        rsp[1] = g->mbuf[8];
+        memcpy(rsp + 2, g->mbuf, 8);
+        *rsplen = 10;
+        return ISO_OK;
+    }
+    return ISO_ERROR(0x01);
 }

@@ -213,6 +213,26 @@ namespace Tests
             Assert.Equal(4, reader.GetTableLength(Iso));                    // killed and private ones keep silent
         }
 
+        [Fact]
+        public void Max66140TransparentCommands()
+        {
+            var reader = Reader("hf 31", "iso-tag iso15693 E02B003000000007 18x8 0000000000000000 4D4158494D2D3031");
+            var tag = (FedmIscTagHandler_ISO15693_Maxim_MAX66140)reader.GetTagHandler(0);
+            Assert.Equal(0, tag.ReadSingleBlock(0x60, 1, out byte flags, out byte sec, out byte[] data));   // addressed, with security
+            Assert.Equal("MAXIM-01", Encoding.ASCII.GetString(data));
+            Assert.Equal(0, tag.CustomReadBlock(0x20, 1, out flags, out sec, out data, out byte[] crc));
+            Assert.Equal("MAXIM-01", Encoding.ASCII.GetString(data));
+
+            Assert.Equal(149, tag.ReadBuffer(0x20, out flags, out byte block, out data));
+            Assert.Equal(0xA3, tag.GetLastISOErrorCode());                  // no valid data in the buffer
+            Assert.Equal(0, tag.WriteBuffer(0x20, 2, Encoding.ASCII.GetBytes("BUFFERED"), out flags));
+            Assert.Equal(0, tag.ReadBuffer(0x00, out flags, out block, out data));
+            Assert.Equal(2, block);
+            Assert.Equal("BUFFERED", Encoding.ASCII.GetString(data));
+            Assert.Equal(149, tag.ReadSingleBlock(0x20, 18, out flags, out sec, out data));
+            Assert.Equal(0x10, tag.GetLastISOErrorCode());                  // invalid block number
+        }
+
         // Selects the transponder with this UID (8 bytes, else with its length).
         static int Select(FedmIscReader reader, string uid)
         {
