@@ -7,7 +7,7 @@
  *       its info answer (decimal: 31 = ID ISC.M02, an HF reader; 50 = ID ISC.MU02, a UHF reader); sw, hw, tr =
  *       software revision, hardware type and transponder-type bits of the same answer (default 0);
  *       key0= to key3=<32 hex>: the reader's keys (ISO 14443 authentication by key index).
- *   iso-tag <iso15693|iso14443a|epc> <UID hex> <blocks>x<block size> [key=<12 hex>] [<data hex>]
+ *   iso-tag <iso15693|iso14443a|iso14443b|epc> <UID hex> <blocks>x<block size> [key=<12 hex>] [<data hex>]
  *       a transponder in the reader's field (an HF reader sees ISO 15693 and ISO 14443-A (Mifare), a UHF
  *       reader EPC Class 1 Gen 2). Memory: blocks of block size bytes (EPC: the user bank in 2-byte words),
  *       filled from data (hex, may be split into several words), the rest 0. key = the Mifare key of every
@@ -99,7 +99,8 @@ ISO_FN int iso_scan(const char *port, char *rline, struct iso_tag *tags, int *nt
             off = 0;
             strcpy(g->line, line);
             if (!kind || !uid || !size) continue;
-            g->type = !strcmp(kind, "iso15693") ? 0x03 : !strcmp(kind, "iso14443a") ? 0x04 : !strcmp(kind, "epc") ? 0x84 : 0;
+            g->type = !strcmp(kind, "iso15693") ? 0x03 : !strcmp(kind, "iso14443a") ? 0x04 : !strcmp(kind, "iso14443b") ? 0x05
+                    : !strcmp(kind, "epc") ? 0x84 : 0;
             g->uidlen = iso_hex(uid, g->uid, 12);
             if (!g->type || g->uidlen < 1 || (g->type == 0x03 && g->uidlen != 8)) continue;
             if (sscanf(size, "%dx%d", &g->blocks, &g->bsize) != 2 || g->blocks < 1 || g->bsize < 1
@@ -322,12 +323,55 @@ ISO_FN int iso_cmd(const unsigned char *req, int reqlen, unsigned char *rsp, int
     return ISO_OK;
 }
 
+/* The CRC-16 of ISO 15693 (and 14443-B) over n bytes. */
+ISO_FN int iso_crc(const unsigned char *d, int n)
+{
+    int crc = 0xFFFF, i;
+    for (i = 0; i < n * 8; i++) crc = (crc ^ (d[i / 8] >> (i % 8))) & 1 ? (crc >> 1) ^ 0x8408 : crc >> 1;
+    return ~crc & 0xFFFF;
+}
+
+/* APDU of an ISO 14443-B Maxim CryptoRF transponder (8-byte blocks): 0x2B system information (info flags,
+ * UID, 0, AFI, blocks, block size, IC reference), 0x30 UID, 0x20 read block, 0xB0 with its security byte,
+ * 0xA4 with its CRC (low byte first), 0x27 write AFI, 0x28 lock AFI. The answer starts with an indicator:
+ * 0, or 1 and the error code (0x10 block number, 0x11 locked, 0x12 write locked, 0x01 not supported). */
+ISO_FN int iso_apdu_maxim(struct iso_tag *g, const unsigned char *a, int len, unsigned char *rsp, int *rsplen)
+{
+    int b = len > 1 ? a[1] : -1, crc;
+    rsp[0] = 0;
+    *rsplen = 1;
+    if (a[0] == 0x2B) {
+        rsp[1] = 0x0F; memcpy(rsp + 2, g->uid, 8); rsp[10] = 0; rsp[11] = g->afi; rsp[12] = g->blocks; rsp[13] = 8; rsp[14] = 0;
+        *rsplen = 15;
+    } else if (a[0] == 0x30) {
+        memcpy(rsp + 1, g->uid, 8);
+        *rsplen = 9;
+    } else if ((a[0] == 0x20 || a[0] == 0xB0 || a[0] == 0xA4) && (b < 0 || b >= g->blocks || g->bsize != 8)) {
+        rsp[0] = 1; rsp[1] = 0x10; *rsplen = 2;
+    } else if (a[0] == 0x20 || a[0] == 0xB0 || a[0] == 0xA4) {
+        rsp[1] = g->lock[b];
+        memcpy(rsp + 1 + (a[0] == 0xB0), g->mem + b * 8, 8);
+        *rsplen = 9 + (a[0] == 0xB0);
+        crc = iso_crc(g->mem + b * 8, 8);
+        if (a[0] == 0xA4) { rsp[9] = crc; rsp[10] = crc >> 8; *rsplen = 11; }
+    } else if (a[0] == 0x27 || a[0] == 0x28) {
+        if (g->afilock) { rsp[0] = 1; rsp[1] = a[0] == 0x27 ? 0x12 : 0x11; *rsplen = 2; }
+        else if (a[0] == 0x27) g->afi = b;
+        else g->afilock = 1;
+    } else {
+        rsp[0] = 1; rsp[1] = 0x01; *rsplen = 2;
+    }
+    return ISO_OK;
+}
+
 /* APDU of an ISO 14443-4 transponder (ISO 7816-4 on its memory as one file): READ BINARY (0xB0: offset
- * P1 P2, Le) and UPDATE BINARY (0xD6: offset, Lc, data); other instructions 6D00, past the end 6B00. */
+ * P1 P2, Le) and UPDATE BINARY (0xD6: offset, Lc, data); other instructions 6D00, past the end 6B00. A
+ * Maxim CryptoRF (ISO 14443-B) answers its own frames. */
 ISO_FN int iso_apdu(struct iso_tag *g, const unsigned char *a, int len, unsigned char *rsp, int *rsplen)
 {
     int off = len >= 4 ? a[2] << 8 | a[3] : 0, n = len == 5 ? (a[4] ? a[4] : 256) : len > 5 ? a[4] : 0, sw = 0x9000;
     *rsplen = 0;
+    if (g->type == 0x05 && len > 0) return iso_apdu_maxim(g, a, len, rsp, rsplen);
     if (len < 4) sw = 0x6700;
     else if (a[1] != 0xB0 && a[1] != 0xD6) sw = 0x6D00;
     else if (off + n > g->blocks * g->bsize || (a[1] == 0xD6 && len < 5 + n)) sw = a[1] == 0xD6 && len < 5 + n ? 0x6700 : 0x6B00;
@@ -351,7 +395,8 @@ ISO_FN int iso_cmd_14443(const unsigned char *req, int reqlen, unsigned char *rs
     if (reqlen < (req[0] == 0xB0 ? 10 : req[0] == 0xB2 ? 3 : 1)) return ISO_LENGTH;
     if (iso_rdr.selected < 0) return ISO_NO_TAG;
     g = &iso_tags[iso_rdr.selected];
-    if (g->type != 0x04 || (req[0] >= 0xBC && req[0] <= 0xBE && !g->atslen)) return ISO_TYPE;
+    if ((g->type != 0x04 && g->type != 0x05) || (req[0] >= 0xBC && req[0] <= 0xBE && g->type == 0x04 && !g->atslen)) return ISO_TYPE;
+    if (g->type == 0x05 && req[0] <= 0xB2) return ISO_TYPE;
     if (req[0] == 0xBE) return iso_apdu(g, req + 1, reqlen - 1, rsp, rsplen);
     if (req[0] == 0xBC) iso_rdr.selected = -1;
     if (req[0] == 0xBC || req[0] == 0xBD) return ISO_OK;
@@ -545,10 +590,8 @@ ISO_FN int iso_transp(const unsigned char *req, int reqlen, unsigned char *rsp, 
         rsp[1] = g->lock[b];
         memcpy(rsp + 1 + sec, g->mem + b * 8, 8);
         *rsplen = 9 + sec;
-        if (c == 0xA4) {                                /* CRC-16 of ISO 15693 over the block's data */
-            for (crc = 0xFFFF, i = 0; i < 64; i++)
-                crc = (crc ^ (g->mem[b * 8 + i / 8] >> (i % 8))) & 1 ? (crc >> 1) ^ 0x8408 : crc >> 1;
-            crc = ~crc & 0xFFFF;
+        if (c == 0xA4) {
+            crc = iso_crc(g->mem + b * 8, 8);
             rsp[(*rsplen)++] = crc;
             rsp[(*rsplen)++] = crc >> 8;
         }

@@ -233,6 +233,28 @@ namespace Tests
             Assert.Equal(0x10, tag.GetLastISOErrorCode());                  // invalid block number
         }
 
+        [Fact]
+        public void MaximCryptoRfApdus()
+        {
+            var reader = Reader("hf 31", "iso-tag iso14443b D000000012345678 16x8 0000000000000000 43525950544F5246");
+            Assert.Equal(0, Select(reader, "D000000012345678"));
+            var tag = new FedmIscTagHandler_ISO14443_4_Maxim_MAX66020(reader, Item(reader, 0, 5));
+            Assert.Equal(0, tag.GetUID(out byte indicator, out byte[] uid));
+            Assert.Equal("D000000012345678", FeHexConvert.ByteArrayToHexString(uid));
+            Assert.Equal(0, tag.ReadSingleBlock(1, out indicator, out byte[] data));
+            Assert.Equal(0, indicator);
+            Assert.Equal("CRYPTORF", Encoding.ASCII.GetString(data));
+            Assert.Equal(0, tag.ReadSingleBlock(16, out indicator, out data));     // the error answer is short
+            Assert.Equal(1, indicator);
+            Assert.Equal(0, tag.WriteAFI(0x33, out indicator));
+            Assert.Equal(0, tag.LockAFI(out indicator));
+            Assert.Equal(0, tag.WriteAFI(0x44, out indicator));
+            Assert.Equal(1, indicator);
+            Assert.Equal(0, tag.GetSystemInformation(out indicator, out byte flags, out uid, out byte u1, out byte afi,
+                                                     out byte blocks, out byte size, out byte icRef));
+            Assert.Equal(new byte[] { 0x33, 16, 8 }, new[] { afi, blocks, size });
+        }
+
         // Selects the transponder with this UID (8 bytes, else with its length).
         static int Select(FedmIscReader reader, string uid)
         {

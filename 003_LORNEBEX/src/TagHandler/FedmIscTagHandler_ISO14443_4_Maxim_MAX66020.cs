@@ -41,7 +41,8 @@ namespace LORNEBEX.TagHandler
             if (response.Length > 0)
             {
                 Indicator = response[0];
-                // Unlike the other reads, the block bytes are copied whatever the indicator is.
+                // As in the other reads, the block bytes follow only when the indicator is 0.
+                if (Indicator == 0)
                 for (int i = 0; i < 8; i++)
                 {
                     MemoryData[i] = response[1 + i];
