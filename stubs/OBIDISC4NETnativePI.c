@@ -20,6 +20,7 @@ int FEISC_0x66_ReaderInfo(int hnd, unsigned char bus, unsigned char mode, unsign
 int FEISC_0xB0_ISOCmd(int hnd, unsigned char bus, const unsigned char *req, int reqlen, unsigned char *rsp, int *rsplen, int format);
 int FEISC_0xB1_ISOCmd(int hnd, unsigned char bus, const unsigned char *req, int reqlen, unsigned char *rsp, int *rsplen, int format);
 int FEISC_0xB2_ISOCmd(int hnd, unsigned char bus, const unsigned char *req, int reqlen, unsigned char *rsp, int *rsplen, int format);
+int FEISC_0xC2_ISOCmd(int hnd, unsigned char bus, const unsigned char *req, int reqlen, unsigned char *rsp, int *rsplen, int format);
 int FEISC_0xB3_ISOCmd(int hnd, unsigned char bus, const unsigned char *req, int reqlen, unsigned char *rsp, int *rsplen, int format);
 
 typedef unsigned short wch;
@@ -630,13 +631,34 @@ static int cmd_b3(struct mod *m)
     return st;
 }
 
+/* MIFARE Plus (block 45: the parameters, sent as they are, with the blocks written from the selected row's
+ * TxDB; the blocks read go to its RxDB, 16 bytes each, at the low byte of the block number; block 47: error
+ * source and code on status 0x97). */
+static int cmd_c2(struct mod *m)
+{
+    unsigned char req[32 + ISO_MEM], rsp[600], *d = m->db[45];
+    int n = 32, rl = 0, st, t = target(m, 2, 0), adr = d[13] * 16;
+    memcpy(req, d, 32);
+    if (d[0] >= 0xA0 && d[0] <= 0xA3 && t >= 0 && adr + d[14] * 16 <= ISO_MEM) {
+        memcpy(req + n, m->rows[t].blk[1] + adr, d[14] * 16);
+        n += d[14] * 16;
+    }
+    st = FEISC_0xC2_ISOCmd(m->rdr, m->bus, req, n, rsp, &rl, 0);
+    if (st == 0x97) memcpy(m->db[47], rsp, 3);
+    if (!st && rl && t >= 0 && adr + rl <= ISO_MEM) {
+        memcpy(m->rows[t].blk[0] + adr, rsp, rl);
+        m->rows[t].f[30][0] = 16;
+    }
+    return st;
+}
+
 int FedmIscReaderModule_SendProtocol__IB(int h, unsigned char cmd)
 {
     struct mod *m = mod(h);
     int st;
     if (!m) return -101;
     if (!m->rdr) return m->err = -111;
-    st = cmd == 0xB0 ? cmd_b0(m) : cmd == 0xB1 ? cmd_b1(m) : cmd == 0xB2 ? cmd_b2(m) : cmd == 0xB3 ? cmd_b3(m) : ISO_UNKNOWN_CMD;
+    st = cmd == 0xB0 ? cmd_b0(m) : cmd == 0xB1 ? cmd_b1(m) : cmd == 0xB2 ? cmd_b2(m) : cmd == 0xB3 ? cmd_b3(m) : cmd == 0xC2 ? cmd_c2(m) : ISO_UNKNOWN_CMD;
     if (st < 0) m->err = st;
     else m->err = 0, m->status = st;
     return st;

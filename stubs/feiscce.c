@@ -180,3 +180,9 @@ int FEISC_0xBF_ISOTranspCmd(int hnd, unsigned char bus, int mode, int rsplength,
     int r = check(hnd);
     return r ? r : iso_transp(req, reqlen, rsp, rsplen);
 }
+
+int FEISC_0xC2_ISOCmd(int hnd, unsigned char bus, const unsigned char *req, int reqlen, unsigned char *rsp, int *rsplen, int format)
+{
+    int r = check(hnd);
+    return r ? r : iso_cmd_plus(req, reqlen, rsp, rsplen);
+}

@@ -11,7 +11,8 @@
  *       a transponder in the reader's field (an HF reader sees ISO 15693 and ISO 14443-A (Mifare), a UHF
  *       reader EPC Class 1 Gen 2). Memory: blocks of block size bytes (EPC: the user bank in 2-byte words),
  *       filled from data (hex, may be split into several words), the rest 0. key = the Mifare key of every
- *       sector (sectors of 4 blocks); key=<32 hex>: the key of a MIFARE Ultralight C.
+ *       sector (sectors of 4 blocks); key=<32 hex>: the key of a MIFARE Ultralight C, or the AES key of
+ *       every key block of a MIFARE Plus (an ISO 14443-4 one, with ats=).
  *       More words: ats=<hex> an ISO 14443-4 (T=CL) transponder with this ATS (TL first) that answers APDUs;
  *       tid=<hex> the TID bank (an ICODE SLI-S: its EPC), pwd=<16 hex> the reserved bank (kill and access password) of an EPC
  *       transponder; locked=<n>,... blocks locked from the start.
@@ -45,7 +46,8 @@ struct iso_tag {
     unsigned char key[16];
     unsigned char mem[ISO_MEM];
     unsigned char lock[256], afi, dsfid, afilock, dsfidlock, quiet, ats[32], tid[32], res[8], banklock;
-    unsigned char eas, easlock, pwd[8][6], kswlock, prot[64], aqm, mbuf[9], mbuf_ok;
+    unsigned char eas, easlock, pwd[8][6], kswlock, prot[64], aqm, mbuf[9], mbuf_ok, plus_auth;
+    unsigned int plus_tb;
     int atslen, tidlen;
 };
 
@@ -613,4 +615,71 @@ ISO_FN int iso_transp(const unsigned char *req, int reqlen, unsigned char *rsp, 
         return ISO_OK;
     }
     return ISO_ERROR(0x01);
+}
+
+/* A MIFARE Plus value block: value (4, low byte first), its complement, the value again, then the
+ * address four times (complemented every other time). */
+ISO_FN unsigned int iso_value(const unsigned char *b)
+{
+    return b[0] | b[1] << 8 | b[2] << 16 | (unsigned int)b[3] << 24;
+}
+
+ISO_FN void iso_set_value(unsigned char *b, unsigned int v, int adr)
+{
+    int i;
+    for (i = 0; i < 4; i++) b[i] = b[8 + i] = v >> (8 * i), b[4 + i] = ~b[i];
+    b[12] = b[14] = adr; b[13] = b[15] = ~adr;
+}
+
+#define ISO_PLUS_ERROR(code) (rsp[0] = 1, rsp[1] = 0, rsp[2] = (code), *rsplen = 3, 0x97)
+
+/* MIFARE Plus SL3 command (0xC2) to the selected ISO 14443-4 tag. req: the parameter block (32 bytes,
+ * the reader module's data block 45: 0 command, 2 reader key index, 3-4 AES key block, 12-13 block,
+ * 14 block count, 15-16 source block, 17-18 destination block, 22-25 value), then for writes the blocks
+ * (16 bytes each). The tag's AES key (key=) must equal the reader's key of that index. 0x70 first
+ * authentication, 0x76 following one (after a first), 0x78 reset; reads (0x30-0x37) answer the blocks,
+ * writes 0xA0-0xA3, value blocks: 0xB0/B1 increment, B2/B3 decrement (into the transfer buffer), B4/B5
+ * transfer, B6-B9 both, C2/C3 restore. Secure messaging is not simulated: the variants act alike.
+ * Errors: status 0x97 with error source 1 (the transponder) and the code: 0x06 authentication,
+ * 0x09 block number. */
+ISO_FN int iso_cmd_plus(const unsigned char *req, int reqlen, unsigned char *rsp, int *rsplen)
+{
+    const unsigned char *P = req;
+    int c = P[0], blk = P[12] << 8 | P[13], n = P[14], src = P[15] << 8 | P[16], dst = P[17] << 8 | P[18];
+    unsigned int v = (unsigned int)P[22] << 24 | P[23] << 16 | P[24] << 8 | P[25];
+    struct iso_tag *g;
+    *rsplen = 0;
+    if (reqlen < 32) return ISO_LENGTH;
+    if (iso_rdr.selected < 0) return ISO_NO_TAG;
+    g = &iso_tags[iso_rdr.selected];
+    if (g->type != 0x04 || !g->atslen) return ISO_TYPE;
+    if (c == 0x70 || c == 0x76) {
+        if ((c == 0x76 && !g->plus_auth) || P[2] > 3 || memcmp(iso_rdr.keys[P[2]], g->key, 16))
+            return g->plus_auth = 0, ISO_PLUS_ERROR(0x06);
+        g->plus_auth = 1;
+        return ISO_OK;
+    }
+    if (c == 0x78) { g->plus_auth = 0; return ISO_OK; }
+    if (!g->plus_auth) return ISO_PLUS_ERROR(0x06);
+    if (g->bsize != 16) return ISO_TYPE;
+    if (c >= 0x30 && c <= 0x37) {
+        if (n < 1 || blk + n > g->blocks || n * 16 > 512) return ISO_PLUS_ERROR(0x09);
+        memcpy(rsp, g->mem + blk * 16, *rsplen = n * 16);
+        return ISO_OK;
+    }
+    if (c >= 0xA0 && c <= 0xA3) {
+        if (n < 1 || blk + n > g->blocks) return ISO_PLUS_ERROR(0x09);
+        if (reqlen < 32 + n * 16) return ISO_LENGTH;
+        memcpy(g->mem + blk * 16, req + 32, n * 16);
+        return ISO_OK;
+    }
+    if ((c >= 0xB0 && c <= 0xB3) || (c >= 0xB6 && c <= 0xB9) || c == 0xC2 || c == 0xC3) {
+        if (src >= g->blocks) return ISO_PLUS_ERROR(0x09);
+        g->plus_tb = iso_value(g->mem + src * 16) + (c >= 0xC2 ? 0 : c == 0xB2 || c == 0xB3 || c >= 0xB8 ? -v : v);
+    } else if (c != 0xB4 && c != 0xB5) return ISO_UNKNOWN_CMD;
+    if (c >= 0xB4 && c <= 0xB9) {
+        if (dst >= g->blocks) return ISO_PLUS_ERROR(0x09);
+        iso_set_value(g->mem + dst * 16, g->plus_tb, dst);
+    }
+    return ISO_OK;
 }

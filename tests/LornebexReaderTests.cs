@@ -255,6 +255,41 @@ namespace Tests
             Assert.Equal(new byte[] { 0x33, 16, 8 }, new[] { afi, blocks, size });
         }
 
+        [Fact]
+        public void MifarePlusSl3Commands()
+        {
+            const string aes = "000102030405060708090A0B0C0D0E0F";
+            var reader = Reader("hf 31 key1=" + aes, "iso-tag iso14443a 00F7E6D5C4B3A204 16x16 ats=0578807002 key=" + aes
+                                + " 00000000000000000000000000000000 504C55532D4D454D4F52592D424C4B31 00000000000000000000000000000000"
+                                + " 00000000000000000000000000000000 640000009BFFFFFF6400000004FB04FB");
+            Assert.Equal(0, Select(reader, "00F7E6D5C4B3A204"));
+            var tag = new FedmIscTagHandler_ISO14443_4_MIFARE_Plus_SL3(reader, Item(reader, 0, 4));
+            Assert.Equal(151, tag.Read_Plain(1, 1, out byte[] data));        // not authenticated
+            Assert.Equal(151, tag.FirstAuthent(0x4002, new byte[0], 0));      // the reader's key 0 is another
+            Assert.Equal(1, tag.GetErrorSource());
+            Assert.Equal(6u, tag.GetErrorCode());
+            Assert.Equal(0, tag.FirstAuthent(0x4002, new byte[0], 1));
+            Assert.Equal(0, tag.FollowingAuthent(0x4003, 1));
+
+            Assert.Equal(0, tag.Read_Plain(1, 1, out data));
+            Assert.Equal("PLUS-MEMORY-BLK1", Encoding.ASCII.GetString(data));
+            Assert.Equal(0, tag.Write_Encrypted(2, 1, Encoding.ASCII.GetBytes("WRITTEN-BLOCK-02")));
+            Assert.Equal(0, tag.Read_EncryptedMaced(1, 2, out data));
+            Assert.Equal("PLUS-MEMORY-BLK1WRITTEN-BLOCK-02", Encoding.ASCII.GetString(data));
+
+            Assert.Equal(0, tag.Increment_Transfer_Encrypted(4, 5, 10));      // 100 + 10
+            Assert.Equal(0, tag.Decrement_Encrypted(5, 30));
+            Assert.Equal(0, tag.Transfer(6));                                 // 110 - 30
+            Assert.Equal(0, tag.Read_Plain(5, 2, out data));
+            Assert.Equal(110, System.BitConverter.ToInt32(data, 0));
+            Assert.Equal(80, System.BitConverter.ToInt32(data, 16));
+            Assert.Equal(151, tag.Read_Plain(16, 1, out data));
+            Assert.Equal(9u, tag.GetErrorCode());                             // block number
+
+            Assert.Equal(0, tag.ResetAuthentication());
+            Assert.Equal(151, tag.Read_Plain(1, 1, out data));
+        }
+
         // Selects the transponder with this UID (8 bytes, else with its length).
         static int Select(FedmIscReader reader, string uid)
         {
