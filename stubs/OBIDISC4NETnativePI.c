@@ -21,6 +21,7 @@ int FEISC_0xB0_ISOCmd(int hnd, unsigned char bus, const unsigned char *req, int 
 int FEISC_0xB1_ISOCmd(int hnd, unsigned char bus, const unsigned char *req, int reqlen, unsigned char *rsp, int *rsplen, int format);
 int FEISC_0xB2_ISOCmd(int hnd, unsigned char bus, const unsigned char *req, int reqlen, unsigned char *rsp, int *rsplen, int format);
 int FEISC_0xC2_ISOCmd(int hnd, unsigned char bus, const unsigned char *req, int reqlen, unsigned char *rsp, int *rsplen, int format);
+int FEISC_0xC1_ISOCmd(int hnd, unsigned char bus, const unsigned char *req, int reqlen, unsigned char *rsp, int *rsplen, int format);
 int FEISC_0xB3_ISOCmd(int hnd, unsigned char bus, const unsigned char *req, int reqlen, unsigned char *rsp, int *rsplen, int format);
 
 typedef unsigned short wch;
@@ -652,13 +653,30 @@ static int cmd_c2(struct mod *m)
     return st;
 }
 
+/* MIFARE DESFire (block 41: the parameters, sent as they are, with the data written from the selected
+ * row's TxDB, the data read into its RxDB, both from address 0; block 44: error source and code). */
+static int cmd_c1(struct mod *m)
+{
+    unsigned char req[32 + ISO_MEM], rsp[600], *d = m->db[41];
+    int n = 32, rl = 0, st, t = target(m, 2, 0), len = d[12] << 16 | d[13] << 8 | d[14];
+    memcpy(req, d, 32);
+    if (d[0] == 0x3D && t >= 0 && len <= ISO_MEM) {
+        memcpy(req + n, m->rows[t].blk[1], len);
+        n += len;
+    }
+    st = FEISC_0xC1_ISOCmd(m->rdr, m->bus, req, n, rsp, &rl, 0);
+    if (st == 0x97) memcpy(m->db[44], rsp, 3);
+    if (!st && rl && t >= 0) memcpy(m->rows[t].blk[0], rsp, rl);
+    return st;
+}
+
 int FedmIscReaderModule_SendProtocol__IB(int h, unsigned char cmd)
 {
     struct mod *m = mod(h);
     int st;
     if (!m) return -101;
     if (!m->rdr) return m->err = -111;
-    st = cmd == 0xB0 ? cmd_b0(m) : cmd == 0xB1 ? cmd_b1(m) : cmd == 0xB2 ? cmd_b2(m) : cmd == 0xB3 ? cmd_b3(m) : cmd == 0xC2 ? cmd_c2(m) : ISO_UNKNOWN_CMD;
+    st = cmd == 0xB0 ? cmd_b0(m) : cmd == 0xB1 ? cmd_b1(m) : cmd == 0xB2 ? cmd_b2(m) : cmd == 0xB3 ? cmd_b3(m) : cmd == 0xC1 ? cmd_c1(m) : cmd == 0xC2 ? cmd_c2(m) : ISO_UNKNOWN_CMD;
     if (st < 0) m->err = st;
     else m->err = 0, m->status = st;
     return st;

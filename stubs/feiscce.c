@@ -186,3 +186,9 @@ int FEISC_0xC2_ISOCmd(int hnd, unsigned char bus, const unsigned char *req, int 
     int r = check(hnd);
     return r ? r : iso_cmd_plus(req, reqlen, rsp, rsplen);
 }
+
+int FEISC_0xC1_ISOCmd(int hnd, unsigned char bus, const unsigned char *req, int reqlen, unsigned char *rsp, int *rsplen, int format)
+{
+    int r = check(hnd);
+    return r ? r : iso_cmd_desfire(req, reqlen, rsp, rsplen);
+}

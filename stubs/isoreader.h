@@ -15,7 +15,8 @@
  *       every key block of a MIFARE Plus (an ISO 14443-4 one, with ats=).
  *       More words: ats=<hex> an ISO 14443-4 (T=CL) transponder with this ATS (TL first) that answers APDUs;
  *       tid=<hex> the TID bank (an ICODE SLI-S: its EPC), pwd=<16 hex> the reserved bank (kill and access password) of an EPC
- *       transponder; locked=<n>,... blocks locked from the start.
+ *       transponder; locked=<n>,... blocks locked from the start; desfire: a MIFARE DESFire (with ats=;
+ *       its memory holds the files, its key= is every application's key).
  * The reader and the transponders are read when the reader's port is given (iso_open); whether the reader
  * is attached, at each command. The reader's configuration blocks and a transponder's memory are kept for
  * the rest of the run while the line describing them stays the same, so writes stay. */
@@ -48,6 +49,8 @@ struct iso_tag {
     unsigned char lock[256], afi, dsfid, afilock, dsfidlock, quiet, ats[32], tid[32], res[8], banklock;
     unsigned char eas, easlock, pwd[8][6], kswlock, prot[64], aqm, mbuf[9], mbuf_ok, plus_auth;
     unsigned int plus_tb;
+    int desfire, df_sel, df_free;                       /* DESFire: selected application, free memory */
+    struct { unsigned int aid; int used; struct { int used, size, off; } file[4]; } app[4];
     int atslen, tidlen;
 };
 
@@ -112,6 +115,7 @@ ISO_FN int iso_scan(const char *port, char *rline, struct iso_tag *tags, int *nt
                 else if (!strncmp(t, "ats=", 4)) g->atslen = iso_hex(t + 4, g->ats, 32);
                 else if (!strncmp(t, "tid=", 4)) g->tidlen = iso_hex(t + 4, g->tid, 32);
                 else if (!strncmp(t, "pwd=", 4)) iso_hex(t + 4, g->res, 8);
+                else if (!strcmp(t, "desfire")) g->desfire = 1, g->df_sel = -1;
                 else if (!strncmp(t, "locked=", 7))
                     for (t += 6; t && (k = atoi(t + 1)) >= 0 && k < 256; t = strchr(t + 1, ',')) g->lock[k] = 1;
                 else if ((k = iso_hex(t, g->mem + off, g->blocks * g->bsize - off)) > 0) off += k;
@@ -369,11 +373,65 @@ ISO_FN int iso_apdu_maxim(struct iso_tag *g, const unsigned char *a, int len, un
 /* APDU of an ISO 14443-4 transponder (ISO 7816-4 on its memory as one file): READ BINARY (0xB0: offset
  * P1 P2, Le) and UPDATE BINARY (0xD6: offset, Lc, data); other instructions 6D00, past the end 6B00. A
  * Maxim CryptoRF (ISO 14443-B) answers its own frames. */
+/* The application with this ID, or -1. */
+ISO_FN int iso_df_app(struct iso_tag *g, unsigned int aid)
+{
+    int i;
+    for (i = 0; i < 4; i++) if (g->app[i].used && g->app[i].aid == aid) return i;
+    return -1;
+}
+
+/* Native MIFARE DESFire command (up to 4 applications of up to 4 standard data files): 0x5A select
+ * application (ID low byte first; 0 the card), 0xCA create application (at the card level), 0xDA delete
+ * it, 0x6A application IDs, 0xCD create standard data file (number, [ISO ID,] communication, access (2),
+ * size (3)), 0x6F file IDs. The answer: status (0 OK, 0xA0 no such application, 0xDE duplicate, 0x0E out
+ * of memory, 0x9D not permitted, 0x7E length, 0x1C illegal command), then the data. */
+ISO_FN int iso_apdu_desfire(struct iso_tag *g, const unsigned char *a, int len, unsigned char *rsp, int *rsplen)
+{
+    unsigned int aid = len >= 4 ? a[1] | a[2] << 8 | a[3] << 16 : 0;
+    int i, k, st = 0, need = a[0] == 0x5A || a[0] == 0xCA || a[0] == 0xDA ? 4 : a[0] == 0xCD ? 8 : 1;
+    *rsplen = 1;
+    if (len < need) st = 0x7E;
+    else if (a[0] == 0x5A) st = aid && (k = iso_df_app(g, aid)) < 0 ? 0xA0 : (g->df_sel = aid ? k : -1, 0);
+    else if (a[0] == 0xCA || a[0] == 0xDA) {
+        k = iso_df_app(g, aid);
+        if (g->df_sel >= 0) st = 0x9D;
+        else if (a[0] == 0xDA) st = k < 0 ? 0xA0 : (g->app[k].used = 0);
+        else if (k >= 0) st = 0xDE;
+        else {
+            for (k = 0; k < 4 && g->app[k].used; k++) ;
+            if (k == 4) st = 0x0E;
+            else memset(&g->app[k], 0, sizeof g->app[k]), g->app[k].used = 1, g->app[k].aid = aid;
+        }
+    } else if (a[0] == 0x6A)
+        for (i = 0; i < 4; i++) {
+            if (!g->app[i].used) continue;
+            for (k = 0; k < 3; k++) rsp[(*rsplen)++] = g->app[i].aid >> (8 * k);
+        }
+    else if (a[0] == 0xCD) {
+        int f = a[1], size = a[len - 3] | a[len - 2] << 8 | a[len - 1] << 16;
+        if (g->df_sel < 0) st = 0x9D;
+        else if (f > 3) st = 0x7E;
+        else if (g->app[g->df_sel].file[f].used) st = 0xDE;
+        else if (g->df_free + size > g->blocks * g->bsize) st = 0x0E;
+        else {
+            g->app[g->df_sel].file[f].used = 1; g->app[g->df_sel].file[f].size = size; g->app[g->df_sel].file[f].off = g->df_free;
+            g->df_free += size;
+        }
+    } else if (a[0] == 0x6F && g->df_sel >= 0)
+        for (i = 0; i < 4; i++) { if (g->app[g->df_sel].file[i].used) rsp[(*rsplen)++] = i; }
+    else st = a[0] == 0x6F ? 0x9D : 0x1C;
+    rsp[0] = st;
+    if (st) *rsplen = 1;
+    return ISO_OK;
+}
+
 ISO_FN int iso_apdu(struct iso_tag *g, const unsigned char *a, int len, unsigned char *rsp, int *rsplen)
 {
     int off = len >= 4 ? a[2] << 8 | a[3] : 0, n = len == 5 ? (a[4] ? a[4] : 256) : len > 5 ? a[4] : 0, sw = 0x9000;
     *rsplen = 0;
     if (g->type == 0x05 && len > 0) return iso_apdu_maxim(g, a, len, rsp, rsplen);
+    if (g->desfire && len > 0) return iso_apdu_desfire(g, a, len, rsp, rsplen);
     if (len < 4) sw = 0x6700;
     else if (a[1] != 0xB0 && a[1] != 0xD6) sw = 0x6D00;
     else if (off + n > g->blocks * g->bsize || (a[1] == 0xD6 && len < 5 + n)) sw = a[1] == 0xD6 && len < 5 + n ? 0x6700 : 0x6B00;
@@ -682,4 +740,36 @@ ISO_FN int iso_cmd_plus(const unsigned char *req, int reqlen, unsigned char *rsp
         iso_set_value(g->mem + dst * 16, g->plus_tb, dst);
     }
     return ISO_OK;
+}
+
+/* MIFARE DESFire command through the reader (0xC1), to the selected DESFire: the parameter block (32
+ * bytes, the reader module's data block 41: 0 command, 2-4 application ID (low byte first), 5 the
+ * reader's key index, 7 file, 9-11 offset, 12-14 length), then for a write the data. The reader's key
+ * must equal the tag's. 0xFA authenticate (and select the application), 0xBD read / 0x3D write standard
+ * data (the answer: the data). Errors: status 0x97 with error source 1 and the DESFire status (0xAE
+ * authentication, 0xA0 no such application, 0xF0 no such file, 0xBE boundary). */
+ISO_FN int iso_cmd_desfire(const unsigned char *req, int reqlen, unsigned char *rsp, int *rsplen)
+{
+    const unsigned char *P = req;
+    unsigned int aid = P[2] | P[3] << 8 | P[4] << 16;
+    int off = P[9] << 16 | P[10] << 8 | P[11], n = P[12] << 16 | P[13] << 8 | P[14], k, st = 0;
+    struct iso_tag *g;
+    *rsplen = 0;
+    if (reqlen < 32) return ISO_LENGTH;
+    if (iso_rdr.selected < 0) return ISO_NO_TAG;
+    g = &iso_tags[iso_rdr.selected];
+    if (!g->desfire) return ISO_TYPE;
+    if (P[0] != 0xFA && P[0] != 0xBD && P[0] != 0x3D) return ISO_UNKNOWN_CMD;
+    k = aid ? iso_df_app(g, aid) : -1;
+    if (P[5] > 3 || memcmp(iso_rdr.keys[P[5]], g->key, 16)) st = 0xAE;
+    else if (aid && k < 0) st = 0xA0;
+    else if (P[0] == 0xFA) g->df_sel = k;
+    else if (k < 0 || P[7] > 3 || !g->app[k].file[P[7]].used) st = 0xF0;
+    else if (off + n > g->app[k].file[P[7]].size || n > 512) st = 0xBE;
+    else if (P[0] == 0xBD) memcpy(rsp, g->mem + g->app[k].file[P[7]].off + off, *rsplen = n);
+    else if (reqlen < 32 + n) return ISO_LENGTH;
+    else memcpy(g->mem + g->app[k].file[P[7]].off + off, req + 32, n);
+    if (!st) return ISO_OK;
+    rsp[0] = 1; rsp[1] = 0; rsp[2] = st; *rsplen = 3;
+    return 0x97;
 }

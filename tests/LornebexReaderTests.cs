@@ -290,6 +290,36 @@ namespace Tests
             Assert.Equal(151, tag.Read_Plain(1, 1, out data));
         }
 
+        [Fact]
+        public void MifareDesfireApplicationsAndFiles()
+        {
+            const string key = "00112233445566778899AABBCCDDEEFF";
+            var reader = Reader("hf 31 key1=" + key, "iso-tag iso14443a 00F7E6D5C4B3A204 64x16 ats=0578807002 key=" + key + " desfire");
+            Assert.Equal(0, Select(reader, "00F7E6D5C4B3A204"));
+            var tag = new FedmIscTagHandler_ISO14443_4_MIFARE_DESFire(reader, Item(reader, 0, 4));
+            Assert.Equal(0, tag.CreateApplication(0x123456, 0x0F, 0x01, 0, "", out byte[] rsp));
+            Assert.Equal(new byte[] { 0 }, rsp);
+            Assert.Equal(0, tag.CreateApplication(0x123456, 0x0F, 0x01, 0, "", out rsp));
+            Assert.Equal(new byte[] { 0xDE }, rsp);                                 // duplicate
+            Assert.Equal(0, tag.GetApplicationIDs(out rsp));
+            Assert.Equal(new byte[] { 0, 0x56, 0x34, 0x12 }, rsp);
+            Assert.Equal(0, tag.SelectApplication(0x999999, out rsp));
+            Assert.Equal(new byte[] { 0xA0 }, rsp);                                 // no such application
+            Assert.Equal(0, tag.SelectApplication(0x123456, out rsp));
+            Assert.Equal(0, tag.CreateStdDataFile(1, false, 0, 0, 0, 0, 0, 0, 32, out rsp));
+            Assert.Equal(new byte[] { 0 }, rsp);
+
+            Assert.Equal(0, tag.Authenticate(0x123456, 1, 0));
+            Assert.Equal(0, tag.WriteStandardData(0x123456, 1, 0, 1, 0, 3, 5, Encoding.ASCII.GetBytes("HELLO")));
+            Assert.Equal(0, tag.ReadStandardData(0x123456, 1, 0, 1, 0, 3, 5, out byte[] data));
+            Assert.Equal("HELLO", Encoding.ASCII.GetString(data));
+            Assert.Equal(151, tag.ReadStandardData(0x123456, 0, 0, 1, 0, 0, 5, out data));   // the reader's key 0 is another
+            Assert.Equal(1, tag.GetErrorSource());
+            Assert.Equal(0xAEu, tag.GetErrorCode());
+            Assert.Equal(151, tag.ReadStandardData(0x123456, 1, 0, 1, 0, 30, 5, out data));
+            Assert.Equal(0xBEu, tag.GetErrorCode());                                // past the file's end
+        }
+
         // Selects the transponder with this UID (8 bytes, else with its length).
         static int Select(FedmIscReader reader, string uid)
         {
