@@ -143,6 +143,7 @@ namespace Tests
             Assert.Equal(149, tag.WriteMultipleBlocks(3, 0, 1, "", new byte[2]));
             Assert.Equal(0x04, tag.GetLastISOErrorCode());
             Assert.Equal(0, tag.BlockPermalock(3, 0, 1, "22222222", new byte[] { 0x00, 0x01 }));
+            Assert.Equal(0, tag.GetLastISOErrorCode());                      // the earlier error is gone
             Assert.Equal(0, tag.ReadPermalockStatus(3, 0, 1, "22222222", out byte[] mask));
             Assert.Equal(new byte[] { 0x00, 0x01 }, mask);
 

@@ -940,6 +940,7 @@ namespace LORNEBEX.TagHandler
 
             // CMD
             iscReader.SetData("03 10 27 00 01 00 00", 0x25);
+            ISOErrorCode = 0;
 
             int erg = iscReader.SendProtocol(0xB3);
 
@@ -1018,6 +1019,7 @@ namespace LORNEBEX.TagHandler
 
             // CMD
             iscReader.SetData("03 10 27 00 01 00 00", 0x26);
+            ISOErrorCode = 0;
 
             int erg = iscReader.SendProtocol(0xB3);
 
