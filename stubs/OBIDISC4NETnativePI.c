@@ -25,7 +25,7 @@ int FEISC_0xC1_ISOCmd(int hnd, unsigned char bus, const unsigned char *req, int 
 int FEISC_0xB3_ISOCmd(int hnd, unsigned char bus, const unsigned char *req, int reqlen, unsigned char *rsp, int *rsplen, int format);
 
 typedef unsigned short wch;
-#define MODS 4
+#define MODS 32
 #define ROWS 16
 
 struct row {
@@ -424,8 +424,9 @@ int FedmIscReaderModule_FindBoolTableIndex(int h, int start, int tab, unsigned i
 static unsigned char *blocks(int h, int idx, int tab, unsigned int id, int first, int len, int bytes)
 {
     struct row *r = row(h, idx, tab);
-    int a = area(id), off = bytes ? first : first * (int)getf(r ? r : &mods[0].rows[0], 30);
+    int a = area(id), off;
     if (!r || first < 0 || (a < 0 && id != 0x04000003)) return NULL;
+    off = bytes ? first : first * (int)getf(r, 30);
     if (id == 0x04000003) return first + len <= 256 ? r->sec + first : NULL;
     return off + len <= ISO_MEM ? r->blk[a] + off : NULL;
 }

@@ -1,5 +1,6 @@
 /* Stand-in for feiscce.dll, the protocol library of the handheld's HF/UHF reader module (used by the demo's
- * RFIDSelretec). Only the functions the code calls. A reader object talks to the reader attached at its
+ * RFIDSelretec, by the reader library's MAX66140 handler for the transparent command 0xBF, and by the
+ * reader module and T=CL stand-ins, linked, for the ISO commands). Only the functions the code calls. A reader object talks to the reader attached at its
  * port (the "PortHnd" parameter: a handle of the fecomce or feusbce stand-in); the reader itself, its
  * configuration blocks and the transponders in its field are simulated in isoreader.h from the description
  * file, read when the port is given. Each command first looks in the file whether a reader is still attached

@@ -1,5 +1,6 @@
 /* Shared part of the stand-ins for the HF/UHF reader module's native libraries (fecomce.c: serial port,
- * feiscce.c: reader protocol, feusbce.c: USB): the reader and transponder lines of the description file
+ * feiscce.c: reader protocol, feusbce.c: USB; the reader library's module and fetclce.c reach the
+ * simulated reader through feiscce): the reader and transponder lines of the description file
  * named by RFID_STUBS, and the simulated reader doing the ISO commands on its transponders' memory.
  * Lines ('#' starts a comment, other leading words belong to the other stand-ins):
  *   iso-reader <hf|uhf> <type> <port>... [sw=<6 hex>] [hw=<2 hex>] [tr=<4 hex>]
