@@ -48,7 +48,7 @@ struct iso_tag {
     unsigned char key[16];
     unsigned char mem[ISO_MEM];
     unsigned char lock[256], afi, dsfid, afilock, dsfidlock, quiet, ats[32], tid[32], res[8], banklock;
-    unsigned char eas, easlock, pwd[8][6], kswlock, prot[64], aqm, mbuf[9], mbuf_ok, plus_auth;
+    unsigned char eas, easlock, pwd[8][6], kswlock, prot[64], aqm, mbuf[9], mbuf_ok, plus_auth, easid[2], protlock[64];
     unsigned int plus_tb;
     int desfire, df_sel, df_free;                       /* DESFire: selected application, free memory */
     struct { unsigned int aid; int used; struct { int used, size, off; } file[4]; } app[4];
@@ -340,7 +340,8 @@ ISO_FN int iso_crc(const unsigned char *d, int n)
 
 /* APDU of an ISO 14443-B Maxim CryptoRF transponder (8-byte blocks): 0x2B system information (info flags,
  * UID, 0, AFI, blocks, block size, IC reference), 0x30 UID, 0x20 read block, 0xB0 with its security byte,
- * 0xA4 with its CRC (low byte first), 0x27 write AFI, 0x28 lock AFI. The answer starts with an indicator:
+ * 0xA4 with its CRC (low byte first), 0xB4 with both, 0x27 write AFI, 0x28 lock AFI, 0xA1 write buffer
+ * (block, 8 bytes), 0xA2 read buffer (block, data; error 0xA3 before a write). The answer starts with an indicator:
  * 0, or 1 and the error code (0x10 block number, 0x11 locked, 0x12 write locked, 0x01 not supported). */
 ISO_FN int iso_apdu_maxim(struct iso_tag *g, const unsigned char *a, int len, unsigned char *rsp, int *rsplen)
 {
@@ -353,14 +354,20 @@ ISO_FN int iso_apdu_maxim(struct iso_tag *g, const unsigned char *a, int len, un
     } else if (a[0] == 0x30) {
         memcpy(rsp + 1, g->uid, 8);
         *rsplen = 9;
-    } else if ((a[0] == 0x20 || a[0] == 0xB0 || a[0] == 0xA4) && (b < 0 || b >= g->blocks || g->bsize != 8)) {
+    } else if (a[0] && strchr("\x20\xB0\xA4\xB4\xA1", a[0]) && (b < 0 || b >= g->blocks || g->bsize != 8 || (a[0] == 0xA1 && len < 10))) {
         rsp[0] = 1; rsp[1] = 0x10; *rsplen = 2;
-    } else if (a[0] == 0x20 || a[0] == 0xB0 || a[0] == 0xA4) {
+    } else if (a[0] == 0x20 || a[0] == 0xB0 || a[0] == 0xA4 || a[0] == 0xB4) {
+        int sec = a[0] == 0xB0 || a[0] == 0xB4;
         rsp[1] = g->lock[b];
-        memcpy(rsp + 1 + (a[0] == 0xB0), g->mem + b * 8, 8);
-        *rsplen = 9 + (a[0] == 0xB0);
+        memcpy(rsp + 1 + sec, g->mem + b * 8, 8);
+        *rsplen = 9 + sec;
         crc = iso_crc(g->mem + b * 8, 8);
-        if (a[0] == 0xA4) { rsp[9] = crc; rsp[10] = crc >> 8; *rsplen = 11; }
+        if (a[0] == 0xA4 || a[0] == 0xB4) { rsp[9 + sec] = crc; rsp[10 + sec] = crc >> 8; *rsplen += 2; }
+    } else if (a[0] == 0xA1) {
+        memcpy(g->mbuf, a + 2, 8); g->mbuf[8] = b; g->mbuf_ok = 1;
+    } else if (a[0] == 0xA2) {
+        if (!g->mbuf_ok) { rsp[0] = 1; rsp[1] = 0xA3; *rsplen = 2; }
+        else { rsp[1] = g->mbuf[8]; memcpy(rsp + 2, g->mbuf, 8); *rsplen = 10; }
     } else if (a[0] == 0x27 || a[0] == 0x28) {
         if (g->afilock) { rsp[0] = 1; rsp[1] = a[0] == 0x27 ? 0x12 : 0x11; *rsplen = 2; }
         else if (a[0] == 0x27) g->afi = b;
@@ -537,11 +544,14 @@ ISO_FN int iso_cmd_epc(const unsigned char *req, int reqlen, unsigned char *rsp,
  * byte and the data. Commands (P<n>/Q<n>: the byte at n):
  *   NXP (4): A2/A3 set/reset EAS, A4 lock EAS (then ISO error 0x12), A5 EAS alarm (no answer without EAS);
  *     B2 random number (answer 1-2); B3 set password P9 id, P10-13 (privacy: id 4 leaves it), B4 write
- *     password (after its set password), BA enable privacy (no inventory answer); A8 read EPC (answer 3-14,
- *     the tid= bytes), B6 protect page P4 with P5, B8 protection status of blocks P26, count P27.
+ *     password (after its set password), B5 lock it (then ISO error 0x12), BA enable privacy (no inventory
+ *     answer), B9 destroy (no answer any more); A7 write EAS ID P7-8; A8 read EPC (answer 3-14, the tid=
+ *     bytes), B6 protect page P4 with P5, B7 lock its protection (then ISO error 0x12), B8 protection
+ *     status of blocks P26, count P27.
  *   Infineon (5): 0x10 read blocks P28, count P29; 0x30 write them (block size Q0); AB quiet bit Q1.
  *   STM (2): B1 write password P14 number, P15-18; B3 present password (a wrong one: ISO error 0x0F);
- *     A6 kill with password 0 (P15-18).
+ *     A6 kill with password 0 (P15-18); B2 lock of a memory block (P19 0x01: block P20 write-locked when
+ *     P21 is not 0; the kill, password and sector locks are not simulated: ISO_UNKNOWN_CMD).
  *   KSW (0x17): A4 lock with the password Q12-17, A5 unlock with it (a wrong one: ISO error 0x0F).
  * Other commands: ISO_UNKNOWN_CMD. */
 ISO_FN int iso_cmd_custom(const unsigned char *req, int reqlen, unsigned char *rsp, int *rsplen)
@@ -578,11 +588,19 @@ ISO_FN int iso_cmd_custom(const unsigned char *req, int reqlen, unsigned char *r
         return ISO_OK;
     case 0x04B4:
         if (P[9] > 7 || !g->pwd[P[9]][5]) return ISO_ERROR(0x0F);
+        if (g->pwd[P[9]][4]) return ISO_ERROR(0x12);
         memcpy(g->pwd[P[9]], P + 10, 4);
         return ISO_OK;
     case 0x04BA: g->quiet = 3; return ISO_OK;
+    case 0x04B5: if (P[9] > 7) return ISO_ERROR(0x0F); g->pwd[P[9]][4] = 1; return ISO_OK;
+    case 0x04B9: g->quiet = 2; return ISO_OK;
+    case 0x04A7: memcpy(g->easid, P + 7, 2); return ISO_OK;
+    case 0x04B7: if (P[4] < 64) g->protlock[P[4]] = 1; return ISO_OK;
     case 0x04A8: memcpy(rsp + 3, g->tid, 12); return ISO_OK;
-    case 0x04B6: if (P[4] < 64) g->prot[P[4]] = P[5]; return ISO_OK;
+    case 0x04B6:
+        if (P[4] < 64 && g->protlock[P[4]]) return ISO_ERROR(0x12);
+        if (P[4] < 64) g->prot[P[4]] = P[5];
+        return ISO_OK;
     case 0x04B8: case 0x0510:
         first = req[1] == 0xB8 ? P[26] : P[28]; n = req[1] == 0xB8 ? P[27] : P[29]; bs = g->bsize;
         if (n < 1 || first + n > g->blocks || 35 + n * (bs + 1) > 512) return ISO_ADR;
@@ -607,6 +625,10 @@ ISO_FN int iso_cmd_custom(const unsigned char *req, int reqlen, unsigned char *r
     case 0x02A6:
         if (memcmp(g->pwd[0], P + 15, 4)) return ISO_ERROR(0x0F);
         g->quiet = 2;
+        return ISO_OK;
+    case 0x02B2:
+        if (P[19] != 0x01) break;
+        if (P[20] < g->blocks) g->lock[P[20]] = P[21] != 0;
         return ISO_OK;
     case 0x17A4: memcpy(g->pwd[0], Q + 12, 6); g->kswlock = 1; return ISO_OK;
     case 0x17A5:

@@ -180,6 +180,9 @@ namespace Tests
             Assert.Equal(0, sliL.SetPassword(1, "00000000"));
             Assert.Equal(0, sliL.WritePassword(1, "11223344"));
             Assert.Equal(149, sliL.SetPassword(1, "00000000"));
+            Assert.Equal(0, sliL.SetPassword(1, "11223344"));
+            Assert.Equal(0, sliL.LockPassword(1));
+            Assert.Equal(149, sliL.WritePassword(1, "55667788"));               // locked
 
             var sliS = (FedmIscTagHandler_ISO15693_NXP_ICODE_SLI_S)reader.GetTagHandler(2);
             Assert.Equal(0, sliS.ReadEPC(out byte[] epc));
@@ -187,6 +190,8 @@ namespace Tests
             Assert.Equal(0, sliS.ProtectPage(1, 0x11));
             Assert.Equal(0, sliS.GetMultipleBlockProtectionStatus(3, 2, out byte[] prot));
             Assert.Equal(new byte[] { 0x00, 0x11 }, prot);
+            Assert.Equal(0, sliS.LockPageProtectionCondition(1));
+            Assert.Equal(149, sliS.ProtectPage(1, 0x00));
 
             var infineon = (FedmIscTagHandler_ISO15693_Infineon)reader.GetTagHandler(3);
             Assert.Equal(0, infineon.Read(1, 1, out byte size, out byte[] sec, out byte[] data));
@@ -202,6 +207,8 @@ namespace Tests
             Assert.Equal(0, stm.WritePassword(1, "01020304"));
             Assert.Equal(0, stm.PresentPassword(1, "01020304"));
             Assert.Equal(149, stm.PresentPassword(1, "00000000"));
+            Assert.Equal(0, stm.LockMemoryArea(2, 0x01));
+            Assert.Equal(149, stm.WriteMultipleBlocks(2, 1, 4, new byte[4]));      // write-locked block
 
             var ksw = (FedmIscTagHandler_ISO15693_KSW)reader.GetTagHandler(5);
             Assert.Equal(0, ksw.Lock("A1A2A3A4A5A6"));
@@ -254,6 +261,14 @@ namespace Tests
             Assert.Equal(0, tag.GetSystemInformation(out indicator, out byte flags, out uid, out byte u1, out byte afi,
                                                      out byte blocks, out byte size, out byte icRef));
             Assert.Equal(new byte[] { 0x33, 16, 8 }, new[] { afi, blocks, size });
+
+            var max66040 = new FedmIscTagHandler_ISO14443_4_Maxim_MAX66040(reader, Item(reader, 0, 5));
+            Assert.Equal(0, max66040.ReadBuffer(out indicator, out byte block, out data));
+            Assert.Equal(1, indicator);                                           // no valid data yet
+            Assert.Equal(0, max66040.WriteBuffer(3, Encoding.ASCII.GetBytes("BUFFER-3"), out indicator));
+            Assert.Equal(0, max66040.ReadBuffer(out indicator, out block, out data));
+            Assert.Equal(3, block);
+            Assert.Equal("BUFFER-3", Encoding.ASCII.GetString(data));
         }
 
         [Fact]
