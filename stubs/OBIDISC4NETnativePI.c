@@ -31,7 +31,7 @@ typedef unsigned short wch;
 struct row {
     unsigned char f[32][12], flen[32];   /* 0x08000000 + i fields; 30: block size, 31: selected */
     unsigned char blk[8][ISO_MEM];       /* RxDB, TxDB, then EPC/TID/reserved banks (receive, send) */
-    unsigned char sec[256];
+    unsigned char sec[ISO_MEM];
 };
 static struct mod {
     int used, rdr, bus, err, status;
@@ -427,7 +427,7 @@ static unsigned char *blocks(int h, int idx, int tab, unsigned int id, int first
     int a = area(id), off;
     if (!r || first < 0 || (a < 0 && id != 0x04000003)) return NULL;
     off = bytes ? first : first * (int)getf(r, 30);
-    if (id == 0x04000003) return first + len <= 256 ? r->sec + first : NULL;
+    if (id == 0x04000003) return first + len <= ISO_MEM ? r->sec + first : NULL;
     return off + len <= ISO_MEM ? r->blk[a] + off : NULL;
 }
 
@@ -546,7 +546,7 @@ static int cmd_b0(struct mod *m)
         r->f[30][0] = bs = rsp[1];
         m->db[10][2] = rsp[0];
         for (cnt = 0; cnt < rsp[0] && (i + cnt + 1) * bs <= ISO_MEM; cnt++) {
-            r->sec[(i + cnt) & 0xFF] = rsp[2 + cnt * (bs + 1)];
+            r->sec[i + cnt] = rsp[2 + cnt * (bs + 1)];
             memcpy(r->blk[a] + (i + cnt) * bs, rsp + 3 + cnt * (bs + 1), bs);
             swap_words(r->blk[a] + (i + cnt) * bs, bs, a);
         }
@@ -561,7 +561,7 @@ static int cmd_b0(struct mod *m)
         setf(r, 2, rsp + 1, 8); setf(r, 12, rsp + 9, 1); setf(r, 11, rsp + 10, 1); setf(r, 14, rsp + 13, 1);
         setf(r, 13, rsp + 11, 2); r->f[13][0] = rsp[12]; r->f[13][1] = rsp[11];
         break;
-    case 0x2C: memcpy(r->sec + d9[3], rsp, rl); break;
+    case 0x2C: if (d9[3] + rl <= ISO_MEM) memcpy(r->sec + d9[3], rsp, rl); break;
     }
     return st;
 }

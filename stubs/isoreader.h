@@ -47,7 +47,7 @@ struct iso_tag {
     int uidlen, blocks, bsize;
     unsigned char key[16];
     unsigned char mem[ISO_MEM];
-    unsigned char lock[256], afi, dsfid, afilock, dsfidlock, quiet, ats[32], tid[32], res[8], banklock;
+    unsigned char lock[ISO_MEM], afi, dsfid, afilock, dsfidlock, quiet, ats[32], tid[32], res[8], banklock;
     unsigned char eas, easlock, pwd[8][6], kswlock, prot[64], aqm, mbuf[9], mbuf_ok, plus_auth, easid[2], protlock[64];
     unsigned int plus_tb;
     int desfire, df_sel, df_free;                       /* DESFire: selected application, free memory */
@@ -118,7 +118,7 @@ ISO_FN int iso_scan(const char *port, char *rline, struct iso_tag *tags, int *nt
                 else if (!strncmp(t, "pwd=", 4)) iso_hex(t + 4, g->res, 8);
                 else if (!strcmp(t, "desfire")) g->desfire = 1, g->df_sel = -1;
                 else if (!strncmp(t, "locked=", 7))
-                    for (t += 6; t && (k = atoi(t + 1)) >= 0 && k < 256; t = strchr(t + 1, ',')) g->lock[k] = 1;
+                    for (t += 6; t && (k = atoi(t + 1)) >= 0 && k < ISO_MEM; t = strchr(t + 1, ',')) g->lock[k] = 1;
                 else if ((k = iso_hex(t, g->mem + off, g->blocks * g->bsize - off)) > 0) off += k;
             }
             (*ntags)++;
@@ -527,7 +527,7 @@ ISO_FN int iso_cmd_epc(const unsigned char *req, int reqlen, unsigned char *rsp,
         return ISO_OK;
     }
     if (req[0] != 0x25 && req[0] != 0x26) return ISO_UNKNOWN_CMD;
-    if (bank != 3 || range < 1 || (ptr + range) * 16 > 256) return ISO_ADR;
+    if (bank != 3 || range < 1 || (ptr + range) * 16 > ISO_MEM) return ISO_ADR;
     for (i = 0; i < range * 16; i++) {
         if (mask && mask[i / 8] >> (7 - i % 8) & 1) g->lock[ptr * 16 + i] = 1;
         if (i % 8 == 0) rsp[i / 8] = 0;

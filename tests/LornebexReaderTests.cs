@@ -119,7 +119,19 @@ namespace Tests
             Assert.Equal(0, ((FedmIscTagHandler_ISO15693)reader.GetTagHandler(1)).GetMultipleBlockSecurityStatus(6, 2, out sec));
             Assert.Equal(new byte[] { 0, 1 }, sec);
         }
-    
+
+        [Fact]
+        public void M24lr64rBlocksPast255()
+        {
+            var reader = Reader("hf 31", "iso-tag iso15693 E0022C0000000009 300x4");
+            var tag = (FedmIscTagHandler_ISO15693_STM_M24LR64R)reader.GetTagHandler(0);
+            Assert.Equal(0, tag.WriteMultipleBlocks(280, 2, 4, Encoding.ASCII.GetBytes("BLOCK280")));
+            Assert.Equal(0, tag.ReadMultipleBlocks(280, 2, out uint size, out byte[] sec, out byte[] data));
+            Assert.Equal("BLOCK280", Encoding.ASCII.GetString(data));
+            Assert.Equal(0, tag.ReadMultipleBlocks(24, 1, out size, out sec, out data));
+            Assert.Equal(new byte[4], data);                                 // not where the 2-byte address wrapped to
+        }
+
         [Fact]
         public void EpcClass1Gen2Commands()
         {
