@@ -588,6 +588,7 @@ static int cmd_b1(struct mod *m)
     if (st == 0x95 && rl >= 28) m->db[17][27] = rsp[27];
     if (st) return st;
     memcpy(m->db[17], rsp, rl < 32 ? rl : 32);
+    if (d[2] == 0x17 && d[0] == 0xA2) memcpy(m->db[13] + 18, rsp + 18, 10);   /* KSW log status */
     for (i = 0, bs = rsp[34]; rl > 35 && t >= 0 && i < rsp[33] && (rsp[32] + i + 1) * bs <= ISO_MEM; i++) {
         m->rows[t].sec[rsp[32] + i] = rsp[35 + i * (bs + 1)];
         memcpy(m->rows[t].blk[0] + (rsp[32] + i) * bs, rsp + 36 + i * (bs + 1), bs);

@@ -26,6 +26,7 @@
 #include <stdlib.h>
 #include <string.h>
 #include <strings.h>
+#include <time.h>
 
 #define ISO_FN static __attribute__((unused))
 #define ISO_TAGS 16
@@ -48,7 +49,8 @@ struct iso_tag {
     unsigned char key[16];
     unsigned char mem[ISO_MEM];
     unsigned char lock[ISO_MEM], afi, dsfid, afilock, dsfidlock, quiet, ats[32], tid[32], res[8], banklock;
-    unsigned char eas, easlock, pwd[8][6], kswlock, prot[64], aqm, mbuf[9], mbuf_ok, plus_auth, easid[2], protlock[64];
+    unsigned char eas, easlock, pwd[8][6], kswlock, prot[64], aqm, mbuf[9], mbuf_ok, plus_auth, easid[2], protlock[64], ksw_log[10], ksw_passive;
+    time_t ksw_start;
     unsigned int plus_tb;
     int desfire, df_sel, df_free;                       /* DESFire: selected application, free memory */
     struct { unsigned int aid; int used; struct { int used, size, off; } file[4]; } app[4];
@@ -552,7 +554,10 @@ ISO_FN int iso_cmd_epc(const unsigned char *req, int reqlen, unsigned char *rsp,
  *   STM (2): B1 write password P14 number, P15-18; B3 present password (a wrong one: ISO error 0x0F);
  *     A6 kill with password 0 (P15-18); B2 lock of a memory block (P19 0x01: block P20 write-locked when
  *     P21 is not 0; the kill, password and sector locks are not simulated: ISO_UNKNOWN_CMD).
- *   KSW (0x17): A4 lock with the password Q12-17, A5 unlock with it (a wrong one: ISO error 0x0F).
+ *   KSW (0x17): A0 passive (the log stops), A1 set log (Q18 flags, Q19 pointer, Q20-21 and Q22-23 limits,
+ *     Q24-25 period; ISO error 0x12 while locked), A2 log status (answer 18-27: those, then the timer ticks:
+ *     seconds logged since), A3 self test, A4 lock with the password Q12-17, A5 unlock with it (a wrong
+ *     one: ISO error 0x0F).
  * Other commands: ISO_UNKNOWN_CMD. */
 ISO_FN int iso_cmd_custom(const unsigned char *req, int reqlen, unsigned char *rsp, int *rsplen)
 {
@@ -630,6 +635,19 @@ ISO_FN int iso_cmd_custom(const unsigned char *req, int reqlen, unsigned char *r
         if (P[19] != 0x01) break;
         if (P[20] < g->blocks) g->lock[P[20]] = P[21] != 0;
         return ISO_OK;
+    case 0x17A0: g->ksw_passive = 1; return ISO_OK;
+    case 0x17A1:
+        if (g->kswlock) return ISO_ERROR(0x12);
+        memcpy(g->ksw_log, Q + 18, 8);
+        g->ksw_passive = 0;
+        g->ksw_start = time(NULL);
+        return ISO_OK;
+    case 0x17A2:
+        i = g->ksw_start && !g->ksw_passive ? (int)(time(NULL) - g->ksw_start) : 0;
+        memcpy(rsp + 18, g->ksw_log, 8);
+        rsp[26] = i >> 8; rsp[27] = i;
+        return ISO_OK;
+    case 0x17A3: return ISO_OK;
     case 0x17A4: memcpy(g->pwd[0], Q + 12, 6); g->kswlock = 1; return ISO_OK;
     case 0x17A5:
         if (memcmp(g->pwd[0], Q + 12, 6)) return ISO_ERROR(0x0F);

@@ -226,6 +226,12 @@ namespace Tests
             Assert.Equal(0, ksw.Lock("A1A2A3A4A5A6"));
             Assert.Equal(149, ksw.Unlock("000000000000"));
             Assert.Equal(0, ksw.Unlock("A1A2A3A4A5A6"));
+            Assert.Equal(0, ksw.SetLog(0x01, 0x02, 60, 100, 200));
+            Assert.Equal(0, ksw.GetLogStatus(out byte logFlags, out byte logPointer, out uint period, out uint lo, out uint hi, out uint ticks));
+            Assert.Equal(new uint[] { 1, 2, 60, 100, 200 }, new uint[] { logFlags, logPointer, period, lo, hi });
+            Assert.Equal(0, ksw.Bist());
+            Assert.Equal(0, ksw.Lock("A1A2A3A4A5A6"));
+            Assert.Equal(149, ksw.SetLog(0, 0, 0, 0, 0));                       // locked
 
             Assert.Equal(0, stm.Kill("00000000"));
             Assert.Equal(0, sliL.EnablePrivacy());
