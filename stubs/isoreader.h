@@ -16,6 +16,7 @@
  *       every key block of a MIFARE Plus (an ISO 14443-4 one, with ats=).
  *       More words: ats=<hex> an ISO 14443-4 (T=CL) transponder with this ATS (TL first) that answers APDUs;
  *       tid=<hex> the TID bank (an ICODE SLI-S: its EPC), pwd=<16 hex> the reserved bank (kill and access password) of an EPC
+ *       transponder, or a MAX66140's secret;
  *       transponder; locked=<n>,... blocks locked from the start; desfire: a MIFARE DESFire (with ats=;
  *       its memory holds the files, its key= is every application's key).
  * The reader and the transponders are read when the reader's port is given (iso_open); whether the reader
@@ -658,12 +659,33 @@ ISO_FN int iso_cmd_custom(const unsigned char *req, int reqlen, unsigned char *r
     return ISO_UNKNOWN_CMD;
 }
 
+/* The MAX66140's MAC of a 64-byte message: the SHA-1 rounds over one block without the final addition,
+ * the words e, d, c, b, a, each low byte first. */
+ISO_FN void iso_sha1_mac(const unsigned char *m, unsigned char *mac)
+{
+    unsigned int w[80], a = 0x67452301, b = 0xEFCDAB89, c = 0x98BADCFE, d = 0x10325476, e = 0xC3D2E1F0, t, f, k, r[5];
+    int i;
+    for (i = 0; i < 16; i++) w[i] = (unsigned int)m[4 * i] << 24 | m[4 * i + 1] << 16 | m[4 * i + 2] << 8 | m[4 * i + 3];
+    for (; i < 80; i++) t = w[i - 3] ^ w[i - 8] ^ w[i - 14] ^ w[i - 16], w[i] = t << 1 | t >> 31;
+    for (i = 0; i < 80; i++) {
+        if (i < 20) f = (b & c) | (~b & d), k = 0x5A827999;
+        else if (i < 40) f = b ^ c ^ d, k = 0x6ED9EBA1;
+        else if (i < 60) f = (b & c) | (b & d) | (c & d), k = 0x8F1BBCDC;
+        else f = b ^ c ^ d, k = 0xCA62C1D6;
+        t = (a << 5 | a >> 27) + f + e + k + w[i];
+        e = d; d = c; c = b << 30 | b >> 2; b = a; a = t;
+    }
+    r[0] = e; r[1] = d; r[2] = c; r[3] = b; r[4] = a;
+    for (i = 0; i < 20; i++) mac[i] = r[i / 4] >> (8 * (i % 4));
+}
+
 /* ISO 15693 transparent frame (0xBF): 0x02, 0x1F, request flags (0x20 addressed: the UID follows, low byte
  * first; 0x10 selected; 0x40 option: the security byte in the answer), command, for custom commands
  * (0xA0 up) the manufacturer code, then the parameters. Answers: the response flags (0), then the data.
  * 0x20 read single block (8-byte blocks); Maxim (0x2B): 0xA1 write buffer (block, 8 bytes), 0xA2 read
  * buffer (block, data; ISO error 0xA3 before a write), 0xA4 custom read block (data and its CRC, low
- * byte first). Other commands: ISO error 0x01 (not supported); custom ones of another maker: no answer. */
+ * byte first), 0xA5 compute page MAC (page, challenge (5): answers the page CRC status (0) and the MAC).
+ * Other commands: ISO error 0x01 (not supported); custom ones of another maker: no answer. */
 ISO_FN int iso_transp(const unsigned char *req, int reqlen, unsigned char *rsp, int *rsplen)
 {
     int fl, c, p = 4, t = -1, i, k = 0, b, crc, sec;
@@ -704,6 +726,22 @@ ISO_FN int iso_transp(const unsigned char *req, int reqlen, unsigned char *rsp, 
         g->mbuf[8] = b;
         g->mbuf_ok = 1;
         *rsplen = 1;
+        return ISO_OK;
+    }
+    if (c == 0xA5 && g->uid[1] == 0x2B) {            /* message: secret, page, challenge, page byte, UID, ... */
+        unsigned char m[64] = { 0 };
+        if (b < 0 || b > 4 || reqlen < p + 6 || g->bsize != 8 || g->blocks < 18) return ISO_ERROR(0xA2);
+        memcpy(m, g->res, 4);
+        memcpy(m + 4, g->mem + b * 32, b == 4 ? 16 : 32);
+        if (b == 4) memset(m + 20, 0xFF, 16);
+        m[36] = req[p + 1]; m[37] = req[p + 2]; m[38] = m[39] = 0xFF; m[40] = 0x40 | b;
+        for (i = 0; i < 7; i++) m[41 + i] = g->uid[7 - i];      /* the UID low byte first, without E0 */
+        memcpy(m + 48, g->res + 4, 4);
+        memcpy(m + 52, req + p + 3, 3);
+        m[55] = 0x80; m[62] = 0x01; m[63] = 0xB8;
+        rsp[1] = 0;
+        iso_sha1_mac(m, rsp + 2);
+        *rsplen = 22;
         return ISO_OK;
     }
     if (c == 0xA2 && g->uid[1] == 0x2B) {

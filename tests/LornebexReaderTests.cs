@@ -242,7 +242,7 @@ namespace Tests
         [Fact]
         public void Max66140TransparentCommands()
         {
-            var reader = Reader("hf 31", "iso-tag iso15693 E02B003000000007 18x8 0000000000000000 4D4158494D2D3031");
+            var reader = Reader("hf 31", "iso-tag iso15693 E02B003000000007 18x8 pwd=0102030405060708 0000000000000000 4D4158494D2D3031");
             var tag = (FedmIscTagHandler_ISO15693_Maxim_MAX66140)reader.GetTagHandler(0);
             Assert.Equal(0, tag.ReadSingleBlock(0x60, 1, out byte flags, out byte sec, out byte[] data));   // addressed, with security
             Assert.Equal("MAXIM-01", Encoding.ASCII.GetString(data));
@@ -257,6 +257,14 @@ namespace Tests
             Assert.Equal("BUFFERED", Encoding.ASCII.GetString(data));
             Assert.Equal(149, tag.ReadSingleBlock(0x20, 18, out flags, out sec, out data));
             Assert.Equal(0x10, tag.GetLastISOErrorCode());                  // invalid block number
+
+            // the transponder's page MAC is the one the host computes with the same secret
+            Assert.Equal(0, tag.UpdateChallenge());
+            Assert.Equal(0, tag.GetMemoryPageData(0x20, 0, out byte[] page));
+            Assert.Equal(0, tag.ComputePageMAC(0x20, 0, out flags, out byte crcStatus, out byte[] mac));
+            Assert.Equal(0, tag.UserComputePageMAC(new byte[] { 1, 2, 3, 4, 5, 6, 7, 8 }, page, 0,
+                                                   new byte[] { 0x07, 0, 0, 0, 0x30, 0, 0x2B }, out byte[] expected));
+            Assert.Equal(expected, mac);
         }
 
         [Fact]
