@@ -684,7 +684,10 @@ ISO_FN void iso_sha1_mac(const unsigned char *m, unsigned char *mac)
  * (0xA0 up) the manufacturer code, then the parameters. Answers: the response flags (0), then the data.
  * 0x20 read single block (8-byte blocks); Maxim (0x2B): 0xA1 write buffer (block, 8 bytes), 0xA2 read
  * buffer (block, data; ISO error 0xA3 before a write), 0xA4 custom read block (data and its CRC, low
- * byte first), 0xA5 compute page MAC (page, challenge (5): answers the page CRC status (0) and the MAC).
+ * byte first), 0xA5 compute page MAC (page, challenge (5): answers the page CRC status (0) and the MAC),
+ * 0xA3 copy buffer (block, MAC (20): the buffer goes to the block when the MAC over secret, page, buffer
+ * and the block's CRC is right; else ISO error 0xA6; 0xA4 another block than the buffer's). The secret
+ * is not generated here (0xA0: ISO error 0x01).
  * Other commands: ISO error 0x01 (not supported); custom ones of another maker: no answer. */
 ISO_FN int iso_transp(const unsigned char *req, int reqlen, unsigned char *rsp, int *rsplen)
 {
@@ -742,6 +745,29 @@ ISO_FN int iso_transp(const unsigned char *req, int reqlen, unsigned char *rsp, 
         rsp[1] = 0;
         iso_sha1_mac(m, rsp + 2);
         *rsplen = 22;
+        return ISO_OK;
+    }
+    if (c == 0xA3 && g->uid[1] == 0x2B) {
+        unsigned char m[64] = { 0 }, mac[20];
+        int pg = b / 4;
+        if (reqlen < p + 21 || b < 0 || b >= g->blocks || g->bsize != 8 || g->blocks < 18) return ISO_ERROR(0x10);
+        if (!g->mbuf_ok) return ISO_ERROR(0xA3);
+        if (g->mbuf[8] != b) return ISO_ERROR(0xA4);
+        memcpy(m, g->res, 4);
+        memcpy(m + 4, g->mem + pg * 32, pg == 4 ? 16 : 28);
+        if (pg == 4) memset(m + 20, 0xFF, 12);
+        memcpy(m + 32, g->mbuf, 8);
+        m[40] = pg;
+        for (i = 0; i < 7; i++) m[41 + i] = g->uid[7 - i];
+        memcpy(m + 48, g->res + 4, 4);
+        crc = iso_crc(g->mem + b * 8, 8);
+        m[52] = crc; m[53] = crc >> 8; m[54] = 0xFF; m[55] = 0x80; m[62] = 0x01; m[63] = 0xB8;
+        iso_sha1_mac(m, mac);
+        if (memcmp(mac, req + p + 1, 20)) return ISO_ERROR(0xA6);
+        memcpy(g->mem + b * 8, g->mbuf, 8);
+        g->mbuf_ok = 0;
+        rsp[1] = 0;
+        *rsplen = 2;
         return ISO_OK;
     }
     if (c == 0xA2 && g->uid[1] == 0x2B) {

@@ -265,6 +265,16 @@ namespace Tests
             Assert.Equal(0, tag.UserComputePageMAC(new byte[] { 1, 2, 3, 4, 5, 6, 7, 8 }, page, 0,
                                                    new byte[] { 0x07, 0, 0, 0, 0x30, 0, 0x2B }, out byte[] expected));
             Assert.Equal(expected, mac);
+
+            // the buffer (block 2) is copied only with the MAC over secret, page, buffer and the block's CRC
+            Assert.Equal(0, tag.CustomReadBlock(0x20, 2, out flags, out sec, out data, out crc));
+            Assert.Equal(0, tag.UserComputeCopyBufferMAC(new byte[] { 1, 2, 3, 4, 5, 6, 7, 8 }, page, Encoding.ASCII.GetBytes("BUFFERED"),
+                                                         crc, 0, new byte[] { 0x07, 0, 0, 0, 0x30, 0, 0x2B }, out mac));
+            Assert.Equal(149, tag.CopyBuffer(0x20, 2, new byte[20], out flags, out crcStatus));
+            Assert.Equal(0xA6, tag.GetLastISOErrorCode());                  // invalid MAC
+            Assert.Equal(0, tag.CopyBuffer(0x20, 2, mac, out flags, out crcStatus));
+            Assert.Equal(0, tag.ReadSingleBlock(0x20, 2, out flags, out sec, out data));
+            Assert.Equal("BUFFERED", Encoding.ASCII.GetString(data));
         }
 
         [Fact]
