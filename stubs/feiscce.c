@@ -1,5 +1,6 @@
 /* Stand-in for feiscce.dll, the protocol library of the handheld's HF/UHF reader module (used by the demo's
- * RFIDSelretec). Only the functions the code calls. A reader object talks to the reader attached at its
+ * RFIDSelretec, by the reader library's MAX66140 handler for the transparent command 0xBF, and by the
+ * reader module and T=CL stand-ins, linked, for the ISO commands). Only the functions the code calls. A reader object talks to the reader attached at its
  * port (the "PortHnd" parameter: a handle of the fecomce or feusbce stand-in); the reader itself, its
  * configuration blocks and the transponders in its field are simulated in isoreader.h from the description
  * file, read when the port is given. Each command first looks in the file whether a reader is still attached
@@ -159,4 +160,36 @@ int FEISC_0xB2_ISOCmd(int hnd, unsigned char bus, const unsigned char *req, int 
 {
     int r = check(hnd);
     return r ? r : iso_cmd_14443(req, reqlen, rsp, rsplen);
+}
+
+int FEISC_0xB3_ISOCmd(int hnd, unsigned char bus, const unsigned char *req, int reqlen, unsigned char *rsp, int *rsplen, int format)
+{
+    int r = check(hnd);
+    return r ? r : iso_cmd_epc(req, reqlen, rsp, rsplen);
+}
+
+int FEISC_0xB1_ISOCmd(int hnd, unsigned char bus, const unsigned char *req, int reqlen, unsigned char *rsp, int *rsplen, int format)
+{
+    int r = check(hnd);
+    return r ? r : iso_cmd_custom(req, reqlen, rsp, rsplen);
+}
+
+/* The mode and the expected answer length are not needed: the answer says its length. */
+int FEISC_0xBF_ISOTranspCmd(int hnd, unsigned char bus, int mode, int rsplength, const unsigned char *req, int reqlen,
+                            unsigned char *rsp, int *rsplen, int format)
+{
+    int r = check(hnd);
+    return r ? r : iso_transp(req, reqlen, rsp, rsplen);
+}
+
+int FEISC_0xC2_ISOCmd(int hnd, unsigned char bus, const unsigned char *req, int reqlen, unsigned char *rsp, int *rsplen, int format)
+{
+    int r = check(hnd);
+    return r ? r : iso_cmd_plus(req, reqlen, rsp, rsplen);
+}
+
+int FEISC_0xC1_ISOCmd(int hnd, unsigned char bus, const unsigned char *req, int reqlen, unsigned char *rsp, int *rsplen, int format)
+{
+    int r = check(hnd);
+    return r ? r : iso_cmd_desfire(req, reqlen, rsp, rsplen);
 }

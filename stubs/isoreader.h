@@ -1,16 +1,24 @@
 /* Shared part of the stand-ins for the HF/UHF reader module's native libraries (fecomce.c: serial port,
- * feiscce.c: reader protocol, feusbce.c: USB): the reader and transponder lines of the description file
+ * feiscce.c: reader protocol, feusbce.c: USB; the reader library's module and fetclce.c reach the
+ * simulated reader through feiscce): the reader and transponder lines of the description file
  * named by RFID_STUBS, and the simulated reader doing the ISO commands on its transponders' memory.
  * Lines ('#' starts a comment, other leading words belong to the other stand-ins):
  *   iso-reader <hf|uhf> <type> <port>... [sw=<6 hex>] [hw=<2 hex>] [tr=<4 hex>]
  *       the reader module, reachable at the ports named (com1..com9, usb). type = the reader type number of
  *       its info answer (decimal: 31 = ID ISC.M02, an HF reader; 50 = ID ISC.MU02, a UHF reader); sw, hw, tr =
- *       software revision, hardware type and transponder-type bits of the same answer (default 0).
- *   iso-tag <iso15693|iso14443a|epc> <UID hex> <blocks>x<block size> [key=<12 hex>] [<data hex>]
+ *       software revision, hardware type and transponder-type bits of the same answer (default 0);
+ *       key0= to key3=<32 hex>: the reader's keys (ISO 14443 authentication by key index).
+ *   iso-tag <iso15693|iso14443a|iso14443b|epc> <UID hex> <blocks>x<block size> [key=<12 hex>] [<data hex>]
  *       a transponder in the reader's field (an HF reader sees ISO 15693 and ISO 14443-A (Mifare), a UHF
  *       reader EPC Class 1 Gen 2). Memory: blocks of block size bytes (EPC: the user bank in 2-byte words),
  *       filled from data (hex, may be split into several words), the rest 0. key = the Mifare key of every
- *       sector (sectors of 4 blocks).
+ *       sector (sectors of 4 blocks); key=<32 hex>: the key of a MIFARE Ultralight C, or the AES key of
+ *       every key block of a MIFARE Plus (an ISO 14443-4 one, with ats=).
+ *       More words: ats=<hex> an ISO 14443-4 (T=CL) transponder with this ATS (TL first) that answers APDUs;
+ *       tid=<hex> the TID bank (an ICODE SLI-S: its EPC), pwd=<16 hex> the reserved bank (kill and access password) of an EPC
+ *       transponder, or a MAX66140's secret;
+ *       transponder; locked=<n>,... blocks locked from the start; desfire: a MIFARE DESFire (with ats=;
+ *       its memory holds the files, its key= is every application's key).
  * The reader and the transponders are read when the reader's port is given (iso_open); whether the reader
  * is attached, at each command. The reader's configuration blocks and a transponder's memory are kept for
  * the rest of the run while the line describing them stays the same, so writes stay. */
@@ -19,6 +27,7 @@
 #include <stdlib.h>
 #include <string.h>
 #include <strings.h>
+#include <time.h>
 
 #define ISO_FN static __attribute__((unused))
 #define ISO_TAGS 16
@@ -38,15 +47,22 @@ struct iso_tag {
     int type;                           /* 0x03 ISO 15693, 0x04 ISO 14443-A, 0x84 EPC Class 1 Gen 2 */
     unsigned char uid[12];
     int uidlen, blocks, bsize;
-    unsigned char key[6];
+    unsigned char key[16];
     unsigned char mem[ISO_MEM];
+    unsigned char lock[ISO_MEM], afi, dsfid, afilock, dsfidlock, quiet, ats[32], tid[32], res[8], banklock;
+    unsigned char eas, easlock, pwd[8][6], kswlock, prot[64], aqm, mbuf[9], mbuf_ok, plus_auth, easid[2], protlock[64], ksw_log[10], ksw_passive;
+    time_t ksw_start;
+    unsigned int plus_tb;
+    int desfire, df_sel, df_free;                       /* DESFire: selected application, free memory */
+    struct { unsigned int aid; int used; struct { int used, size, off; } file[4]; } app[4];
+    int atslen, tidlen;
 };
 
 struct iso_reader {
     char line[1024];
     int uhf, rf, selected, auth_sector;  /* selected: index of the selected tag or -1 */
     unsigned char info[7];              /* software revision (3), hardware type, reader type, transponder types (2) */
-    unsigned char cfg[256][ISO_CFG];
+    unsigned char cfg[256][ISO_CFG], keys[4][16];
 };
 
 __attribute__((unused)) static struct iso_reader iso_rdr;
@@ -92,13 +108,20 @@ ISO_FN int iso_scan(const char *port, char *rline, struct iso_tag *tags, int *nt
             off = 0;
             strcpy(g->line, line);
             if (!kind || !uid || !size) continue;
-            g->type = !strcmp(kind, "iso15693") ? 0x03 : !strcmp(kind, "iso14443a") ? 0x04 : !strcmp(kind, "epc") ? 0x84 : 0;
+            g->type = !strcmp(kind, "iso15693") ? 0x03 : !strcmp(kind, "iso14443a") ? 0x04 : !strcmp(kind, "iso14443b") ? 0x05
+                    : !strcmp(kind, "epc") ? 0x84 : 0;
             g->uidlen = iso_hex(uid, g->uid, 12);
             if (!g->type || g->uidlen < 1 || (g->type == 0x03 && g->uidlen != 8)) continue;
             if (sscanf(size, "%dx%d", &g->blocks, &g->bsize) != 2 || g->blocks < 1 || g->bsize < 1
                 || g->blocks * g->bsize > ISO_MEM) continue;
             while ((t = strtok_r(NULL, " \t", &save))) {
-                if (!strncmp(t, "key=", 4)) iso_hex(t + 4, g->key, 6);
+                if (!strncmp(t, "key=", 4)) iso_hex(t + 4, g->key, 16);
+                else if (!strncmp(t, "ats=", 4)) g->atslen = iso_hex(t + 4, g->ats, 32);
+                else if (!strncmp(t, "tid=", 4)) g->tidlen = iso_hex(t + 4, g->tid, 32);
+                else if (!strncmp(t, "pwd=", 4)) iso_hex(t + 4, g->res, 8);
+                else if (!strcmp(t, "desfire")) g->desfire = 1, g->df_sel = -1;
+                else if (!strncmp(t, "locked=", 7))
+                    for (t += 6; t && (k = atoi(t + 1)) >= 0 && k < ISO_MEM; t = strchr(t + 1, ',')) g->lock[k] = 1;
                 else if ((k = iso_hex(t, g->mem + off, g->blocks * g->bsize - off)) > 0) off += k;
             }
             (*ntags)++;
@@ -138,6 +161,7 @@ ISO_FN int iso_open(const char *port)
         while ((t = strtok_r(NULL, " \t", &save))) {
             if (!strncmp(t, "sw=", 3)) iso_hex(t + 3, iso_rdr.info, 3);
             if (!strncmp(t, "hw=", 3)) iso_hex(t + 3, iso_rdr.info + 3, 1);
+            if (!strncmp(t, "key", 3) && t[3] >= '0' && t[3] <= '3' && t[4] == '=') iso_hex(t + 5, iso_rdr.keys[t[3] - '0'], 16);
             if (!strncmp(t, "tr=", 3) && sscanf(t + 3, "%4x", &v) == 1) { iso_rdr.info[5] = v >> 8; iso_rdr.info[6] = v; }
         }
     }
@@ -173,9 +197,9 @@ ISO_FN int iso_inventory(unsigned char *rsp, int *rsplen)
     rsp[0] = 0;
     for (i = 0; i < iso_ntags; i++) {
         struct iso_tag *g = &iso_tags[i];
-        if (!iso_in_field(i)) continue;
+        if (!iso_in_field(i) || g->quiet) continue;
         rsp[p++] = g->type;
-        if (g->type == 0x03) rsp[p++] = 0;
+        if (g->type == 0x03) rsp[p++] = g->dsfid;
         else {
             pc = g->type == 0x84 ? (g->uidlen / 2) << 11 : 0;
             rsp[p++] = 0; rsp[p++] = g->uidlen; rsp[p++] = pc >> 8; rsp[p++] = pc;
@@ -188,19 +212,43 @@ ISO_FN int iso_inventory(unsigned char *rsp, int *rsplen)
     return rsp[0] ? ISO_OK : ISO_NO_TAG;
 }
 
-/* ISO command (0xB0). req[0]: 0x01 inventory, 0x23 read / 0x24 write multiple blocks, 0x25 select.
- * req[1] mode: bits 0-2 = 0 non-addressed (the one tag in the field), 1 addressed (UID follows: 8 bytes, or
- * a length byte first with bit 4), 2 selected; bit 5 = bank byte and 2-byte address (else 1-byte address).
- * Then address, block count, and for writes the block size and the data. Read answer: count, block size,
- * then per block a security byte (0) and the data. */
+/* A bank of an EPC transponder as 2-byte words (0 reserved, 1 EPC: CRC, PC, EPC; 2 TID; 3 user); bank 1
+ * is built into buf. Returns the word count. */
+ISO_FN int iso_bank(struct iso_tag *g, int bank, unsigned char *buf, unsigned char **words)
+{
+    int pc = (g->uidlen / 2) << 11;
+    if (bank == 0) { *words = g->res; return 4; }
+    if (bank == 2) { *words = g->tid; return g->tidlen / 2; }
+    if (bank == 3) { *words = g->mem; return g->blocks * g->bsize / 2; }
+    buf[0] = buf[1] = 0; buf[2] = pc >> 8; buf[3] = pc;
+    memcpy(buf + 4, g->uid, g->uidlen);
+    *words = buf;
+    return 2 + g->uidlen / 2;
+}
+
+#define ISO_ERROR(code) (rsp[0] = (code), *rsplen = 1, 0x95)   /* the transponder's ISO error code */
+
+/* ISO command (0xB0). req[0]: 0x01 inventory, 0x02 stay quiet, 0x22 lock / 0x23 read / 0x24 write multiple
+ * blocks, 0x25 select, 0x26 reset to ready, 0x27/0x28 write/lock AFI, 0x29/0x2A write/lock DSFID, 0x2B system
+ * information, 0x2C block security status, 0xC0 halt (ISO 14443). req[1] mode: bits 0-2 = 0 non-addressed
+ * (the one tag in the field), 1 addressed (UID follows: 8 bytes, or a length byte first with bit 4), 2
+ * selected; bit 5 = bank byte (EPC bank in bits 0-1) and 2-byte address (else 1-byte address). Then
+ * address, block count (EPC: 0 = to the bank's end), and for writes the block size and the data; AFI and
+ * DSFID writes: the value. Read answer: count, block size, then per block a security byte (1 = locked)
+ * and the data. Select answers a 14443 tag's card information: format 1 (ATQA, SAK, ATS) for a T=CL tag,
+ * else 3 (ATQA, SAK). System information: info flags, UID (8), DSFID, AFI, blocks - 1, block size - 1,
+ * IC reference. A 15693 command to another kind gets ISO_TYPE; a write to a locked block or value the
+ * ISO error 0x12, locking a locked one 0x11. */
 ISO_FN int iso_cmd(const unsigned char *req, int reqlen, unsigned char *rsp, int *rsplen)
 {
-    int p = 2, mode, len = 8, t = -1, i, adr, n, bank = 3, k = 0;
+    int p = 2, mode, len = 8, t = -1, i, adr, n, bank = 3, k = 0, words, c;
+    unsigned char buf[64], *w;
     struct iso_tag *g;
     *rsplen = 0;
     if (reqlen < 2) return ISO_LENGTH;
-    if (req[0] == 0x01) return iso_inventory(rsp, rsplen);
-    if (req[0] < 0x23 || req[0] > 0x25) return ISO_UNKNOWN_CMD;
+    c = req[0];
+    if (c == 0x01) return iso_inventory(rsp, rsplen);
+    if (c != 0x02 && c != 0xC0 && (c < 0x22 || c > 0x2C)) return ISO_UNKNOWN_CMD;
     mode = req[1];
     if ((mode & 7) == 1) {
         if (mode & 0x10) len = req[p++];
@@ -208,49 +256,625 @@ ISO_FN int iso_cmd(const unsigned char *req, int reqlen, unsigned char *rsp, int
         t = iso_find(req + p, len);
         p += len;
     } else if ((mode & 7) == 2) t = iso_rdr.selected;
-    else for (i = 0, k = 0; i < iso_ntags; i++) if (iso_in_field(i) && k++ == 0) t = i;
+    else for (i = 0, k = 0; i < iso_ntags; i++) if (iso_in_field(i) && !iso_tags[i].quiet && k++ == 0) t = i;
     if ((mode & 7) == 0 && k > 1) return ISO_COLLISION;
     if (t < 0) return ISO_NO_TAG;
-    if (req[0] == 0x25) {
+    g = &iso_tags[t];
+    if (c == 0x25) {
         iso_rdr.selected = t;
         iso_rdr.auth_sector = -1;
+        if (g->type == 0x04) {
+            rsp[0] = g->atslen ? 1 : 3; rsp[1] = 0; rsp[2] = 0x44; rsp[3] = g->atslen ? 0x20 : 0x08;
+            memcpy(rsp + 4, g->ats, g->atslen);
+            *rsplen = 4 + g->atslen;
+        }
         return ISO_OK;
     }
-    g = &iso_tags[t];
-    if (mode & 0x20) { bank = req[p]; adr = req[p + 1] << 8 | req[p + 2]; p += 3; }
+    if (c == 0xC0) {
+        if (g->type != 0x04) return ISO_TYPE;
+        iso_rdr.selected = -1;
+        return ISO_OK;
+    }
+    if (g->type != 0x03 && c != 0x23 && c != 0x24) return ISO_TYPE;
+    switch (c) {
+    case 0x02: g->quiet = 1; return ISO_OK;
+    case 0x26: g->quiet = 0; return ISO_OK;
+    case 0x27: if (g->afilock) return ISO_ERROR(0x12); g->afi = req[p]; return ISO_OK;
+    case 0x28: if (g->afilock) return ISO_ERROR(0x11); g->afilock = 1; return ISO_OK;
+    case 0x29: if (g->dsfidlock) return ISO_ERROR(0x12); g->dsfid = req[p]; return ISO_OK;
+    case 0x2A: if (g->dsfidlock) return ISO_ERROR(0x11); g->dsfidlock = 1; return ISO_OK;
+    case 0x2B:
+        rsp[0] = 0x0F; memcpy(rsp + 1, g->uid, 8); rsp[9] = g->dsfid; rsp[10] = g->afi;
+        rsp[11] = g->blocks - 1; rsp[12] = g->bsize - 1; rsp[13] = 0;
+        *rsplen = 14;
+        return ISO_OK;
+    }
+    if (mode & 0x20) { bank = req[p] & 3; adr = req[p + 1] << 8 | req[p + 2]; p += 3; }
     else adr = req[p++];
     n = req[p++];
     if (reqlen < p) return ISO_LENGTH;
-    if (bank != 3 || n < 1 || adr + n > g->blocks) return ISO_ADR;
+    if (g->type == 0x84) {
+        words = iso_bank(g, bank, buf, &w);
+        if (!n && adr < words) n = words - adr;
+        if (n < 1 || adr + n > words) return ISO_ADR;
+    } else if (bank != 3 || n < 1 || adr + n > g->blocks) return ISO_ADR;
+    else w = g->mem;
     if (g->type == 0x04)
         for (i = adr; i < adr + n; i++) if (i / 4 != iso_rdr.auth_sector) return ISO_CRC;
-    if (req[0] == 0x23) {
+    if (c == 0x2C) {
+        memcpy(rsp, g->lock + adr, n);
+        *rsplen = n;
+        return ISO_OK;
+    }
+    if (c == 0x22) {
+        for (i = adr; i < adr + n; i++) if (g->lock[i]) return ISO_ERROR(0x11);
+        memset(g->lock + adr, 1, n);
+        return ISO_OK;
+    }
+    if (c == 0x23) {
         if (2 + n * (1 + g->bsize) > 512) return ISO_RANGE;
         rsp[0] = n; rsp[1] = g->bsize;
         for (i = 0, p = 2; i < n; i++, p += 1 + g->bsize) {
-            rsp[p] = 0;
-            memcpy(rsp + p + 1, g->mem + (adr + i) * g->bsize, g->bsize);
+            rsp[p] = g->type == 0x84 ? 0 : g->lock[adr + i];
+            memcpy(rsp + p + 1, w + (adr + i) * g->bsize, g->bsize);
         }
         *rsplen = p;
         return ISO_OK;
     }
     if (reqlen < p + 1 + n * g->bsize || req[p] != g->bsize) return ISO_LENGTH;
-    memcpy(g->mem + adr * g->bsize, req + p + 1, n * g->bsize);
+    if (g->type == 0x84 && (g->banklock >> bank & 1 || (bank == 3 && memchr(g->lock + adr, 1, n))))
+        return ISO_ERROR(0x04);                             /* EPC: memory locked */
+    for (i = adr; i < adr + n && g->type != 0x84; i++) if (g->lock[i]) return ISO_ERROR(0x12);
+    memcpy(w + adr * g->bsize, req + p + 1, n * g->bsize);
+    if (w == buf) {                                         /* EPC bank: the PC gives the EPC's length */
+        g->uidlen = (buf[2] >> 3) * 2 > 12 ? 12 : (buf[2] >> 3) * 2;
+        memcpy(g->uid, buf + 4, g->uidlen);
+    }
+    return ISO_OK;
+}
+
+/* The CRC-16 of ISO 15693 (and 14443-B) over n bytes. */
+ISO_FN int iso_crc(const unsigned char *d, int n)
+{
+    int crc = 0xFFFF, i;
+    for (i = 0; i < n * 8; i++) crc = (crc ^ (d[i / 8] >> (i % 8))) & 1 ? (crc >> 1) ^ 0x8408 : crc >> 1;
+    return ~crc & 0xFFFF;
+}
+
+/* APDU of an ISO 14443-B Maxim CryptoRF transponder (8-byte blocks): 0x2B system information (info flags,
+ * UID, 0, AFI, blocks, block size, IC reference), 0x30 UID, 0x20 read block, 0xB0 with its security byte,
+ * 0xA4 with its CRC (low byte first), 0xB4 with both, 0x27 write AFI, 0x28 lock AFI, 0xA1 write buffer
+ * (block, 8 bytes), 0xA2 read buffer (block, data; error 0xA3 before a write). The answer starts with an indicator:
+ * 0, or 1 and the error code (0x10 block number, 0x11 locked, 0x12 write locked, 0x01 not supported). */
+ISO_FN int iso_apdu_maxim(struct iso_tag *g, const unsigned char *a, int len, unsigned char *rsp, int *rsplen)
+{
+    int b = len > 1 ? a[1] : -1, crc;
+    rsp[0] = 0;
+    *rsplen = 1;
+    if (a[0] == 0x2B) {
+        rsp[1] = 0x0F; memcpy(rsp + 2, g->uid, 8); rsp[10] = 0; rsp[11] = g->afi; rsp[12] = g->blocks; rsp[13] = 8; rsp[14] = 0;
+        *rsplen = 15;
+    } else if (a[0] == 0x30) {
+        memcpy(rsp + 1, g->uid, 8);
+        *rsplen = 9;
+    } else if (a[0] && strchr("\x20\xB0\xA4\xB4\xA1", a[0]) && (b < 0 || b >= g->blocks || g->bsize != 8 || (a[0] == 0xA1 && len < 10))) {
+        rsp[0] = 1; rsp[1] = 0x10; *rsplen = 2;
+    } else if (a[0] == 0x20 || a[0] == 0xB0 || a[0] == 0xA4 || a[0] == 0xB4) {
+        int sec = a[0] == 0xB0 || a[0] == 0xB4;
+        rsp[1] = g->lock[b];
+        memcpy(rsp + 1 + sec, g->mem + b * 8, 8);
+        *rsplen = 9 + sec;
+        crc = iso_crc(g->mem + b * 8, 8);
+        if (a[0] == 0xA4 || a[0] == 0xB4) { rsp[9 + sec] = crc; rsp[10 + sec] = crc >> 8; *rsplen += 2; }
+    } else if (a[0] == 0xA1) {
+        memcpy(g->mbuf, a + 2, 8); g->mbuf[8] = b; g->mbuf_ok = 1;
+    } else if (a[0] == 0xA2) {
+        if (!g->mbuf_ok) { rsp[0] = 1; rsp[1] = 0xA3; *rsplen = 2; }
+        else { rsp[1] = g->mbuf[8]; memcpy(rsp + 2, g->mbuf, 8); *rsplen = 10; }
+    } else if (a[0] == 0x27 || a[0] == 0x28) {
+        if (g->afilock) { rsp[0] = 1; rsp[1] = a[0] == 0x27 ? 0x12 : 0x11; *rsplen = 2; }
+        else if (a[0] == 0x27) g->afi = b;
+        else g->afilock = 1;
+    } else {
+        rsp[0] = 1; rsp[1] = 0x01; *rsplen = 2;
+    }
+    return ISO_OK;
+}
+
+/* APDU of an ISO 14443-4 transponder (ISO 7816-4 on its memory as one file): READ BINARY (0xB0: offset
+ * P1 P2, Le) and UPDATE BINARY (0xD6: offset, Lc, data); other instructions 6D00, past the end 6B00. A
+ * Maxim CryptoRF (ISO 14443-B) answers its own frames. */
+/* The application with this ID, or -1. */
+ISO_FN int iso_df_app(struct iso_tag *g, unsigned int aid)
+{
+    int i;
+    for (i = 0; i < 4; i++) if (g->app[i].used && g->app[i].aid == aid) return i;
+    return -1;
+}
+
+/* Native MIFARE DESFire command (up to 4 applications of up to 4 standard data files): 0x5A select
+ * application (ID low byte first; 0 the card), 0xCA create application (at the card level), 0xDA delete
+ * it, 0x6A application IDs, 0xCD create standard data file (number, [ISO ID,] communication, access (2),
+ * size (3)), 0x6F file IDs. The answer: status (0 OK, 0xA0 no such application, 0xDE duplicate, 0x0E out
+ * of memory, 0x9D not permitted, 0x7E length, 0x1C illegal command), then the data. */
+ISO_FN int iso_apdu_desfire(struct iso_tag *g, const unsigned char *a, int len, unsigned char *rsp, int *rsplen)
+{
+    unsigned int aid = len >= 4 ? a[1] | a[2] << 8 | a[3] << 16 : 0;
+    int i, k, st = 0, need = a[0] == 0x5A || a[0] == 0xCA || a[0] == 0xDA ? 4 : a[0] == 0xCD ? 8 : 1;
+    *rsplen = 1;
+    if (len < need) st = 0x7E;
+    else if (a[0] == 0x5A) st = aid && (k = iso_df_app(g, aid)) < 0 ? 0xA0 : (g->df_sel = aid ? k : -1, 0);
+    else if (a[0] == 0xCA || a[0] == 0xDA) {
+        k = iso_df_app(g, aid);
+        if (g->df_sel >= 0) st = 0x9D;
+        else if (a[0] == 0xDA) st = k < 0 ? 0xA0 : (g->app[k].used = 0);
+        else if (k >= 0) st = 0xDE;
+        else {
+            for (k = 0; k < 4 && g->app[k].used; k++) ;
+            if (k == 4) st = 0x0E;
+            else memset(&g->app[k], 0, sizeof g->app[k]), g->app[k].used = 1, g->app[k].aid = aid;
+        }
+    } else if (a[0] == 0x6A)
+        for (i = 0; i < 4; i++) {
+            if (!g->app[i].used) continue;
+            for (k = 0; k < 3; k++) rsp[(*rsplen)++] = g->app[i].aid >> (8 * k);
+        }
+    else if (a[0] == 0xCD) {
+        int f = a[1], size = a[len - 3] | a[len - 2] << 8 | a[len - 1] << 16;
+        if (g->df_sel < 0) st = 0x9D;
+        else if (f > 3) st = 0x7E;
+        else if (g->app[g->df_sel].file[f].used) st = 0xDE;
+        else if (g->df_free + size > g->blocks * g->bsize) st = 0x0E;
+        else {
+            g->app[g->df_sel].file[f].used = 1; g->app[g->df_sel].file[f].size = size; g->app[g->df_sel].file[f].off = g->df_free;
+            g->df_free += size;
+        }
+    } else if (a[0] == 0x6F && g->df_sel >= 0)
+        for (i = 0; i < 4; i++) { if (g->app[g->df_sel].file[i].used) rsp[(*rsplen)++] = i; }
+    else st = a[0] == 0x6F ? 0x9D : 0x1C;
+    rsp[0] = st;
+    if (st) *rsplen = 1;
+    return ISO_OK;
+}
+
+ISO_FN int iso_apdu(struct iso_tag *g, const unsigned char *a, int len, unsigned char *rsp, int *rsplen)
+{
+    int off = len >= 4 ? a[2] << 8 | a[3] : 0, n = len == 5 ? (a[4] ? a[4] : 256) : len > 5 ? a[4] : 0, sw = 0x9000;
+    *rsplen = 0;
+    if (g->type == 0x05 && len > 0) return iso_apdu_maxim(g, a, len, rsp, rsplen);
+    if (g->desfire && len > 0) return iso_apdu_desfire(g, a, len, rsp, rsplen);
+    if (len < 4) sw = 0x6700;
+    else if (a[1] != 0xB0 && a[1] != 0xD6) sw = 0x6D00;
+    else if (off + n > g->blocks * g->bsize || (a[1] == 0xD6 && len < 5 + n)) sw = a[1] == 0xD6 && len < 5 + n ? 0x6700 : 0x6B00;
+    else if (a[1] == 0xB0) memcpy(rsp, g->mem + off, *rsplen = n);
+    else memcpy(g->mem + off, a + 5, n);
+    rsp[(*rsplen)++] = sw >> 8;
+    rsp[(*rsplen)++] = sw;
     return ISO_OK;
 }
 
 /* ISO 14443 command (0xB2). 0xB0 = authenticate the selected Mifare tag for the sector of a block:
- * req[2] block, req[3] key type (ignored: one key), req[4..9] key. */
+ * req[2] block, req[3] key type (ignored: one key), req[4..9] key. 0xB2 = authenticate the selected
+ * MIFARE Ultralight C with the reader's key of index req[2]. T=CL with the selected ISO 14443-4 tag (the
+ * fetclce stand-in): 0x2B its parameters from the ATS (FSCI, FWI, DSI, DRI, NAD and CID support), 0xBE an
+ * APDU (from req[1]), 0xBD ping, 0xBC deselect. */
 ISO_FN int iso_cmd_14443(const unsigned char *req, int reqlen, unsigned char *rsp, int *rsplen)
 {
     struct iso_tag *g;
     *rsplen = 0;
-    if (reqlen < 1 || req[0] != 0xB0) return ISO_UNKNOWN_CMD;
-    if (reqlen < 10) return ISO_LENGTH;
+    if (reqlen < 1 || !req[0] || !strchr("\xB0\xB2\x2B\xBE\xBD\xBC", req[0])) return ISO_UNKNOWN_CMD;
+    if (reqlen < (req[0] == 0xB0 ? 10 : req[0] == 0xB2 ? 3 : 1)) return ISO_LENGTH;
     if (iso_rdr.selected < 0) return ISO_NO_TAG;
     g = &iso_tags[iso_rdr.selected];
-    if (g->type != 0x04) return ISO_TYPE;
+    if ((g->type != 0x04 && g->type != 0x05) || (req[0] >= 0xBC && req[0] <= 0xBE && g->type == 0x04 && !g->atslen)) return ISO_TYPE;
+    if (g->type == 0x05 && req[0] <= 0xB2) return ISO_TYPE;
+    if (req[0] == 0xBE) return iso_apdu(g, req + 1, reqlen - 1, rsp, rsplen);
+    if (req[0] == 0xBC) iso_rdr.selected = -1;
+    if (req[0] == 0xBC || req[0] == 0xBD) return ISO_OK;
+    if (req[0] == 0x2B) {
+        if (g->atslen < 5) return ISO_TYPE;
+        rsp[0] = g->ats[1] & 0x0F; rsp[1] = g->ats[3] >> 4; rsp[2] = g->ats[2] >> 4 & 7; rsp[3] = g->ats[2] & 7;
+        rsp[4] = g->ats[4] & 1; rsp[5] = g->ats[4] >> 1 & 1;
+        *rsplen = 6;
+        return ISO_OK;
+    }
+    if (req[0] == 0xB2) return req[2] < 4 && !memcmp(iso_rdr.keys[req[2]], g->key, 16) ? ISO_OK : ISO_CRC;
     if (req[2] >= g->blocks) return ISO_ADR;
     iso_rdr.auth_sector = memcmp(req + 4, g->key, 6) ? -1 : req[2] / 4;
     return iso_rdr.auth_sector < 0 ? ISO_CRC : ISO_OK;
+}
+
+/* EPC Class 1 Gen 2 command (0xB3). req[0]: 0x18 kill, 0x22 lock, 0x25 block permalock, 0x26 read permalock
+ * status; req[1] mode as for 0xB0 (0 or 1; UID length byte with bit 4). Then kill: password length and
+ * kill password; lock: password length, access password, the 3 bytes of mask and action bits (a bank's
+ * write lock: mask and action bit 1 of its pair); permalock: bank, block pointer (2), range, mask (2 a
+ * range; block permalock), password length, password. The answer of read permalock status is the mask.
+ * A password must match the reserved bank's (kill: a kill password that is not 0; lock and permalock: the
+ * access password when it is not 0), else ISO error 0x0F; a killed tag no longer answers. Permalocked
+ * blocks (2-byte words of the user bank) refuse writes (ISO error 0x04). */
+ISO_FN int iso_cmd_epc(const unsigned char *req, int reqlen, unsigned char *rsp, int *rsplen)
+{
+    static const unsigned char zero[4];
+    int p = 2, len = 8, t = -1, i, k = 0, bank = 3, ptr = 0, range = 0;
+    const unsigned char *pwd, *mask = NULL;
+    struct iso_tag *g;
+    *rsplen = 0;
+    if (reqlen < 3) return ISO_LENGTH;
+    if ((req[1] & 7) == 1) {
+        if (req[1] & 0x10) len = req[p++];
+        t = iso_find(req + p, len);
+        p += len;
+    } else for (i = 0; i < iso_ntags; i++) if (iso_in_field(i) && !iso_tags[i].quiet && k++ == 0) t = i;
+    if (k > 1) return ISO_COLLISION;
+    if (t < 0 || iso_tags[t].quiet == 2) return ISO_NO_TAG;
+    g = &iso_tags[t];
+    if (g->type != 0x84) return ISO_TYPE;
+    if (req[0] == 0x25 || req[0] == 0x26) {
+        bank = req[p]; ptr = req[p + 1] << 8 | req[p + 2]; range = req[p + 3]; p += 4;
+        if (req[0] == 0x25) { mask = req + p; p += 2 * range; }
+    }
+    if (reqlen < p + 1 + req[p] + (req[0] == 0x22 ? 3 : 0)) return ISO_LENGTH;
+    pwd = req + p + 1;
+    if (req[0] == 0x18) {
+        if (req[p] != 4 || !memcmp(g->res, zero, 4) || memcmp(pwd, g->res, 4)) return ISO_ERROR(0x0F);
+        g->quiet = 2;
+        return ISO_OK;
+    }
+    if (memcmp(g->res + 4, zero, 4) && (req[p] != 4 || memcmp(pwd, g->res + 4, 4))) return ISO_ERROR(0x0F);
+    if (req[0] == 0x22) {
+        const unsigned char *m = pwd + req[p];
+        unsigned int bits = m[0] << 16 | m[1] << 8 | m[2];
+        for (i = 1; i < 4; i++)         /* EPC, TID, user: the 3rd to 5th pairs of the masks, then of the actions */
+            if (bits >> (23 - 2 * (i + 1)) & 1)
+                g->banklock = (g->banklock & ~(1 << i)) | ((bits >> (13 - 2 * (i + 1)) & 1) << i);
+        return ISO_OK;
+    }
+    if (req[0] != 0x25 && req[0] != 0x26) return ISO_UNKNOWN_CMD;
+    if (bank != 3 || range < 1 || (ptr + range) * 16 > ISO_MEM) return ISO_ADR;
+    for (i = 0; i < range * 16; i++) {
+        if (mask && mask[i / 8] >> (7 - i % 8) & 1) g->lock[ptr * 16 + i] = 1;
+        if (i % 8 == 0) rsp[i / 8] = 0;
+        rsp[i / 8] |= g->lock[ptr * 16 + i] << (7 - i % 8);
+    }
+    *rsplen = mask ? 0 : 2 * range;
+    return ISO_OK;
+}
+
+/* ISO 15693 custom command (0xB1). req[0] manufacturer code (the tag's UID byte 1 must match, else
+ * ISO_TYPE), req[1] command, req[2] mode (0xB0's, with an 8-byte UID), then the parameter blocks P and Q
+ * (32 bytes each: the reader module's data blocks 12 and 13), then for a write the blocks. The answer: 32
+ * bytes (the module's block 17), then for reads first block, count, block size and per block a security
+ * byte and the data. Commands (P<n>/Q<n>: the byte at n):
+ *   NXP (4): A2/A3 set/reset EAS, A4 lock EAS (then ISO error 0x12), A5 EAS alarm (no answer without EAS);
+ *     B2 random number (answer 1-2); B3 set password P9 id, P10-13 (privacy: id 4 leaves it), B4 write
+ *     password (after its set password), B5 lock it (then ISO error 0x12), BA enable privacy (no inventory
+ *     answer), B9 destroy (no answer any more); A7 write EAS ID P7-8; A8 read EPC (answer 3-14, the tid=
+ *     bytes), B6 protect page P4 with P5, B7 lock its protection (then ISO error 0x12), B8 protection
+ *     status of blocks P26, count P27.
+ *   Infineon (5): 0x10 read blocks P28, count P29; 0x30 write them (block size Q0); AB quiet bit Q1.
+ *   STM (2): B1 write password P14 number, P15-18; B3 present password (a wrong one: ISO error 0x0F);
+ *     A6 kill with password 0 (P15-18); B2 lock of a memory block (P19 0x01: block P20 write-locked when
+ *     P21 is not 0; the kill, password and sector locks are not simulated: ISO_UNKNOWN_CMD).
+ *   KSW (0x17): A0 passive (the log stops), A1 set log (Q18 flags, Q19 pointer, Q20-21 and Q22-23 limits,
+ *     Q24-25 period; ISO error 0x12 while locked), A2 log status (answer 18-27: those, then the timer ticks:
+ *     seconds logged since), A3 self test, A4 lock with the password Q12-17, A5 unlock with it (a wrong
+ *     one: ISO error 0x0F).
+ * Other commands: ISO_UNKNOWN_CMD. */
+ISO_FN int iso_cmd_custom(const unsigned char *req, int reqlen, unsigned char *rsp, int *rsplen)
+{
+    int mode, t = -1, i, k = 0, p = 3, first, n, bs;
+    const unsigned char *P, *Q;
+    struct iso_tag *g;
+    *rsplen = 0;
+    if (reqlen < 3) return ISO_LENGTH;
+    mode = req[2];
+    if ((mode & 7) == 1) { t = iso_find(req + 3, 8); p += 8; }
+    else if ((mode & 7) == 2) t = iso_rdr.selected;
+    else for (i = 0; i < iso_ntags; i++) if (iso_in_field(i) && !iso_tags[i].quiet && k++ == 0) t = i;
+    if (k > 1) return ISO_COLLISION;
+    if (reqlen < p + 64) return ISO_LENGTH;
+    if (t < 0 || iso_tags[t].quiet == 2) return ISO_NO_TAG;
+    g = &iso_tags[t];
+    if (g->type != 0x03 || g->uid[1] != req[0]) return ISO_TYPE;
+    P = req + p; Q = P + 32;
+    memset(rsp, 0, 32);
+    *rsplen = 32;
+    switch (req[0] << 8 | req[1]) {
+    case 0x04A2: case 0x04A3:
+        if (g->easlock) return ISO_ERROR(0x12);
+        g->eas = req[1] == 0xA2;
+        return ISO_OK;
+    case 0x04A4: g->easlock = 1; return ISO_OK;
+    case 0x04A5: return g->eas ? ISO_OK : ISO_NO_TAG;
+    case 0x04B2: rsp[1] = rand(); rsp[2] = rand(); return ISO_OK;
+    case 0x04B3:
+        if (P[9] > 7 || memcmp(P + 10, g->pwd[P[9]], 4)) return ISO_ERROR(0x0F);
+        if (P[9] == 4 && g->quiet == 3) g->quiet = 0;
+        g->pwd[P[9]][5] = 1;                                /* this password was given */
+        return ISO_OK;
+    case 0x04B4:
+        if (P[9] > 7 || !g->pwd[P[9]][5]) return ISO_ERROR(0x0F);
+        if (g->pwd[P[9]][4]) return ISO_ERROR(0x12);
+        memcpy(g->pwd[P[9]], P + 10, 4);
+        return ISO_OK;
+    case 0x04BA: g->quiet = 3; return ISO_OK;
+    case 0x04B5: if (P[9] > 7) return ISO_ERROR(0x0F); g->pwd[P[9]][4] = 1; return ISO_OK;
+    case 0x04B9: g->quiet = 2; return ISO_OK;
+    case 0x04A7: memcpy(g->easid, P + 7, 2); return ISO_OK;
+    case 0x04B7: if (P[4] < 64) g->protlock[P[4]] = 1; return ISO_OK;
+    case 0x04A8: memcpy(rsp + 3, g->tid, 12); return ISO_OK;
+    case 0x04B6:
+        if (P[4] < 64 && g->protlock[P[4]]) return ISO_ERROR(0x12);
+        if (P[4] < 64) g->prot[P[4]] = P[5];
+        return ISO_OK;
+    case 0x04B8: case 0x0510:
+        first = req[1] == 0xB8 ? P[26] : P[28]; n = req[1] == 0xB8 ? P[27] : P[29]; bs = g->bsize;
+        if (n < 1 || first + n > g->blocks || 35 + n * (bs + 1) > 512) return ISO_ADR;
+        rsp[32] = first; rsp[33] = n; rsp[34] = bs; rsp[28] = n; rsp[29] = bs;
+        for (i = 0; i < n; i++) {
+            rsp[35 + i * (bs + 1)] = req[1] == 0xB8 ? g->prot[(first + i) / 4 & 63] : g->lock[first + i];
+            memcpy(rsp + 36 + i * (bs + 1), g->mem + (first + i) * bs, bs);
+        }
+        *rsplen = 35 + n * (bs + 1);
+        return ISO_OK;
+    case 0x0530:
+        first = P[28]; n = P[29];
+        if (Q[0] != g->bsize || reqlen < p + 64 + n * Q[0]) return ISO_LENGTH;
+        if (n < 1 || first + n > g->blocks) return ISO_ADR;
+        for (i = first; i < first + n; i++)
+            if (g->lock[i]) { rsp[0] = 0x12; rsp[27] = i; return 0x95; }    /* ISO error; the block at 27 */
+        memcpy(g->mem + first * g->bsize, Q + 32, n * g->bsize);
+        return ISO_OK;
+    case 0x05AB: g->aqm = Q[1]; return ISO_OK;
+    case 0x02B1: if (P[14] < 8) memcpy(g->pwd[P[14]], P + 15, 4); return ISO_OK;
+    case 0x02B3: return P[14] < 8 && !memcmp(g->pwd[P[14]], P + 15, 4) ? ISO_OK : ISO_ERROR(0x0F);
+    case 0x02A6:
+        if (memcmp(g->pwd[0], P + 15, 4)) return ISO_ERROR(0x0F);
+        g->quiet = 2;
+        return ISO_OK;
+    case 0x02B2:
+        if (P[19] != 0x01) break;
+        if (P[20] < g->blocks) g->lock[P[20]] = P[21] != 0;
+        return ISO_OK;
+    case 0x17A0: g->ksw_passive = 1; return ISO_OK;
+    case 0x17A1:
+        if (g->kswlock) return ISO_ERROR(0x12);
+        memcpy(g->ksw_log, Q + 18, 8);
+        g->ksw_passive = 0;
+        g->ksw_start = time(NULL);
+        return ISO_OK;
+    case 0x17A2:
+        i = g->ksw_start && !g->ksw_passive ? (int)(time(NULL) - g->ksw_start) : 0;
+        memcpy(rsp + 18, g->ksw_log, 8);
+        rsp[26] = i >> 8; rsp[27] = i;
+        return ISO_OK;
+    case 0x17A3: return ISO_OK;
+    case 0x17A4: memcpy(g->pwd[0], Q + 12, 6); g->kswlock = 1; return ISO_OK;
+    case 0x17A5:
+        if (memcmp(g->pwd[0], Q + 12, 6)) return ISO_ERROR(0x0F);
+        g->kswlock = 0;
+        return ISO_OK;
+    }
+    *rsplen = 0;
+    return ISO_UNKNOWN_CMD;
+}
+
+/* The MAX66140's MAC of a 64-byte message: the SHA-1 rounds over one block without the final addition,
+ * the words e, d, c, b, a, each low byte first. */
+ISO_FN void iso_sha1_mac(const unsigned char *m, unsigned char *mac)
+{
+    unsigned int w[80], a = 0x67452301, b = 0xEFCDAB89, c = 0x98BADCFE, d = 0x10325476, e = 0xC3D2E1F0, t, f, k, r[5];
+    int i;
+    for (i = 0; i < 16; i++) w[i] = (unsigned int)m[4 * i] << 24 | m[4 * i + 1] << 16 | m[4 * i + 2] << 8 | m[4 * i + 3];
+    for (; i < 80; i++) t = w[i - 3] ^ w[i - 8] ^ w[i - 14] ^ w[i - 16], w[i] = t << 1 | t >> 31;
+    for (i = 0; i < 80; i++) {
+        if (i < 20) f = (b & c) | (~b & d), k = 0x5A827999;
+        else if (i < 40) f = b ^ c ^ d, k = 0x6ED9EBA1;
+        else if (i < 60) f = (b & c) | (b & d) | (c & d), k = 0x8F1BBCDC;
+        else f = b ^ c ^ d, k = 0xCA62C1D6;
+        t = (a << 5 | a >> 27) + f + e + k + w[i];
+        e = d; d = c; c = b << 30 | b >> 2; b = a; a = t;
+    }
+    r[0] = e; r[1] = d; r[2] = c; r[3] = b; r[4] = a;
+    for (i = 0; i < 20; i++) mac[i] = r[i / 4] >> (8 * (i % 4));
+}
+
+/* ISO 15693 transparent frame (0xBF): 0x02, 0x1F, request flags (0x20 addressed: the UID follows, low byte
+ * first; 0x10 selected; 0x40 option: the security byte in the answer), command, for custom commands
+ * (0xA0 up) the manufacturer code, then the parameters. Answers: the response flags (0), then the data.
+ * 0x20 read single block (8-byte blocks); Maxim (0x2B): 0xA1 write buffer (block, 8 bytes), 0xA2 read
+ * buffer (block, data; ISO error 0xA3 before a write), 0xA4 custom read block (data and its CRC, low
+ * byte first), 0xA5 compute page MAC (page, challenge (5): answers the page CRC status (0) and the MAC),
+ * 0xA3 copy buffer (block, MAC (20): the buffer goes to the block when the MAC over secret, page, buffer
+ * and the block's CRC is right; else ISO error 0xA6; 0xA4 another block than the buffer's). The secret
+ * is not generated here (0xA0: ISO error 0x01).
+ * Other commands: ISO error 0x01 (not supported); custom ones of another maker: no answer. */
+ISO_FN int iso_transp(const unsigned char *req, int reqlen, unsigned char *rsp, int *rsplen)
+{
+    int fl, c, p = 4, t = -1, i, k = 0, b, crc, sec;
+    unsigned char uid[8];
+    struct iso_tag *g;
+    *rsplen = 0;
+    if (reqlen < 4) return ISO_LENGTH;
+    fl = req[2]; c = req[3];
+    if (c >= 0xA0) p++;
+    if (fl & 0x20) {
+        if (reqlen < p + 8) return ISO_LENGTH;
+        for (i = 0; i < 8; i++) uid[i] = req[p + 7 - i];
+        t = iso_find(uid, 8);
+        p += 8;
+    } else if (fl & 0x10) t = iso_rdr.selected;
+    else for (i = 0; i < iso_ntags; i++) if (iso_in_field(i) && !iso_tags[i].quiet && k++ == 0) t = i;
+    if (k > 1) return ISO_COLLISION;
+    if (t < 0 || iso_tags[t].type != 0x03 || (c >= 0xA0 && iso_tags[t].uid[1] != req[4])) return ISO_NO_TAG;
+    g = &iso_tags[t];
+    b = p < reqlen ? req[p] : -1;
+    sec = fl & 0x40 ? 1 : 0;
+    rsp[0] = 0;
+    if ((c == 0x20 || c == 0xA1 || c == 0xA4) && (b < 0 || b >= g->blocks || g->bsize != 8)) return ISO_ERROR(0x10);
+    if (c == 0x20 || (c == 0xA4 && g->uid[1] == 0x2B)) {
+        rsp[1] = g->lock[b];
+        memcpy(rsp + 1 + sec, g->mem + b * 8, 8);
+        *rsplen = 9 + sec;
+        if (c == 0xA4) {
+            crc = iso_crc(g->mem + b * 8, 8);
+            rsp[(*rsplen)++] = crc;
+            rsp[(*rsplen)++] = crc >> 8;
+        }
+        return ISO_OK;
+    }
+    if (c == 0xA1 && g->uid[1] == 0x2B) {
+        if (reqlen < p + 9) return ISO_LENGTH;
+        memcpy(g->mbuf, req + p + 1, 8);
+        g->mbuf[8] = b;
+        g->mbuf_ok = 1;
+        *rsplen = 1;
+        return ISO_OK;
+    }
+    if (c == 0xA5 && g->uid[1] == 0x2B) {            /* message: secret, page, challenge, page byte, UID, ... */
+        unsigned char m[64] = { 0 };
+        if (b < 0 || b > 4 || reqlen < p + 6 || g->bsize != 8 || g->blocks < 18) return ISO_ERROR(0xA2);
+        memcpy(m, g->res, 4);
+        memcpy(m + 4, g->mem + b * 32, b == 4 ? 16 : 32);
+        if (b == 4) memset(m + 20, 0xFF, 16);
+        m[36] = req[p + 1]; m[37] = req[p + 2]; m[38] = m[39] = 0xFF; m[40] = 0x40 | b;
+        for (i = 0; i < 7; i++) m[41 + i] = g->uid[7 - i];      /* the UID low byte first, without E0 */
+        memcpy(m + 48, g->res + 4, 4);
+        memcpy(m + 52, req + p + 3, 3);
+        m[55] = 0x80; m[62] = 0x01; m[63] = 0xB8;
+        rsp[1] = 0;
+        iso_sha1_mac(m, rsp + 2);
+        *rsplen = 22;
+        return ISO_OK;
+    }
+    if (c == 0xA3 && g->uid[1] == 0x2B) {
+        unsigned char m[64] = { 0 }, mac[20];
+        int pg = b / 4;
+        if (reqlen < p + 21 || b < 0 || b >= g->blocks || g->bsize != 8 || g->blocks < 18) return ISO_ERROR(0x10);
+        if (!g->mbuf_ok) return ISO_ERROR(0xA3);
+        if (g->mbuf[8] != b) return ISO_ERROR(0xA4);
+        memcpy(m, g->res, 4);
+        memcpy(m + 4, g->mem + pg * 32, pg == 4 ? 16 : 28);
+        if (pg == 4) memset(m + 20, 0xFF, 12);
+        memcpy(m + 32, g->mbuf, 8);
+        m[40] = pg;
+        for (i = 0; i < 7; i++) m[41 + i] = g->uid[7 - i];
+        memcpy(m + 48, g->res + 4, 4);
+        crc = iso_crc(g->mem + b * 8, 8);
+        m[52] = crc; m[53] = crc >> 8; m[54] = 0xFF; m[55] = 0x80; m[62] = 0x01; m[63] = 0xB8;
+        iso_sha1_mac(m, mac);
+        if (memcmp(mac, req + p + 1, 20)) return ISO_ERROR(0xA6);
+        memcpy(g->mem + b * 8, g->mbuf, 8);
+        g->mbuf_ok = 0;
+        rsp[1] = 0;
+        *rsplen = 2;
+        return ISO_OK;
+    }
+    if (c == 0xA2 && g->uid[1] == 0x2B) {
+        if (!g->mbuf_ok) return ISO_ERROR(0xA3);
+        rsp[1] = g->mbuf[8];
+        memcpy(rsp + 2, g->mbuf, 8);
+        *rsplen = 10;
+        return ISO_OK;
+    }
+    return ISO_ERROR(0x01);
+}
+
+/* A MIFARE Plus value block: value (4, low byte first), its complement, the value again, then the
+ * address four times (complemented every other time). */
+ISO_FN unsigned int iso_value(const unsigned char *b)
+{
+    return b[0] | b[1] << 8 | b[2] << 16 | (unsigned int)b[3] << 24;
+}
+
+ISO_FN void iso_set_value(unsigned char *b, unsigned int v, int adr)
+{
+    int i;
+    for (i = 0; i < 4; i++) b[i] = b[8 + i] = v >> (8 * i), b[4 + i] = ~b[i];
+    b[12] = b[14] = adr; b[13] = b[15] = ~adr;
+}
+
+#define ISO_PLUS_ERROR(code) (rsp[0] = 1, rsp[1] = 0, rsp[2] = (code), *rsplen = 3, 0x97)
+
+/* MIFARE Plus SL3 command (0xC2) to the selected ISO 14443-4 tag. req: the parameter block (32 bytes,
+ * the reader module's data block 45: 0 command, 2 reader key index, 3-4 AES key block, 12-13 block,
+ * 14 block count, 15-16 source block, 17-18 destination block, 22-25 value), then for writes the blocks
+ * (16 bytes each). The tag's AES key (key=) must equal the reader's key of that index. 0x70 first
+ * authentication, 0x76 following one (after a first), 0x78 reset; reads (0x30-0x37) answer the blocks,
+ * writes 0xA0-0xA3, value blocks: 0xB0/B1 increment, B2/B3 decrement (into the transfer buffer), B4/B5
+ * transfer, B6-B9 both, C2/C3 restore. Secure messaging is not simulated: the variants act alike.
+ * Errors: status 0x97 with error source 1 (the transponder) and the code: 0x06 authentication,
+ * 0x09 block number. */
+ISO_FN int iso_cmd_plus(const unsigned char *req, int reqlen, unsigned char *rsp, int *rsplen)
+{
+    const unsigned char *P = req;
+    int c = P[0], blk = P[12] << 8 | P[13], n = P[14], src = P[15] << 8 | P[16], dst = P[17] << 8 | P[18];
+    unsigned int v = (unsigned int)P[22] << 24 | P[23] << 16 | P[24] << 8 | P[25];
+    struct iso_tag *g;
+    *rsplen = 0;
+    if (reqlen < 32) return ISO_LENGTH;
+    if (iso_rdr.selected < 0) return ISO_NO_TAG;
+    g = &iso_tags[iso_rdr.selected];
+    if (g->type != 0x04 || !g->atslen) return ISO_TYPE;
+    if (c == 0x70 || c == 0x76) {
+        if ((c == 0x76 && !g->plus_auth) || P[2] > 3 || memcmp(iso_rdr.keys[P[2]], g->key, 16))
+            return g->plus_auth = 0, ISO_PLUS_ERROR(0x06);
+        g->plus_auth = 1;
+        return ISO_OK;
+    }
+    if (c == 0x78) { g->plus_auth = 0; return ISO_OK; }
+    if (!g->plus_auth) return ISO_PLUS_ERROR(0x06);
+    if (g->bsize != 16) return ISO_TYPE;
+    if (c >= 0x30 && c <= 0x37) {
+        if (n < 1 || blk + n > g->blocks || n * 16 > 512) return ISO_PLUS_ERROR(0x09);
+        memcpy(rsp, g->mem + blk * 16, *rsplen = n * 16);
+        return ISO_OK;
+    }
+    if (c >= 0xA0 && c <= 0xA3) {
+        if (n < 1 || blk + n > g->blocks) return ISO_PLUS_ERROR(0x09);
+        if (reqlen < 32 + n * 16) return ISO_LENGTH;
+        memcpy(g->mem + blk * 16, req + 32, n * 16);
+        return ISO_OK;
+    }
+    if ((c >= 0xB0 && c <= 0xB3) || (c >= 0xB6 && c <= 0xB9) || c == 0xC2 || c == 0xC3) {
+        if (src >= g->blocks) return ISO_PLUS_ERROR(0x09);
+        g->plus_tb = iso_value(g->mem + src * 16) + (c >= 0xC2 ? 0 : c == 0xB2 || c == 0xB3 || c >= 0xB8 ? -v : v);
+    } else if (c != 0xB4 && c != 0xB5) return ISO_UNKNOWN_CMD;
+    if (c >= 0xB4 && c <= 0xB9) {
+        if (dst >= g->blocks) return ISO_PLUS_ERROR(0x09);
+        iso_set_value(g->mem + dst * 16, g->plus_tb, dst);
+    }
+    return ISO_OK;
+}
+
+/* MIFARE DESFire command through the reader (0xC1), to the selected DESFire: the parameter block (32
+ * bytes, the reader module's data block 41: 0 command, 2-4 application ID (low byte first), 5 the
+ * reader's key index, 7 file, 9-11 offset, 12-14 length), then for a write the data. The reader's key
+ * must equal the tag's. 0xFA authenticate (and select the application), 0xBD read / 0x3D write standard
+ * data (the answer: the data). Errors: status 0x97 with error source 1 and the DESFire status (0xAE
+ * authentication, 0xA0 no such application, 0xF0 no such file, 0xBE boundary). */
+ISO_FN int iso_cmd_desfire(const unsigned char *req, int reqlen, unsigned char *rsp, int *rsplen)
+{
+    const unsigned char *P = req;
+    unsigned int aid = P[2] | P[3] << 8 | P[4] << 16;
+    int off = P[9] << 16 | P[10] << 8 | P[11], n = P[12] << 16 | P[13] << 8 | P[14], k, st = 0;
+    struct iso_tag *g;
+    *rsplen = 0;
+    if (reqlen < 32) return ISO_LENGTH;
+    if (iso_rdr.selected < 0) return ISO_NO_TAG;
+    g = &iso_tags[iso_rdr.selected];
+    if (!g->desfire) return ISO_TYPE;
+    if (P[0] != 0xFA && P[0] != 0xBD && P[0] != 0x3D) return ISO_UNKNOWN_CMD;
+    k = aid ? iso_df_app(g, aid) : -1;
+    if (P[5] > 3 || memcmp(iso_rdr.keys[P[5]], g->key, 16)) st = 0xAE;
+    else if (aid && k < 0) st = 0xA0;
+    else if (P[0] == 0xFA) g->df_sel = k;
+    else if (k < 0 || P[7] > 3 || !g->app[k].file[P[7]].used) st = 0xF0;
+    else if (off + n > g->app[k].file[P[7]].size || n > 512) st = 0xBE;
+    else if (P[0] == 0xBD) memcpy(rsp, g->mem + g->app[k].file[P[7]].off + off, *rsplen = n);
+    else if (reqlen < 32 + n) return ISO_LENGTH;
+    else memcpy(g->mem + g->app[k].file[P[7]].off + off, req + 32, n);
+    if (!st) return ISO_OK;
+    rsp[0] = 1; rsp[1] = 0; rsp[2] = st; *rsplen = 3;
+    return 0x97;
 }
