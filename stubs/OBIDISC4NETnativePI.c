@@ -568,7 +568,7 @@ static int cmd_b0(struct mod *m)
 
 /* ISO 15693 custom commands (block 11: command, mode, manufacturer code at 2, UID at 6; parameters in
  * blocks 12 and 13, the answer into block 17; the blocks read into the row's RxDB and security status,
- * Infineon writes sent from its TxDB). */
+ * Infineon writes (0x30, 0x90) sent from its TxDB). */
 static int cmd_b1(struct mod *m)
 {
     unsigned char req[ISO_MEM + 128], rsp[600], *d = m->db[11];
@@ -577,8 +577,8 @@ static int cmd_b1(struct mod *m)
     if ((d[1] & 7) == 1) { memcpy(req + n, d + 6, 8); n += 8; }
     memcpy(req + n, m->db[12], 32); memcpy(req + n + 32, m->db[13], 32);
     n += 64;
-    if (d[2] == 5 && d[0] == 0x30 && t >= 0) {
-        bs = m->db[13][0];
+    if (d[2] == 5 && (d[0] == 0x30 || d[0] == 0x90) && t >= 0) {
+        bs = d[0] == 0x30 ? m->db[13][0] : m->rows[t].f[30][0];
         if ((m->db[12][28] + m->db[12][29]) * bs > ISO_MEM) return ISO_LENGTH;
         memcpy(req + n, m->rows[t].blk[1] + m->db[12][28] * bs, m->db[12][29] * bs);
         n += m->db[12][29] * bs;

@@ -50,7 +50,7 @@ struct iso_tag {
     unsigned char key[16];
     unsigned char mem[ISO_MEM];
     unsigned char lock[ISO_MEM], afi, dsfid, afilock, dsfidlock, quiet, ats[32], tid[32], res[8], banklock;
-    unsigned char eas, easlock, pwd[8][6], kswlock, prot[64], aqm, mbuf[9], mbuf_ok, plus_auth, easid[2], protlock[64], ksw_log[10], ksw_passive;
+    unsigned char eas, easlock, easprot, pwd[17][6], kswlock, prot[64], aqm, mbuf[9], mbuf_ok, plus_auth, easid[2], protlock[64], ksw_log[10], ksw_passive;
     time_t ksw_start;
     unsigned int plus_tb;
     int desfire, df_sel, df_free;                       /* DESFire: selected application, free memory */
@@ -279,7 +279,7 @@ ISO_FN int iso_cmd(const unsigned char *req, int reqlen, unsigned char *rsp, int
     switch (c) {
     case 0x02: g->quiet = 1; return ISO_OK;
     case 0x26: g->quiet = 0; return ISO_OK;
-    case 0x27: if (g->afilock) return ISO_ERROR(0x12); g->afi = req[p]; return ISO_OK;
+    case 0x27: if (g->afilock) return ISO_ERROR(0x12); if (g->easprot & 2 && !g->pwd[16][5]) return ISO_ERROR(0x0F); g->afi = req[p]; return ISO_OK;
     case 0x28: if (g->afilock) return ISO_ERROR(0x11); g->afilock = 1; return ISO_OK;
     case 0x29: if (g->dsfidlock) return ISO_ERROR(0x12); g->dsfid = req[p]; return ISO_OK;
     case 0x2A: if (g->dsfidlock) return ISO_ERROR(0x11); g->dsfidlock = 1; return ISO_OK;
@@ -547,14 +547,16 @@ ISO_FN int iso_cmd_epc(const unsigned char *req, int reqlen, unsigned char *rsp,
  * byte and the data. Commands (P<n>/Q<n>: the byte at n):
  *   NXP (4): A2/A3 set/reset EAS, A4 lock EAS (then ISO error 0x12), A5 EAS alarm (no answer without EAS);
  *     B2 random number (answer 1-2); B3 set password P9 id, P10-13 (privacy: id 4 leaves it), B4 write
- *     password (after its set password), B5 lock it (then ISO error 0x12), BA enable privacy (no inventory
+ *     password (after its set password), B5 lock it (then ISO error 0x12), A6 password-protect EAS (mode
+ *     bit 4: AFI; needs the EAS/AFI password, id 0x10, given; then setting EAS or AFI needs it too), BA enable privacy (no inventory
  *     answer), B9 destroy (no answer any more); A7 write EAS ID P7-8; A8 read EPC (answer 3-14, the tid=
  *     bytes), B6 protect page P4 with P5, B7 lock its protection (then ISO error 0x12), B8 protection
  *     status of blocks P26, count P27.
- *   Infineon (5): 0x10 read blocks P28, count P29; 0x30 write them (block size Q0); AB quiet bit Q1.
- *   STM (2): B1 write password P14 number, P15-18; B3 present password (a wrong one: ISO error 0x0F);
+ *   Infineon (5): 0x10 read blocks P28, count P29; 0x30 write them (block size Q0), 0x90 too (the tag's block size); AB quiet bit Q1.
+ *   STM (2): B1 write password P14 number, P15-18 (a locked one: ISO error 0x12); B3 present password (a wrong one: ISO error 0x0F);
  *     A6 kill with password 0 (P15-18); B2 lock of a memory block (P19 0x01: block P20 write-locked when
- *     P21 is not 0; the kill, password and sector locks are not simulated: ISO_UNKNOWN_CMD).
+ *     P21 is not 0; P19 0x81: password P20 (0 kill) write-locked by P21 bit 0; P19 0x02: the 32 blocks of
+ *     sector P20 write-locked unless P21 is FF; the sector passwords that would open them are not simulated).
  *   KSW (0x17): A0 passive (the log stops), A1 set log (Q18 flags, Q19 pointer, Q20-21 and Q22-23 limits,
  *     Q24-25 period; ISO error 0x12 while locked), A2 log status (answer 18-27: those, then the timer ticks:
  *     seconds logged since), A3 self test, A4 lock with the password Q12-17, A5 unlock with it (a wrong
@@ -582,23 +584,28 @@ ISO_FN int iso_cmd_custom(const unsigned char *req, int reqlen, unsigned char *r
     switch (req[0] << 8 | req[1]) {
     case 0x04A2: case 0x04A3:
         if (g->easlock) return ISO_ERROR(0x12);
+        if (g->easprot & 1 && !g->pwd[16][5]) return ISO_ERROR(0x0F);
         g->eas = req[1] == 0xA2;
         return ISO_OK;
     case 0x04A4: g->easlock = 1; return ISO_OK;
+    case 0x04A6:
+        if (!g->pwd[16][5]) return ISO_ERROR(0x0F);
+        g->easprot |= req[2] & 0x10 ? 2 : 1;
+        return ISO_OK;
     case 0x04A5: return g->eas ? ISO_OK : ISO_NO_TAG;
     case 0x04B2: rsp[1] = rand(); rsp[2] = rand(); return ISO_OK;
     case 0x04B3:
-        if (P[9] > 7 || memcmp(P + 10, g->pwd[P[9]], 4)) return ISO_ERROR(0x0F);
+        if (P[9] > 16 || memcmp(P + 10, g->pwd[P[9]], 4)) return ISO_ERROR(0x0F);
         if (P[9] == 4 && g->quiet == 3) g->quiet = 0;
         g->pwd[P[9]][5] = 1;                                /* this password was given */
         return ISO_OK;
     case 0x04B4:
-        if (P[9] > 7 || !g->pwd[P[9]][5]) return ISO_ERROR(0x0F);
+        if (P[9] > 16 || !g->pwd[P[9]][5]) return ISO_ERROR(0x0F);
         if (g->pwd[P[9]][4]) return ISO_ERROR(0x12);
         memcpy(g->pwd[P[9]], P + 10, 4);
         return ISO_OK;
     case 0x04BA: g->quiet = 3; return ISO_OK;
-    case 0x04B5: if (P[9] > 7) return ISO_ERROR(0x0F); g->pwd[P[9]][4] = 1; return ISO_OK;
+    case 0x04B5: if (P[9] > 16) return ISO_ERROR(0x0F); g->pwd[P[9]][4] = 1; return ISO_OK;
     case 0x04B9: g->quiet = 2; return ISO_OK;
     case 0x04A7: memcpy(g->easid, P + 7, 2); return ISO_OK;
     case 0x04B7: if (P[4] < 64) g->protlock[P[4]] = 1; return ISO_OK;
@@ -617,24 +624,30 @@ ISO_FN int iso_cmd_custom(const unsigned char *req, int reqlen, unsigned char *r
         }
         *rsplen = 35 + n * (bs + 1);
         return ISO_OK;
-    case 0x0530:
+    case 0x0530: case 0x0590:
         first = P[28]; n = P[29];
-        if (Q[0] != g->bsize || reqlen < p + 64 + n * Q[0]) return ISO_LENGTH;
+        if ((req[1] == 0x30 && Q[0] != g->bsize) || reqlen < p + 64 + n * Q[0]) return ISO_LENGTH;
         if (n < 1 || first + n > g->blocks) return ISO_ADR;
         for (i = first; i < first + n; i++)
             if (g->lock[i]) { rsp[0] = 0x12; rsp[27] = i; return 0x95; }    /* ISO error; the block at 27 */
         memcpy(g->mem + first * g->bsize, Q + 32, n * g->bsize);
         return ISO_OK;
     case 0x05AB: g->aqm = Q[1]; return ISO_OK;
-    case 0x02B1: if (P[14] < 8) memcpy(g->pwd[P[14]], P + 15, 4); return ISO_OK;
+    case 0x02B1:
+        if (P[14] < 8 && g->pwd[P[14]][4]) return ISO_ERROR(0x12);
+        if (P[14] < 8) memcpy(g->pwd[P[14]], P + 15, 4);
+        return ISO_OK;
     case 0x02B3: return P[14] < 8 && !memcmp(g->pwd[P[14]], P + 15, 4) ? ISO_OK : ISO_ERROR(0x0F);
     case 0x02A6:
         if (memcmp(g->pwd[0], P + 15, 4)) return ISO_ERROR(0x0F);
         g->quiet = 2;
         return ISO_OK;
     case 0x02B2:
-        if (P[19] != 0x01) break;
-        if (P[20] < g->blocks) g->lock[P[20]] = P[21] != 0;
+        if (P[19] == 0x81 && P[20] < 8) g->pwd[P[20]][4] = P[21] & 1;
+        else if (P[19] == 0x02)
+            for (i = P[20] * 32; i < P[20] * 32 + 32 && i < g->blocks; i++) g->lock[i] = P[21] != 0xFF;
+        else if (P[19] != 0x01) break;
+        else if (P[20] < g->blocks) g->lock[P[20]] = P[21] != 0;
         return ISO_OK;
     case 0x17A0: g->ksw_passive = 1; return ISO_OK;
     case 0x17A1:

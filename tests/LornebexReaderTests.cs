@@ -174,8 +174,9 @@ namespace Tests
             var reader = Reader("hf 31", "iso-tag iso15693 E004010000000001 8x4", "iso-tag iso15693 E004060000000002 8x4",
                                 "iso-tag iso15693 E004020000000003 16x4 tid=000102030405060708090A0B",
                                 "iso-tag iso15693 E005020000000004 8x4 00000000 494E4649 locked=3",
-                                "iso-tag iso15693 E002280000000005 8x4", "iso-tag iso15693 E017000000000006 8x4");
-            Assert.Equal(6, reader.GetTableLength(Iso));
+                                "iso-tag iso15693 E002280000000005 8x4", "iso-tag iso15693 E017000000000006 8x4",
+                                "iso-tag iso15693 E0022C0000000007 64x4");
+            Assert.Equal(7, reader.GetTableLength(Iso));
 
             var sli = (FedmIscTagHandler_ISO15693_NXP_ICODE_SLI)reader.GetTagHandler(0);
             Assert.Equal(0, sli.SetEAS());
@@ -195,6 +196,9 @@ namespace Tests
             Assert.Equal(0, sliL.SetPassword(1, "11223344"));
             Assert.Equal(0, sliL.LockPassword(1));
             Assert.Equal(149, sliL.WritePassword(1, "55667788"));               // locked
+            Assert.Equal(149, sliL.PasswordProtectAFI());                       // EAS/AFI password not given
+            Assert.Equal(0, sliL.SetPassword(0x10, "00000000"));
+            Assert.Equal(0, sliL.PasswordProtectAFI());
 
             var sliS = (FedmIscTagHandler_ISO15693_NXP_ICODE_SLI_S)reader.GetTagHandler(2);
             Assert.Equal(0, sliS.ReadEPC(out byte[] epc));
@@ -214,6 +218,11 @@ namespace Tests
             Assert.Equal(new byte[] { 0, 0, 0, 1 }, sec);
             Assert.Equal(149, infineon.Write(3, 1, 4, new byte[4]));
             Assert.Equal(3u, infineon.GetLastErrorDBAddress());
+            var bytes = Encoding.ASCII.GetBytes("BYTE");
+            Assert.Equal(0, reader.SetTableData(3, Iso, 0x04000002L, 2, ref bytes));
+            Assert.Equal(0, infineon.WriteByte(2, 1));
+            Assert.Equal(0, infineon.Read(2, 1, out size, out sec, out data));
+            Assert.Equal("BYTE", Encoding.ASCII.GetString(data));
 
             var stm = (FedmIscTagHandler_ISO15693_STM_LRIS2K)reader.GetTagHandler(4);
             Assert.Equal(0, stm.WritePassword(1, "01020304"));
@@ -221,6 +230,16 @@ namespace Tests
             Assert.Equal(149, stm.PresentPassword(1, "00000000"));
             Assert.Equal(0, stm.LockMemoryArea(2, 0x01));
             Assert.Equal(149, stm.WriteMultipleBlocks(2, 1, 4, new byte[4]));      // write-locked block
+            Assert.Equal(0, stm.LockPassword(1, 0x01));
+            Assert.Equal(149, stm.WritePassword(1, "05060708"));
+            Assert.Equal(0, stm.WriteKill("00000000"));
+            Assert.Equal(0, stm.LockKill(0x01));
+            Assert.Equal(149, stm.WriteKill("05060708"));
+            var m24 = (FedmIscTagHandler_ISO15693_STM_M24LR64R)reader.GetTagHandler(6);
+            Assert.Equal(0, m24.LockSectorPassword(1, 0x01));
+            Assert.Equal(149, m24.WriteMultipleBlocks(32, 1, 4, new byte[4]));     // sector 1 write-locked
+            Assert.Equal(0, m24.LockSectorPassword(1, 0xFF));
+            Assert.Equal(0, m24.WriteMultipleBlocks(32, 1, 4, new byte[4]));
 
             var ksw = (FedmIscTagHandler_ISO15693_KSW)reader.GetTagHandler(5);
             Assert.Equal(0, ksw.Lock("A1A2A3A4A5A6"));
@@ -236,7 +255,7 @@ namespace Tests
             Assert.Equal(0, stm.Kill("00000000"));
             Assert.Equal(0, sliL.EnablePrivacy());
             Assert.Equal(0, Inventory(reader));
-            Assert.Equal(4, reader.GetTableLength(Iso));                    // killed and private ones keep silent
+            Assert.Equal(5, reader.GetTableLength(Iso));                    // killed and private ones keep silent
         }
 
         [Fact]
