@@ -341,10 +341,80 @@ ISO_FN int iso_crc(const unsigned char *d, int n)
     return ~crc & 0xFFFF;
 }
 
+/* The MAX66140's MAC of a 64-byte message: the SHA-1 rounds over one block without the final addition,
+ * the words e, d, c, b, a, each low byte first. */
+ISO_FN void iso_sha1_mac(const unsigned char *m, unsigned char *mac)
+{
+    unsigned int w[80], a = 0x67452301, b = 0xEFCDAB89, c = 0x98BADCFE, d = 0x10325476, e = 0xC3D2E1F0, t, f, k, r[5];
+    int i;
+    for (i = 0; i < 16; i++) w[i] = (unsigned int)m[4 * i] << 24 | m[4 * i + 1] << 16 | m[4 * i + 2] << 8 | m[4 * i + 3];
+    for (; i < 80; i++) t = w[i - 3] ^ w[i - 8] ^ w[i - 14] ^ w[i - 16], w[i] = t << 1 | t >> 31;
+    for (i = 0; i < 80; i++) {
+        if (i < 20) f = (b & c) | (~b & d), k = 0x5A827999;
+        else if (i < 40) f = b ^ c ^ d, k = 0x6ED9EBA1;
+        else if (i < 60) f = (b & c) | (b & d) | (c & d), k = 0x8F1BBCDC;
+        else f = b ^ c ^ d, k = 0xCA62C1D6;
+        t = (a << 5 | a >> 27) + f + e + k + w[i];
+        e = d; d = c; c = b << 30 | b >> 2; b = a; a = t;
+    }
+    r[0] = e; r[1] = d; r[2] = c; r[3] = b; r[4] = a;
+    for (i = 0; i < 20; i++) mac[i] = r[i / 4] >> (8 * (i % 4));
+}
+
+/* The Maxim MAC (MAX66140, MAX66040) of secret (4), page (32; page 4: 16 and FF), then for 0xA5 page MAC
+ * x[0-1], FF FF, 0x40 | page; for 0xA3 copy buffer the buffer (8, over the page's end), the page; for 0xA0
+ * secret FF x4, the partial secret x (8, the first byte & 0x3F); then the UID (7, low byte first, without
+ * the first), the secret's rest (4), then 0xA5: x[2-4], 0xA3: the block's CRC x (2) and FF, 0xA0: FF x3. */
+ISO_FN void iso_maxim_mac(struct iso_tag *g, int c, int pg, const unsigned char *x, unsigned char *mac)
+{
+    unsigned char m[64] = { 0 };
+    int i;
+    memcpy(m, g->res, 4);
+    memcpy(m + 4, g->mem + pg * 32, pg == 4 ? 16 : 32);
+    if (pg == 4) memset(m + 20, 0xFF, 16);
+    for (i = 0; i < 7; i++) m[41 + i] = g->uid[7 - i];
+    memcpy(m + 48, g->res + 4, 4);
+    m[55] = 0x80; m[62] = 0x01; m[63] = 0xB8;
+    if (c == 0xA5) m[36] = x[0], m[37] = x[1], m[38] = m[39] = 0xFF, m[40] = 0x40 | pg, memcpy(m + 52, x + 2, 3);
+    else if (c == 0xA3) memcpy(m + 32, g->mbuf, 8), m[40] = pg, m[52] = x[0], m[53] = x[1], m[54] = 0xFF;
+    else memset(m + 36, 0xFF, 4), m[40] = x[0] & 0x3F, memcpy(m + 41, x + 1, 7), memset(m + 52, 0xFF, 3);
+    iso_sha1_mac(m, mac);
+}
+
+/* The Maxim security commands (a: the parameters): 0xA5 compute page MAC (page, challenge (5): the MAC
+ * into out + 1), 0xA3 copy buffer (block, MAC (20): the buffer goes to the block when the MAC over
+ * secret, page, buffer and the block's CRC is right), 0xA0 generate secret (control byte, partial secret
+ * (8; its first byte & 0x3F the page): the new secret is the first 8 bytes of that MAC). out[0] the page
+ * CRC status (0). Returns the error code: 0xA2 page number, 0x10 block number, 0xA3 buffer not written,
+ * 0xA4 written for another block, 0xA6 wrong MAC; 0 none. */
+ISO_FN int iso_maxim_sec(struct iso_tag *g, int c, const unsigned char *a, int len, unsigned char *out, int *outlen)
+{
+    unsigned char mac[20], crc[2];
+    int b, pg, i;
+    if (len < (c == 0xA5 ? 6 : c == 0xA3 ? 21 : 9)) return c == 0xA5 ? 0xA2 : 0x10;
+    b = a[0]; pg = c == 0xA0 ? a[1] & 0x3F : c == 0xA3 ? b / 4 : b;
+    if (pg > 4 || g->bsize != 8 || (c == 0xA3 && b >= g->blocks)) return c == 0xA3 ? 0x10 : 0xA2;
+    if (c == 0xA3) {
+        if (!g->mbuf_ok) return 0xA3;
+        if (g->mbuf[8] != b) return 0xA4;
+        i = iso_crc(g->mem + b * 8, 8); crc[0] = i; crc[1] = i >> 8;
+        iso_maxim_mac(g, c, pg, crc, mac);
+        if (memcmp(mac, a + 1, 20)) return 0xA6;
+        memcpy(g->mem + b * 8, g->mbuf, 8);
+        g->mbuf_ok = 0;
+    } else iso_maxim_mac(g, c, pg, a + 1, mac);
+    if (c == 0xA0) memcpy(g->res, mac, 8);
+    out[0] = 0;
+    if (c == 0xA5) memcpy(out + 1, mac, 20);
+    *outlen = c == 0xA5 ? 21 : 1;
+    return 0;
+}
+
 /* APDU of an ISO 14443-B Maxim CryptoRF transponder (8-byte blocks): 0x2B system information (info flags,
  * UID, 0, AFI, blocks, block size, IC reference), 0x30 UID, 0x20 read block, 0xB0 with its security byte,
  * 0xA4 with its CRC (low byte first), 0xB4 with both, 0x27 write AFI, 0x28 lock AFI, 0xA1 write buffer
- * (block, 8 bytes), 0xA2 read buffer (block, data; error 0xA3 before a write). The answer starts with an indicator:
+ * (block, 8 bytes), 0xA2 read buffer (block, data; error 0xA3 before a write), 0xA5, 0xA3, 0xA0 as
+ * iso_maxim_sec. The answer starts with an indicator:
  * 0, or 1 and the error code (0x10 block number, 0x11 locked, 0x12 write locked, 0x01 not supported). */
 ISO_FN int iso_apdu_maxim(struct iso_tag *g, const unsigned char *a, int len, unsigned char *rsp, int *rsplen)
 {
@@ -371,6 +441,9 @@ ISO_FN int iso_apdu_maxim(struct iso_tag *g, const unsigned char *a, int len, un
     } else if (a[0] == 0xA2) {
         if (!g->mbuf_ok) { rsp[0] = 1; rsp[1] = 0xA3; *rsplen = 2; }
         else { rsp[1] = g->mbuf[8]; memcpy(rsp + 2, g->mbuf, 8); *rsplen = 10; }
+    } else if (a[0] == 0xA0 || a[0] == 0xA3 || a[0] == 0xA5) {
+        if ((crc = iso_maxim_sec(g, a[0], a + 1, len - 1, rsp + 1, rsplen))) { rsp[0] = 1; rsp[1] = crc; *rsplen = 2; }
+        else (*rsplen)++;
     } else if (a[0] == 0x27 || a[0] == 0x28) {
         if (g->afilock) { rsp[0] = 1; rsp[1] = a[0] == 0x27 ? 0x12 : 0x11; *rsplen = 2; }
         else if (a[0] == 0x27) g->afi = b;
@@ -672,35 +745,12 @@ ISO_FN int iso_cmd_custom(const unsigned char *req, int reqlen, unsigned char *r
     return ISO_UNKNOWN_CMD;
 }
 
-/* The MAX66140's MAC of a 64-byte message: the SHA-1 rounds over one block without the final addition,
- * the words e, d, c, b, a, each low byte first. */
-ISO_FN void iso_sha1_mac(const unsigned char *m, unsigned char *mac)
-{
-    unsigned int w[80], a = 0x67452301, b = 0xEFCDAB89, c = 0x98BADCFE, d = 0x10325476, e = 0xC3D2E1F0, t, f, k, r[5];
-    int i;
-    for (i = 0; i < 16; i++) w[i] = (unsigned int)m[4 * i] << 24 | m[4 * i + 1] << 16 | m[4 * i + 2] << 8 | m[4 * i + 3];
-    for (; i < 80; i++) t = w[i - 3] ^ w[i - 8] ^ w[i - 14] ^ w[i - 16], w[i] = t << 1 | t >> 31;
-    for (i = 0; i < 80; i++) {
-        if (i < 20) f = (b & c) | (~b & d), k = 0x5A827999;
-        else if (i < 40) f = b ^ c ^ d, k = 0x6ED9EBA1;
-        else if (i < 60) f = (b & c) | (b & d) | (c & d), k = 0x8F1BBCDC;
-        else f = b ^ c ^ d, k = 0xCA62C1D6;
-        t = (a << 5 | a >> 27) + f + e + k + w[i];
-        e = d; d = c; c = b << 30 | b >> 2; b = a; a = t;
-    }
-    r[0] = e; r[1] = d; r[2] = c; r[3] = b; r[4] = a;
-    for (i = 0; i < 20; i++) mac[i] = r[i / 4] >> (8 * (i % 4));
-}
-
 /* ISO 15693 transparent frame (0xBF): 0x02, 0x1F, request flags (0x20 addressed: the UID follows, low byte
  * first; 0x10 selected; 0x40 option: the security byte in the answer), command, for custom commands
  * (0xA0 up) the manufacturer code, then the parameters. Answers: the response flags (0), then the data.
  * 0x20 read single block (8-byte blocks); Maxim (0x2B): 0xA1 write buffer (block, 8 bytes), 0xA2 read
  * buffer (block, data; ISO error 0xA3 before a write), 0xA4 custom read block (data and its CRC, low
- * byte first), 0xA5 compute page MAC (page, challenge (5): answers the page CRC status (0) and the MAC),
- * 0xA3 copy buffer (block, MAC (20): the buffer goes to the block when the MAC over secret, page, buffer
- * and the block's CRC is right; else ISO error 0xA6; 0xA4 another block than the buffer's). The secret
- * is not generated here (0xA0: ISO error 0x01).
+ * byte first), 0xA5, 0xA3, 0xA0 as iso_maxim_sec (its error code the ISO error).
  * Other commands: ISO error 0x01 (not supported); custom ones of another maker: no answer. */
 ISO_FN int iso_transp(const unsigned char *req, int reqlen, unsigned char *rsp, int *rsplen)
 {
@@ -744,43 +794,9 @@ ISO_FN int iso_transp(const unsigned char *req, int reqlen, unsigned char *rsp, 
         *rsplen = 1;
         return ISO_OK;
     }
-    if (c == 0xA5 && g->uid[1] == 0x2B) {            /* message: secret, page, challenge, page byte, UID, ... */
-        unsigned char m[64] = { 0 };
-        if (b < 0 || b > 4 || reqlen < p + 6 || g->bsize != 8 || g->blocks < 18) return ISO_ERROR(0xA2);
-        memcpy(m, g->res, 4);
-        memcpy(m + 4, g->mem + b * 32, b == 4 ? 16 : 32);
-        if (b == 4) memset(m + 20, 0xFF, 16);
-        m[36] = req[p + 1]; m[37] = req[p + 2]; m[38] = m[39] = 0xFF; m[40] = 0x40 | b;
-        for (i = 0; i < 7; i++) m[41 + i] = g->uid[7 - i];      /* the UID low byte first, without E0 */
-        memcpy(m + 48, g->res + 4, 4);
-        memcpy(m + 52, req + p + 3, 3);
-        m[55] = 0x80; m[62] = 0x01; m[63] = 0xB8;
-        rsp[1] = 0;
-        iso_sha1_mac(m, rsp + 2);
-        *rsplen = 22;
-        return ISO_OK;
-    }
-    if (c == 0xA3 && g->uid[1] == 0x2B) {
-        unsigned char m[64] = { 0 }, mac[20];
-        int pg = b / 4;
-        if (reqlen < p + 21 || b < 0 || b >= g->blocks || g->bsize != 8 || g->blocks < 18) return ISO_ERROR(0x10);
-        if (!g->mbuf_ok) return ISO_ERROR(0xA3);
-        if (g->mbuf[8] != b) return ISO_ERROR(0xA4);
-        memcpy(m, g->res, 4);
-        memcpy(m + 4, g->mem + pg * 32, pg == 4 ? 16 : 28);
-        if (pg == 4) memset(m + 20, 0xFF, 12);
-        memcpy(m + 32, g->mbuf, 8);
-        m[40] = pg;
-        for (i = 0; i < 7; i++) m[41 + i] = g->uid[7 - i];
-        memcpy(m + 48, g->res + 4, 4);
-        crc = iso_crc(g->mem + b * 8, 8);
-        m[52] = crc; m[53] = crc >> 8; m[54] = 0xFF; m[55] = 0x80; m[62] = 0x01; m[63] = 0xB8;
-        iso_sha1_mac(m, mac);
-        if (memcmp(mac, req + p + 1, 20)) return ISO_ERROR(0xA6);
-        memcpy(g->mem + b * 8, g->mbuf, 8);
-        g->mbuf_ok = 0;
-        rsp[1] = 0;
-        *rsplen = 2;
+    if ((c == 0xA0 || c == 0xA3 || c == 0xA5) && g->uid[1] == 0x2B) {
+        if ((k = iso_maxim_sec(g, c, req + p, reqlen - p, rsp + 1, rsplen))) return ISO_ERROR(k);
+        (*rsplen)++;
         return ISO_OK;
     }
     if (c == 0xA2 && g->uid[1] == 0x2B) {

@@ -294,6 +294,15 @@ namespace Tests
             Assert.Equal(0, tag.CopyBuffer(0x20, 2, mac, out flags, out crcStatus));
             Assert.Equal(0, tag.ReadSingleBlock(0x20, 2, out flags, out sec, out data));
             Assert.Equal("BUFFERED", Encoding.ASCII.GetString(data));
+
+            // the secret the transponder generates is the one the host computes; page MACs then use it
+            var partial = new byte[] { 0, 1, 2, 3, 4, 5, 6, 7 };
+            Assert.Equal(0, tag.GenerateSecret(0x20, 0xAA, partial, out flags, out crcStatus));
+            Assert.Equal(0, tag.GetMemoryPageData(0x20, 0, out page));
+            Assert.Equal(0, tag.UserComputeSecret(new byte[] { 1, 2, 3, 4, 5, 6, 7, 8 }, page, partial, out byte[] secret));
+            Assert.Equal(0, tag.ComputePageMAC(0x20, 0, out flags, out crcStatus, out mac));
+            Assert.Equal(0, tag.UserComputePageMAC(secret, page, 0, new byte[] { 0x07, 0, 0, 0, 0x30, 0, 0x2B }, out expected));
+            Assert.Equal(expected, mac);
         }
 
         [Fact]
@@ -324,6 +333,22 @@ namespace Tests
             Assert.Equal(0, max66040.ReadBuffer(out indicator, out block, out data));
             Assert.Equal(3, block);
             Assert.Equal("BUFFER-3", Encoding.ASCII.GetString(data));
+
+            // copy buffer with the host's MAC, a new secret, and the page MAC with it
+            var uid7 = new byte[] { 0x78, 0x56, 0x34, 0x12, 0, 0, 0 };
+            Assert.Equal(0, max66040.GetMemoryPageData(0, out indicator, out byte[] page));
+            Assert.Equal(0, max66040.CustomReadBlock(3, out indicator, out data, out byte[] crc));
+            Assert.Equal(0, max66040.UserComputeCopyBufferMAC(new byte[8], page, Encoding.ASCII.GetBytes("BUFFER-3"), crc, 0, uid7, out byte[] mac));
+            Assert.Equal(0, max66040.CopyBuffer(3, mac, out indicator, out byte crcStatus));
+            Assert.Equal(0, indicator);
+            Assert.Equal(0, max66040.ReadSingleBlock(3, out indicator, out data));
+            Assert.Equal("BUFFER-3", Encoding.ASCII.GetString(data));
+            Assert.Equal(0, max66040.GenerateSecret(0xAA, new byte[8], out indicator, out crcStatus));
+            Assert.Equal(0, max66040.GetMemoryPageData(0, out indicator, out page));
+            Assert.Equal(0, max66040.UserComputeSecret(new byte[8], page, new byte[8], out byte[] secret));
+            Assert.Equal(0, max66040.ComputePageMAC(0, out indicator, out crcStatus, out mac));
+            Assert.Equal(0, max66040.UserComputePageMAC(secret, page, 0, uid7, out byte[] expected));
+            Assert.Equal(expected, mac);
         }
 
         [Fact]
