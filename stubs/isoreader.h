@@ -42,6 +42,11 @@
 enum { ISO_OK = 0, ISO_NO_TAG = 1, ISO_CRC = 2 /* wrong Mifare key: no valid answer */, ISO_ADR = 4, ISO_TYPE = 5,
        ISO_COLLISION = 11, ISO_RANGE = 17, ISO_UNKNOWN_CMD = 0x80, ISO_LENGTH = 0x81 };
 
+/* A DESFire file: type (its create command: 0xCD standard, 0xCB backup, 0xCC value, 0xC1 linear, 0xC0
+ * cyclic record), its memory (size at off), record size and count, records written (total; ptotal in the
+ * transaction), value limits, value (pval in the transaction), limited credit, settings (comm., access). */
+struct iso_df_file { int used, size, off, type, rsize, max, total, ptotal, lc, lo, hi, val, pval; unsigned char set[3]; };
+
 struct iso_tag {
     char line[1024];
     int type;                           /* 0x03 ISO 15693, 0x04 ISO 14443-A, 0x84 EPC Class 1 Gen 2 */
@@ -53,8 +58,8 @@ struct iso_tag {
     unsigned char eas, easlock, easprot, pwd[17][6], kswlock, prot[64], aqm, mbuf[9], mbuf_ok, plus_auth, easid[2], protlock[64], ksw_log[10], ksw_passive;
     time_t ksw_start;
     unsigned int plus_tb;
-    int desfire, df_sel, df_free;                       /* DESFire: selected application, free memory */
-    struct { unsigned int aid; int used; struct { int used, size, off; } file[4]; } app[4];
+    int desfire, df_sel, df_free, df_frame;             /* DESFire: selected application, free memory, version frame */
+    struct { unsigned int aid; int used; struct iso_df_file file[4]; } app[4];
     int atslen, tidlen;
 };
 
@@ -457,6 +462,12 @@ ISO_FN int iso_apdu_maxim(struct iso_tag *g, const unsigned char *a, int len, un
 /* APDU of an ISO 14443-4 transponder (ISO 7816-4 on its memory as one file): READ BINARY (0xB0: offset
  * P1 P2, Le) and UPDATE BINARY (0xD6: offset, Lc, data); other instructions 6D00, past the end 6B00. A
  * Maxim CryptoRF (ISO 14443-B) answers its own frames. */
+/* 4 bytes, low byte first. */
+ISO_FN unsigned int iso_value(const unsigned char *b)
+{
+    return b[0] | b[1] << 8 | b[2] << 16 | (unsigned int)b[3] << 24;
+}
+
 /* The application with this ID, or -1. */
 ISO_FN int iso_df_app(struct iso_tag *g, unsigned int aid)
 {
@@ -465,16 +476,26 @@ ISO_FN int iso_df_app(struct iso_tag *g, unsigned int aid)
     return -1;
 }
 
-/* Native MIFARE DESFire command (up to 4 applications of up to 4 standard data files): 0x5A select
- * application (ID low byte first; 0 the card), 0xCA create application (at the card level), 0xDA delete
- * it, 0x6A application IDs, 0xCD create standard data file (number, [ISO ID,] communication, access (2),
- * size (3)), 0x6F file IDs. The answer: status (0 OK, 0xA0 no such application, 0xDE duplicate, 0x0E out
- * of memory, 0x9D not permitted, 0x7E length, 0x1C illegal command), then the data. */
+/* Native MIFARE DESFire command (up to 4 applications of up to 4 files): 0x5A select application (ID low
+ * byte first; 0 the card), 0xCA create application (at the card level), 0xDA delete it, 0x6A application
+ * IDs, 0xFC format (at the card level: no applications), 0x60 version (3 frames, the next ones on 0xAF:
+ * hardware and software (vendor 4, type, subtype, version (2), storage size 2^(n/2), protocol), UID (7),
+ * batch (5), week, year); in the selected application: file creation 0xCD standard, 0xCB backup (number,
+ * [ISO ID,] communication, access (2), size (3)), 0xC1 linear, 0xC0 cyclic record (record size (3),
+ * count (3)), 0xCC value file (number, communication, access (2), lower and upper limit, value (4 each),
+ * limited credit), 0x6F file IDs, 0xF5 file settings (type 0-4 in that order, communication, access (2),
+ * then size; limits, 0 (4), limited credit; record size, count, records), 0xDF delete file, 0xC7 commit
+ * and 0xA7 abort the transaction (values and records). The answer: status (0 OK, 0xAF more frames, 0xA0
+ * no such application, 0xF0 no such file, 0xDE duplicate, 0x0E out of memory, 0x9D not permitted, 0x7E
+ * length, 0x1C illegal command), then the data. */
 ISO_FN int iso_apdu_desfire(struct iso_tag *g, const unsigned char *a, int len, unsigned char *rsp, int *rsplen)
 {
     unsigned int aid = len >= 4 ? a[1] | a[2] << 8 | a[3] << 16 : 0;
-    int i, k, st = 0, need = a[0] == 0x5A || a[0] == 0xCA || a[0] == 0xDA ? 4 : a[0] == 0xCD ? 8 : 1;
+    int i, k, st = 0, n = g->blocks * g->bsize, frame = g->df_frame, need = a[0] == 0x5A || a[0] == 0xCA || a[0] == 0xDA ? 4
+        : a[0] == 0xCD || a[0] == 0xCB ? 8 : a[0] == 0xCC ? 18 : a[0] == 0xC1 || a[0] == 0xC0 ? 11 : a[0] == 0xDF || a[0] == 0xF5 ? 2 : 1;
+    struct iso_df_file *F = g->df_sel >= 0 && len > 1 && a[1] < 4 ? &g->app[g->df_sel].file[a[1]] : NULL, *G;
     *rsplen = 1;
+    g->df_frame = 0;
     if (len < need) st = 0x7E;
     else if (a[0] == 0x5A) st = aid && (k = iso_df_app(g, aid)) < 0 ? 0xA0 : (g->df_sel = aid ? k : -1, 0);
     else if (a[0] == 0xCA || a[0] == 0xDA) {
@@ -492,21 +513,52 @@ ISO_FN int iso_apdu_desfire(struct iso_tag *g, const unsigned char *a, int len, 
             if (!g->app[i].used) continue;
             for (k = 0; k < 3; k++) rsp[(*rsplen)++] = g->app[i].aid >> (8 * k);
         }
-    else if (a[0] == 0xCD) {
-        int f = a[1], size = a[len - 3] | a[len - 2] << 8 | a[len - 1] << 16;
+    else if (a[0] == 0xFC) st = g->df_sel >= 0 ? 0x9D : (memset(g->app, 0, sizeof g->app), g->df_free = 0);
+    else if (a[0] == 0x60 || (a[0] == 0xAF && frame)) {
+        for (k = 0; (2 << k) <= n; k++) ;
+        if (frame < 2) memcpy(rsp + 1, "\x04\x01\x01\x01\x00\x00\x05", 7), rsp[6] = 2 * k + (n != 1 << k), *rsplen = 8;
+        else memset(rsp, 0, 15), memcpy(rsp + 1, g->uid + g->uidlen - 7, 7), *rsplen = 15;
+        st = frame < 2 ? 0xAF : 0;
+        g->df_frame = frame + 1;
+    } else if (a[0] && strchr("\xCD\xCB\xCC\xC1\xC0", a[0]) && len >= need) {
+        int rs = a[len - 6] | a[len - 5] << 8 | a[len - 4] << 16, mx = a[len - 3] | a[len - 2] << 8 | a[len - 1] << 16;
+        int size = a[0] == 0xCC ? 0 : a[0] == 0xC1 || a[0] == 0xC0 ? rs * mx : mx;
         if (g->df_sel < 0) st = 0x9D;
-        else if (f > 3) st = 0x7E;
-        else if (g->app[g->df_sel].file[f].used) st = 0xDE;
-        else if (g->df_free + size > g->blocks * g->bsize) st = 0x0E;
+        else if (!F) st = 0x7E;
+        else if (F->used) st = 0xDE;
+        else if (g->df_free + size > n) st = 0x0E;
         else {
-            g->app[g->df_sel].file[f].used = 1; g->app[g->df_sel].file[f].size = size; g->app[g->df_sel].file[f].off = g->df_free;
+            memset(F, 0, sizeof *F);
+            F->used = 1; F->type = a[0]; F->size = size; F->off = g->df_free; F->rsize = rs; F->max = mx;
+            memcpy(F->set, a + 2 + (a[0] != 0xCC && len > need ? 2 : 0), 3);
+            if (a[0] == 0xCC) F->lo = iso_value(a + 5), F->hi = iso_value(a + 9), F->val = F->pval = iso_value(a + 13), F->lc = a[17];
             g->df_free += size;
         }
-    } else if (a[0] == 0x6F && g->df_sel >= 0)
+    } else if (g->df_sel < 0 && strchr("\x6F\xF5\xDF\xC7\xA7", a[0])) st = 0x9D;
+    else if (a[0] == 0x6F)
         for (i = 0; i < 4; i++) { if (g->app[g->df_sel].file[i].used) rsp[(*rsplen)++] = i; }
-    else st = a[0] == 0x6F ? 0x9D : 0x1C;
+    else if ((a[0] == 0xF5 || a[0] == 0xDF) && (!F || !F->used)) st = 0xF0;
+    else if (a[0] == 0xDF) F->used = 0;
+    else if (a[0] == 0xF5) {
+        rsp[1] = strchr("\xCD\xCB\xCC\xC1\xC0", F->type) - "\xCD\xCB\xCC\xC1\xC0";
+        memcpy(rsp + 2, F->set, 3);
+        if (F->type == 0xCC) {
+            for (i = 0; i < 4; i++) rsp[5 + i] = F->lo >> 8 * i, rsp[9 + i] = F->hi >> 8 * i, rsp[13 + i] = 0;
+            rsp[17] = F->lc; *rsplen = 18;
+        } else {
+            int v[3] = { F->rsize ? F->rsize : F->size, F->max, F->total < F->max ? F->total : F->max };
+            for (i = 0; i < 9; i++) rsp[5 + i] = v[i / 3] >> 8 * (i % 3);
+            *rsplen = F->rsize ? 14 : 8;
+        }
+    } else if (a[0] == 0xC7 || a[0] == 0xA7)
+        for (i = 0; i < 4; i++) {
+            G = &g->app[g->df_sel].file[i];
+            if (a[0] == 0xC7) G->val = G->pval, G->total = G->ptotal;
+            else G->pval = G->val, G->ptotal = G->total;
+        }
+    else st = 0x1C;
     rsp[0] = st;
-    if (st) *rsplen = 1;
+    if (st && st != 0xAF) *rsplen = 1;
     return ISO_OK;
 }
 
@@ -811,11 +863,6 @@ ISO_FN int iso_transp(const unsigned char *req, int reqlen, unsigned char *rsp, 
 
 /* A MIFARE Plus value block: value (4, low byte first), its complement, the value again, then the
  * address four times (complemented every other time). */
-ISO_FN unsigned int iso_value(const unsigned char *b)
-{
-    return b[0] | b[1] << 8 | b[2] << 16 | (unsigned int)b[3] << 24;
-}
-
 ISO_FN void iso_set_value(unsigned char *b, unsigned int v, int adr)
 {
     int i;
@@ -876,33 +923,77 @@ ISO_FN int iso_cmd_plus(const unsigned char *req, int reqlen, unsigned char *rsp
     return ISO_OK;
 }
 
+/* A DESFire command through the reader on a file (see iso_cmd_desfire). Returns the DESFire status, or -1
+ * when the data is missing. */
+ISO_FN int iso_df_file(struct iso_df_file *F, unsigned char *mem, const unsigned char *P, int reqlen, unsigned char *rsp, int *rsplen)
+{
+    int c = P[0], off = P[9] << 16 | P[10] << 8 | P[11], n = P[12] << 16 | P[13] << 8 | P[14], i, have;
+    int ro = P[15] << 16 | P[16] << 8 | P[17], rn = P[18] << 16 | P[19] << 8 | P[20], rec = F->type == 0xC1 || F->type == 0xC0;
+    long long v = (long long)(unsigned int)(P[24] << 24 | P[25] << 16 | P[26] << 8 | P[27]);
+    if ((c & 0x0F) != (rec ? 0x0B : F->type == 0xCC ? 0x0C : 0x0D)) return 0x9E;      /* another kind of file */
+    if (c == 0x3D || c == 0x3B) {
+        if (off + n > (rec ? F->rsize : F->size) || (c == 0x3B && F->type == 0xC1 && F->total >= F->max)) return 0xBE;
+        if (reqlen < 32 + n) return -1;
+        if (c == 0x3B && F->ptotal == F->total)                 /* a new record in this transaction */
+            memset(mem + F->total % F->max * F->rsize, 0, F->rsize), F->ptotal = F->total + 1;
+        memcpy(mem + (rec ? F->total % F->max * F->rsize : 0) + off, P + 32, n);
+        return 0;
+    }
+    if (c == 0xBD) {
+        if (off + n > F->size || n > 512) return 0xBE;
+        memcpy(rsp, mem + off, *rsplen = n);
+        return 0;
+    }
+    if (c == 0x6C) {
+        for (i = 0; i < 4; i++) rsp[i] = F->val >> 8 * i;
+        *rsplen = 4;
+        return 0;
+    }
+    if (c == 0x1C && !F->lc) return 0x9D;
+    if (c == 0x0C || c == 0xDC || c == 0x1C) {
+        v = F->pval + (c == 0xDC ? -v : v);
+        if (v < F->lo || v > F->hi) return 0xBE;
+        F->pval = (int)v;
+        return 0;
+    }
+    if (c == 0xEB) { F->ptotal = 0; return 0; }
+    have = F->total < F->max - (F->type == 0xC0) ? F->total : F->max - (F->type == 0xC0);    /* 0xBB */
+    if (!rn) rn = have - ro;
+    if (rn < 1 || ro + rn > have || rn * F->rsize > 512) return 0xBE;
+    for (i = 0; i < rn; i++) memcpy(rsp + i * F->rsize, mem + (F->total - ro - rn + i) % F->max * F->rsize, F->rsize);
+    *rsplen = rn * F->rsize;
+    return 0;
+}
+
 /* MIFARE DESFire command through the reader (0xC1), to the selected DESFire: the parameter block (32
  * bytes, the reader module's data block 41: 0 command, 2-4 application ID (low byte first), 5 the
- * reader's key index, 7 file, 9-11 offset, 12-14 length), then for a write the data. The reader's key
- * must equal the tag's. 0xFA authenticate (and select the application), 0xBD read / 0x3D write standard
- * data (the answer: the data). Errors: status 0x97 with error source 1 and the DESFire status (0xAE
- * authentication, 0xA0 no such application, 0xF0 no such file, 0xBE boundary). */
+ * reader's key index, 7 file, 9-11 offset, 12-14 length, 15-17 record offset (0 the newest), 18-20
+ * record count (0 all), 24-27 value), then for a write the data. The reader's key must equal the tag's.
+ * 0xFA authenticate (and select the application), 0xBD read / 0x3D write standard data (the answer: the
+ * data); value files: 0x6C value (4, low byte first), 0x0C credit, 0xDC debit, 0x1C limited credit (when
+ * enabled); record files: 0x3B write a record (a new one per transaction), 0xBB read records (oldest
+ * first), 0xEB clear. Values and records change at commit (0xC7). Errors: status 0x97 with error source 1
+ * and the DESFire status (0xAE authentication, 0xA0 no such application, 0xF0 no such file, 0xBE boundary
+ * or limit, 0x9E another kind of file, 0x9D not permitted). */
 ISO_FN int iso_cmd_desfire(const unsigned char *req, int reqlen, unsigned char *rsp, int *rsplen)
 {
     const unsigned char *P = req;
     unsigned int aid = P[2] | P[3] << 8 | P[4] << 16;
-    int off = P[9] << 16 | P[10] << 8 | P[11], n = P[12] << 16 | P[13] << 8 | P[14], k, st = 0;
+    int k, st = 0;
     struct iso_tag *g;
+    struct iso_df_file *F;
     *rsplen = 0;
     if (reqlen < 32) return ISO_LENGTH;
     if (iso_rdr.selected < 0) return ISO_NO_TAG;
     g = &iso_tags[iso_rdr.selected];
     if (!g->desfire) return ISO_TYPE;
-    if (P[0] != 0xFA && P[0] != 0xBD && P[0] != 0x3D) return ISO_UNKNOWN_CMD;
+    if (!P[0] || !strchr("\xFA\xBD\x3D\x6C\x0C\xDC\x1C\x3B\xBB\xEB", P[0])) return ISO_UNKNOWN_CMD;
     k = aid ? iso_df_app(g, aid) : -1;
     if (P[5] > 3 || memcmp(iso_rdr.keys[P[5]], g->key, 16)) st = 0xAE;
     else if (aid && k < 0) st = 0xA0;
     else if (P[0] == 0xFA) g->df_sel = k;
-    else if (k < 0 || P[7] > 3 || !g->app[k].file[P[7]].used) st = 0xF0;
-    else if (off + n > g->app[k].file[P[7]].size || n > 512) st = 0xBE;
-    else if (P[0] == 0xBD) memcpy(rsp, g->mem + g->app[k].file[P[7]].off + off, *rsplen = n);
-    else if (reqlen < 32 + n) return ISO_LENGTH;
-    else memcpy(g->mem + g->app[k].file[P[7]].off + off, req + 32, n);
+    else if (k < 0 || P[7] > 3 || !(F = &g->app[k].file[P[7]])->used) st = 0xF0;
+    else if ((st = iso_df_file(F, g->mem + F->off, req, reqlen, rsp, rsplen)) < 0) return ISO_LENGTH;
     if (!st) return ISO_OK;
     rsp[0] = 1; rsp[1] = 0; rsp[2] = st; *rsplen = 3;
     return 0x97;

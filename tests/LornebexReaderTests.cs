@@ -393,7 +393,11 @@ namespace Tests
             var reader = Reader("hf 31 key1=" + key, "iso-tag iso14443a 00F7E6D5C4B3A204 64x16 ats=0578807002 key=" + key + " desfire");
             Assert.Equal(0, Select(reader, "00F7E6D5C4B3A204"));
             var tag = new FedmIscTagHandler_ISO14443_4_MIFARE_DESFire(reader, Item(reader, 0, 4));
-            Assert.Equal(0, tag.CreateApplication(0x123456, 0x0F, 0x01, 0, "", out byte[] rsp));
+            Assert.Equal(0, tag.GetVersion(out byte[] rsp));                         // three frames: hardware, software, production
+            Assert.Equal(29, rsp.Length);
+            Assert.Equal(new byte[] { 0, 0x14 }, new[] { rsp[0], rsp[6] });          // 1024 bytes
+            Assert.Equal("F7E6D5C4B3A204", FeHexConvert.ByteArrayToHexString(rsp).Substring(30, 14));
+            Assert.Equal(0, tag.CreateApplication(0x123456, 0x0F, 0x01, 0, "", out rsp));
             Assert.Equal(new byte[] { 0 }, rsp);
             Assert.Equal(0, tag.CreateApplication(0x123456, 0x0F, 0x01, 0, "", out rsp));
             Assert.Equal(new byte[] { 0xDE }, rsp);                                 // duplicate
@@ -404,6 +408,13 @@ namespace Tests
             Assert.Equal(0, tag.SelectApplication(0x123456, out rsp));
             Assert.Equal(0, tag.CreateStdDataFile(1, false, 0, 0, 0, 0, 0, 0, 32, out rsp));
             Assert.Equal(new byte[] { 0 }, rsp);
+            Assert.Equal(0, tag.CreateValueFile(2, 0, 0, 0, 0, 0, 0, 100, 10, 0, out rsp));
+            Assert.Equal(0, tag.CreateLinearRecordFile(3, false, 0, 0, 0, 0, 0, 0, 4, 2, out rsp));
+            Assert.Equal(new byte[] { 0 }, rsp);
+            Assert.Equal(0, tag.GetFileIDs(out rsp));
+            Assert.Equal(new byte[] { 0, 1, 2, 3 }, rsp);
+            Assert.Equal(0, tag.GetFileSettings(3, out rsp));                       // linear records of 4 bytes, 2 at most, none yet
+            Assert.Equal(new byte[] { 0, 3, 0, 0, 0, 4, 0, 0, 2, 0, 0, 0, 0, 0 }, rsp);
 
             Assert.Equal(0, tag.Authenticate(0x123456, 1, 0));
             Assert.Equal(0, tag.WriteStandardData(0x123456, 1, 0, 1, 0, 3, 5, Encoding.ASCII.GetBytes("HELLO")));
@@ -414,6 +425,35 @@ namespace Tests
             Assert.Equal(0xAEu, tag.GetErrorCode());
             Assert.Equal(151, tag.ReadStandardData(0x123456, 1, 0, 1, 0, 30, 5, out data));
             Assert.Equal(0xBEu, tag.GetErrorCode());                                // past the file's end
+
+            // values and records change at commit; abort drops the changes
+            Assert.Equal(0, tag.Credit(0x123456, 1, 0, 2, 0, 50));
+            Assert.Equal(0, tag.Debit(0x123456, 1, 0, 2, 0, 5));
+            Assert.Equal(0, tag.WriteRecord(0x123456, 1, 0, 3, 0, 0, 4, Encoding.ASCII.GetBytes("REC1")));
+            Assert.Equal(0, tag.GetValue(0x123456, 1, 0, 2, 0, out uint value));
+            Assert.Equal(10u, value);
+            Assert.Equal(0, tag.CommitTransaction(out rsp));
+            Assert.Equal(0, tag.GetValue(0x123456, 1, 0, 2, 0, out value));
+            Assert.Equal(55u, value);
+            Assert.Equal(151, tag.Debit(0x123456, 1, 0, 2, 0, 56));
+            Assert.Equal(0xBEu, tag.GetErrorCode());                                // below the lower limit
+            Assert.Equal(151, tag.LimitedCredit(0x123456, 1, 0, 2, 0, 1));
+            Assert.Equal(0x9Du, tag.GetErrorCode());                                // not enabled
+            Assert.Equal(0, tag.WriteRecord(0x123456, 1, 0, 3, 0, 0, 4, Encoding.ASCII.GetBytes("REC2")));
+            Assert.Equal(0, tag.AbortTransaction(out rsp));
+            Assert.Equal(0, tag.ReadRecords(0x123456, 1, 0, 3, 0, 0, 1, 4, out data));
+            Assert.Equal("REC1", Encoding.ASCII.GetString(data));
+            Assert.Equal(0, tag.ClearRecordFile(0x123456, 1, 0, 3, 0));
+            Assert.Equal(0, tag.CommitTransaction(out rsp));
+            Assert.Equal(151, tag.ReadRecords(0x123456, 1, 0, 3, 0, 0, 1, 4, out data));   // no records
+
+            Assert.Equal(0, tag.DeleteFile(1, out rsp));
+            Assert.Equal(0, tag.GetFileIDs(out rsp));
+            Assert.Equal(new byte[] { 0, 2, 3 }, rsp);
+            Assert.Equal(0, tag.SelectApplication(0, out rsp));
+            Assert.Equal(0, tag.FormatPICC(out rsp));
+            Assert.Equal(0, tag.GetApplicationIDs(out rsp));
+            Assert.Equal(new byte[] { 0 }, rsp);
         }
 
         // Selects the transponder with this UID (8 bytes, else with its length).

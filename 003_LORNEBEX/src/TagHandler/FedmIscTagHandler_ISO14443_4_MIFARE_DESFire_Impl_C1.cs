@@ -1026,9 +1026,10 @@ namespace LORNEBEX.TagHandler
             int err = parent.iscReader.SendProtocol((byte)0xC1);	// ISC.ISO14443-4-A
             if (err == 0)
             {
-                // The value is taken from the tag item after a successful exchange. On error the
-                // out value stays 0.
-                uiValue = parent.tabItem.DESFire_Value;
+                // The value (low byte first) is read from the tag's receive data into the tag item
+                // after a successful exchange. On error the out value stays 0.
+                parent.iscReader.GetTableDataAddressed((int)parent.tabItem.tabIndex, 2, 0x04000001L, 0, 4, out byte[] value);
+                uiValue = parent.tabItem.DESFire_Value = (uint)(value[0] | value[1] << 8 | value[2] << 16 | value[3] << 24);
                 m_ucErrorSource = 0;	// Reader error !
                 m_uiErrorCode = 0u;		// No error
             }
