@@ -655,13 +655,13 @@ static int cmd_c2(struct mod *m)
     return st;
 }
 
-/* MIFARE DESFire (block 41: the parameters, sent as they are, with the data written from the selected
+/* MIFARE DESFire (blocks 41-43: the parameters, sent as they are, with the data written from the selected
  * row's TxDB (0x3D, 0x3B), the data read into its RxDB, both from address 0; block 44: error source and code). */
 static int cmd_c1(struct mod *m)
 {
     unsigned char req[32 + ISO_MEM], rsp[600], *d = m->db[41];
-    int n = 32, rl = 0, st, t = target(m, 2, 0), len = d[12] << 16 | d[13] << 8 | d[14];
-    memcpy(req, d, 32);
+    int n = 96, rl = 0, st, t = target(m, 2, 0), len = d[12] << 16 | d[13] << 8 | d[14];
+    memcpy(req, d, 32); memcpy(req + 32, m->db[42], 32); memcpy(req + 64, m->db[43], 32);
     if ((d[0] == 0x3D || d[0] == 0x3B) && t >= 0 && len <= ISO_MEM) {
         memcpy(req + n, m->rows[t].blk[1], len);
         n += len;

@@ -59,7 +59,7 @@ struct iso_tag {
     time_t ksw_start;
     unsigned int plus_tb;
     int desfire, df_sel, df_free, df_frame;             /* DESFire: selected application, free memory, version frame */
-    struct { unsigned int aid; int used; struct iso_df_file file[4]; } app[4];
+    struct { unsigned int aid; int used; struct iso_df_file file[4]; unsigned char key[4][16], kver[4], kset, nkeys; } app[4];
     int atslen, tidlen;
 };
 
@@ -485,13 +485,14 @@ ISO_FN int iso_df_app(struct iso_tag *g, unsigned int aid)
  * count (3)), 0xCC value file (number, communication, access (2), lower and upper limit, value (4 each),
  * limited credit), 0x6F file IDs, 0xF5 file settings (type 0-4 in that order, communication, access (2),
  * then size; limits, 0 (4), limited credit; record size, count, records), 0xDF delete file, 0xC7 commit
- * and 0xA7 abort the transaction (values and records). The answer: status (0 OK, 0xAF more frames, 0xA0
+ * and 0xA7 abort the transaction (values and records), 0x45 key settings (settings, key count), 0x64 key
+ * version (key number; 4 keys). At the card level these are 0x9D. The answer: status (0 OK, 0xAF more frames, 0xA0
  * no such application, 0xF0 no such file, 0xDE duplicate, 0x0E out of memory, 0x9D not permitted, 0x7E
- * length, 0x1C illegal command), then the data. */
+ * length, 0x1C illegal command, 0x40 no such key), then the data. */
 ISO_FN int iso_apdu_desfire(struct iso_tag *g, const unsigned char *a, int len, unsigned char *rsp, int *rsplen)
 {
     unsigned int aid = len >= 4 ? a[1] | a[2] << 8 | a[3] << 16 : 0;
-    int i, k, st = 0, n = g->blocks * g->bsize, frame = g->df_frame, need = a[0] == 0x5A || a[0] == 0xCA || a[0] == 0xDA ? 4
+    int i, k, st = 0, n = g->blocks * g->bsize, frame = g->df_frame, need = a[0] == 0xCA ? 6 : a[0] == 0x5A || a[0] == 0xDA ? 4
         : a[0] == 0xCD || a[0] == 0xCB ? 8 : a[0] == 0xCC ? 18 : a[0] == 0xC1 || a[0] == 0xC0 ? 11 : a[0] == 0xDF || a[0] == 0xF5 ? 2 : 1;
     struct iso_df_file *F = g->df_sel >= 0 && len > 1 && a[1] < 4 ? &g->app[g->df_sel].file[a[1]] : NULL, *G;
     *rsplen = 1;
@@ -506,7 +507,11 @@ ISO_FN int iso_apdu_desfire(struct iso_tag *g, const unsigned char *a, int len, 
         else {
             for (k = 0; k < 4 && g->app[k].used; k++) ;
             if (k == 4) st = 0x0E;
-            else memset(&g->app[k], 0, sizeof g->app[k]), g->app[k].used = 1, g->app[k].aid = aid;
+            else {
+                memset(&g->app[k], 0, sizeof g->app[k]);
+                g->app[k].used = 1; g->app[k].aid = aid; g->app[k].kset = a[4]; g->app[k].nkeys = a[5] & 0x0F;
+                for (i = 0; i < 4; i++) memcpy(g->app[k].key[i], g->key, 16);
+            }
         }
     } else if (a[0] == 0x6A)
         for (i = 0; i < 4; i++) {
@@ -534,7 +539,9 @@ ISO_FN int iso_apdu_desfire(struct iso_tag *g, const unsigned char *a, int len, 
             if (a[0] == 0xCC) F->lo = iso_value(a + 5), F->hi = iso_value(a + 9), F->val = F->pval = iso_value(a + 13), F->lc = a[17];
             g->df_free += size;
         }
-    } else if (g->df_sel < 0 && strchr("\x6F\xF5\xDF\xC7\xA7", a[0])) st = 0x9D;
+    } else if (g->df_sel < 0 && strchr("\x6F\xF5\xDF\xC7\xA7\x45\x64", a[0])) st = 0x9D;
+    else if (a[0] == 0x45) rsp[1] = g->app[g->df_sel].kset, rsp[2] = g->app[g->df_sel].nkeys, *rsplen = 3;
+    else if (a[0] == 0x64) st = len < 2 || a[1] > 3 ? 0x40 : (rsp[1] = g->app[g->df_sel].kver[a[1]], *rsplen = 2, 0);
     else if (a[0] == 0x6F)
         for (i = 0; i < 4; i++) { if (g->app[g->df_sel].file[i].used) rsp[(*rsplen)++] = i; }
     else if ((a[0] == 0xF5 || a[0] == 0xDF) && (!F || !F->used)) st = 0xF0;
@@ -933,10 +940,10 @@ ISO_FN int iso_df_file(struct iso_df_file *F, unsigned char *mem, const unsigned
     if ((c & 0x0F) != (rec ? 0x0B : F->type == 0xCC ? 0x0C : 0x0D)) return 0x9E;      /* another kind of file */
     if (c == 0x3D || c == 0x3B) {
         if (off + n > (rec ? F->rsize : F->size) || (c == 0x3B && F->type == 0xC1 && F->total >= F->max)) return 0xBE;
-        if (reqlen < 32 + n) return -1;
+        if (reqlen < 96 + n) return -1;
         if (c == 0x3B && F->ptotal == F->total)                 /* a new record in this transaction */
             memset(mem + F->total % F->max * F->rsize, 0, F->rsize), F->ptotal = F->total + 1;
-        memcpy(mem + (rec ? F->total % F->max * F->rsize : 0) + off, P + 32, n);
+        memcpy(mem + (rec ? F->total % F->max * F->rsize : 0) + off, P + 96, n);
         return 0;
     }
     if (c == 0xBD) {
@@ -965,32 +972,43 @@ ISO_FN int iso_df_file(struct iso_df_file *F, unsigned char *mem, const unsigned
     return 0;
 }
 
-/* MIFARE DESFire command through the reader (0xC1), to the selected DESFire: the parameter block (32
- * bytes, the reader module's data block 41: 0 command, 2-4 application ID (low byte first), 5 the
- * reader's key index, 7 file, 9-11 offset, 12-14 length, 15-17 record offset (0 the newest), 18-20
- * record count (0 all), 24-27 value), then for a write the data. The reader's key must equal the tag's.
+/* MIFARE DESFire command through the reader (0xC1), to the selected DESFire: the parameter blocks P, Q, R
+ * (32 bytes each, the reader module's data blocks 41-43; P: 0 command, 2-4 application ID (low byte
+ * first), 5 the reader's key index, 6 the application's key number, 7 file, 9-11 offset, 12-14 length,
+ * 15-17 record offset (0 the newest), 18-20 record count (0 all), 24-27 value; Q: 2 key settings, 3 key
+ * number to change, 4 its version, 5 key length, 6-29 old key; R: 0-23 new key), then for a write the
+ * data. The reader's key must equal the tag's (key=: the card's and each new application's 4 keys).
  * 0xFA authenticate (and select the application), 0xBD read / 0x3D write standard data (the answer: the
  * data); value files: 0x6C value (4, low byte first), 0x0C credit, 0xDC debit, 0x1C limited credit (when
  * enabled); record files: 0x3B write a record (a new one per transaction), 0xBB read records (oldest
- * first), 0xEB clear. Values and records change at commit (0xC7). Errors: status 0x97 with error source 1
- * and the DESFire status (0xAE authentication, 0xA0 no such application, 0xF0 no such file, 0xBE boundary
- * or limit, 0x9E another kind of file, 0x9D not permitted). */
+ * first), 0xEB clear. Values and records change at commit (0xC7). 0x54 change key settings, 0xC4 change
+ * key (the old one must be right). Errors: status 0x97 with error source 1 and the DESFire status (0xAE
+ * authentication, 0xA0 no such application, 0xF0 no such file, 0xBE boundary or limit, 0x9E another kind
+ * of file, 0x9D not permitted). */
 ISO_FN int iso_cmd_desfire(const unsigned char *req, int reqlen, unsigned char *rsp, int *rsplen)
 {
     const unsigned char *P = req;
     unsigned int aid = P[2] | P[3] << 8 | P[4] << 16;
+    const unsigned char *Q = req + 32, *key;
     int k, st = 0;
     struct iso_tag *g;
     struct iso_df_file *F;
     *rsplen = 0;
-    if (reqlen < 32) return ISO_LENGTH;
+    if (reqlen < 96) return ISO_LENGTH;
     if (iso_rdr.selected < 0) return ISO_NO_TAG;
     g = &iso_tags[iso_rdr.selected];
     if (!g->desfire) return ISO_TYPE;
-    if (!P[0] || !strchr("\xFA\xBD\x3D\x6C\x0C\xDC\x1C\x3B\xBB\xEB", P[0])) return ISO_UNKNOWN_CMD;
+    if (!P[0] || !strchr("\xFA\xBD\x3D\x6C\x0C\xDC\x1C\x3B\xBB\xEB\x54\xC4", P[0])) return ISO_UNKNOWN_CMD;
     k = aid ? iso_df_app(g, aid) : -1;
-    if (P[5] > 3 || memcmp(iso_rdr.keys[P[5]], g->key, 16)) st = 0xAE;
-    else if (aid && k < 0) st = 0xA0;
+    key = k < 0 ? g->key : g->app[k].key[P[6] & 3];
+    if (aid && k < 0) st = 0xA0;
+    else if (P[5] > 3 || P[6] > 3 || memcmp(iso_rdr.keys[P[5]], key, 16)) st = 0xAE;
+    else if (k >= 0 && P[0] == 0x54) g->app[k].kset = Q[2];
+    else if (k >= 0 && P[0] == 0xC4 && Q[3] < 4 && Q[5] <= 16 && !memcmp(g->app[k].key[Q[3]], Q + 6, Q[5])) {
+        memset(g->app[k].key[Q[3]], 0, 16);
+        memcpy(g->app[k].key[Q[3]], Q + 32, Q[5]);
+        g->app[k].kver[Q[3]] = Q[4];
+    } else if (P[0] == 0x54 || P[0] == 0xC4) st = k < 0 ? 0x9D : 0xAE;
     else if (P[0] == 0xFA) g->df_sel = k;
     else if (k < 0 || P[7] > 3 || !(F = &g->app[k].file[P[7]])->used) st = 0xF0;
     else if ((st = iso_df_file(F, g->mem + F->off, req, reqlen, rsp, rsplen)) < 0) return ISO_LENGTH;

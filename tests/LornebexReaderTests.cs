@@ -390,7 +390,8 @@ namespace Tests
         public void MifareDesfireApplicationsAndFiles()
         {
             const string key = "00112233445566778899AABBCCDDEEFF";
-            var reader = Reader("hf 31 key1=" + key, "iso-tag iso14443a 00F7E6D5C4B3A204 64x16 ats=0578807002 key=" + key + " desfire");
+            var reader = Reader("hf 31 key1=" + key + " key2=FFEEDDCCBBAA99887766554433221100",
+                                "iso-tag iso14443a 00F7E6D5C4B3A204 64x16 ats=0578807002 key=" + key + " desfire");
             Assert.Equal(0, Select(reader, "00F7E6D5C4B3A204"));
             var tag = new FedmIscTagHandler_ISO14443_4_MIFARE_DESFire(reader, Item(reader, 0, 4));
             Assert.Equal(0, tag.GetVersion(out byte[] rsp));                         // three frames: hardware, software, production
@@ -446,6 +447,17 @@ namespace Tests
             Assert.Equal(0, tag.ClearRecordFile(0x123456, 1, 0, 3, 0));
             Assert.Equal(0, tag.CommitTransaction(out rsp));
             Assert.Equal(151, tag.ReadRecords(0x123456, 1, 0, 3, 0, 0, 1, 4, out data));   // no records
+
+            Assert.Equal(0, tag.ChangeKeySettings(0x123456, 1, 0, 0x09));
+            Assert.Equal(0, tag.GetKeySettings(out rsp));
+            Assert.Equal(new byte[] { 0, 0x09, 0x01 }, rsp);
+            Assert.Equal(151, tag.ChangeKey(0x123456, 1, 0, 0, 5, new string('0', 32), "FFEEDDCCBBAA99887766554433221100"));
+            Assert.Equal(0xAEu, tag.GetErrorCode());                                // wrong old key
+            Assert.Equal(0, tag.ChangeKey(0x123456, 1, 0, 0, 5, key, "FFEEDDCCBBAA99887766554433221100"));
+            Assert.Equal(0, tag.GetKeyVersion(0, out rsp));
+            Assert.Equal(new byte[] { 0, 5 }, rsp);
+            Assert.Equal(151, tag.Authenticate(0x123456, 1, 0));                    // the reader's key 1 is the old one
+            Assert.Equal(0, tag.Authenticate(0x123456, 2, 0));
 
             Assert.Equal(0, tag.DeleteFile(1, out rsp));
             Assert.Equal(0, tag.GetFileIDs(out rsp));
