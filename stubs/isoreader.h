@@ -16,9 +16,9 @@
  *       every key block of a MIFARE Plus (an ISO 14443-4 one, with ats=).
  *       More words: ats=<hex> an ISO 14443-4 (T=CL) transponder with this ATS (TL first) that answers APDUs;
  *       tid=<hex> the TID bank (an ICODE SLI-S: its EPC), pwd=<16 hex> the reserved bank (kill and access password) of an EPC
- *       transponder, or a MAX66140's secret;
+ *       transponder, or a MAX66140's or MAX66040's secret;
  *       transponder; locked=<n>,... blocks locked from the start; desfire: a MIFARE DESFire (with ats=;
- *       its memory holds the files, its key= is every application's key).
+ *       its memory holds the files, its key= is the card's key and each new application's first keys).
  * The reader and the transponders are read when the reader's port is given (iso_open); whether the reader
  * is attached, at each command. The reader's configuration blocks and a transponder's memory are kept for
  * the rest of the run while the line describing them stays the same, so writes stay. */
@@ -488,7 +488,7 @@ ISO_FN int iso_df_app(struct iso_tag *g, unsigned int aid)
  * and 0xA7 abort the transaction (values and records), 0x45 key settings (settings, key count), 0x64 key
  * version (key number; 4 keys). At the card level these are 0x9D. The answer: status (0 OK, 0xAF more frames, 0xA0
  * no such application, 0xF0 no such file, 0xDE duplicate, 0x0E out of memory, 0x9D not permitted, 0x7E
- * length, 0x1C illegal command, 0x40 no such key), then the data. */
+ * length, 0x1C illegal command, 0x40 no such key, 0x9E parameter), then the data. */
 ISO_FN int iso_apdu_desfire(struct iso_tag *g, const unsigned char *a, int len, unsigned char *rsp, int *rsplen)
 {
     unsigned int aid = len >= 4 ? a[1] | a[2] << 8 | a[3] << 16 : 0;
@@ -525,16 +525,18 @@ ISO_FN int iso_apdu_desfire(struct iso_tag *g, const unsigned char *a, int len, 
         else memset(rsp, 0, 15), memcpy(rsp + 1, g->uid + g->uidlen - 7, 7), *rsplen = 15;
         st = frame < 2 ? 0xAF : 0;
         g->df_frame = frame + 1;
-    } else if (a[0] && strchr("\xCD\xCB\xCC\xC1\xC0", a[0]) && len >= need) {
+    } else if (a[0] && strchr("\xCD\xCB\xCC\xC1\xC0", a[0])) {
         int rs = a[len - 6] | a[len - 5] << 8 | a[len - 4] << 16, mx = a[len - 3] | a[len - 2] << 8 | a[len - 1] << 16;
-        int size = a[0] == 0xCC ? 0 : a[0] == 0xC1 || a[0] == 0xC0 ? rs * mx : mx;
+        int rec = a[0] == 0xC1 || a[0] == 0xC0;
+        long long size = a[0] == 0xCC ? 0 : rec ? (long long)rs * mx : mx;
         if (g->df_sel < 0) st = 0x9D;
         else if (!F) st = 0x7E;
+        else if (rec && (rs < 1 || mx < 1 + (a[0] == 0xC0))) st = 0x9E;
         else if (F->used) st = 0xDE;
         else if (g->df_free + size > n) st = 0x0E;
         else {
             memset(F, 0, sizeof *F);
-            F->used = 1; F->type = a[0]; F->size = size; F->off = g->df_free; F->rsize = rs; F->max = mx;
+            F->used = 1; F->type = a[0]; F->size = (int)size; F->off = g->df_free; F->rsize = rs; F->max = mx;
             memcpy(F->set, a + 2 + (a[0] != 0xCC && len > need ? 2 : 0), 3);
             if (a[0] == 0xCC) F->lo = iso_value(a + 5), F->hi = iso_value(a + 9), F->val = F->pval = iso_value(a + 13), F->lc = a[17];
             g->df_free += size;
