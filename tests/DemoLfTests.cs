@@ -29,11 +29,6 @@ namespace Tests
             return dlg;
         }
 
-        static string[] Log(frmLF dlg)
-        {
-            return Ui.Field<ListBox>(dlg, "ListBox1").Items.Cast<string>().ToArray();
-        }
-
         [Fact]
         public void StartFindsTheLfReaderOnTheFtdiPortFromTheRegistry()
         {
@@ -73,16 +68,16 @@ namespace Tests
             frmMain fc = Demo.Start(Port, PortName, Reader, Hitag);
             frmLF dlg = OpenLf(fc, 1);
             fc.frmLFDlg.ReadTransponder();
-            Assert.Equal("TAG-Nr. :0A1B2C3D4E", Log(dlg).Last());
+            Assert.Equal("TAG-Nr. :0A1B2C3D4E", Ui.Log(dlg).Last());
             dlg.TagView.SelectedIndex = dlg.GetTagTypeIndex(3);
             dlg.ReadTransponder();
-            Assert.Equal("[- 1 ] No Transponder selected", Log(dlg).Last());
+            Assert.Equal("[- 1 ] No Transponder selected", Ui.Log(dlg).Last());
             dlg.SetItemsToListView("BT-LF V2.10 all");
             dlg.TagView.SelectedIndex = dlg.GetTagTypeIndex(8);
             dlg.ReadTransponder();
-            Assert.Equal("[54] Not available in this firmware", Log(dlg).Last());
+            Assert.Equal("[54] Not available in this firmware", Ui.Log(dlg).Last());
             Ui.Click(dlg, "btGetVersion_Click");
-            Assert.Equal("BT-LF V2.10 btrw", Log(dlg).Last());
+            Assert.Equal("BT-LF V2.10 btrw", Ui.Log(dlg).Last());
             Demo.Exit(fc);
         }
 
@@ -96,18 +91,18 @@ namespace Tests
             rw.SelectedIndex = 1;
             Ui.Field<TextBox>(dlg, "txtData").Text = "11223344";
             Ui.Click(dlg, "btReadWriteData_Click");
-            Assert.Equal("Write OK", Log(dlg).Last());
+            Assert.Equal("Write OK", Ui.Log(dlg).Last());
             rw.SelectedIndex = 0;
             Ui.Click(dlg, "btReadWriteData_Click");
-            Assert.Equal("Tag-Data: 11223344", Log(dlg).Last());
+            Assert.Equal("Tag-Data: 11223344", Ui.Log(dlg).Last());
             rw.SelectedIndex = 1;
             Ui.Field<TextBox>(dlg, "txtData").Text = "1122";
             Ui.Click(dlg, "btReadWriteData_Click");
-            Assert.Equal("Block length Error", Log(dlg).Last());
+            Assert.Equal("Block length Error", Ui.Log(dlg).Last());
             Ui.Field<NumericUpDown>(dlg, "NumBlock").Value = 40;
             rw.SelectedIndex = 0;
             Ui.Click(dlg, "btReadWriteData_Click");
-            Assert.Equal("Read Error", Log(dlg).Last());
+            Assert.Equal("Read Error", Ui.Log(dlg).Last());
             Demo.Exit(fc);
         }
 
@@ -119,7 +114,7 @@ namespace Tests
             var rw = Ui.Field<ComboBox>(dlg, "cbReadWriteBox");
             rw.SelectedIndex = 0;
             Ui.Click(dlg, "btReadWriteData_Click");
-            Assert.Equal("Read Error", Log(dlg).Last());
+            Assert.Equal("Read Error", Ui.Log(dlg).Last());
             Ui.OnDialog(d =>
             {
                 Ui.Field<TextBox>(d, "txtPassword1").Text = "CAFE0001";
@@ -129,7 +124,7 @@ namespace Tests
             Ui.Click(dlg, "Hitag2Item_Click");
             Assert.Equal("CAFE0001", fc.MyBTLF.Hitag2Password);
             Ui.Click(dlg, "btReadWriteData_Click");
-            Assert.Equal("Tag-Data: 00000000", Log(dlg).Last());
+            Assert.Equal("Tag-Data: 00000000", Ui.Log(dlg).Last());
             Demo.Exit(fc);
         }
 
@@ -140,10 +135,10 @@ namespace Tests
             frmLF dlg = OpenLf(fc, 1);
             Ui.Click(dlg, "EventItem_Click");
             dlg.ReadTransponder();
-            Assert.Contains("-> select 1", Log(dlg));
-            Assert.Contains("<- 0A1B2C3D4E", Log(dlg));
+            Assert.Contains("-> select 1", Ui.Log(dlg));
+            Assert.Contains("<- 0A1B2C3D4E", Ui.Log(dlg));
             Ui.Click(dlg, "ClearItem_Click");
-            Assert.Empty(Log(dlg));
+            Assert.Empty(Ui.Log(dlg));
             Demo.Exit(fc);
         }
 
@@ -222,7 +217,7 @@ namespace Tests
             Assert.True(fc.Tray1.Visible);
             var key = Message.Create(IntPtr.Zero, 0x100, (IntPtr)Keys.F2, IntPtr.Zero);
             Assert.True(fc.KeyTrigger.PreFilterMessage(ref key));
-            Assert.Equal("TAG-Nr. :0A1B2C3D4E", Log(dlg).Last());
+            Assert.Equal("TAG-Nr. :0A1B2C3D4E", Ui.Log(dlg).Last());
             Ui.Call(fc, "Tray1_ResponseSubmitted", fc.Tray1, new Microsoft.WindowsCE.Forms.ResponseSubmittedEventArgs("btShow"));
             Assert.True(fc.Visible);
             Assert.True(dlg.Visible);

@@ -22,7 +22,6 @@ namespace Tests
         const string Mifare = "iso-tag iso14443a 04A2B3C4D5E6F7 64x16 key=FFFFFFFFFFFF 0000000000000000000000000000000000000000000000000000000000000000 313030302D4F4D45442D45524146494D";
         static readonly byte[] Bra = { 0x00, 0x10, 0x00, 0x04, 0x00, 0x00, 0x00, 0x00, 0x32, 0x1A, 0x00, 0x04, 0x4A, 0x7D };
 
-        static List<string> Log(Form dlg) => Ui.Field<ListBox>(dlg, "ListBox1").Items.Cast<object>().Select(i => i.ToString()).ToList();
 
         // The text of the message box that the handler shows, answered with OK.
         static string Message(object form, string handler)
@@ -129,13 +128,13 @@ namespace Tests
             var fc = Demo.Start(HfReader, Iso15693);
             var dlg = Dialog<frmHF>(fc);
             Ui.Click(dlg, "btReadTransponder_Click");
-            Assert.Contains("TAG-Nr. :E004015012345678", Log(dlg));
+            Assert.Contains("TAG-Nr. :E004015012345678", Ui.Log(dlg));
             Ui.Click(dlg, "btGetVersion_Click");
-            Assert.Contains("Software Revision:020300", Log(dlg));
+            Assert.Contains("Software Revision:020300", Ui.Log(dlg));
             ReadWrite(dlg, 10);
             Assert.Equal("TAG-0001", dlg.txtData.Text);
             ReadWrite(dlg, 10, "HELLO-01");
-            Assert.Equal("Write = OK", Log(dlg).Last());
+            Assert.Equal("Write = OK", Ui.Log(dlg).Last());
             ReadWrite(dlg, 10);
             Assert.Equal("HELLO-01", dlg.txtData.Text);
             Demo.Exit(fc);
@@ -149,12 +148,12 @@ namespace Tests
             var conti = dlg.cbConti;
             conti.Checked = true;
             var stop = new Timer { Interval = 20 };
-            stop.Tick += delegate { if (Log(dlg).Count(l => l.StartsWith("TAG-Nr.")) >= 3) conti.Checked = false; };
+            stop.Tick += delegate { if (Ui.Log(dlg).Count(l => l.StartsWith("TAG-Nr.")) >= 3) conti.Checked = false; };
             stop.Start();
             Ui.Click(dlg, "btReadTransponder_Click");
             stop.Dispose();
-            Assert.True(Log(dlg).Count(l => l == "TAG-Nr. :E004015012345678") >= 3);
-            Assert.Equal("Start Continues Read", Log(dlg)[0]);
+            Assert.True(Ui.Log(dlg).Count(l => l == "TAG-Nr. :E004015012345678") >= 3);
+            Assert.Equal("Start Continues Read", Ui.Log(dlg)[0]);
             Demo.Exit(fc);
         }
 
@@ -167,14 +166,14 @@ namespace Tests
             Assert.Equal(1, fc.HF_Reader_Typ);
             fc.RFIDSelretec.MifareKey = "000000000000";
             ReadWrite(dlg, 2);
-            Assert.Equal(new[] { "2/Transponder: CRC Error", "No Data found" }, Log(dlg).Skip(Log(dlg).Count - 2));
+            Assert.Equal(new[] { "2/Transponder: CRC Error", "No Data found" }, Ui.Log(dlg).Skip(Ui.Log(dlg).Count - 2));
 
             Ui.OnDialog(key => { ((frmMifareKey)key).txtKey.Text = "ffffffffffff"; Ui.Press(key, "OK"); });
             Ui.Click(dlg, "MifareItem_Click");
             ReadWrite(dlg, 2);
             Assert.Equal("MIFARE-DEMO-0001", dlg.txtData.Text);
             ReadWrite(dlg, 2, "WRITTEN-BY-TEST!");
-            Assert.Equal("Write = OK", Log(dlg).Last());
+            Assert.Equal("Write = OK", Ui.Log(dlg).Last());
             ReadWrite(dlg, 2);
             Assert.Equal("WRITTEN-BY-TEST!", dlg.txtData.Text);
             Demo.Exit(fc);
@@ -186,13 +185,13 @@ namespace Tests
             var fc = Demo.Start(UhfReader, Epc);
             var dlg = Dialog<frmUHF>(fc);
             Ui.Click(dlg, "btReadTransponder_Click");
-            Assert.Contains("TAG-Nr. :3005FB63AC1F3681EC880468", Log(dlg));
+            Assert.Contains("TAG-Nr. :3005FB63AC1F3681EC880468", Ui.Log(dlg));
             Ui.Click(dlg, "btGetVersion_Click");
             Assert.Equal("Reader Type:50 / ID ISC.MU02", dlg.lbReaderInfo.Text);
             ReadWrite(dlg, 3);
             Assert.Equal("EPC-0001", dlg.txtData.Text);
             ReadWrite(dlg, 3, "UHFDAT-2");
-            Assert.Equal("Write = OK", Log(dlg).Last());
+            Assert.Equal("Write = OK", Ui.Log(dlg).Last());
             ReadWrite(dlg, 3);
             Assert.Equal("UHFDAT-2", dlg.txtData.Text);
             Demo.Exit(fc);
@@ -204,7 +203,7 @@ namespace Tests
             var fc = Demo.Start(HfReader);
             var dlg = Dialog<frmHF>(fc);
             Ui.Click(dlg, "btReadTransponder_Click");
-            Assert.Equal(new[] { "No UID found", "1/Reader: No Transponder selected" }, Log(dlg).Skip(Log(dlg).Count - 2));
+            Assert.Equal(new[] { "No UID found", "1/Reader: No Transponder selected" }, Ui.Log(dlg).Skip(Ui.Log(dlg).Count - 2));
             Demo.Exit(fc);
         }
 
@@ -214,8 +213,8 @@ namespace Tests
             var fc = Demo.Start(HfReader, Iso15693, "iso-tag iso15693 E004015087654321 28x4");
             var dlg = Dialog<frmHF>(fc);
             Ui.Click(dlg, "btReadTransponder_Click");
-            Assert.Contains("No UID found", Log(dlg));
-            Assert.DoesNotContain(Log(dlg), l => l.StartsWith("TAG-Nr."));
+            Assert.Contains("No UID found", Ui.Log(dlg));
+            Assert.DoesNotContain(Ui.Log(dlg), l => l.StartsWith("TAG-Nr."));
             Demo.Exit(fc);
         }
 
@@ -228,12 +227,12 @@ namespace Tests
             var dlg = Dialog<frmHF>(fc);
             Device.Describe(Iso15693);                      // the reader is gone
             Ui.Click(dlg, "btReadTransponder_Click");
-            Assert.Contains("-1030/FECOM: Timeout beim Lesen vom Port", Log(dlg));
-            Assert.Equal("InitReaderHF", Log(dlg).Last());
+            Assert.Contains("-1030/FECOM: Timeout beim Lesen vom Port", Ui.Log(dlg));
+            Assert.Equal("InitReaderHF", Ui.Log(dlg).Last());
             Assert.True(fc.RFIDSelretec.IsActive);
             Device.Describe(HfReader, Iso15693);            // and back
             Ui.Click(dlg, "btReadTransponder_Click");
-            Assert.Equal("TAG-Nr. :E004015012345678", Log(dlg)[Log(dlg).Count - 2]);
+            Assert.Equal("TAG-Nr. :E004015012345678", Ui.Log(dlg)[Ui.Log(dlg).Count - 2]);
             Demo.Exit(fc);
         }
 
@@ -244,10 +243,10 @@ namespace Tests
             var dlg = Dialog<frmUHF>(fc);
             Device.Describe("iso-reader uhf 50 usb", Epc);  // only the USB link is left
             Ui.Click(dlg, "btReadTransponder_Click");
-            Assert.Equal("InitReaderUHF_USB", Log(dlg).Last());
+            Assert.Equal("InitReaderUHF_USB", Ui.Log(dlg).Last());
             Assert.True(fc.RFIDSelretec.IsUSB);
             Ui.Click(dlg, "btReadTransponder_Click");
-            Assert.Equal("TAG-Nr. :3005FB63AC1F3681EC880468", Log(dlg)[Log(dlg).Count - 2]);
+            Assert.Equal("TAG-Nr. :3005FB63AC1F3681EC880468", Ui.Log(dlg)[Ui.Log(dlg).Count - 2]);
             Demo.Exit(fc);
         }
 
@@ -302,7 +301,7 @@ namespace Tests
             var dlg = Dialog<frmHF>(fc);
             fc.frmHFDlg = dlg;
             Ui.Call(fc, "trigger_Stage2Notify", null, new TriggerEventArgs(TriggerID.TRIGGER2, TriggerState.STAGE2));
-            Assert.Contains("TAG-Nr. :E004015012345678", Log(dlg));
+            Assert.Contains("TAG-Nr. :E004015012345678", Ui.Log(dlg));
             Assert.False(dlg.IsKeyAction);
             Demo.Exit(fc);
         }
@@ -319,7 +318,7 @@ namespace Tests
             Assert.True(fc.Tray1.Visible);
             var key = System.Windows.Forms.Message.Create(IntPtr.Zero, 0x100, (IntPtr)Keys.F1, IntPtr.Zero);   // scan trigger 1 while hidden
             Assert.True(fc.KeyTrigger.PreFilterMessage(ref key));
-            Assert.Contains("TAG-Nr. :3005FB63AC1F3681EC880468", Log(dlg));
+            Assert.Contains("TAG-Nr. :3005FB63AC1F3681EC880468", Ui.Log(dlg));
             Ui.Call(fc, "Tray1_ResponseSubmitted", null, new ResponseSubmittedEventArgs("btShow"));
             Assert.True(dlg.Visible);
             Assert.True(fc.Visible);

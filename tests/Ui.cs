@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -19,6 +20,12 @@ namespace Tests
         public static T Field<T>(object target, string name)
         {
             return (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(target);
+        }
+
+        /// <summary>The lines of a reader dialog's log list (ListBox1).</summary>
+        public static List<string> Log(Form dialog)
+        {
+            return Field<ListBox>(dialog, "ListBox1").Items.Cast<object>().Select(i => i.ToString()).ToList();
         }
 
         /// <summary>Clicks a handler with no sender, as the forms' own code does.</summary>
