@@ -9,13 +9,24 @@
  * of that byte. The request fields SendProtocol reads (block 8: command, mode; 9: UID length, EPC bank,
  * address, count, block size; 110: UID) and the ones it writes (10: blocks in the answer, card information
  * format; 11 byte 25: ISO error) are the ones the tag handlers set and read.
+ * The reader's configuration is kept by parameter name (the dotted paths of the library's ReaderConfig
+ * constants), a copy for the running and one for the stored configuration; it travels to and from the
+ * reader's configuration blocks (running: 0 up, stored: 0x80 up) and files as text lines "<0|1> name=hex".
  * Own error codes: -101 unknown module, -111 not connected, -118 unknown data ID or table, -107 no such
- * table row. Reader status bytes pass on as SendProtocol's result. */
+ * table row, -124 no room for the parameter, -125 unknown configuration parameter, -126 dependent library
+ * incompatible, -127 the file does not open. Reader status bytes pass on as SendProtocol's result. */
+#include <netdb.h>
+#include <netinet/in.h>
 #include "isoreader.h"
 
 int FEISC_NewReader(int port);
 int FEISC_DeleteReader(int hnd);
 int FEISC_GetErrorText(int code, char *text);
+void FEISC_GetDLLVersion(char *version);
+int FEISC_0x63_CPUReset(int hnd, unsigned char bus);
+int FEISC_0x80_ReadConfBlock(int hnd, unsigned char bus, unsigned char adr, unsigned char *block, int format);
+int FEISC_0x81_WriteConfBlock(int hnd, unsigned char bus, unsigned char adr, const unsigned char *block, int format);
+int FEISC_0x83_ResetConfBlock(int hnd, unsigned char bus, unsigned char adr);
 int FEISC_0x66_ReaderInfo(int hnd, unsigned char bus, unsigned char mode, unsigned char *info, int format);
 int FEISC_0xB0_ISOCmd(int hnd, unsigned char bus, const unsigned char *req, int reqlen, unsigned char *rsp, int *rsplen, int format);
 int FEISC_0xB1_ISOCmd(int hnd, unsigned char bus, const unsigned char *req, int reqlen, unsigned char *rsp, int *rsplen, int format);
@@ -33,12 +44,16 @@ struct row {
     unsigned char blk[8][ISO_MEM];       /* RxDB, TxDB, then EPC/TID/reserved banks (receive, send) */
     unsigned char sec[ISO_MEM];
 };
+#define CONFS 32
+#define PARAS 8
+struct conf { char name[96]; unsigned char len, val[32]; };
 static struct mod {
-    int used, rdr, bus, err, status;
+    int used, rdr, bus, err, status, tcp, frame, inforead;
     unsigned char info[7], db[128][128], cardinfo[64];
-    char para[4][2][64];
+    char para[PARAS][2][64];
     int nrows;
     struct row rows[ROWS];
+    struct conf conf[2][CONFS];          /* the configuration: running, stored */
 } mods[MODS];
 
 static struct mod *mod(int h)
@@ -67,6 +82,7 @@ int FedmIscReader_Init(void)
     memset(&mods[i], 0, sizeof mods[i]);
     mods[i].used = 1;
     mods[i].bus = 255;
+    mods[i].frame = 1;
     return i + 1;
 }
 
@@ -95,6 +111,30 @@ const wch *FedmIscReaderModule_GetLibVersion(int h)
     return v;
 }
 
+/* The libraries the module uses (feiscce) and their versions. */
+const wch *FedmIscReaderModule_GetDependentLibVersions(int h)
+{
+    static wch v[128];
+    char text[128] = "feiscce ";
+    FEISC_GetDLLVersion(text + 8);
+    widen(text, v);
+    return v;
+}
+
+/* Each library used must have the module's major version. */
+int FedmIscReaderModule_EvalLibDependencies(int h, wch *out)
+{
+    char ver[64], text[160];
+    int ok;
+    FEISC_GetDLLVersion(ver);
+    ok = !strncmp(ver, "01.", 3);
+    sprintf(text, "feiscce %s: %s", ver, ok ? "OK" : "incompatible");
+    widen(text, out);
+    return ok ? 0 : -126;
+}
+
+void FedmIscReaderModule_SetLastError(int h, int err) { if (mod(h)) mod(h)->err = err; }
+
 int FedmIscReaderModule_GetLastError(int h) { return mod(h) ? mod(h)->err : -101; }
 int FedmIscReaderModule_GetLastStatus(int h) { return mod(h) ? mod(h)->status : -101; }
 
@@ -106,6 +146,10 @@ int FedmIscReaderModule_GetErrorText(int h, wch *out, int code)
     else if (code == -107) strcpy(text, "no such table row");
     else if (code == -111) strcpy(text, "not connected");
     else if (code == -118) strcpy(text, "unknown data ID or table");
+    else if (code == -124) strcpy(text, "no room for the parameter");
+    else if (code == -125) strcpy(text, "unknown configuration parameter");
+    else if (code == -126) strcpy(text, "dependent library incompatible");
+    else if (code == -127) strcpy(text, "the file does not open");
     else FEISC_GetErrorText(code, text);
     widen(text, out);
     return 0;
@@ -124,34 +168,67 @@ int FedmIscReaderModule_GetStatusText(int h, wch *out, unsigned char status)
     return 0;
 }
 
-/* The port handle of feiscce: the COM port number, or ISO_USB. The reader must answer its info. */
-static int connect(struct mod *m, int port)
+/* The port handle of feiscce: the COM port number, ISO_USB or ISO_TCP. The reader must answer its info. */
+static int attach(struct mod *m, int port)
 {
     int r;
     if (m->rdr) FEISC_DeleteReader(m->rdr);
+    m->tcp = (port & 0xFF) == ISO_TCP;
     m->rdr = FEISC_NewReader(port);
     if (m->rdr < 0) return m->err = m->rdr, m->rdr = 0, m->err;
     if ((r = FEISC_0x66_ReaderInfo(m->rdr, m->bus, 0, m->info, 0))) {
         FEISC_DeleteReader(m->rdr);
         m->rdr = 0;
     }
+    m->inforead = !r;
     return m->err = r;
 }
 
 int FedmIscReaderModule_ConnectCOMM(int h, int port)
 {
-    return !mod(h) ? -101 : port < 1 || port > 9 ? -4004 : connect(mod(h), port);
+    return !mod(h) ? -101 : port < 1 || port > 9 ? -4004 : attach(mod(h), port);
 }
 
 /* Any device ID the USB scan gave: the reader at the port usb. */
 int FedmIscReaderModule_ConnectUSB(int h, long long id)
 {
-    return mod(h) ? connect(mod(h), ISO_USB) : -101;
+    return mod(h) ? attach(mod(h), ISO_USB) : -101;
+}
+
+/* A reader of this machine (the host names a loopback address) at a TCP port that its line names. */
+int FedmIscReaderModule_ConnectTCP(int h, const wch *whost, int port)
+{
+    char host[256];
+    struct addrinfo *ai, *a;
+    int local = 0;
+    if (!mod(h)) return -101;
+    if (port < 1 || port > 65535) return -4004;
+    if (!getaddrinfo(narrow(whost, host, sizeof host), NULL, NULL, &ai)) {
+        for (a = ai; a; a = a->ai_next)
+            local |= a->ai_family == AF_INET ? ntohl(((struct sockaddr_in *)a->ai_addr)->sin_addr.s_addr) >> 24 == 127
+                : a->ai_family == AF_INET6 && IN6_IS_ADDR_LOOPBACK(&((struct sockaddr_in6 *)a->ai_addr)->sin6_addr);
+        freeaddrinfo(ai);
+    }
+    return local ? attach(mod(h), port << 8 | ISO_TCP) : (mod(h)->err = -1030);
 }
 
 int FedmIscReaderModule_IsConnected(int h) { return mod(h) && mod(h)->rdr; }
 
-/* Port and reader parameters: kept by name (4 each) and given back. */
+/* 1 while connected over TCP to a reader that answers, else 0. */
+int FedmIscReaderModule_GetTcpConnectionState(int h)
+{
+    unsigned char info[7];
+    return mod(h) && mod(h)->rdr && mod(h)->tcp && !FEISC_0x66_ReaderInfo(mod(h)->rdr, mod(h)->bus, 0, info, 0);
+}
+
+/* The reader answers at the connected port. */
+int FedmIscReaderModule_FindBaudRate(int h)
+{
+    unsigned char info[7];
+    return !mod(h) ? -101 : !mod(h)->rdr ? -111 : FEISC_0x66_ReaderInfo(mod(h)->rdr, mod(h)->bus, 0, info, 0);
+}
+
+/* Port, reader and log parameters: kept by name (8 in all) and given back. */
 static int para(int h, int kind, const wch *wname, const wch *wval, wch *out)
 {
     struct mod *m = mod(h);
@@ -159,13 +236,13 @@ static int para(int h, int kind, const wch *wname, const wch *wval, wch *out)
     int i;
     if (!m) return -101;
     narrow(wname, name, 64);
-    for (i = 0; i < 4 && m->para[i][0][0] && strcmp(m->para[i][0] + 1, name); i++) ;
+    for (i = 0; i < PARAS && m->para[i][0][0] && strcmp(m->para[i][0] + 1, name); i++) ;
     if (out) {
-        if (i == 4 || !m->para[i][0][0] || m->para[i][0][0] != kind) return -118;
+        if (i == PARAS || !m->para[i][0][0] || m->para[i][0][0] != kind) return -118;
         widen(m->para[i][1], out);
         return 0;
     }
-    if (i == 4) return -118;
+    if (i == PARAS) return -118;
     m->para[i][0][0] = kind;
     strcpy(m->para[i][0] + 1, name);
     strcpy(m->para[i][1], narrow(wval, val, 64));
@@ -176,6 +253,7 @@ int FedmIscReaderModule_SetPortPara(int h, const wch *p, const wch *v) { return 
 int FedmIscReaderModule_GetPortPara(int h, const wch *p, wch *out) { return para(h, 'P', p, NULL, out); }
 int FedmIscReaderModule_SetReaderPara(int h, const wch *p, const wch *v) { return para(h, 'R', p, v, NULL); }
 int FedmIscReaderModule_GetReaderPara(int h, const wch *p, wch *out) { return para(h, 'R', p, NULL, out); }
+int FedmIscReaderModule_SetLogPara(int h, const wch *p, const wch *v) { return para(h, 'L', p, v, NULL); }
 
 void FedmIscReaderModule_SetBusAddress(int h, unsigned char bus) { if (mod(h)) mod(h)->bus = bus; }
 unsigned char FedmIscReaderModule_GetBusAddress(int h) { return mod(h) ? mod(h)->bus : 0; }
@@ -195,6 +273,77 @@ int FedmIscReaderModule_GetTagName(int h, unsigned char type, wch *out)
 {
     widen(type == 0x03 ? "ISO 15693" : type == 0x04 ? "ISO 14443-A" : type == 0x84 ? "EPC Class 1 Gen 2" : "unknown", out);
     return 0;
+}
+
+/* ---- reader info (the reader's answer to its info command, mode 0: software revision (3), hardware
+ * type, reader type, transponder types (2); read at connect and by ReadReaderInfo) ---- */
+
+int FedmIscReaderModule_SetReaderType(int h, unsigned char type)
+{
+    if (!mod(h)) return -101;
+    mod(h)->info[4] = type;
+    return 0;
+}
+
+/* The family of the reader type: CPR (80-89, 110), MAX (100-103), else ISC; empty without a reader. */
+const wch *FedmIscReaderModule_GetFamilyCode(int h, wch *out)
+{
+    int t = mod(h) ? mod(h)->info[4] : 0;
+    widen(!t ? "" : (t >= 80 && t <= 89) || t == 110 ? "CPR" : t >= 100 && t <= 103 ? "MAX" : "ISC", out);
+    return out;
+}
+
+/* 1 standard frame (one length byte), 2 advanced frame (two). */
+int FedmIscReaderModule_SetProtocolFrameSupport(int h, unsigned int type)
+{
+    if (!mod(h)) return -101;
+    if (type != 1 && type != 2) return -118;
+    mod(h)->frame = type;
+    return 0;
+}
+
+int FedmIscReaderModule_GetProtocolFrameSupport(int h) { return mod(h) ? mod(h)->frame : -101; }
+
+int FedmIscReaderModule_ReadReaderInfo(int h, wch *out)
+{
+    struct mod *m = mod(h);
+    char text[256] = "";
+    unsigned char *i;
+    if (!m) return -101;
+    if (!m->rdr) return m->err = -111;
+    if ((m->err = FEISC_0x66_ReaderInfo(m->rdr, m->bus, 0, m->info, 0))) return m->err;
+    m->inforead = 1;
+    i = m->info;
+    sprintf(text, "Software revision: %02X%02X%02X\nHardware type: %02X\nReader type: %d\nTransponder types: %02X%02X\n",
+            i[0], i[1], i[2], i[3], i[4], i[5], i[6]);
+    widen(text, out);
+    return 0;
+}
+
+/* Whether the info of the mode was read. */
+int FedmIscReaderModule_GetReaderBoolInfo(int h, unsigned char mode, int *v)
+{
+    if (!mod(h)) return -101;
+    *v = mode == 0 && mod(h)->inforead;
+    return 0;
+}
+
+/* The byte at index idx of the mode's info. */
+int FedmIscReaderModule_GetReaderByteInfo(int h, unsigned char mode, int idx, unsigned char *v)
+{
+    if (!mod(h)) return -101;
+    if (mode || !mod(h)->inforead || idx < 0 || idx >= 7) return -118;
+    *v = mod(h)->info[idx];
+    return 0;
+}
+
+/* The mode's info from index idx on; returns its length. */
+int FedmIscReaderModule_GetReaderByteArrayInfo(int h, unsigned char mode, int idx, unsigned char *buf)
+{
+    if (!mod(h)) return -101;
+    if (mode || !mod(h)->inforead || idx < 0 || idx >= 7) return -118;
+    memcpy(buf, mod(h)->info + idx, 7 - idx);
+    return 7 - idx;
 }
 
 /* ---- data by ID ---- */
@@ -306,6 +455,239 @@ int FedmIscReaderModule_GetUCharArrayData(int h, int adr, unsigned char *buf, in
     memcpy(buf, m->cardinfo + adr - 0x0800, len);
     return 0;
 }
+
+/* ---- the reader's configuration by parameter name ---- */
+
+/* A parameter's name: a dotted path below one of the configuration's roots. */
+static int conf_name(const wch *wname, char *name)
+{
+    static const char *roots[] = { "AccessProtection", "AirInterface", "Clock", "DigitalIO", "HostInterface",
+                                   "OperatingMode", "PeripheralDevice", "PowerManagement", "SystemTools", "Transponder" };
+    unsigned int i, n;
+    narrow(wname, name, 96);
+    if (strspn(name, "abcdefghijklmnopqrstuvwxyzABCDEFGHIJKLMNOPQRSTUVWXYZ0123456789_.") != strlen(name)
+        || !name[0] || strstr(name, "..") || name[strlen(name) - 1] == '.') return 0;
+    for (i = 0; i < sizeof roots / sizeof roots[0]; i++)
+        if (!strncmp(name, roots[i], n = strlen(roots[i])) && name[n] == '.' && name[n + 1]) return 1;
+    return 0;
+}
+
+/* The parameter's entry in the module's copy (ee: the stored configuration), made when make is set. NULL
+ * when it was never set (it reads as 0); err: the error when the name is no parameter's, or no room. */
+static struct conf *conf(int h, const wch *wname, int ee, int make, int *err)
+{
+    char name[96];
+    struct conf *c;
+    int i, free = -1;
+    *err = !mod(h) ? -101 : !conf_name(wname, name) ? -125 : 0;
+    if (*err) return NULL;
+    c = mod(h)->conf[ee != 0];
+    for (i = 0; i < CONFS; i++) {
+        if (!strcmp(c[i].name, name)) return &c[i];
+        if (!c[i].name[0] && free < 0) free = i;
+    }
+    if (!make) return NULL;
+    if (free < 0) return *err = -124, NULL;
+    strcpy(c[free].name, name);
+    return &c[free];
+}
+
+static int conf_set(int h, const wch *name, int ee, const unsigned char *v, int n)
+{
+    int err;
+    struct conf *c = conf(h, name, ee, 1, &err);
+    if (!c) return err;
+    if (n < 0 || n > 32) return -124;
+    memcpy(c->val, v, c->len = n);
+    return 0;
+}
+
+static int conf_setnum(int h, const wch *name, int ee, unsigned long long v, int n)
+{
+    unsigned char b[8];
+    int i;
+    for (i = n - 1; i >= 0; i--, v >>= 8) b[i] = v;
+    return conf_set(h, name, ee, b, n);
+}
+
+static int conf_num(int h, const wch *name, int ee, unsigned long long *v)
+{
+    int err, i;
+    struct conf *c = conf(h, name, ee, 0, &err);
+    for (*v = 0, i = 0; c && i < c->len; i++) *v = *v << 8 | c->val[i];
+    return err;
+}
+
+int FedmIscReaderModule_TestConfigPara(int h, const wch *name)
+{
+    char n[96];
+    return !mod(h) ? -101 : conf_name(name, n) ? 0 : -125;
+}
+
+int FedmIscReaderModule_SetBoolConfigPara(int h, const wch *p, int v, int ee) { return conf_setnum(h, p, ee, v != 0, 1); }
+int FedmIscReaderModule_SetUCharConfigPara(int h, const wch *p, unsigned char v, int ee) { return conf_setnum(h, p, ee, v, 1); }
+int FedmIscReaderModule_SetUIntConfigPara(int h, const wch *p, unsigned int v, int ee) { return conf_setnum(h, p, ee, v, 4); }
+int FedmIscReaderModule_SetLongConfigPara(int h, const wch *p, long long v, int ee) { return conf_setnum(h, p, ee, v, 8); }
+
+int FedmIscReaderModule_SetUCharArrayConfigPara(int h, const wch *p, const unsigned char *buf, int ee, int len)
+{
+    return conf_set(h, p, ee, buf, len);
+}
+
+/* Hex text, as SetStringData. */
+int FedmIscReaderModule_SetStringConfigPara(int h, const wch *p, const wch *text, int ee)
+{
+    char hex[80];
+    unsigned char b[32];
+    int n = iso_hex(narrow(text, hex, sizeof hex), b, sizeof b);
+    return n < 0 ? -124 : conf_set(h, p, ee, b, n);
+}
+
+#define CONF_GET(name, type) \
+int FedmIscReaderModule_##name(int h, const wch *p, type *v, int ee) \
+{ \
+    unsigned long long x; \
+    int r = conf_num(h, p, ee, &x); \
+    *v = x; \
+    return r; \
+}
+CONF_GET(GetBoolConfigPara, int)
+CONF_GET(GetUCharConfigPara, unsigned char)
+CONF_GET(GetUIntConfigPara, unsigned int)
+CONF_GET(GetLongConfigPara, long long)
+
+/* The parameter's ID: its byte count in the fifth field (1 for one never set). */
+int FedmIscReaderModule_GetAccessID(int h, const wch *p, wch *out, int ee)
+{
+    char id[64];
+    int err;
+    struct conf *c = conf(h, p, ee, 0, &err);
+    sprintf(id, "%02d 00 00 00 %02d 00 00", ee ? 1 : 0, c && c->len ? c->len : 1);
+    widen(id, out);
+    return err;
+}
+
+int FedmIscReaderModule_GetUCharArrayConfigPara(int h, const wch *p, unsigned char *buf, int len, int ee)
+{
+    int err;
+    struct conf *c = conf(h, p, ee, 0, &err);
+    memset(buf, 0, len);
+    if (c) memcpy(buf, c->val, len < c->len ? len : c->len);
+    return err;
+}
+
+int FedmIscReaderModule_GetStringConfigPara(int h, const wch *p, unsigned char *out, int len, int ee)
+{
+    unsigned char b[32];
+    char hex[3];
+    int i, r = FedmIscReaderModule_GetUCharArrayConfigPara(h, p, b, len / 2 < 32 ? len / 2 : 32, ee);
+    for (i = 0; !r && i < len / 2 && i < 32; i++) { sprintf(hex, "%02X", b[i]); memcpy(out + 2 * i, hex, 2); }
+    return r;
+}
+
+/* The module's copy (loc 0 running, 1 stored, -1 both) as text lines "<loc> name=hex"; its length, or -124
+ * when longer than max. */
+static int conf_text(struct mod *m, int loc, char *out, int max)
+{
+    int l, i, k, n = 0;
+    out[0] = 0;
+    for (l = 0; l < 2; l++)
+        for (i = 0; (loc < 0 || loc == l) && i < CONFS; i++) {
+            struct conf *c = &m->conf[l][i];
+            if (!c->name[0]) continue;
+            if (n + (int)strlen(c->name) + 2 * c->len + 5 >= max) return -124;
+            n += sprintf(out + n, "%d %s=", l, c->name);
+            for (k = 0; k < c->len; k++) n += sprintf(out + n, "%02X", c->val[k]);
+            n += sprintf(out + n, "\n");
+        }
+    return n;
+}
+
+/* Takes such lines into the module's copy: all into location loc, or (-1) each into its own; the
+ * locations taken are emptied first. */
+static int conf_take(int h, int loc, char *text)
+{
+    char *line, *save, *eq;
+    wch wname[96];
+    unsigned char b[32];
+    int l, n;
+    for (l = 0; l < 2; l++) if (loc < 0 || loc == l) memset(mod(h)->conf[l], 0, sizeof mod(h)->conf[l]);
+    for (line = strtok_r(text, "\n", &save); line; line = strtok_r(NULL, "\n", &save)) {
+        if ((line[0] != '0' && line[0] != '1') || line[1] != ' ' || !(eq = strchr(line, '='))) continue;
+        l = loc >= 0 ? loc : line[0] - '0';
+        *eq = 0;
+        if (strlen(line + 2) >= 96 || (n = iso_hex(eq + 1, b, 32)) < 0) continue;
+        widen(line + 2, wname);
+        conf_set(h, wname, l, b, n);
+    }
+    return 0;
+}
+
+/* The reader's configuration blocks of a location hold its text, up to a 0. */
+int FedmIscReaderModule_WriteCompleteConfiguration(int h, int ee)
+{
+    struct mod *m = mod(h);
+    unsigned char text[0x80 * ISO_CFG] = { 0 };
+    int n, p, r = 0;
+    if (!m) return -101;
+    if (!m->rdr) return m->err = -111;
+    if ((n = conf_text(m, ee != 0, (char *)text, sizeof text)) < 0) return n;
+    for (p = 0; !r && p * ISO_CFG <= n; p++) r = FEISC_0x81_WriteConfBlock(m->rdr, m->bus, (ee ? 0x80 : 0) + p, text + p * ISO_CFG, 0);
+    return m->err = r;
+}
+
+int FedmIscReaderModule_ReadCompleteConfiguration(int h, int ee)
+{
+    struct mod *m = mod(h);
+    unsigned char text[0x80 * ISO_CFG + 1] = { 0 };
+    int p, r = 0;
+    if (!m) return -101;
+    if (!m->rdr) return m->err = -111;
+    for (p = 0; p < 0x80 && (!p || !memchr(text + (p - 1) * ISO_CFG, 0, ISO_CFG)); p++)
+        if ((r = FEISC_0x80_ReadConfBlock(m->rdr, m->bus, (ee ? 0x80 : 0) + p, text + p * ISO_CFG, 0))) return m->err = r;
+    return conf_take(h, ee != 0, (char *)text);
+}
+
+/* The reader's defaults (nothing set) in its blocks of the location, then in the module's copy. */
+int FedmIscReaderModule_ResetCompleteConfiguration(int h, int ee)
+{
+    struct mod *m = mod(h);
+    int p, r = 0;
+    if (!m) return -101;
+    if (!m->rdr) return m->err = -111;
+    for (p = 0; !r && p < 0x80; p++) r = FEISC_0x83_ResetConfBlock(m->rdr, m->bus, (ee ? 0x80 : 0) + p);
+    return r ? (m->err = r) : FedmIscReaderModule_ReadCompleteConfiguration(h, ee);
+}
+
+/* The reader's CPU reset: its stored configuration becomes the running one. */
+int FedmIscReaderModule_ApplyConfiguration(int h, int ee)
+{
+    struct mod *m = mod(h);
+    if (!m) return -101;
+    return m->err = m->rdr ? FEISC_0x63_CPUReset(m->rdr, m->bus) : -111;
+}
+
+/* The module's copy (both locations) saved to (read: loaded from) a file. */
+int FedmIscReaderModule_Serialize(int h, int read, const wch *wfile)
+{
+    char file[512], text[2 * CONFS * 170 + 1];
+    FILE *f;
+    int n;
+    if (!mod(h)) return -101;
+    if (!(f = fopen(narrow(wfile, file, sizeof file), read ? "r" : "w"))) return -127;
+    if (read) {
+        text[n = fread(text, 1, sizeof text - 1, f)] = 0;
+        fclose(f);
+        return conf_take(h, -1, text);
+    }
+    n = conf_text(mod(h), -1, text, sizeof text);
+    fwrite(text, 1, n, f);
+    fclose(f);
+    return 0;
+}
+
+int FedmIscReaderModule_TransferXmlFileToReaderCfg(int h, const wch *file) { return FedmIscReaderModule_Serialize(h, 1, file); }
+int FedmIscReaderModule_TransferReaderCfgToXmlFile(int h, const wch *file) { return FedmIscReaderModule_Serialize(h, 0, file); }
 
 /* ---- the ISO table (ID 2) ---- */
 

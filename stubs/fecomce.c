@@ -62,7 +62,7 @@ int FECOM_DoPortCmd(int hnd, const char *cmd, char *value)
 {
     struct port *p = find(hnd);
     int *line = NULL, state;
-    char name[8];
+    char name[16];
     if (!p) return -1020;
     if (strlen(cmd) != 6) return -1050;
     if (!strcmp(cmd + 3, "DTR")) line = &p->dtr;

@@ -23,7 +23,7 @@ static int find(int hnd)
 static int check(int hnd)
 {
     int i = find(hnd);
-    char name[8];
+    char name[16];
     if (i < 0) return -4020;                                    /* unknown reader handle */
     if (!rdrs[i].port) return -4004;                            /* no port */
     if (!iso_attached(ISO_PORT_NAME(rdrs[i].port, name)))
@@ -33,8 +33,8 @@ static int check(int hnd)
 
 static int set_port(int i, int port)
 {
-    char name[8];
-    if (port <= 0 || ((port & 0xFF) != ISO_USB && ((port & 0xFF) < 1 || (port & 0xFF) > 9))) return -4004;
+    char name[16];
+    if (port <= 0 || ((port & 0xFF) != ISO_USB && (port & 0xFF) != ISO_TCP && ((port & 0xFF) < 1 || (port & 0xFF) > 9))) return -4004;
     rdrs[i].port = port;
     iso_open(ISO_PORT_NAME(port, name));
     return 0;
@@ -87,10 +87,12 @@ int FEISC_GetErrorText(int code, char *text)
     return -4051;
 }
 
+/* The stored configuration (blocks 0x80 up) becomes the running one (blocks 0 up). */
 int FEISC_0x63_CPUReset(int hnd, unsigned char bus)
 {
     int r = check(hnd);
     if (r) return r;
+    memcpy(iso_rdr.cfg, iso_rdr.cfg[0x80], 0x80 * ISO_CFG);
     iso_rdr.rf = 1;
     iso_rdr.selected = iso_rdr.auth_sector = -1;
     return 0;

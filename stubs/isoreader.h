@@ -4,7 +4,8 @@
  * named by RFID_STUBS, and the simulated reader doing the ISO commands on its transponders' memory.
  * Lines ('#' starts a comment, other leading words belong to the other stand-ins):
  *   iso-reader <hf|uhf> <type> <port>... [sw=<6 hex>] [hw=<2 hex>] [tr=<4 hex>]
- *       the reader module, reachable at the ports named (com1..com9, usb). type = the reader type number of
+ *       the reader module, reachable at the ports named (com1..com9, usb, tcp:<n>: over TCP at this
+ *       machine's port n). type = the reader type number of
  *       its info answer (decimal: 31 = ID ISC.M02, an HF reader; 50 = ID ISC.MU02, a UHF reader); sw, hw, tr =
  *       software revision, hardware type and transponder-type bits of the same answer (default 0);
  *       key0= to key3=<32 hex>: the reader's keys (ISO 14443 authentication by key index).
@@ -34,9 +35,12 @@
 #define ISO_MEM 2048
 #define ISO_CFG 14
 
-/* Port handles say which port they belong to: the low byte is the COM port number, or ISO_USB for USB. */
+/* Port handles say which port they belong to: the low byte is the COM port number, ISO_USB for USB, or
+ * ISO_TCP for TCP (the TCP port number above it). */
 #define ISO_USB 0x80
-#define ISO_PORT_NAME(h, buf) (((h) & 0xFF) == ISO_USB ? strcpy(buf, "usb") : (sprintf(buf, "com%d", (h) & 0xFF), buf))
+#define ISO_TCP 0x81
+#define ISO_PORT_NAME(h, buf) (((h) & 0xFF) == ISO_USB ? strcpy(buf, "usb") : ((h) & 0xFF) == ISO_TCP \
+    ? (sprintf(buf, "tcp:%d", (h) >> 8), buf) : (sprintf(buf, "com%d", (h) & 0xFF), buf))
 
 /* Reader status bytes, as the demo's GetErrorText names them. */
 enum { ISO_OK = 0, ISO_NO_TAG = 1, ISO_CRC = 2 /* wrong Mifare key: no valid answer */, ISO_ADR = 4, ISO_TYPE = 5,

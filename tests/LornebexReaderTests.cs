@@ -1,6 +1,8 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Text;
 using LORNEBEX;
+using LORNEBEX.ReaderConfig;
 using LORNEBEX.TagHandler;
 using Xunit;
 
@@ -51,6 +53,12 @@ namespace Tests
             Assert.Equal("ISO 15693", reader.GetTransponderName(3));
             Assert.Equal(0, reader.SetPortPara("Baud", "38400"));
             Assert.Equal("38400", reader.GetPortPara("Baud"));
+            Assert.Equal(0, reader.SetLogPara("Level", "3"));
+            Assert.StartsWith("feiscce 01.", reader.GetDependentLibVersions());
+            Assert.Equal(0, reader.EvalLibDependencies(out string eval));
+            Assert.EndsWith(": OK", eval);
+            reader.SetLastError(-4004);
+            Assert.Equal(-4004, reader.GetLastError());
             reader.SetBusAddress(5);
             Assert.Equal(5, reader.GetBusAddress());
 
@@ -539,6 +547,117 @@ namespace Tests
             Assert.Equal(0, tcl.Ping());
             Assert.Equal(0, tcl.Deselect());
             Assert.Equal(1, tcl.Ping());                                      // deselected: no transponder
+        }
+
+        [Fact]
+        public void ReaderConfigurationByParameterName()
+        {
+            Device.Describe("iso-reader uhf 50 com1");
+            var reader = new FedmIscReader();
+            Assert.Equal(-111, reader.WriteCompleteConfiguration(true));
+            Assert.Equal(0, reader.ConnectCOMM(1));
+            byte[] key = { 0x12, 0x34, 0x56, 0x78 };
+            Assert.Equal(0, reader.SetConfigPara(OperatingMode.Mode, (byte)0x80, true));
+            Assert.Equal(0, reader.SetConfigPara(HostInterface.LAN.IPv4.PortNumber, 10001, true));
+            Assert.Equal(0, reader.SetConfigPara(AccessProtection.Password, ref key, 4, true));
+            Assert.Equal(0, reader.SetConfigPara(HostInterface.Enable_LAN, true, false));
+            Assert.Equal(0, reader.WriteCompleteConfiguration(true));
+            Assert.Equal(0, reader.WriteCompleteConfiguration(false));
+
+            // a second module's copy is empty until it reads the reader's
+            var other = new FedmIscReader();
+            Assert.Equal(0, other.ConnectCOMM(1));
+            Assert.Equal(0, other.GetConfigPara(OperatingMode.Mode, out byte mode, true));
+            Assert.Equal(0, mode);
+            Assert.Equal(0, other.ReadCompleteConfiguration(true));
+            Assert.Equal(0, other.ReadCompleteConfiguration(false));
+            Assert.Equal(0, other.GetConfigPara(OperatingMode.Mode, out mode, true));
+            Assert.Equal(0x80, mode);
+            Assert.Equal(0, other.GetConfigPara(HostInterface.LAN.IPv4.PortNumber, out uint port, true));
+            Assert.Equal(10001u, port);
+            Assert.Equal(0, other.GetConfigPara(AccessProtection.Password, out byte[] password, true));
+            Assert.Equal(key, password);
+            Assert.Equal(0, other.GetConfigPara(AccessProtection.Password, out string hex, true));
+            Assert.Equal("12345678", hex);
+            Assert.Equal(0, other.GetConfigPara(HostInterface.Enable_LAN, out bool lan, false));
+            Assert.True(lan);
+
+            // applied, the stored configuration runs; reset, the reader's defaults are back
+            Assert.Equal(0, other.ApplyConfiguration(true));
+            Assert.Equal(0, other.ReadCompleteConfiguration(false));
+            Assert.Equal(0, other.GetConfigPara(OperatingMode.Mode, out mode, false));
+            Assert.Equal(0x80, mode);
+            Assert.Equal(0, other.GetConfigPara(HostInterface.Enable_LAN, out lan, false));
+            Assert.False(lan);
+            Assert.Equal(0, other.ResetCompleteConfiguration(true));
+            Assert.Equal(0, other.GetConfigPara(OperatingMode.Mode, out mode, true));
+            Assert.Equal(0, mode);
+
+            // saved to a file and loaded
+            string file = Path.GetTempFileName();
+            Assert.Equal(0, reader.TransferReaderCfgToXmlFile(file));
+            Assert.Equal(0, other.TransferXmlFileToReaderCfg(file));
+            Assert.Equal(0, other.GetConfigPara(HostInterface.LAN.IPv4.PortNumber, out port, true));
+            Assert.Equal(10001u, port);
+            Assert.Equal(0, other.SetConfigPara(HostInterface.LAN.IPv4.PortNumber, 10002L, true));
+            Assert.Equal(0, other.Serialize(false, file));
+            Assert.Equal(0, reader.Serialize(true, file));
+            Assert.Equal(0, reader.GetConfigPara(HostInterface.LAN.IPv4.PortNumber, out long wide, true));
+            Assert.Equal(10002L, wide);
+
+            Assert.Equal(0, reader.TestConfigPara(OperatingMode.AccessMode.Mode));
+            Assert.Equal(-125, reader.TestConfigPara("OperatingMode"));
+            Assert.Equal(-125, reader.SetConfigPara("Unknown.Mode", (byte)1, true));
+            Assert.Equal(-125, reader.GetConfigPara("no name", out password, true));
+            Assert.Equal("unknown configuration parameter", reader.GetErrorText(-125));
+            reader.DisConnect();
+            other.DisConnect();
+        }
+
+        [Fact]
+        public void ReaderInfoFromTheReader()
+        {
+            Device.Describe("iso-reader hf 31 com1 sw=020300 hw=8C tr=0009");
+            var reader = new FedmIscReader();
+            Assert.Equal(-111, reader.ReadReaderInfo());
+            Assert.Equal(0, reader.ConnectCOMM(1));
+            Assert.Equal(0, reader.ReadReaderInfo());
+            Assert.Equal("Software revision: 020300\nHardware type: 8C\nReader type: 31\nTransponder types: 0009\n", reader.GetReaderInfoReport());
+            Assert.Equal(0, reader.GetReaderInfo(0, out bool read));
+            Assert.True(read);
+            Assert.Equal(0, reader.GetReaderInfo(1, out read));
+            Assert.False(read);
+            Assert.Equal(0, reader.GetReaderInfo(0, 3, out byte hw));
+            Assert.Equal(0x8C, hw);
+            Assert.Equal(-118, reader.GetReaderInfo(0, 7, out hw));
+            Assert.Equal(0, reader.GetReaderInfo(0, 0, out byte[] info));
+            Assert.Equal(new byte[] { 0x02, 0x03, 0x00, 0x8C, 31, 0x00, 0x09 }, info);
+            Assert.Equal("ISC", reader.GetFamilyCode());
+            Assert.Equal(0, reader.SetReaderType(84));
+            Assert.Equal("CPR", reader.GetFamilyCode());
+            Assert.Equal(1, reader.GetProtocolFrameSupport());
+            Assert.Equal(0, reader.SetProtocolFrameSupport(2));
+            Assert.Equal(2, reader.GetProtocolFrameSupport());
+            Assert.Equal(-118, reader.SetProtocolFrameSupport(3));
+            Assert.Equal(0, reader.FindBaudRate());
+            Device.Describe("iso-reader hf 31 com2");                 // the reader is gone from COM1
+            Assert.Equal(-1030, reader.FindBaudRate());
+            reader.DisConnect();
+        }
+
+        [Fact]
+        public void ReaderOverTcp()
+        {
+            Device.Describe("iso-reader uhf 50 tcp:10001", "iso-tag epc 3005FB63AC1F3681EC880468 32x2");
+            var reader = new FedmIscReader();
+            Assert.Equal(-1030, reader.ConnectTCP("localhost", 10002));
+            Assert.Equal(0, reader.GetTcpConnectionState());
+            Assert.Equal(0, reader.ConnectTCP("localhost", 10001));
+            Assert.Equal(1, reader.GetTcpConnectionState());
+            Assert.Equal(0, Inventory(reader));
+            Assert.Equal("3005FB63AC1F3681EC880468", reader.GetTagHandler(0).GetUid());
+            Assert.Equal(0, reader.DisConnect());
+            Assert.Equal(0, reader.GetTcpConnectionState());
         }
 
         class Listener : FeUsbListener

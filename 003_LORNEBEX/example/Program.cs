@@ -4,17 +4,18 @@ using LORNEBEX;
 using LORNEBEX.TagHandler;
 
 // The host's part: connect the reader, run an inventory, then read and write a few blocks of each
-// transponder through its tag handler. Usage: LornebexExample [COM port number, default 1]
+// transponder through its tag handler. Usage: LornebexExample [COM port number, default 1 | host:TCP port]
 class Program
 {
     static int Main(string[] args)
     {
         var reader = new FedmIscReader();
-        int port = args.Length > 0 ? int.Parse(args[0]) : 1;
-        int ret = reader.ConnectCOMM(port);
+        string port = args.Length > 0 ? args[0] : "1";
+        string[] tcp = port.Split(':');
+        int ret = tcp.Length == 2 ? reader.ConnectTCP(tcp[0], int.Parse(tcp[1])) : reader.ConnectCOMM(int.Parse(port));
         if (ret != 0)
         {
-            Console.WriteLine("connect COM{0}: {1}", port, reader.GetErrorText(ret));
+            Console.WriteLine("connect {0}: {1}", port, reader.GetErrorText(ret));
             return 1;
         }
         Console.WriteLine("connected: {0}, module {1}", reader.GetReaderName(), reader.GetLibVersion());
