@@ -1,9 +1,12 @@
 /* Stand-in for the native reader module that LORNEBEX's FedmIscReaderModule_PInvoke imports (its DllImport
  * name is this file's name). Only the functions the library's jobs call. A module keeps the reader's data
- * (the request and response fields of the protocols, by data ID) and the ISO table (one row per transponder
- * of the last inventory), and talks to the reader through the feiscce stand-in (linked; the reader handle
- * is a feiscce reader object), whose simulated reader and transponders (isoreader.h) answer the commands.
- * Strings are UTF-16 (CharSet.Unicode).
+ * (the request and response fields of the protocols, by data ID), the ISO table (one row per transponder
+ * of the last inventory) and the BRM table (one row per data set of the buffered read mode), and talks to
+ * the reader through the feiscce stand-in (linked; the reader handle is a feiscce reader object), whose
+ * simulated reader and transponders (isoreader.h) answer the commands. Commands without a feiscce function
+ * of their own (read buffer, the caller's protocols and frames, reader authentication, SAM commands, command
+ * queues) go as whole protocol frames (FEISC_SendTransparent); APDUs through the fetclce stand-in. The
+ * asynchronous task runs on a thread of its own. Strings are UTF-16 (CharSet.Unicode).
  * Data IDs are texts "mem block-group block byte count bit bits" (decimal): the value sits in block
  * <block> at byte <byte>, <count> bytes, big-endian; with <bits> > 0 it is <bits> bits from bit <bit>
  * of that byte. The request fields SendProtocol reads (block 8: command, mode; 9: UID length, EPC bank,
@@ -13,10 +16,13 @@
  * constants), a copy for the running and one for the stored configuration; it travels to and from the
  * reader's configuration blocks (running: 0 up, stored: 0x80 up) and files as text lines "<0|1> name=hex".
  * Own error codes: -101 unknown module, -111 not connected, -118 unknown data ID or table, -107 no such
- * table row, -124 no room for the parameter, -125 unknown configuration parameter, -126 dependent library
- * incompatible, -127 the file does not open. Reader status bytes pass on as SendProtocol's result. */
+ * table row, -113 unknown container, -124 no room for it (a parameter, a table), -125 unknown configuration
+ * parameter, -126 dependent library incompatible, -127 the file does not open, -128 the data read differ
+ * from those written (VerifyTableData). Reader status bytes pass on as SendProtocol's result. */
 #include <netdb.h>
 #include <netinet/in.h>
+#include <pthread.h>
+#include <unistd.h>
 #include "isoreader.h"
 
 int FEISC_NewReader(int port);
@@ -34,13 +40,16 @@ int FEISC_0xB2_ISOCmd(int hnd, unsigned char bus, const unsigned char *req, int 
 int FEISC_0xC2_ISOCmd(int hnd, unsigned char bus, const unsigned char *req, int reqlen, unsigned char *rsp, int *rsplen, int format);
 int FEISC_0xC1_ISOCmd(int hnd, unsigned char bus, const unsigned char *req, int reqlen, unsigned char *rsp, int *rsplen, int format);
 int FEISC_0xB3_ISOCmd(int hnd, unsigned char bus, const unsigned char *req, int reqlen, unsigned char *rsp, int *rsplen, int format);
+int FEISC_SendTransparent(int hnd, const unsigned char *snd, int len, unsigned char *rec, int max, int checksum, int format);
+int FETCL_Apdu(int h, const unsigned char *apdu, int len, void *init);
+int FETCL_GetResponseData(int h, unsigned char *buf, int len);
 
 typedef unsigned short wch;
 #define MODS 32
 #define ROWS 16
 
 struct row {
-    unsigned char f[32][12], flen[32];   /* 0x08000000 + i fields; 30: block size, 31: selected */
+    unsigned char f[80][12], flen[80];   /* fields by data ID (slot); 30: block size, 31: selected */
     unsigned char blk[8][ISO_MEM];       /* RxDB, TxDB, then EPC/TID/reserved banks (receive, send) */
     unsigned char sec[ISO_MEM];
 };
@@ -51,9 +60,15 @@ static struct mod {
     int used, rdr, bus, err, status, tcp, frame, inforead;
     unsigned char info[7], db[128][128], cardinfo[64];
     char para[PARAS][2][64];
-    int nrows;
-    struct row rows[ROWS];
+    int nrows, nbrm, size[2];            /* lengths of the ISO and BRM tables; sizes: BRM, ISO */
+    struct row rows[ROWS], brm[ROWS];
     struct conf conf[2][CONFS];          /* the configuration: running, stored */
+    unsigned char cont[2][1024];         /* byte containers 3 and 4 */
+    unsigned char *built;                /* BuildProtocol: the frame goes here instead of to the reader */
+    int nbuilt;
+    pthread_t thread;                    /* the asynchronous task */
+    volatile int task, task_id, task_rdr, trig, cancel;
+    void (*task_cb)(int err, unsigned char cmd);
 } mods[MODS];
 
 static struct mod *mod(int h)
@@ -74,6 +89,13 @@ static void widen(const char *s, wch *out)
     do *out++ = (unsigned char)*s; while (*s++);
 }
 
+/* The bytes as hex text, two characters a byte (no end). */
+static void hexa(const unsigned char *b, int n, char *out)
+{
+    int i;
+    for (i = 0; i < n; i++) out[2 * i] = "0123456789ABCDEF"[b[i] >> 4], out[2 * i + 1] = "0123456789ABCDEF"[b[i] & 15];
+}
+
 int FedmIscReader_Init(void)
 {
     int i;
@@ -83,6 +105,7 @@ int FedmIscReader_Init(void)
     mods[i].used = 1;
     mods[i].bus = 255;
     mods[i].frame = 1;
+    mods[i].size[1] = ROWS;
     return i + 1;
 }
 
@@ -96,9 +119,11 @@ int FedmIscReaderModule_DisConnect(int h)
     return 0;
 }
 
+int FedmIscReaderModule_CancelAsyncTask(int h);
 void FedmIscReaderModule_Destroy(int h)
 {
     if (mod(h)) {
+        FedmIscReaderModule_CancelAsyncTask(h);
         FedmIscReaderModule_DisConnect(h);
         mods[h - 1].used = 0;
     }
@@ -146,10 +171,12 @@ int FedmIscReaderModule_GetErrorText(int h, wch *out, int code)
     else if (code == -107) strcpy(text, "no such table row");
     else if (code == -111) strcpy(text, "not connected");
     else if (code == -118) strcpy(text, "unknown data ID or table");
-    else if (code == -124) strcpy(text, "no room for the parameter");
+    else if (code == -113) strcpy(text, "unknown container");
+    else if (code == -124) strcpy(text, "no room for it");
     else if (code == -125) strcpy(text, "unknown configuration parameter");
     else if (code == -126) strcpy(text, "dependent library incompatible");
     else if (code == -127) strcpy(text, "the file does not open");
+    else if (code == -128) strcpy(text, "the data read differ from the data written");
     else FEISC_GetErrorText(code, text);
     widen(text, out);
     return 0;
@@ -195,21 +222,27 @@ int FedmIscReaderModule_ConnectUSB(int h, long long id)
     return mod(h) ? attach(mod(h), ISO_USB) : -101;
 }
 
-/* A reader of this machine (the host names a loopback address) at a TCP port that its line names. */
-int FedmIscReaderModule_ConnectTCP(int h, const wch *whost, int port)
+/* Does the host name this machine (a loopback address)? */
+static int local(const wch *whost)
 {
     char host[256];
     struct addrinfo *ai, *a;
-    int local = 0;
-    if (!mod(h)) return -101;
-    if (port < 1 || port > 65535) return -4004;
+    int yes = 0;
     if (!getaddrinfo(narrow(whost, host, sizeof host), NULL, NULL, &ai)) {
         for (a = ai; a; a = a->ai_next)
-            local |= a->ai_family == AF_INET ? ntohl(((struct sockaddr_in *)a->ai_addr)->sin_addr.s_addr) >> 24 == 127
+            yes |= a->ai_family == AF_INET ? ntohl(((struct sockaddr_in *)a->ai_addr)->sin_addr.s_addr) >> 24 == 127
                 : a->ai_family == AF_INET6 && IN6_IS_ADDR_LOOPBACK(&((struct sockaddr_in6 *)a->ai_addr)->sin6_addr);
         freeaddrinfo(ai);
     }
-    return local ? attach(mod(h), port << 8 | ISO_TCP) : (mod(h)->err = -1030);
+    return yes;
+}
+
+/* A reader of this machine at a TCP port that its line names. */
+int FedmIscReaderModule_ConnectTCP(int h, const wch *whost, int port)
+{
+    if (!mod(h)) return -101;
+    if (port < 1 || port > 65535) return -4004;
+    return local(whost) ? attach(mod(h), port << 8 | ISO_TCP) : (mod(h)->err = -1030);
 }
 
 int FedmIscReaderModule_IsConnected(int h) { return mod(h) && mod(h)->rdr; }
@@ -440,9 +473,8 @@ int FedmIscReaderModule_SetStringData(int h, const wch *id, const wch *text)
 int FedmIscReaderModule_GetStringData(int h, const wch *id, unsigned char *out, int len)
 {
     unsigned char b[128];
-    char hex[3];
-    int i, r = FedmIscReaderModule_GetUCharData(h, id, b, len / 2);
-    for (i = 0; !r && i < len / 2; i++) { sprintf(hex, "%02X", b[i]); memcpy(out + 2 * i, hex, 2); }
+    int r = FedmIscReaderModule_GetUCharData(h, id, b, len / 2);
+    if (!r) hexa(b, len / 2, (char *)out);
     return r;
 }
 
@@ -579,9 +611,8 @@ int FedmIscReaderModule_GetUCharArrayConfigPara(int h, const wch *p, unsigned ch
 int FedmIscReaderModule_GetStringConfigPara(int h, const wch *p, unsigned char *out, int len, int ee)
 {
     unsigned char b[32];
-    char hex[3];
-    int i, r = FedmIscReaderModule_GetUCharArrayConfigPara(h, p, b, len / 2 < 32 ? len / 2 : 32, ee);
-    for (i = 0; !r && i < len / 2 && i < 32; i++) { sprintf(hex, "%02X", b[i]); memcpy(out + 2 * i, hex, 2); }
+    int r = FedmIscReaderModule_GetUCharArrayConfigPara(h, p, b, len / 2 < 32 ? len / 2 : 32, ee);
+    if (!r) hexa(b, len / 2 < 32 ? len / 2 : 32, (char *)out);
     return r;
 }
 
@@ -589,7 +620,7 @@ int FedmIscReaderModule_GetStringConfigPara(int h, const wch *p, unsigned char *
  * when longer than max. */
 static int conf_text(struct mod *m, int loc, char *out, int max)
 {
-    int l, i, k, n = 0;
+    int l, i, n = 0;
     out[0] = 0;
     for (l = 0; l < 2; l++)
         for (i = 0; (loc < 0 || loc == l) && i < CONFS; i++) {
@@ -597,7 +628,8 @@ static int conf_text(struct mod *m, int loc, char *out, int max)
             if (!c->name[0]) continue;
             if (n + (int)strlen(c->name) + 2 * c->len + 5 >= max) return -124;
             n += sprintf(out + n, "%d %s=", l, c->name);
-            for (k = 0; k < c->len; k++) n += sprintf(out + n, "%02X", c->val[k]);
+            hexa(c->val, c->len, out + n);
+            n += 2 * c->len;
             n += sprintf(out + n, "\n");
         }
     return n;
@@ -689,24 +721,70 @@ int FedmIscReaderModule_Serialize(int h, int read, const wch *wfile)
 int FedmIscReaderModule_TransferXmlFileToReaderCfg(int h, const wch *file) { return FedmIscReaderModule_Serialize(h, 1, file); }
 int FedmIscReaderModule_TransferReaderCfgToXmlFile(int h, const wch *file) { return FedmIscReaderModule_Serialize(h, 0, file); }
 
-/* ---- the ISO table (ID 2) ---- */
+/* ---- the tables: BRM (ID 1, filled by the buffered read mode), ISO (ID 2, by the inventory) ---- */
+
+/* The rows of a table and their count; NULL for another table. */
+static struct row *table(struct mod *m, int tab, int **n)
+{
+    if (!m || (tab != 1 && tab != 2)) return NULL;
+    *n = tab == 2 ? &m->nrows : &m->nbrm;
+    return tab == 2 ? m->rows : m->brm;
+}
 
 static struct row *row(int h, int idx, int tab)
 {
-    struct mod *m = mod(h);
-    return m && tab == 2 && idx >= 0 && idx < m->nrows ? &m->rows[idx] : NULL;
+    int *n;
+    struct row *r = table(mod(h), tab, &n);
+    return r && idx >= 0 && idx < *n ? &r[idx] : NULL;
 }
 
-/* The field slot of a table data ID, or -1. */
+/* The field slot of a table data ID, or -1: 0x080000xx, 0x010000xx and 0x800000xx (the flags; 0x80000002
+ * selected: 31) fields, 0x04000004 block size (30). */
 static int slot(unsigned int id)
 {
-    return (id & 0xFFFFFFE0) == 0x08000000 ? (int)(id & 0x1F) : id == 0x04000004 ? 30 : id == 0x80000002 ? 31 : -1;
+    return (id & 0xFFFFFFE0) == 0x08000000 ? (int)(id & 0x1F) : id == 0x04000004 ? 30 : id == 0x80000002 ? 31
+        : (id & 0xFFFFFFF0) == 0x01000000 ? 32 + (int)(id & 0xF) : (id & 0xFFFFFFE0) == 0x80000000 ? 48 + (int)(id & 0x1F) : -1;
 }
 
 /* The block area of a table data ID, or -1: RxDB, TxDB, EPC bank (receive, send), TID bank, reserved bank. */
 static int area(unsigned int id)
 {
     return id == 0x04000001 || id == 0x04000002 ? (int)(id - 0x04000001) : id >= 0x04001001 && id <= 0x04001006 ? (int)(id - 0x04001001 + 2) : -1;
+}
+
+/* A data ID by its constant's name (FedmIscReaderConst.DATA_...), or 0. */
+static unsigned int data_id(const wch *wname)
+{
+    static const char *fields[] = { "", "TRTYPE", "SNR", "SNR_LEN", "EPC", "EPC_HEADER", "EPC_DOMAIN", "EPC_OBJECT",
+        "EPC_SNR", "", "EPC_TYPE", "AFI", "DSFID", "MEM_SIZE", "IC_REF", "TRINFO", "OPTINFO", "FSCI", "FWI", "DSI", "DRI",
+        "NAD", "CID", "PROTOINFO", "EPC_CL1_GEN2_PC", "MEM_SIZE_LEN" };
+    static const char *brm[] = { "", "TIMER", "DB_ADR", "DBN", "ANT_NR", "DATE", "INPUT", "STATE", "MAC_ADR" };
+    static const char *flags[] = { "", "BLOCK_SIZE_SET", "SELECTED", "SNR", "EPC", "AFI", "DSFID", "TRINFO", "SYSINFO",
+        "DB", "TIMER", "ANT_NR", "DATE", "ISO14443_4_INFO", "INPUT", "RSSI", "MAC_ADR" };
+    char name[40];
+    unsigned int i;
+    narrow(wname, name, sizeof name);
+    if (strncmp(name, "DATA_", 5)) return 0;
+    if (!strcmp(name + 5, "BLOCK_SIZE")) return 0x04000004;
+    for (i = 1; i < sizeof fields / sizeof fields[0]; i++) if (!strcmp(name + 5, fields[i])) return 0x08000000 + i;
+    for (i = 1; i < sizeof brm / sizeof brm[0]; i++) if (!strcmp(name + 5, brm[i])) return 0x01000000 + i;
+    for (i = 1; i < sizeof flags / sizeof flags[0]; i++) if (!strncmp(name + 5, "IS_", 3) && !strcmp(name + 8, flags[i])) return 0x80000000 + i;
+    return 0;
+}
+
+/* The bytes as hex text (UTF-16). */
+static void hexw(const unsigned char *b, int n, wch *out)
+{
+    char text[2 * ISO_MEM + 200];
+    hexa(b, n, text);
+    text[2 * n] = 0;
+    widen(text, out);
+}
+
+static int same(const wch *a, const wch *b)
+{
+    while (*a && *a == *b) a++, b++;
+    return *a == *b;
 }
 
 static void setf(struct row *r, int s, const unsigned char *b, int len)
@@ -730,14 +808,45 @@ static void setv(struct row *r, int s, unsigned long long v)
     r->flen[s] = n;
 }
 
-int FedmIscReaderModule_GetTableSize(int h, int tab) { return !mod(h) ? -101 : tab == 2 ? ROWS : -118; }
-int FedmIscReaderModule_GetTableLength(int h, int tab) { return !mod(h) ? -101 : tab == 2 ? mod(h)->nrows : -118; }
+int FedmIscReaderModule_GetTableSize(int h, int tab) { return !mod(h) ? -101 : tab == 1 || tab == 2 ? mod(h)->size[tab - 1] : -118; }
+
+int FedmIscReaderModule_GetTableLength(int h, int tab)
+{
+    int *n;
+    return !mod(h) ? -101 : table(mod(h), tab, &n) ? *n : -118;
+}
+
+/* A table of up to ROWS rows (emptied); the data blocks of a row must fit its memory. */
+int FedmIscReaderModule_SetTableSize_II(int h, int tab, int size, int rxcnt, int rxsize, int txcnt, int txsize)
+{
+    int *n;
+    if (!mod(h)) return -101;
+    if (!table(mod(h), tab, &n)) return -118;
+    if (size < 0 || size > ROWS || rxcnt < 0 || rxsize < 0 || txcnt < 0 || txsize < 0
+        || (long long)rxcnt * rxsize > ISO_MEM || (long long)txcnt * txsize > ISO_MEM) return -124;
+    mod(h)->size[tab - 1] = size;
+    *n = 0;
+    return 0;
+}
+
+int FedmIscReaderModule_SetTableSize_I(int h, int tab, int size) { return FedmIscReaderModule_SetTableSize_II(h, tab, size, 0, 0, 0, 0); }
+
+int FedmIscReaderModule_SetTableLength(int h, int tab, int len)
+{
+    int *n;
+    if (!mod(h)) return -101;
+    if (!table(mod(h), tab, &n)) return -118;
+    if (len < 0 || len > mod(h)->size[tab - 1]) return -107;
+    *n = len;
+    return 0;
+}
 
 int FedmIscReaderModule_ResetTable(int h, int tab, unsigned int flags)
 {
+    int *n;
     if (!mod(h)) return -101;
-    if (tab != 2) return -118;
-    mod(h)->nrows = 0;
+    if (!table(mod(h), tab, &n)) return -118;
+    *n = 0;
     return 0;
 }
 
@@ -754,6 +863,17 @@ int FedmIscReaderModule_##name(int h, int idx, int tab, unsigned int id, type *v
 TABLE_GET(GetBoolTableData, int)
 TABLE_GET(GetUCharTableData_I, unsigned char)
 TABLE_GET(GetIntTableData_I, unsigned int)
+TABLE_GET(GetLongTableData, long long)
+
+int FedmIscReaderModule_GetBoolTableData_I(int h, int idx, int tab, const wch *name, int *v)
+{
+    return FedmIscReaderModule_GetBoolTableData(h, idx, tab, data_id(name), v);
+}
+
+int FedmIscReaderModule_GetUCharTableData_IV(int h, int idx, int tab, const wch *name, unsigned char *v)
+{
+    return FedmIscReaderModule_GetUCharTableData_I(h, idx, tab, data_id(name), v);
+}
 
 #define TABLE_SET(name, type) \
 int FedmIscReaderModule_##name(int h, int idx, int tab, unsigned int id, type v) \
@@ -765,8 +885,10 @@ int FedmIscReaderModule_##name(int h, int idx, int tab, unsigned int id, type v)
     setv(r, s, v); \
     return 0; \
 }
+TABLE_SET(SetBoolTableData, int)
 TABLE_SET(SetUCharTableData_I, unsigned char)
 TABLE_SET(SetIntTableData, unsigned int)
+TABLE_SET(SetLongTableData, long long)
 
 /* The field's bytes (the serial number, the PC). */
 int FedmIscReaderModule_GetUCharTableData_III(int h, int idx, int tab, unsigned int id, unsigned char *buf, int len)
@@ -779,28 +901,60 @@ int FedmIscReaderModule_GetUCharTableData_III(int h, int idx, int tab, unsigned 
     return 0;
 }
 
-int FedmIscReaderModule_GetStringTableData_I(int h, int idx, int tab, unsigned int id, wch *out, int len)
+int FedmIscReaderModule_GetUCharTableData_V(int h, int idx, int tab, const wch *name, unsigned char *buf, int len)
+{
+    return FedmIscReaderModule_GetUCharTableData_III(h, idx, tab, data_id(name), buf, len);
+}
+
+int FedmIscReaderModule_SetUCharTableData_III(int h, int idx, int tab, unsigned int id, const unsigned char *buf, int len)
 {
     struct row *r = row(h, idx, tab);
-    int s = slot(id), i;
-    char hex[32];
+    int s = slot(id);
     if (!r) return -107;
-    if (s < 0) return -118;
-    for (i = 0; i < r->flen[s] && 2 * i + 2 < len; i++) sprintf(hex + 2 * i, "%02X", r->f[s][i]);
-    hex[2 * i] = 0;
-    widen(hex, out);
+    if (s < 0 || len < 0 || len > 12) return -118;
+    setf(r, s, buf, len);
     return 0;
 }
 
-int FedmIscReaderModule_FindBoolTableIndex(int h, int start, int tab, unsigned int id, int v)
+int FedmIscReaderModule_GetStringTableData_I(int h, int idx, int tab, unsigned int id, wch *out, int len)
 {
-    int i, s = slot(id);
+    struct row *r = row(h, idx, tab);
+    int s = slot(id);
+    if (!r) return -107;
+    if (s < 0) return -118;
+    hexw(r->f[s], r->flen[s] < (len - 1) / 2 ? r->flen[s] : (len - 1) / 2, out);
+    return 0;
+}
+
+/* Hex text. */
+int FedmIscReaderModule_SetStringTableData_I(int h, int idx, int tab, unsigned int id, const wch *text)
+{
+    char hex[30];
+    unsigned char b[12];
+    int n = iso_hex(narrow(text, hex, sizeof hex), b, sizeof b);
+    return n < 0 ? -118 : FedmIscReaderModule_SetUCharTableData_III(h, idx, tab, id, b, n);
+}
+
+/* The first row from start on whose field is v (text: its hex, when given). */
+static int find(int h, int start, int tab, unsigned int id, unsigned long long v, const wch *text)
+{
+    int i, *n, s = slot(id);
+    struct row *r = table(mod(h), tab, &n);
+    wch hex[32];
     if (!mod(h)) return -101;
-    if (s < 0 || tab != 2) return -118;
-    for (i = start < 0 ? 0 : start; i < mod(h)->nrows; i++)
-        if ((getf(&mod(h)->rows[i], s) != 0) == (v != 0)) return i;
+    if (s < 0 || !r) return -118;
+    for (i = start < 0 ? 0 : start; i < *n; i++) {
+        hexw(r[i].f[s], r[i].flen[s], hex);
+        if (text ? same(hex, text) : getf(&r[i], s) == v) return i;
+    }
     return -107;
 }
+
+int FedmIscReaderModule_FindBoolTableIndex(int h, int start, int tab, unsigned int id, int v) { return find(h, start, tab, id, v != 0, NULL); }
+int FedmIscReaderModule_FindUCharTableIndex(int h, int start, int tab, unsigned int id, unsigned char v) { return find(h, start, tab, id, v, NULL); }
+int FedmIscReaderModule_FindIntTableIndex(int h, int start, int tab, unsigned int id, int v) { return find(h, start, tab, id, (unsigned int)v, NULL); }
+int FedmIscReaderModule_FindLongTableIndex(int h, int start, int tab, unsigned int id, long long v) { return find(h, start, tab, id, v, NULL); }
+int FedmIscReaderModule_FindStringTableIndex(int h, int start, int tab, unsigned int id, const wch *v) { return find(h, start, tab, id, 0, v); }
 
 /* Blocks of the row's block size (the security status: one byte a block); addressed: bytes. */
 static unsigned char *blocks(int h, int idx, int tab, unsigned int id, int first, int len, int bytes)
@@ -845,7 +999,75 @@ int FedmIscReaderModule_SetUCharTableDataAddressed(int h, int idx, int tab, int 
     return 0;
 }
 
+/* A block as hex text (the security status: its byte). */
+int FedmIscReaderModule_GetStringTableData_II(int h, int idx, int tab, unsigned int id, wch *out, int len, int nr)
+{
+    int n = id == 0x04000003 ? 1 : row(h, idx, tab) ? (int)getf(row(h, idx, tab), 30) : 0;
+    unsigned char *p = blocks(h, idx, tab, id, nr, n, 0);
+    if (!p) return row(h, idx, tab) ? -118 : -107;
+    hexw(p, n < (len - 1) / 2 ? n : (len - 1) / 2, out);
+    return 0;
+}
+
+int FedmIscReaderModule_SetStringTableData_II(int h, int idx, int tab, unsigned int id, int nr, const wch *text)
+{
+    char hex[2 * ISO_MEM + 2];
+    unsigned char b[ISO_MEM];
+    int n = iso_hex(narrow(text, hex, sizeof hex), b, sizeof b);
+    return n < 0 ? -118 : FedmIscReaderModule_SetUCharTableData_II(h, idx, tab, id, nr, b, n);
+}
+
+/* The blocks read (RxDB) are those written (TxDB). */
+int FedmIscReaderModule_VerifyTableData(int h, int idx, int tab, int nr, int cnt)
+{
+    unsigned char *rx, *tx;
+    int n = row(h, idx, tab) ? cnt * (int)getf(row(h, idx, tab), 30) : 0;
+    if (!(rx = blocks(h, idx, tab, 0x04000001, nr, n, 0)) || !(tx = blocks(h, idx, tab, 0x04000002, nr, n, 0)))
+        return row(h, idx, tab) ? -118 : -107;
+    return memcmp(rx, tx, n) ? -128 : 0;
+}
+
+/* ---- byte containers 3 and 4 (1024 bytes each) ---- */
+
+int FedmIscReaderModule_GetUCharArrayContainer(int h, int id, unsigned char *buf)
+{
+    if (!mod(h)) return -101;
+    if (id != 3 && id != 4) return -113;
+    memcpy(buf, mod(h)->cont[id - 3], 1024);
+    return 0;
+}
+
+int FedmIscReaderModule_SetUCharArrayContainer(int h, int id, const unsigned char *buf)
+{
+    if (!mod(h)) return -101;
+    if (id != 3 && id != 4) return -113;
+    memcpy(mod(h)->cont[id - 3], buf, 1024);
+    return 0;
+}
+
 /* ---- protocols ---- */
+
+/* A command to the reader as a protocol frame (adv: an advanced one; FEISC_SendTransparent): the status
+ * returned, the answer's data into rsp. */
+static int transfer(int rdr, int adv, int bus, int cmd, const unsigned char *req, int n, unsigned char *rsp, int *rl)
+{
+    unsigned char f[ISO_MEM + 80], a[ISO_MEM + 80];
+    int len = iso_frame(adv, bus, cmd, req, n, f), p;
+    if (len < 0 || (len = FEISC_SendTransparent(rdr, f, len, a, sizeof a, 0, 0)) < 0) return len;
+    p = a[0] == 0x02 ? 5 : 3;
+    memcpy(rsp, a + p + 1, *rl = len - p - 3);
+    return a[p];
+}
+
+/* A command the module built: to the reader, or with BuildProtocol, its frame kept instead. */
+static int xmit(struct mod *m, int cmd, const unsigned char *req, int n, unsigned char *rsp, int *rl)
+{
+    int (*f)(int, unsigned char, const unsigned char *, int, unsigned char *, int *, int) = cmd == 0xB0 ? FEISC_0xB0_ISOCmd
+        : cmd == 0xB1 ? FEISC_0xB1_ISOCmd : cmd == 0xB2 ? FEISC_0xB2_ISOCmd : cmd == 0xB3 ? FEISC_0xB3_ISOCmd
+        : cmd == 0xC1 ? FEISC_0xC1_ISOCmd : cmd == 0xC2 ? FEISC_0xC2_ISOCmd : NULL;
+    if (m->built) return m->nbuilt = iso_frame(m->frame == 2, m->bus, cmd, req, n, m->built), -1;
+    return f ? f(m->rdr, m->bus, req, n, rsp, rl, 0) : transfer(m->rdr, 1, m->bus, cmd, req, n, rsp, rl);
+}
 
 /* The row of the transponder a request addresses: by UID, the selected one, or the first. */
 static int target_uid(struct mod *m, int mode, const unsigned char *uid, int uidlen)
@@ -867,7 +1089,7 @@ static void inventory(struct mod *m, const unsigned char *rsp)
     int i, p = 1;
     unsigned char len, type;
     memset(m->rows, 0, sizeof m->rows);
-    for (i = 0; i < rsp[0] && i < ROWS; i++) {
+    for (i = 0; i < rsp[0] && i < m->size[1]; i++) {
         struct row *r = &m->rows[i];
         setf(r, 1, rsp + p, 1);
         if ((type = rsp[p++]) == 0x03) { setf(r, 12, rsp + p++, 1); len = 8; }
@@ -918,7 +1140,7 @@ static int cmd_b0(struct mod *m)
         swap_words(req + n, cnt, a);
         n += cnt;
     }
-    st = FEISC_0xB0_ISOCmd(m->rdr, m->bus, req, n, rsp, &rl, 0);
+    st = xmit(m, 0xB0, req, n, rsp, &rl);
     if (st == 0x95) m->db[11][25] = rsp[0];
     if (st || (!r && c != 1)) return st;
     switch (c) {
@@ -965,7 +1187,7 @@ static int cmd_b1(struct mod *m)
         memcpy(req + n, m->rows[t].blk[1] + m->db[12][28] * bs, m->db[12][29] * bs);
         n += m->db[12][29] * bs;
     }
-    st = FEISC_0xB1_ISOCmd(m->rdr, m->bus, req, n, rsp, &rl, 0);
+    st = xmit(m, 0xB1, req, n, rsp, &rl);
     if (st == 0x95) d[25] = rsp[0];
     if (st == 0x95 && rl >= 28) m->db[17][27] = rsp[27];
     if (st) return st;
@@ -984,7 +1206,7 @@ static int cmd_b1(struct mod *m)
 static int cmd_b2(struct mod *m)
 {
     unsigned char req[3] = { m->db[14][0], m->db[14][1], m->db[15][19] }, rsp[64];
-    int rl = 0, i, st = FEISC_0xB2_ISOCmd(m->rdr, m->bus, req, 3, rsp, &rl, 0), t = target(m, 2, 0);
+    int rl = 0, i, st = xmit(m, 0xB2, req, 3, rsp, &rl), t = target(m, 2, 0);
     for (i = 0; !st && req[0] == 0x2B && t >= 0 && i < 6; i++) setf(&m->rows[t], 0x11 + i, rsp + i, 1);
     return st;
 }
@@ -1010,7 +1232,7 @@ static int cmd_b3(struct mod *m)
     memcpy(req + n, pw + 1, pw[0]);
     n += pw[0];
     if (c == 0x22) { memcpy(req + n, m->db[31] + 1, 3); n += 3; }
-    st = FEISC_0xB3_ISOCmd(m->rdr, m->bus, req, n, rsp, &rl, 0);
+    st = xmit(m, 0xB3, req, n, rsp, &rl);
     if (st == 0x95) m->db[11][28] = rsp[0];
     if (!st && c == 0x26) memcpy(d + 18, rsp, rl > 8 ? 8 : rl);
     return st;
@@ -1028,7 +1250,7 @@ static int cmd_c2(struct mod *m)
         memcpy(req + n, m->rows[t].blk[1] + adr, d[14] * 16);
         n += d[14] * 16;
     }
-    st = FEISC_0xC2_ISOCmd(m->rdr, m->bus, req, n, rsp, &rl, 0);
+    st = xmit(m, 0xC2, req, n, rsp, &rl);
     if (st == 0x97) memcpy(m->db[47], rsp, 3);
     if (!st && rl && t >= 0 && adr + rl <= ISO_MEM) {
         memcpy(m->rows[t].blk[0] + adr, rsp, rl);
@@ -1048,10 +1270,51 @@ static int cmd_c1(struct mod *m)
         memcpy(req + n, m->rows[t].blk[1], len);
         n += len;
     }
-    st = FEISC_0xC1_ISOCmd(m->rdr, m->bus, req, n, rsp, &rl, 0);
+    st = xmit(m, 0xC1, req, n, rsp, &rl);
     if (st == 0x97) memcpy(m->db[44], rsp, 3);
     if (!st && rl && t >= 0) memcpy(m->rows[t].blk[0], rsp, rl);
     return st;
+}
+
+/* Data sets of the buffered read mode into the BRM table: per set, as the fields (tr) say, type, UID length
+ * and UID (0x01), date (0x40), time (0x20), antenna (0x10); see iso_read_buffer. */
+static void brm(struct mod *m, const unsigned char *rsp, int rl)
+{
+    static const unsigned char one = 1;
+    int i, k, p = 3, tr = rsp[0], n = rsp[1] << 8 | rsp[2];
+    for (i = 0; i < n && i < m->size[0]; i++) {
+        struct row *r = &m->brm[i];
+        memset(r->f, 0, sizeof r->f);
+        memset(r->flen, 0, sizeof r->flen);
+        if (tr & 0x01) {
+            if (p + 2 + rsp[p + 1] > rl) break;
+            setf(r, 1, rsp + p, 1); setf(r, 3, rsp + p + 1, 1); setf(r, 2, rsp + p + 2, rsp[p + 1]); setf(r, 48 + 3, &one, 1);
+            p += 2 + rsp[p + 1];
+        }
+        for (k = 0; k < 3; k++)                     /* date, time, antenna: 0x01000005, 1, 4 and their flags */
+            if (tr & (0x40 >> k)) {
+                if (p + (k < 2 ? 4 : 1) > rl) break;
+                setf(r, 32 + "\5\1\4"[k], rsp + p, k < 2 ? 4 : 1); setf(r, 48 + "\14\12\13"[k], &one, 1);
+                p += k < 2 ? 4 : 1;
+            }
+        if (k < 3) break;
+    }
+    m->nbrm = i;
+}
+
+/* Read buffer (0x22): as many data sets as the BRM table holds. */
+static int cmd_brm(struct mod *m)
+{
+    unsigned char req[2] = { m->size[0] >> 8, m->size[0] }, rsp[ISO_MEM + 80];
+    int rl = 0, st = xmit(m, 0x22, req, 2, rsp, &rl);
+    if (!st || st == 0x92) brm(m, rsp, rl);
+    return st;
+}
+
+static int protocol(struct mod *m, int cmd)
+{
+    return cmd == 0xB0 ? cmd_b0(m) : cmd == 0xB1 ? cmd_b1(m) : cmd == 0xB2 ? cmd_b2(m) : cmd == 0xB3 ? cmd_b3(m)
+        : cmd == 0xC1 ? cmd_c1(m) : cmd == 0xC2 ? cmd_c2(m) : cmd == 0x22 ? cmd_brm(m) : ISO_UNKNOWN_CMD;
 }
 
 int FedmIscReaderModule_SendProtocol__IB(int h, unsigned char cmd)
@@ -1060,8 +1323,189 @@ int FedmIscReaderModule_SendProtocol__IB(int h, unsigned char cmd)
     int st;
     if (!m) return -101;
     if (!m->rdr) return m->err = -111;
-    st = cmd == 0xB0 ? cmd_b0(m) : cmd == 0xB1 ? cmd_b1(m) : cmd == 0xB2 ? cmd_b2(m) : cmd == 0xB3 ? cmd_b3(m) : cmd == 0xC1 ? cmd_c1(m) : cmd == 0xC2 ? cmd_c2(m) : ISO_UNKNOWN_CMD;
+    st = protocol(m, cmd);
     if (st < 0) m->err = st;
     else m->err = 0, m->status = st;
     return st;
+}
+
+/* The frame SendProtocol(cmd) would send, into buf (1024 bytes); its length, 0 for a command the module
+ * does not build. */
+int FedmIscReaderModule_BuildProtocol(int h, unsigned char cmd, unsigned char *buf)
+{
+    struct mod *m = mod(h);
+    unsigned char f[ISO_MEM + 200];
+    if (!m) return 0;
+    m->built = f;
+    m->nbuilt = 0;
+    protocol(m, cmd);
+    m->built = NULL;
+    if (m->nbuilt < 0 || m->nbuilt > 1024) return 0;
+    memcpy(buf, f, m->nbuilt);
+    return m->nbuilt;
+}
+
+/* The result of a command sent as the caller gave it: its status, or its error. */
+static int result(struct mod *m, int st)
+{
+    if (st < 0) return m->err = st;
+    m->err = 0;
+    return m->status = st;
+}
+
+/* The request's data as hex text; the answer's data the same way. */
+int FedmIscReaderModule_SendStringProtocol(int h, unsigned char cmd, const wch *wreq, wch *out)
+{
+    struct mod *m = mod(h);
+    char hex[2 * ISO_MEM + 2];
+    unsigned char req[ISO_MEM], rsp[ISO_MEM + 80];
+    int n, rl = 0, st;
+    if (!m) return -101;
+    if (!m->rdr) return m->err = -111;
+    if ((n = iso_hex(narrow(wreq, hex, sizeof hex), req, sizeof req)) < 0) return m->err = -4052;
+    if ((st = transfer(m->rdr, m->frame == 2, m->bus, cmd, req, n, rsp, &rl)) >= 0) hexw(rsp, rl, out);
+    return result(m, st);
+}
+
+/* A whole frame as hex text (checksum set: the CRC added); the answer frame the same way. */
+int FedmIscReaderModule_SendTransparent(int h, const wch *wsnd, int checksum, wch *out)
+{
+    struct mod *m = mod(h);
+    char hex[2 * ISO_MEM + 162];
+    unsigned char f[ISO_MEM + 80], a[ISO_MEM + 80];
+    int n;
+    if (!m) return -101;
+    if (!m->rdr) return m->err = -111;
+    if ((n = iso_hex(narrow(wsnd, hex, sizeof hex), f, sizeof f - 2)) < 0) return m->err = -4052;
+    if ((n = FEISC_SendTransparent(m->rdr, f, n, a, sizeof a, checksum, 0)) < 0) return m->err = n;
+    hexw(a, n, out);
+    return result(m, a[a[0] == 0x02 ? 5 : 3]);
+}
+
+/* The reader's authentication command (0xAE) with the key (hex text) of the type (0: 16 bytes, 1: 32). */
+int FedmIscReaderModule_ReaderAuthentication(int h, unsigned char type, const wch *wkey)
+{
+    struct mod *m = mod(h);
+    char hex[80];
+    unsigned char req[33], rsp[ISO_MEM + 80];
+    int n, rl;
+    if (!m) return -101;
+    if (!m->rdr) return m->err = -111;
+    if ((n = iso_hex(narrow(wkey, hex, sizeof hex), req + 1, 32)) < 0) return m->err = -4052;
+    req[0] = type;
+    return result(m, transfer(m->rdr, m->frame == 2, m->bus, 0xAE, req, n + 1, rsp, &rl));
+}
+
+/* The answers of the SAM and queue commands go to the library's response delegate, with the task (4 SAM,
+ * 5 queue), the status (or error), the command and the answer. */
+typedef void (*response)(int task, int err, unsigned char cmd, const unsigned char *rsp, int len);
+
+/* A request (an APDU) to the SAM in the slot (0xC0, to all bus addresses): the SAM's answer (or its status). */
+int FedmIscReaderModule_SendSAMCommand(response cb, unsigned int flag, unsigned int timeout, int rdr, int slot,
+                                       const unsigned char *req, int len)
+{
+    unsigned char d[ISO_MEM + 1], rsp[ISO_MEM + 80];
+    int rl = 0, st;
+    if (len < 0 || len > ISO_MEM) return -4030;
+    d[0] = slot;
+    memcpy(d + 1, req, len);
+    if ((st = transfer(rdr, len + 8 > 255, 255, 0xC0, d, len + 1, rsp, &rl)) < 0) return st;
+    cb(4, st, 0xC0, rsp, rl);
+    return 0;
+}
+
+/* A queue of count protocol frames, sent in order: each answer frame (the frames hold the bus addresses;
+ * the mode, flag and timeout are not needed). */
+int FedmIscReaderModule_SendQueueCommand(response cb, int flag, unsigned int timeout, unsigned char bus, int rdr, int mode,
+                                         int count, const unsigned char *q, int len)
+{
+    unsigned char a[ISO_MEM + 80];
+    int i, p, n, r;
+    for (i = p = 0; i < count; i++, p += n) {
+        n = p < len && q[p] == 0x02 ? (p + 3 <= len ? q[p + 1] << 8 | q[p + 2] : 0) : p < len ? q[p] : 0;
+        if (n < 5 || p + n > len) return -4030;
+        r = FEISC_SendTransparent(rdr, q + p, n, a, sizeof a, 0, 0);
+        cb(5, r < 0 ? r : a[a[0] == 0x02 ? 5 : 3], q[p + (q[p] == 0x02 ? 4 : 2)], a, r < 0 ? 0 : r);
+    }
+    return 0;
+}
+
+/* An APDU to the T=CL transponder object (fetclce): its result and answer length to the callback. */
+int FedmIscReaderModule_SendTclApduCommand(void (*cb)(int apdu, int err, int len), unsigned int flag, int apdu,
+                                           const unsigned char *data, int len)
+{
+    unsigned char rsp[2048];
+    int r = FETCL_Apdu(apdu, data, len, NULL);
+    cb(apdu, r, r ? 0 : FETCL_GetResponseData(apdu, rsp, sizeof rsp));
+    return 0;
+}
+
+/* ---- the asynchronous task ---- */
+
+/* Its thread: new tag (task 1, first; 2, every): an inventory at each trigger, the delegate called with its
+ * status and 0xB0 (task 1 ends after the first that finds a transponder); notification (3): every 100 ms
+ * the buffer of the reader at the task's TCP port read into the BRM table, the delegate called with 0 and
+ * 0x22 when it held data sets. Until cancelled. */
+static void *task(void *arg)
+{
+    struct mod *m = arg;
+    unsigned char req[2], rsp[ISO_MEM + 80];
+    int k, st, rl;
+    for (k = 0; !m->cancel; k++, usleep(10000)) {
+        if (m->task_id != 3 && m->trig) {
+            m->trig = 0;
+            m->db[8][0] = 1; m->db[8][1] = 0;
+            st = FedmIscReaderModule_SendProtocol__IB(m - mods + 1, 0xB0);
+            m->task_cb(st, 0xB0);
+            if (m->task_id == 1 && !st) break;
+        }
+        if (m->task_id == 3 && k % 10 == 0) {
+            req[0] = m->size[0] >> 8; req[1] = m->size[0];
+            if (!(st = transfer(m->task_rdr, 1, 255, 0x22, req, 2, rsp, &rl))) {
+                brm(m, rsp, rl);
+                m->task_cb(0, 0x22);
+            }
+        }
+    }
+    return NULL;
+}
+
+/* Tasks 1 and 2 on the connected reader; task 3 with the reader whose line names the TCP port (the host
+ * given with connect-by-host must be this machine, as for ConnectTCP). */
+int FedmIscReaderModule_StartAsyncTask(int h, int id, int byhost, const wch *whost, int port, int ack, int timeout, int crypto,
+                                       const wch *key, int keepalive, int idle, int interval, void (*cb)(int, unsigned char))
+{
+    struct mod *m = mod(h);
+    if (!m) return -101;
+    if (m->task) return -4080;
+    if (id < 1 || id > 3) return -4050;
+    if (id < 3 && !m->rdr) return m->err = -111;
+    if (id == 3 && (port < 1 || port > 65535)) return -4051;
+    if (id == 3 && byhost && !local(whost)) return -1030;
+    m->task_rdr = id == 3 ? FEISC_NewReader(port << 8 | ISO_TCP) : 0;
+    if (m->task_rdr < 0) return m->task_rdr;
+    m->task_id = id; m->task_cb = cb; m->trig = m->cancel = 0;
+    if (pthread_create(&m->thread, NULL, task, m)) return -4081;
+    m->task = 1;
+    return 0;
+}
+
+int FedmIscReaderModule_TriggerAsyncTask(int h)
+{
+    if (!mod(h)) return -101;
+    if (!mod(h)->task) return -4081;
+    mod(h)->trig = 1;
+    return 0;
+}
+
+int FedmIscReaderModule_CancelAsyncTask(int h)
+{
+    struct mod *m = mod(h);
+    if (!m) return -101;
+    if (!m->task) return -4081;
+    m->cancel = 1;
+    pthread_join(m->thread, NULL);
+    if (m->task_rdr > 0) FEISC_DeleteReader(m->task_rdr);
+    m->task = 0;
+    return 0;
 }

@@ -1,7 +1,8 @@
 /* Stand-in for feiscce.dll, the protocol library of the handheld's HF/UHF reader module (used by the demo's
  * RFIDSelretec, by the reader library's MAX66140 handler for the transparent command 0xBF, and by the
- * reader module and T=CL stand-ins, linked, for the ISO commands). Only the functions the code calls. A reader object talks to the reader attached at its
- * port (the "PortHnd" parameter: a handle of the fecomce or feusbce stand-in); the reader itself, its
+ * reader module and T=CL stand-ins, linked, for the ISO commands and whole protocol frames). Only the
+ * functions the code calls. A reader object talks to the reader attached at its port (the "PortHnd"
+ * parameter: a handle of the fecomce or feusbce stand-in, or the module's TCP one); the reader itself, its
  * configuration blocks and the transponders in its field are simulated in isoreader.h from the description
  * file, read when the port is given. Each command first looks in the file whether a reader is still attached
  * at the port (so a reader can be pulled and put back): if not, it times out (-1030 on COM, -1130 on USB).
@@ -79,7 +80,8 @@ int FEISC_GetErrorText(int code, char *text)
     static const struct { int code; const char *text; } texts[] = {
         { -1030, "timeout: the reader does not answer" }, { -1130, "timeout: the reader does not answer" },
         { -4000, "no new reader object" }, { -4004, "unknown port" }, { -4020, "unknown reader handle" },
-        { -4050, "unknown parameter" }, { -4051, "parameter out of range" } };
+        { -4030, "protocol length error" }, { -4031, "protocol checksum error" }, { -4050, "unknown parameter" },
+        { -4051, "parameter out of range" }, { -4052, "odd parameter string" }, { -4070, "buffer overflow" }, { -4092, "authentication failed" } };
     unsigned int i;
     for (i = 0; i < sizeof texts / sizeof texts[0]; i++)
         if (texts[i].code == code) { strcpy(text, texts[i].text); return 0; }
@@ -194,4 +196,52 @@ int FEISC_0xC1_ISOCmd(int hnd, unsigned char bus, const unsigned char *req, int 
 {
     int r = check(hnd);
     return r ? r : iso_cmd_desfire(req, reqlen, rsp, rsplen);
+}
+
+/* A command of a protocol frame to the reader: the answer's data into a (with its length), the status
+ * returned. 0xAE reader authentication (req: key type (0: 16 bytes, 1: 32), the key): a key that is not
+ * the reader's is refused (-4092). */
+static int command(int hnd, int bus, int cmd, const unsigned char *d, int n, unsigned char *a, int *an)
+{
+    int r = ISO_LENGTH;
+    *an = 0;
+    switch (cmd) {
+    case 0x22: return iso_read_buffer(d, n, a, an);
+    case 0x63: return FEISC_0x63_CPUReset(hnd, bus);
+    case 0x66: if (n >= 1 && !(r = FEISC_0x66_ReaderInfo(hnd, bus, d[0], a, 0))) *an = sizeof iso_rdr.info; return r;
+    case 0x69: return FEISC_0x69_RFReset(hnd, bus);
+    case 0x6A: return n >= 1 ? FEISC_0x6A_RFOnOff(hnd, bus, d[0]) : r;
+    case 0x80: if (n >= 1 && !(r = FEISC_0x80_ReadConfBlock(hnd, bus, d[0], a, 0))) *an = ISO_CFG; return r;
+    case 0x81: return n >= 1 + ISO_CFG ? FEISC_0x81_WriteConfBlock(hnd, bus, d[0], d + 1, 0) : r;
+    case 0x83: return n >= 1 ? FEISC_0x83_ResetConfBlock(hnd, bus, d[0]) : r;
+    case 0xAE: return n == 1 + (d[0] ? 32 : 16) && n - 1 == iso_rdr.authlen && !memcmp(d + 1, iso_rdr.auth, n - 1) ? 0 : -4092;
+    case 0xB0: return iso_cmd(d, n, a, an);
+    case 0xB1: return iso_cmd_custom(d, n, a, an);
+    case 0xB2: return iso_cmd_14443(d, n, a, an);
+    case 0xB3: return iso_cmd_epc(d, n, a, an);
+    case 0xC0: return iso_sam(d, n, a, an);
+    case 0xC1: return iso_cmd_desfire(d, n, a, an);
+    case 0xC2: return iso_cmd_plus(d, n, a, an);
+    }
+    return ISO_UNKNOWN_CMD;
+}
+
+/* A whole protocol frame (iso_frame; with checksum set, its CRC is added first) to the reader; its answer
+ * frame, of the same kind (status, then data), into rec. Returns the answer's length. */
+int FEISC_SendTransparent(int hnd, const unsigned char *snd, int len, unsigned char *rec, int max, int checksum, int format)
+{
+    unsigned char req[ISO_MEM + 80], d[ISO_MEM + 80];
+    int adv, p, crc, n, st, r = check(hnd);
+    if (r) return r;
+    if (len < 5 || len + 2 > (int)sizeof req) return -4030;
+    memcpy(req, snd, len);
+    if (checksum) { crc = iso_prt_crc(req, len); req[len++] = crc; req[len++] = crc >> 8; }
+    adv = req[0] == 0x02;
+    p = adv ? 3 : 1;
+    if (len < p + 4 || (adv ? req[1] << 8 | req[2] : req[0]) != len) return -4030;
+    if (iso_prt_crc(req, len - 2) != (req[len - 2] | req[len - 1] << 8)) return -4031;
+    if ((st = command(hnd, req[p], req[p + 1], req + p + 2, len - p - 4, d + 1, &n)) < 0) return st;
+    d[0] = st;
+    if (n + (adv ? 8 : 6) > max) return -4070;
+    return iso_frame(adv || n + 6 > 255, req[p], req[p + 1], d, n + 1, rec);
 }

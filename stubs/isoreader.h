@@ -1,14 +1,17 @@
 /* Shared part of the stand-ins for the HF/UHF reader module's native libraries (fecomce.c: serial port,
  * feiscce.c: reader protocol, feusbce.c: USB; the reader library's module and fetclce.c reach the
  * simulated reader through feiscce): the reader and transponder lines of the description file
- * named by RFID_STUBS, and the simulated reader doing the ISO commands on its transponders' memory.
+ * named by RFID_STUBS, and the simulated reader doing the ISO commands on its transponders' memory
+ * (whole protocol frames too: iso_frame, FEISC_SendTransparent; with read buffer, SAM and authentication).
  * Lines ('#' starts a comment, other leading words belong to the other stand-ins):
  *   iso-reader <hf|uhf> <type> <port>... [sw=<6 hex>] [hw=<2 hex>] [tr=<4 hex>]
  *       the reader module, reachable at the ports named (com1..com9, usb, tcp:<n>: over TCP at this
- *       machine's port n). type = the reader type number of
- *       its info answer (decimal: 31 = ID ISC.M02, an HF reader; 50 = ID ISC.MU02, a UHF reader); sw, hw, tr =
+ *       machine's port n). type = the reader type number of its info answer (decimal: 31 = ID ISC.M02,
+ *       an HF reader; 50 = ID ISC.MU02, a UHF reader); sw, hw, tr =
  *       software revision, hardware type and transponder-type bits of the same answer (default 0);
- *       key0= to key3=<32 hex>: the reader's keys (ISO 14443 authentication by key index).
+ *       key0= to key3=<32 hex>: the reader's keys (ISO 14443 authentication by key index); auth=<32 or 64
+ *       hex>: its key for the host's reader authentication (0xAE); sam=<slot>: a SAM in that slot (0xC0),
+ *       a card answering READ BINARY and UPDATE BINARY on its 256 bytes.
  *   iso-tag <iso15693|iso14443a|iso14443b|epc> <UID hex> <blocks>x<block size> [key=<12 hex>] [<data hex>]
  *       a transponder in the reader's field (an HF reader sees ISO 15693 and ISO 14443-A (Mifare), a UHF
  *       reader EPC Class 1 Gen 2). Memory: blocks of block size bytes (EPC: the user bank in 2-byte words),
@@ -19,7 +22,8 @@
  *       tid=<hex> the TID bank (an ICODE SLI-S: its EPC), pwd=<16 hex> the reserved bank (kill and access password) of an EPC
  *       transponder, or a MAX66140's or MAX66040's secret;
  *       transponder; locked=<n>,... blocks locked from the start; desfire: a MIFARE DESFire (with ats=;
- *       its memory holds the files, its key= is the card's key and each new application's first keys).
+ *       its memory holds the files, its key= is the card's key and each new application's first keys);
+ *       ant=<n>: the antenna that reads it (default 1).
  * The reader and the transponders are read when the reader's port is given (iso_open); whether the reader
  * is attached, at each command. The reader's configuration blocks and a transponder's memory are kept for
  * the rest of the run while the line describing them stays the same, so writes stay. */
@@ -28,6 +32,7 @@
 #include <stdlib.h>
 #include <string.h>
 #include <strings.h>
+#include <sys/time.h>
 #include <time.h>
 
 #define ISO_FN static __attribute__((unused))
@@ -64,14 +69,16 @@ struct iso_tag {
     unsigned int plus_tb;
     int desfire, df_sel, df_free, df_frame;             /* DESFire: selected application, free memory, version frame */
     struct { unsigned int aid; int used; struct iso_df_file file[4]; unsigned char key[4][16], kver[4], kset, nkeys; } app[4];
-    int atslen, tidlen;
+    int atslen, tidlen, ant;
 };
 
 struct iso_reader {
     char line[1024];
     int uhf, rf, selected, auth_sector;  /* selected: index of the selected tag or -1 */
     unsigned char info[7];              /* software revision (3), hardware type, reader type, transponder types (2) */
-    unsigned char cfg[256][ISO_CFG], keys[4][16];
+    unsigned char cfg[256][ISO_CFG], keys[4][16], auth[32];
+    int authlen, sam_slot;
+    struct iso_tag sam;                 /* the SAM, when sam_slot > 0 */
 };
 
 __attribute__((unused)) static struct iso_reader iso_rdr;
@@ -129,10 +136,12 @@ ISO_FN int iso_scan(const char *port, char *rline, struct iso_tag *tags, int *nt
                 else if (!strncmp(t, "tid=", 4)) g->tidlen = iso_hex(t + 4, g->tid, 32);
                 else if (!strncmp(t, "pwd=", 4)) iso_hex(t + 4, g->res, 8);
                 else if (!strcmp(t, "desfire")) g->desfire = 1, g->df_sel = -1;
+                else if (!strncmp(t, "ant=", 4)) g->ant = atoi(t + 4);
                 else if (!strncmp(t, "locked=", 7))
                     for (t += 6; t && (k = atoi(t + 1)) >= 0 && k < ISO_MEM; t = strchr(t + 1, ',')) g->lock[k] = 1;
                 else if ((k = iso_hex(t, g->mem + off, g->blocks * g->bsize - off)) > 0) off += k;
             }
+            if (!g->ant) g->ant = 1;
             (*ntags)++;
         }
     }
@@ -163,6 +172,9 @@ ISO_FN int iso_open(const char *port)
     if (strcmp(line, iso_rdr.line)) {
         memset(&iso_rdr.cfg, 0, sizeof iso_rdr.cfg);
         memset(iso_rdr.info, 0, sizeof iso_rdr.info);
+        memset(&iso_rdr.sam, 0, sizeof iso_rdr.sam);
+        iso_rdr.authlen = iso_rdr.sam_slot = 0;
+        iso_rdr.sam.blocks = iso_rdr.sam.bsize = 16;
         strcpy(iso_rdr.line, line);
         strtok_r(line, " \t", &save);
         iso_rdr.uhf = (t = strtok_r(NULL, " \t", &save)) && !strcmp(t, "uhf");
@@ -172,6 +184,8 @@ ISO_FN int iso_open(const char *port)
             if (!strncmp(t, "hw=", 3)) iso_hex(t + 3, iso_rdr.info + 3, 1);
             if (!strncmp(t, "key", 3) && t[3] >= '0' && t[3] <= '3' && t[4] == '=') iso_hex(t + 5, iso_rdr.keys[t[3] - '0'], 16);
             if (!strncmp(t, "tr=", 3) && sscanf(t + 3, "%4x", &v) == 1) { iso_rdr.info[5] = v >> 8; iso_rdr.info[6] = v; }
+            if (!strncmp(t, "auth=", 5)) iso_rdr.authlen = iso_hex(t + 5, iso_rdr.auth, 32);
+            if (!strncmp(t, "sam=", 4)) iso_rdr.sam_slot = atoi(t + 4);
         }
     }
     iso_rdr.rf = 1;
@@ -348,6 +362,64 @@ ISO_FN int iso_crc(const unsigned char *d, int n)
     int crc = 0xFFFF, i;
     for (i = 0; i < n * 8; i++) crc = (crc ^ (d[i / 8] >> (i % 8))) & 1 ? (crc >> 1) ^ 0x8408 : crc >> 1;
     return ~crc & 0xFFFF;
+}
+
+/* The CRC of a protocol frame: ISO 15693's, not inverted (sent low byte first). */
+ISO_FN int iso_prt_crc(const unsigned char *d, int n)
+{
+    return ~iso_crc(d, n) & 0xFFFF;
+}
+
+/* A protocol frame (the reader's and the host's): standard (length, bus address, command, data, CRC) or
+ * advanced (0x02, length (2), then the same). Returns its length, or -4030 when the data do not fit a
+ * standard frame. */
+ISO_FN int iso_frame(int adv, int bus, int cmd, const unsigned char *d, int n, unsigned char *out)
+{
+    int p = 0, len = n + (adv ? 7 : 5), crc;
+    if (!adv && len > 255) return -4030;
+    if (adv) out[p++] = 0x02, out[p++] = len >> 8;
+    out[p++] = len; out[p++] = bus; out[p++] = cmd;
+    memmove(out + p, d, n);
+    crc = iso_prt_crc(out, p += n);
+    out[p++] = crc; out[p++] = crc >> 8;
+    return p;
+}
+
+/* Buffered read mode: read buffer (0x22; req: data sets wanted (2)). The buffer holds a data set for each
+ * transponder in the field, read now: type, UID length, UID, date (century, year, month, day), time (hour,
+ * minute, milliseconds of the minute (2)), antenna. Answer: the fields of a data set (0x71: UID, antenna,
+ * time, date), the count (2), the data sets; none in the field: 0x92 (no valid data). */
+ISO_FN int iso_read_buffer(const unsigned char *req, int reqlen, unsigned char *rsp, int *rsplen)
+{
+    int sets = reqlen >= 2 ? req[0] << 8 | req[1] : 0, i, n = 0, p = 3, ms;
+    struct timeval tv;
+    struct tm tm;
+    gettimeofday(&tv, NULL);
+    localtime_r(&tv.tv_sec, &tm);
+    ms = tm.tm_sec * 1000 + (int)(tv.tv_usec / 1000);
+    for (i = 0; i < iso_ntags && n < sets && p + 24 < 600; i++) {
+        struct iso_tag *g = &iso_tags[i];
+        if (!iso_in_field(i) || g->quiet == 2) continue;
+        rsp[p++] = g->type; rsp[p++] = g->uidlen;
+        memcpy(rsp + p, g->uid, g->uidlen);
+        p += g->uidlen;
+        rsp[p++] = (tm.tm_year + 1900) / 100; rsp[p++] = tm.tm_year % 100; rsp[p++] = tm.tm_mon + 1; rsp[p++] = tm.tm_mday;
+        rsp[p++] = tm.tm_hour; rsp[p++] = tm.tm_min; rsp[p++] = ms >> 8; rsp[p++] = ms;
+        rsp[p++] = g->ant;
+        n++;
+    }
+    rsp[0] = 0x71; rsp[1] = n >> 8; rsp[2] = n;
+    *rsplen = p;
+    return n ? ISO_OK : 0x92;
+}
+
+/* SAM command (0xC0; req: slot, then the APDU): the answer of the SAM in that slot; no SAM there: ISO_NO_TAG. */
+ISO_FN int iso_apdu(struct iso_tag *g, const unsigned char *a, int len, unsigned char *rsp, int *rsplen);
+ISO_FN int iso_sam(const unsigned char *req, int reqlen, unsigned char *rsp, int *rsplen)
+{
+    *rsplen = 0;
+    if (reqlen < 1 || !iso_rdr.sam_slot || req[0] != iso_rdr.sam_slot) return ISO_NO_TAG;
+    return iso_apdu(&iso_rdr.sam, req + 1, reqlen - 1, rsp, rsplen);
 }
 
 /* The MAX66140's MAC of a 64-byte message: the SHA-1 rounds over one block without the final addition,

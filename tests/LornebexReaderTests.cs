@@ -1,6 +1,8 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
+using System.Threading;
 using LORNEBEX;
 using LORNEBEX.ReaderConfig;
 using LORNEBEX.TagHandler;
@@ -12,7 +14,7 @@ namespace Tests
     // transponders each test describes.
     public class LornebexReaderTests
     {
-        const int Iso = FedmIscReaderConst.ISO_TABLE;
+        const int Iso = FedmIscReaderConst.ISO_TABLE, Brm = FedmIscReaderConst.BRM_TABLE;
 
         // A reader on COM1 with these transponders, connected, after an inventory.
         static FedmIscReader Reader(string kind, params string[] tags)
@@ -658,6 +660,210 @@ namespace Tests
             Assert.Equal("3005FB63AC1F3681EC880468", reader.GetTagHandler(0).GetUid());
             Assert.Equal(0, reader.DisConnect());
             Assert.Equal(0, reader.GetTcpConnectionState());
+        }
+
+        static string Hex(byte[] data)
+        {
+            return BitConverter.ToString(data).Replace("-", "");
+        }
+
+        [Fact]
+        public void TablesInEveryDataForm()
+        {
+            var reader = Reader("hf 31", "iso-tag iso15693 E004015012345678 8x4 5441472D30303031 ant=2",
+                                "iso-tag iso15693 E0070000AABBCCDD 8x4");
+            Assert.Equal(0, reader.GetTableData(0, Iso, FedmIscReaderConst.DATA_SNR, out long snr));
+            Assert.Equal(unchecked((long)0xE004015012345678), snr);
+            Assert.Equal(0, reader.GetTableData(1, Iso, "DATA_SNR", out byte[] uid, 8));
+            Assert.Equal("E0070000AABBCCDD", Hex(uid));
+            Assert.Equal(0, reader.GetTableData(1, Iso, "DATA_TRTYPE", out byte type));
+            Assert.Equal(3, type);
+            Assert.Equal(0, reader.SetTableData(1, Iso, FedmIscReaderConst.DATA_IS_SELECTED, true));
+            Assert.Equal(0, reader.GetTableData(1, Iso, "DATA_IS_SELECTED", out bool selected));
+            Assert.True(selected);
+            Assert.Equal(0, reader.SetTableData(0, Iso, FedmIscReaderConst.DATA_AFI, 7L));
+            Assert.Equal(0, reader.GetTableData(0, Iso, FedmIscReaderConst.DATA_AFI, out byte afi));
+            Assert.Equal(7, afi);
+            Assert.Equal(0, reader.SetTableData(0, Iso, FedmIscReaderConst.DATA_AFI, "08"));
+            byte[] epc = { 1, 2, 3, 4 };
+            Assert.Equal(0, reader.SetTableData(1, Iso, FedmIscReaderConst.DATA_EPC, ref epc, 4));
+            Assert.Equal(1, reader.FindTableIndex(0, Iso, FedmIscReaderConst.DATA_SNR, "E0070000AABBCCDD"));
+            Assert.Equal(1, reader.FindTableIndex(0, Iso, FedmIscReaderConst.DATA_EPC, 0x01020304));
+            Assert.Equal(0, reader.FindTableIndex(0, Iso, FedmIscReaderConst.DATA_AFI, (byte)8));
+            Assert.Equal(1, reader.FindTableIndex(0, Iso, FedmIscReaderConst.DATA_SNR, unchecked((long)0xE0070000AABBCCDD)));
+            Assert.Equal(-107, reader.FindTableIndex(2, Iso, FedmIscReaderConst.DATA_TRTYPE, (byte)3));
+            Assert.Equal(-107, reader.GetTableData(2, Iso, FedmIscReaderConst.DATA_SNR, out snr));   // past the table
+
+            // blocks read and written, verified
+            var tag = reader.GetTagHandler(0);
+            Assert.Equal(0, tag.ReadMultipleBlocks(0, 2, out uint size, out byte[] data));
+            Assert.Equal(0, reader.GetTableData(0, Iso, FedmIscReaderConst.DATA_RxDB, 1, out string block));
+            Assert.Equal("30303031", block);
+            Assert.Equal(0, reader.SetTableData(0, Iso, FedmIscReaderConst.DATA_TxDB, 1, "30303031"));
+            Assert.Equal(0, reader.VerifyTableData(0, Iso, 1, 1));
+            Assert.Equal(-128, reader.VerifyTableData(0, Iso, 0, 2));
+
+            // sizes and lengths
+            Assert.Equal(0, reader.SetTableSize(Iso, 1));
+            Assert.Equal(0, Inventory(reader));
+            Assert.Equal(1, reader.GetTableLength(Iso));
+            Assert.Equal(-107, reader.SetTableLength(Iso, 2));
+            Assert.Equal(-124, reader.SetTableSize(Iso, 16, 1024, 4, 1, 4));
+            Assert.Equal(0, reader.SetTableSize(Iso, 16, 8, 4, 8, 4));
+
+            // the buffered read mode: a data set of each transponder in the field, as many as the table holds
+            Assert.Equal(0, reader.SetTableSize(Brm, 1));
+            Assert.Equal(0, reader.SendProtocol(0x22));
+            DateTime now = DateTime.Now;
+            Assert.Equal(1, reader.GetTableLength(Brm));
+            Assert.Equal(0, reader.GetTableData(0, Brm, FedmIscReaderConst.DATA_SNR, out string brmUid));
+            Assert.Equal("E004015012345678", brmUid);
+            Assert.Equal(0, reader.GetTableData(0, Brm, "DATA_ANT_NR", out byte antenna));
+            Assert.Equal(2, antenna);
+            Assert.Equal(0, reader.GetTableData(0, Brm, "DATA_DATE", out byte[] date, 4));
+            Assert.Equal(now.Date, new DateTime(date[0] * 100 + date[1], date[2], date[3]));
+            Assert.Equal(0, reader.GetTableData(0, Brm, FedmIscReaderConst.DATA_TIMER, out uint time));
+            Assert.InRange(now.TimeOfDay.TotalMinutes - ((time >> 24) * 60 + (time >> 16 & 0xFF) + (time & 0xFFFF) / 60000.0), -0.1, 1.0);
+            Assert.Equal(0, reader.GetTableData(0, Brm, "DATA_IS_TIMER", out bool isTimer));
+            Assert.True(isTimer);
+            Device.Describe("iso-reader hf 31 com1");
+            Assert.Equal(0, reader.ConnectCOMM(1));
+            Assert.Equal(0x92, reader.SendProtocol(0x22));                // no transponder: no valid data
+            Assert.Equal(0, reader.GetTableLength(Brm));
+        }
+
+        [Fact]
+        public void ByteContainers()
+        {
+            Device.Describe("iso-reader hf 31 com1");
+            var reader = new FedmIscReader();
+            var data = new byte[1024];
+            data[0] = 0x12;
+            data[1023] = 0x34;
+            Assert.Equal(0, reader.SetByteContainer(4, ref data));
+            Assert.Equal(0, reader.GetByteContainer(4, out byte[] back));
+            Assert.Equal(data, back);
+            Assert.Equal(0, reader.GetByteContainer(3, out back));
+            Assert.Equal(new byte[1024], back);
+            Assert.Equal(-113, reader.SetByteContainer(5, ref data));
+        }
+
+        // The frame SendProtocol would send to read two blocks of the transponder.
+        static byte[] ReadFrame(FedmIscReader reader, string uid)
+        {
+            reader.SetData("03 10 08 00 01 00 00", (byte)0x23);
+            reader.SetData("03 10 08 01 01 00 00", (byte)1);
+            reader.SetData("03 10 110 00 96 00 00", uid);
+            reader.SetData("03 10 09 03 01 00 00", (byte)0);
+            reader.SetData("03 10 09 04 01 00 00", (byte)2);
+            Assert.Equal(0, reader.BuildProtocol(0xB0, out byte[] frame));
+            return frame;
+        }
+
+        [Fact]
+        public void ProtocolsAsStringsFramesAndAuthentication()
+        {
+            var reader = Reader("hf 31 sw=020300 hw=8C tr=0009 auth=00112233445566778899AABBCCDDEEFF",
+                                "iso-tag iso15693 E004015012345678 8x4 5441472D30303031");
+            Assert.Equal(0, reader.SendProtocol(0x66, "00", out string info));
+            Assert.Equal("0203008C1F0009", info);
+
+            string frame = Hex(ReadFrame(reader, "E004015012345678"));
+            Assert.Equal(0, reader.SendTransparent(frame, false, out string answer));
+            Assert.Contains("B000" + "0204" + "00" + "5441472D" + "00" + "30303031", answer);
+            Assert.Equal(0, reader.SendTransparent(frame.Substring(0, frame.Length - 4), true, out string again));
+            Assert.Equal(answer, again);
+            Assert.Equal(-4031, reader.SendTransparent(frame.Substring(0, frame.Length - 2) + "00", false, out again));
+
+            Assert.Equal(0, reader.ReaderAuthentication(0, "00112233445566778899AABBCCDDEEFF"));
+            Assert.Equal(-4092, reader.ReaderAuthentication(0, "00112233445566778899AABBCCDDEEF0"));
+            Assert.Equal("authentication failed", reader.GetErrorText(-4092));
+        }
+
+        [Fact]
+        public void SamAndQueueCommands()
+        {
+            var reader = Reader("hf 31 sam=1", "iso-tag iso15693 E004015012345678 8x4 5441472D30303031");
+            var answers = new List<string>();
+            FedmSAMResponseDelegate sam = (error, data) => answers.Add(error + " " + Hex(data));
+            byte[] write = { 0x00, 0xD6, 0x00, 0x00, 0x02, 0xCA, 0xFE }, read = { 0x00, 0xB0, 0x00, 0x00, 0x02 };
+            Assert.Equal(0, reader.SendSAMCommand(1, ref write, write.Length, 1000, sam));
+            Assert.Equal(0, reader.SendSAMCommand(1, ref read, read.Length, 1000, sam));
+            Assert.Equal(0, reader.SendSAMCommand(2, ref read, read.Length, 1000, sam));       // no SAM there
+            Assert.Equal(new[] { "0 9000", "0 CAFE9000", "1 " }, answers);
+
+            // an inventory, then a read of the transponder it found
+            answers.Clear();
+            reader.SetData("03 10 08 01 01 00 00", (byte)0);
+            reader.SetData("03 10 08 00 01 00 00", (byte)1);
+            Assert.Equal(0, reader.BuildProtocol(0xB0, out byte[] inventory));
+            byte[] read2 = ReadFrame(reader, "E004015012345678"), queue = new byte[inventory.Length + read2.Length];
+            inventory.CopyTo(queue, 0);
+            read2.CopyTo(queue, inventory.Length);
+            FedmQueueResponseDelegate each = (error, data) => answers.Add(error + " " + Hex(data));
+            Assert.Equal(0, reader.SendQueueCommand(0, 2, ref queue, queue.Length, 1000, each));
+            Assert.Equal(2, answers.Count);
+            Assert.Contains("0 ", answers[0]);
+            Assert.Contains("E004015012345678", answers[0]);
+            Assert.Contains("5441472D0030303031", answers[1]);
+            Assert.Equal(-4030, reader.SendQueueCommand(0, 3, ref queue, queue.Length, 1000, each));
+        }
+
+        [Fact]
+        public void TclApduThroughTheModule()
+        {
+            var reader = Reader("hf 31", "iso-tag iso14443a 00F7E6D5C4B3A204 8x16 ats=0578807002 48454C4C4F");
+            Assert.Equal(0, Select(reader, "00F7E6D5C4B3A204"));
+            var answers = new List<string>();
+            FedmTclApduResponseDelegate cb = (error, data) => answers.Add(error + " " + (data == null ? "-" : Hex(data)));
+            byte[] apdu = { 0x00, 0xB0, 0x00, 0x00, 0x05 };
+            Assert.Equal(0, reader.SendTclApduCommand(ref apdu, apdu.Length, 0, 0, false, false, cb));
+            Assert.Equal(0, reader.SendTclDeselect(false, 0));
+            Assert.Equal(0, reader.SendTclApduCommand(ref apdu, apdu.Length, 0, 0, false, false, cb));
+            Assert.Equal(new[] { "0 48454C4C4F9000", "1 -" }, answers);                  // deselected: no transponder
+        }
+
+        [Fact]
+        public void AsyncTasksCallTheDelegateUntilCancelled()
+        {
+            var reader = Reader("hf 31 tcp:10005", "iso-tag iso15693 E004015012345678 8x4");
+            var calls = new List<string>();
+            var called = new AutoResetEvent(false);
+            FedmNewTagDelegate newTag = (error, cmd) =>
+            {
+                lock (calls) calls.Add(error + " " + cmd.ToString("X2") + " " + reader.GetTableLength(Iso));
+                called.Set();
+            };
+            Assert.Equal(-4081, reader.CancelAsyncTask());
+            Assert.Equal(0, reader.StartAsyncTask(2, 0, "", 0, 0, 0, false, "", newTag));
+            Assert.Equal(-4080, reader.StartAsyncTask(2, 0, "", 0, 0, 0, false, "", newTag));
+            reader.ResetTable(Iso);
+            reader.TriggerAsyncTask();
+            Assert.True(called.WaitOne(5000));
+            Assert.Equal(0, reader.CancelAsyncTask());
+            reader.TriggerAsyncTask();
+            Thread.Sleep(100);
+            Assert.Equal(new[] { "0 B0 1" }, calls);
+
+            // notifications of the reader at the TCP port, into the BRM table
+            reader.SetTableSize(Brm, 4);
+            FedmNewNotificationDelegate notified = (error, cmd) =>
+            {
+                reader.GetTableData(0, Brm, FedmIscReaderConst.DATA_SNR, out string uid);
+                lock (calls) calls.Add(error + " " + cmd.ToString("X2") + " " + uid);
+                called.Set();
+            };
+            Assert.Equal(-1030, reader.StartAsyncTask(3, 1, "192.0.2.1", 10005, 0, 0, false, "", false, 0, 0, notified));
+            Assert.Equal(0, reader.StartAsyncTask(3, 0, "", 10005, 0, 0, false, "", false, 0, 0, notified));
+            Assert.True(called.WaitOne(5000));
+            Assert.Equal(0, reader.CancelAsyncTask());
+            int count;
+            lock (calls) count = calls.Count;
+            Thread.Sleep(300);
+            Assert.Equal(count, calls.Count);
+            Assert.Equal("0 22 E004015012345678", calls[1]);
+            GC.KeepAlive(newTag);
+            GC.KeepAlive(notified);
         }
 
         class Listener : FeUsbListener
