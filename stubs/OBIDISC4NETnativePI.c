@@ -1054,7 +1054,7 @@ static int transfer(int rdr, int adv, int bus, int cmd, const unsigned char *req
     unsigned char f[ISO_MEM + 80], a[ISO_MEM + 80];
     int len = iso_frame(adv, bus, cmd, req, n, f), p;
     if (len < 0 || (len = FEISC_SendTransparent(rdr, f, len, a, sizeof a, 0, 0)) < 0) return len;
-    p = a[0] == 0x02 ? 5 : 3;
+    p = iso_frame_bus(a) + 2;
     memcpy(rsp, a + p + 1, *rl = len - p - 3);
     return a[p];
 }
@@ -1379,7 +1379,7 @@ int FedmIscReaderModule_SendTransparent(int h, const wch *wsnd, int checksum, wc
     if ((n = iso_hex(narrow(wsnd, hex, sizeof hex), f, sizeof f - 2)) < 0) return m->err = -4052;
     if ((n = FEISC_SendTransparent(m->rdr, f, n, a, sizeof a, checksum, 0)) < 0) return m->err = n;
     hexw(a, n, out);
-    return result(m, a[a[0] == 0x02 ? 5 : 3]);
+    return result(m, a[iso_frame_bus(a) + 2]);
 }
 
 /* The reader's authentication command (0xAE) with the key (hex text) of the type (0: 16 bytes, 1: 32). */
@@ -1425,7 +1425,7 @@ int FedmIscReaderModule_SendQueueCommand(response cb, int flag, unsigned int tim
         n = p < len && q[p] == 0x02 ? (p + 3 <= len ? q[p + 1] << 8 | q[p + 2] : 0) : p < len ? q[p] : 0;
         if (n < 5 || p + n > len) return -4030;
         r = FEISC_SendTransparent(rdr, q + p, n, a, sizeof a, 0, 0);
-        cb(5, r < 0 ? r : a[a[0] == 0x02 ? 5 : 3], q[p + (q[p] == 0x02 ? 4 : 2)], a, r < 0 ? 0 : r);
+        cb(5, r < 0 ? r : a[iso_frame_bus(a) + 2], q[p + iso_frame_bus(q + p) + 1], a, r < 0 ? 0 : r);
     }
     return 0;
 }

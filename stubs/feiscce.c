@@ -154,29 +154,19 @@ int FEISC_0x83_ResetConfBlock(int hnd, unsigned char bus, unsigned char adr)
     return r;
 }
 
-int FEISC_0xB0_ISOCmd(int hnd, unsigned char bus, const unsigned char *req, int reqlen, unsigned char *rsp, int *rsplen, int format)
-{
-    int r = check(hnd);
-    return r ? r : iso_cmd(req, reqlen, rsp, rsplen);
+/* The ISO commands (0xB0 to 0xB3, 0xC1, 0xC2) to the simulated reader. */
+#define ISO_COMMAND(cmd, fn) \
+int FEISC_0x##cmd##_ISOCmd(int hnd, unsigned char bus, const unsigned char *req, int reqlen, unsigned char *rsp, int *rsplen, int format) \
+{ \
+    int r = check(hnd); \
+    return r ? r : fn(req, reqlen, rsp, rsplen); \
 }
-
-int FEISC_0xB2_ISOCmd(int hnd, unsigned char bus, const unsigned char *req, int reqlen, unsigned char *rsp, int *rsplen, int format)
-{
-    int r = check(hnd);
-    return r ? r : iso_cmd_14443(req, reqlen, rsp, rsplen);
-}
-
-int FEISC_0xB3_ISOCmd(int hnd, unsigned char bus, const unsigned char *req, int reqlen, unsigned char *rsp, int *rsplen, int format)
-{
-    int r = check(hnd);
-    return r ? r : iso_cmd_epc(req, reqlen, rsp, rsplen);
-}
-
-int FEISC_0xB1_ISOCmd(int hnd, unsigned char bus, const unsigned char *req, int reqlen, unsigned char *rsp, int *rsplen, int format)
-{
-    int r = check(hnd);
-    return r ? r : iso_cmd_custom(req, reqlen, rsp, rsplen);
-}
+ISO_COMMAND(B0, iso_cmd)
+ISO_COMMAND(B1, iso_cmd_custom)
+ISO_COMMAND(B2, iso_cmd_14443)
+ISO_COMMAND(B3, iso_cmd_epc)
+ISO_COMMAND(C1, iso_cmd_desfire)
+ISO_COMMAND(C2, iso_cmd_plus)
 
 /* The mode and the expected answer length are not needed: the answer says its length. */
 int FEISC_0xBF_ISOTranspCmd(int hnd, unsigned char bus, int mode, int rsplength, const unsigned char *req, int reqlen,
@@ -184,18 +174,6 @@ int FEISC_0xBF_ISOTranspCmd(int hnd, unsigned char bus, int mode, int rsplength,
 {
     int r = check(hnd);
     return r ? r : iso_transp(req, reqlen, rsp, rsplen);
-}
-
-int FEISC_0xC2_ISOCmd(int hnd, unsigned char bus, const unsigned char *req, int reqlen, unsigned char *rsp, int *rsplen, int format)
-{
-    int r = check(hnd);
-    return r ? r : iso_cmd_plus(req, reqlen, rsp, rsplen);
-}
-
-int FEISC_0xC1_ISOCmd(int hnd, unsigned char bus, const unsigned char *req, int reqlen, unsigned char *rsp, int *rsplen, int format)
-{
-    int r = check(hnd);
-    return r ? r : iso_cmd_desfire(req, reqlen, rsp, rsplen);
 }
 
 /* A command of a protocol frame to the reader: the answer's data into a (with its length), the status
@@ -237,7 +215,7 @@ int FEISC_SendTransparent(int hnd, const unsigned char *snd, int len, unsigned c
     memcpy(req, snd, len);
     if (checksum) { crc = iso_prt_crc(req, len); req[len++] = crc; req[len++] = crc >> 8; }
     adv = req[0] == 0x02;
-    p = adv ? 3 : 1;
+    p = iso_frame_bus(req);
     if (len < p + 4 || (adv ? req[1] << 8 | req[2] : req[0]) != len) return -4030;
     if (iso_prt_crc(req, len - 2) != (req[len - 2] | req[len - 1] << 8)) return -4031;
     if ((st = command(hnd, req[p], req[p + 1], req + p + 2, len - p - 4, d + 1, &n)) < 0) return st;

@@ -385,6 +385,12 @@ ISO_FN int iso_frame(int adv, int bus, int cmd, const unsigned char *d, int n, u
     return p;
 }
 
+/* Where a frame's bus address sits (its command follows, then an answer's status). */
+ISO_FN int iso_frame_bus(const unsigned char *f)
+{
+    return f[0] == 0x02 ? 3 : 1;
+}
+
 /* Buffered read mode: read buffer (0x22; req: data sets wanted (2)). The buffer holds a data set for each
  * transponder in the field, read now: type, UID length, UID, date (century, year, month, day), time (hour,
  * minute, milliseconds of the minute (2)), antenna. Answer: the fields of a data set (0x71: UID, antenna,
