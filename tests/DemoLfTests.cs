@@ -208,20 +208,49 @@ namespace Tests
         }
 
         [Fact]
-        public void ScanTriggerReadsInTheOpenDialogEvenWhileHidden()
+        public void DialogHidesToTheTrayReadsOnTheTriggerShowsAgainAndTheTrayExits()
         {
             frmMain fc = Demo.Start(Port, PortName, Reader, Hitag);
-            frmLF dlg = OpenLf(fc, 1);
-            Ui.Click(dlg, "menuItem1_Click");
-            Assert.False(fc.Visible);
-            Assert.True(fc.Tray1.Visible);
+            fc.TagType = 1;
+            Ui.OnDialog(d => Ui.Click(d, "menuItem1_Click"));   // Auto (Hide) in the dialog the button opens
+            Ui.Click(fc, "btReaderLF_Click");
+            frmLF dlg = fc.frmLFDlg;
             var key = Message.Create(IntPtr.Zero, 0x100, (IntPtr)Keys.F2, IntPtr.Zero);
-            Assert.True(fc.KeyTrigger.PreFilterMessage(ref key));
-            Assert.Equal("TAG-Nr. :0A1B2C3D4E", Ui.Log(dlg).Last());
-            Ui.Call(fc, "Tray1_ResponseSubmitted", fc.Tray1, new Microsoft.WindowsCE.Forms.ResponseSubmittedEventArgs("btShow"));
-            Assert.True(fc.Visible);
-            Assert.True(dlg.Visible);
+            var tray = new Func<string, Microsoft.WindowsCE.Forms.ResponseSubmittedEventArgs>(r => new Microsoft.WindowsCE.Forms.ResponseSubmittedEventArgs(r));
+            for (int round = 1; round <= 2; round++)
+            {
+                Assert.False(fc.Visible || dlg.Visible);
+                Assert.True(fc.Tray1.Visible && fc.Enabled);
+                Assert.True(fc.KeyTrigger.PreFilterMessage(ref key));
+                Assert.Equal(round, Ui.Log(dlg).Count(l => l == "TAG-Nr. :0A1B2C3D4E"));
+                Ui.Call(fc, "Tray1_ResponseSubmitted", fc.Tray1, tray("btShow"));
+                Application.DoEvents();
+                Assert.True(fc.Visible && dlg.Visible);
+                Assert.Same(dlg, fc.frmLFDlg);
+                Ui.Click(dlg, "menuItem1_Click");
+            }
+            Ui.OnDialog(d => Ui.Press(d, "No"));
+            Ui.Call(fc, "Tray1_ResponseSubmitted", fc.Tray1, tray("btExit"));
+            Assert.False(fc.IsDisposed);
+            Ui.OnDialog(d => Ui.Press(d, "Yes"));
+            Ui.Call(fc, "Tray1_ResponseSubmitted", fc.Tray1, tray("btExit"));
+            Assert.True(fc.IsDisposed);
+            Assert.Contains("Reader_Typ=1", File.ReadAllLines(Demo.Settings));
             Demo.Exit(fc);
+        }
+
+        [Fact]
+        public void FirstStartWithoutTheIntervalSettingClampsItAndSearches()
+        {
+            Device.Describe(Port, PortName, Reader);
+            File.WriteAllLines(Demo.Settings, new[] { "Sound=True" });
+            var fc = new frmMain();
+            fc.Show();
+            Assert.Equal(2000, fc.RFIDSelretec.RW_TimeInterval);
+            Ui.Click(fc, "InitTimer_Tick");
+            Assert.Equal(1, fc.Reader_Typ);
+            Demo.Exit(fc);
+            Assert.Contains("RW_TimeInterval=2000", File.ReadAllLines(Demo.Settings));
         }
 
         [Fact]

@@ -198,6 +198,18 @@ namespace Tests
         }
 
         [Fact]
+        public void UhfDialogWritesTextToAnEightByteEpc()
+        {
+            var fc = Demo.Start(UhfReader, "iso-tag epc 3005FB63AC1F3681 16x4");
+            var dlg = Dialog<frmUHF>(fc);
+            ReadWrite(dlg, 3, "UHFWR-19");
+            Assert.Equal("Write = OK", Ui.Log(dlg).Last());
+            ReadWrite(dlg, 3);
+            Assert.Equal("UHFWR-19", dlg.txtData.Text);
+            Demo.Exit(fc);
+        }
+
+        [Fact]
         public void HfDialogReportsNoTransponder()
         {
             var fc = Demo.Start(HfReader);
@@ -303,25 +315,6 @@ namespace Tests
             Ui.Call(fc, "trigger_Stage2Notify", null, new TriggerEventArgs(TriggerID.TRIGGER2, TriggerState.STAGE2));
             Assert.Contains("TAG-Nr. :E004015012345678", Ui.Log(dlg));
             Assert.False(dlg.IsKeyAction);
-            Demo.Exit(fc);
-        }
-
-        [Fact]
-        public void UhfDialogHidesToTheTrayReadsOnTheTriggerAndShowsAgain()
-        {
-            var fc = Demo.Start(UhfReader, Epc);
-            var dlg = Dialog<frmUHF>(fc);
-            fc.frmUHFDlg = dlg;
-            Ui.Click(dlg, "menuItem4_Click");
-            Assert.False(dlg.Visible);
-            Assert.False(fc.Visible);
-            Assert.True(fc.Tray1.Visible);
-            var key = System.Windows.Forms.Message.Create(IntPtr.Zero, 0x100, (IntPtr)Keys.F1, IntPtr.Zero);   // scan trigger 1 while hidden
-            Assert.True(fc.KeyTrigger.PreFilterMessage(ref key));
-            Assert.Contains("TAG-Nr. :3005FB63AC1F3681EC880468", Ui.Log(dlg));
-            Ui.Call(fc, "Tray1_ResponseSubmitted", null, new ResponseSubmittedEventArgs("btShow"));
-            Assert.True(dlg.Visible);
-            Assert.True(fc.Visible);
             Demo.Exit(fc);
         }
     }

@@ -196,12 +196,13 @@ namespace RFID_Demo
             }
             SoundItem.Checked = Ini.Settings.GetBool("Sound");
 
-            RFIDSelretec.RW_TimeInterval = Ini.Settings.GetInt("RW_TimeInterval");
-            if (RFIDSelretec.RW_TimeInterval < 2000)
+            TempInd = Ini.Settings.GetInt("RW_TimeInterval");
+            if (TempInd < 2000)
             {
-                RFIDSelretec.RW_TimeInterval = 2000;
-                Ini.Settings.SetValue("RW_TimeInterval", RFIDSelretec.RW_TimeInterval);
+                TempInd = 2000;
+                Ini.Settings.SetValue("RW_TimeInterval", TempInd);
             }
+            RFIDSelretec.RW_TimeInterval = TempInd;
         }
 
         /// <summary>
@@ -505,7 +506,7 @@ namespace RFID_Demo
         /// Reader info is queried anew on each call, because the data form may have changed the
         /// reader state.
         /// </summary>
-        private void btReaderLF_Click(object sender, EventArgs e)
+        private async void btReaderLF_Click(object sender, EventArgs e)
         {
             string INVersion = string.Empty;
             if (Reader_Typ == 0)
@@ -529,7 +530,7 @@ namespace RFID_Demo
                         frmLFDlg.IsFirst = false;
                         frmLFDlg.SetActiveButton();
                     }
-                    ShowDialogCE(frmLFDlg);
+                    await ShowDialogCE(frmLFDlg);
                     if (frmLFDlg != null)
                     {
                         frmLFDlg.Dispose();
@@ -554,7 +555,7 @@ namespace RFID_Demo
                             frmHFDlg.lbReaderInfo.Refresh();
                         }
                     }
-                    ShowDialogCE(frmHFDlg);
+                    await ShowDialogCE(frmHFDlg);
                     if (frmHFDlg != null)
                     {
                         frmHFDlg.Dispose();
@@ -586,7 +587,7 @@ namespace RFID_Demo
                         }
                     }
 
-                    ShowDialogCE(frmUHFDlg);
+                    await ShowDialogCE(frmUHFDlg);
                     if (frmUHFDlg != null)
                     {
                         frmUHFDlg.Dispose();
@@ -1003,7 +1004,7 @@ namespace RFID_Demo
                 startpos_COM = m_PortString.IndexOf("COM");
                 startpos_Komma = m_PortString.IndexOf(":");
 
-                if (startpos_COM >= 0 | startpos_Komma >= 0)
+                if (startpos_COM >= 0 && startpos_Komma >= 0)
                 {
                     if (!(str_Key.IndexOf("FTDI_DEVICE") < 0))
                     {
@@ -1207,16 +1208,18 @@ namespace RFID_Demo
 
         /// <summary>
         /// On the handheld a dialog hidden by its Auto (Hide) item stays open behind the tray icon;
-        /// on the desktop hiding ends ShowDialog. So the dialog is kept while the program is hidden,
-        /// and while the tray's Show has brought it back, until it is closed.
+        /// on the desktop hiding ends ShowDialog and leaves this form disabled. So this form is
+        /// enabled again, for the tray's Exit, and the dialog is kept while the program is hidden,
+        /// and while the tray's Show has brought it back, until it is closed. The wait returns to
+        /// the program's message loop, which must end the program when the tray's Exit closes it.
         /// </summary>
-        private void ShowDialogCE(Form Dlg)
+        private async System.Threading.Tasks.Task ShowDialogCE(Form Dlg)
         {
             Dlg.ShowDialog();
+            this.Enabled = true;
             while (!this.IsDisposed && !Dlg.IsDisposed && (!this.Visible || Dlg.Visible))
             {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(20);
+                await System.Threading.Tasks.Task.Delay(20);
             }
         }
 

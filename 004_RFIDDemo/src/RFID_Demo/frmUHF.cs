@@ -521,8 +521,6 @@ namespace RFID_Demo
                         fc.PlaySound();
                         if (fc.RFIDSelretec.UIDNr.Length == 24)
                         {
-                            // The 24-character path sends the text converted by ASCIIToHex; the
-                            // 16-character path sends the text as it is.
                             if ((fc.RFIDSelretec.WriteTagBlock24_UHF(Convert.ToByte(NumBlock.Value), 4, fc.RFIDSelretec.ASCIIToHex(txtData.Text), 0)))
                             {
                                 InfoAdd("Write = OK");
@@ -534,7 +532,7 @@ namespace RFID_Demo
                         }
                         if (fc.RFIDSelretec.UIDNr.Length == 16)
                         {
-                            if ((fc.RFIDSelretec.WriteTagBlock(Convert.ToByte(NumBlock.Value), 2, txtData.Text, 0)))
+                            if ((fc.RFIDSelretec.WriteTagBlock(Convert.ToByte(NumBlock.Value), 2, fc.RFIDSelretec.ASCIIToHex(txtData.Text), 0)))
                             {
                                 InfoAdd("Write = OK");
                             }
