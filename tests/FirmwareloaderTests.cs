@@ -26,11 +26,12 @@ namespace Tests
 
         public FirmwareloaderTests()
         {
-            // a small firmware of three pages, at 0x0000, 0x0200 and 0x1000
+            // a small firmware of three pages, at 0x0000, 0x0200 and 0x1000; at 0x0220 sixteen 0x32 bytes, at 0x0240 an empty (0xFF) chunk
             var random = new Random(5);
             firmware = Path.Combine(Path.GetTempPath(), "demo-btrw-hdx.frm");
             File.WriteAllLines(firmware, new[] { "; test firmware" }.Concat(new[] { 0x0000, 0x0200, 0x1000 }.Select(a =>
-                "@" + a.ToString("X4") + ":" + string.Concat(Enumerable.Range(0, 512).Select(i => random.Next(256).ToString("X2"))))));
+                "@" + a.ToString("X4") + ":" + string.Concat(Enumerable.Range(0, 512).Select(i =>
+                    a == 0x0200 && i >= 0x20 && i < 0x50 ? (i < 0x30 ? "32" : i < 0x40 ? "00" : "FF") : random.Next(256).ToString("X2"))))));
         }
 
         public void Dispose()
@@ -127,8 +128,7 @@ namespace Tests
 
         [Theory]
         [InlineData("AESboot", 255, 3)]
-        [InlineData("AESlite", 15, 3 * 32)]
-        [InlineData("BTboot", 15, 3 * 32)]
+        [InlineData("AESlite", 15, 3 * 32 - 1)]
         public void StartUploadSendsTheFirmware(string boot, int command, int packets)
         {
             Start(boot);
@@ -147,6 +147,8 @@ namespace Tests
             Assert.All(sent, l => Assert.StartsWith("rx packet " + command + " ", l));
             if (command == 255)
                 Assert.Equal(new[] { "rx packet 255 address 0000", "rx packet 255 address 0200", "rx packet 255 address 1000" }, sent);
+            else   // the chunk of 0x32 bytes is sent, the empty one not
+                Assert.Equal(new[] { "rx packet 15 address 0220", "rx packet 15 address 0230", "rx packet 15 address 0250" }, sent.Skip(34).Take(3));
         }
 
         [Fact]

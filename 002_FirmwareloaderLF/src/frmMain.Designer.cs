@@ -1461,7 +1461,7 @@ namespace FirmwareloaderLF
 								int num3 = 0;
 								while (true)
 								{
-									if (data[num, num2 + num3] != Strings.ChrW(Strings.Asc(Conversions.ToString(255))))
+									if (data[num, num2 + num3] != Strings.ChrW(255))
 									{
 										flag3 = true;
 									}
@@ -1567,7 +1567,7 @@ namespace FirmwareloaderLF
 								int num3 = 0;
 								while (true)
 								{
-									if (data[num, num2 + num3] != Strings.ChrW(Strings.Asc(Conversions.ToString(255))))
+									if (data[num, num2 + num3] != Strings.ChrW(255))
 									{
 										flag3 = true;
 									}
