@@ -149,11 +149,14 @@ ISO_FN int iso_scan(const char *port, char *rline, struct iso_tag *tags, int *nt
     return found;
 }
 
-/* Is a reader attached at the port ("com1", "usb")? */
+ISO_FN int iso_open(const char *port);
+
+/* Is a reader attached at the port ("com1", "usb")? A reader whose line changed, or came back, is
+ * opened anew, so that its info follows the line. */
 ISO_FN int iso_attached(const char *port)
 {
     char line[1024];
-    return iso_scan(port, line, NULL, NULL);
+    return iso_scan(port, line, NULL, NULL) && (!strcmp(line, iso_rdr.line) || iso_open(port));
 }
 
 /* Opens the reader at the port: reads the file anew, keeping the configuration and the transponders'
