@@ -11,12 +11,14 @@ namespace LORNEBEX.TagHandler
         public FedmIscTagHandler_ISO14443_4_MIFARE_DESFire(FedmIscReader iscReader, FedmIsoTableItem tabItem)
             : base(iscReader, TYPE_ISO14443_4_MIFARE_DESFIRE, tabItem)
         {
+            tagName = "ISO 14443-4 Type A : MIFARE DESFire";
             impl = new FedmIscTagHandler_ISO14443_4_MIFARE_DESFire_Impl_C1(this);
         }
 
         internal FedmIscTagHandler_ISO14443_4_MIFARE_DESFire(FedmIscReader iscReader, uint tagHandlerType, FedmIsoTableItem tabItem)
             : base(iscReader, tagHandlerType, tabItem)
         {
+            tagName = "ISO 14443-4 Type A : MIFARE DESFire";
             impl = new FedmIscTagHandler_ISO14443_4_MIFARE_DESFire_Impl_C1(this);
         }
 

@@ -5,6 +5,7 @@ namespace LORNEBEX.TagHandler
         public FedmIscTagHandler_ISO15693_STM_LRI2K(FedmIscReader iscReader, FedmIsoTableItem tabItem)
             : base(iscReader, TYPE_ISO15693_STM_LRI2K, tabItem)
         {
+            tagName = "ISO 15693 : STM LRI2K";
         }
     }
 }

@@ -5,6 +5,7 @@ namespace LORNEBEX.TagHandler
         public FedmIscTagHandler_ISO15693_TI_Tag_it_HFI_Plus(FedmIscReader iscReader, FedmIsoTableItem tabItem)
             : base(iscReader, TYPE_ISO15693_TI_Tag_it_HFI_Plus, tabItem)
         {
+            tagName = "ISO 15693 : TI Tag-it HF-I Plus";
         }
     }
 }
