@@ -6,12 +6,13 @@
  * Lines ('#' starts a comment, other leading words belong to the other stand-ins):
  *   iso-reader <hf|uhf> <type> <port>... [sw=<6 hex>] [hw=<2 hex>] [tr=<4 hex>]
  *       the reader module, reachable at the ports named (com1..com9, usb, tcp:<n>: over TCP at this
- *       machine's port n). type = the reader type number of its info answer (decimal: 31 = ID ISC.M02,
- *       an HF reader; 50 = ID ISC.MU02, a UHF reader); sw, hw, tr =
+ *       machine's port n). type = the reader type number of its info answer (decimal: 31, an HF
+ *       reader; 50, a UHF reader); sw, hw, tr =
  *       software revision, hardware type and transponder-type bits of the same answer (default 0);
  *       key0= to key3=<32 hex>: the reader's keys (ISO 14443 authentication by key index); auth=<32 or 64
  *       hex>: its key for the host's reader authentication (0xAE); sam=<slot>: a SAM in that slot (0xC0),
- *       a card answering READ BINARY and UPDATE BINARY on its 256 bytes.
+ *       a card answering READ BINARY and UPDATE BINARY on its 256 bytes; id=<8 hex>: its USB device ID
+ *       (feusbce.c; default 00000001).
  *   iso-tag <iso15693|iso14443a|iso14443b|epc> <UID hex> <blocks>x<block size> [key=<12 hex>] [<data hex>]
  *       a transponder in the reader's field (an HF reader sees ISO 15693 and ISO 14443-A (Mifare), a UHF
  *       reader EPC Class 1 Gen 2). Memory: blocks of block size bytes (EPC: the user bank in 2-byte words),
@@ -20,13 +21,14 @@
  *       every key block of a MIFARE Plus (an ISO 14443-4 one, with ats=).
  *       More words: ats=<hex> an ISO 14443-4 (T=CL) transponder with this ATS (TL first) that answers APDUs;
  *       tid=<hex> the TID bank (an ICODE SLI-S: its EPC), pwd=<16 hex> the reserved bank (kill and access password) of an EPC
- *       transponder, or a MAX66140's or MAX66040's secret;
- *       transponder; locked=<n>,... blocks locked from the start; desfire: a MIFARE DESFire (with ats=;
- *       its memory holds the files, its key= is the card's key and each new application's first keys);
+ *       transponder, or a MAX66140's or MAX66040's secret; locked=<n>,... blocks locked from the start;
+ *       desfire: a MIFARE DESFire (with ats=; its memory holds the files, its key= is the card's key and
+ *       each new application's first keys);
  *       ant=<n>: the antenna that reads it (default 1).
  * The reader and the transponders are read when the reader's port is given (iso_open); whether the reader
- * is attached, at each command. The reader's configuration blocks and a transponder's memory are kept for
- * the rest of the run while the line describing them stays the same, so writes stay. */
+ * is attached, and whether its line changed, at each command. The reader's configuration blocks and a
+ * transponder's memory are kept for the rest of the run while the line describing them stays the same, so
+ * writes stay. */
 #include <ctype.h>
 #include <stdio.h>
 #include <stdlib.h>

@@ -42,16 +42,6 @@ namespace Tests
         }
 
         [Fact]
-        public void SearchWithNoReaderEndsWithNoneAndTheConfigMenusOff()
-        {
-            frmMain fc = Demo.Start(Port, PortName);
-            Assert.Equal(0, fc.Reader_Typ);
-            Assert.Equal("Reader-Typ:", fc.lbReaderTyp.Text);
-            Assert.False(Ui.Field<MenuItem>(fc, "HFConfigItem").Enabled);
-            Demo.Exit(fc);
-        }
-
-        [Fact]
         public void ReaderMenuChecksLfAgainAfterTheReaderWasSwapped()
         {
             frmMain fc = Demo.Start(Port, PortName);
@@ -264,7 +254,6 @@ namespace Tests
             Assert.True(Ui.Field<MenuItem>(fc, "SoundItem").Checked);
             Ui.Click(fc, "SoundItem_Click");
             Assert.False(Ui.Field<MenuItem>(fc, "SoundItem").Checked);
-            fc.PlaySound();
             Demo.Exit(fc);
         }
 

@@ -47,7 +47,7 @@ namespace Tests
             var fc = Demo.Start(HfReader, Iso15693);
             Assert.Equal(2, fc.Reader_Typ);
             Assert.Equal("HF-Reader", fc.lbReaderTyp.Text);
-            Assert.Equal("Reader Type:31 / ID ISC.M02", fc.lbReaderInfo.Text);
+            Assert.Equal("Reader Type:31 / " + RFIDSelretec.FEDM_ISC_NAME_ISCM02, fc.lbReaderInfo.Text);
             Assert.True(Ui.Field<MenuItem>(fc, "HFConfigItem").Enabled);
             Assert.False(Ui.Field<MenuItem>(fc, "UHFConfigItem").Enabled);
             Demo.Exit(fc);
@@ -58,7 +58,7 @@ namespace Tests
         {
             var fc = Demo.Start(UhfReader, Epc);
             Assert.Equal(3, fc.Reader_Typ);
-            Assert.Equal("Reader Type:50 / ID ISC.MU02", fc.lbReaderInfo.Text);
+            Assert.Equal("Reader Type:50 / " + RFIDSelretec.FEDM_ISC_NAME_ISCMU02, fc.lbReaderInfo.Text);
             Assert.True(Ui.Field<MenuItem>(fc, "UHFConfigItem").Enabled);
             var block = new byte[14];
             Assert.Equal(0, fc.RFIDSelretec.ReadUHF_RFInterface(ref block));
@@ -187,7 +187,7 @@ namespace Tests
             Ui.Click(dlg, "btReadTransponder_Click");
             Assert.Contains("TAG-Nr. :3005FB63AC1F3681EC880468", Ui.Log(dlg));
             Ui.Click(dlg, "btGetVersion_Click");
-            Assert.Equal("Reader Type:50 / ID ISC.MU02", dlg.lbReaderInfo.Text);
+            Assert.Equal("Reader Type:50 / " + RFIDSelretec.FEDM_ISC_NAME_ISCMU02, dlg.lbReaderInfo.Text);
             ReadWrite(dlg, 3);
             Assert.Equal("EPC-0001", dlg.txtData.Text);
             ReadWrite(dlg, 3, "UHFDAT-2");

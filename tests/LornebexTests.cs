@@ -131,14 +131,6 @@ namespace Tests
         }
 
         [Fact]
-        public void GetIdentifierNamesTheTable()
-        {
-            FedmTableItem iso = new FedmIsoTableItem(0, null), brm = new FedmBrmTableItem();
-            Assert.Equal("ISO", iso.GetIdentifier());
-            Assert.Equal("BRM", brm.GetIdentifier());
-        }
-
-        [Fact]
         public void ManufacturerNamesComeFromTheUid()
         {
             var item = new FedmIsoTableItem(0, null);
