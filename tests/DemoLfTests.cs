@@ -3,6 +3,7 @@ using System.Data;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using Microsoft.WindowsCE.Forms;
 using Mono.Data.Sqlite;
 using RFID_Demo;
 using Symbol.ResourceCoordination;
@@ -206,24 +207,23 @@ namespace Tests
             Ui.Click(fc, "btReaderLF_Click");
             frmLF dlg = fc.frmLFDlg;
             var key = Message.Create(IntPtr.Zero, 0x100, (IntPtr)Keys.F2, IntPtr.Zero);
-            var tray = new Func<string, Microsoft.WindowsCE.Forms.ResponseSubmittedEventArgs>(r => new Microsoft.WindowsCE.Forms.ResponseSubmittedEventArgs(r));
             for (int round = 1; round <= 2; round++)
             {
                 Assert.False(fc.Visible || dlg.Visible);
                 Assert.True(fc.Tray1.Visible && fc.Enabled);
                 Assert.True(fc.KeyTrigger.PreFilterMessage(ref key));
                 Assert.Equal(round, Ui.Log(dlg).Count(l => l == "TAG-Nr. :0A1B2C3D4E"));
-                Ui.Call(fc, "Tray1_ResponseSubmitted", fc.Tray1, tray("btShow"));
+                Ui.Call(fc, "Tray1_ResponseSubmitted", fc.Tray1, new ResponseSubmittedEventArgs("btShow"));
                 Application.DoEvents();
                 Assert.True(fc.Visible && dlg.Visible);
                 Assert.Same(dlg, fc.frmLFDlg);
                 Ui.Click(dlg, "menuItem1_Click");
             }
             Ui.OnDialog(d => Ui.Press(d, "No"));
-            Ui.Call(fc, "Tray1_ResponseSubmitted", fc.Tray1, tray("btExit"));
+            Ui.Call(fc, "Tray1_ResponseSubmitted", fc.Tray1, new ResponseSubmittedEventArgs("btExit"));
             Assert.False(fc.IsDisposed);
             Ui.OnDialog(d => Ui.Press(d, "Yes"));
-            Ui.Call(fc, "Tray1_ResponseSubmitted", fc.Tray1, tray("btExit"));
+            Ui.Call(fc, "Tray1_ResponseSubmitted", fc.Tray1, new ResponseSubmittedEventArgs("btExit"));
             Assert.True(fc.IsDisposed);
             Assert.Contains("Reader_Typ=1", File.ReadAllLines(Demo.Settings));
             Demo.Exit(fc);
