@@ -3,7 +3,6 @@ using System.Data;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using Microsoft.WindowsCE.Forms;
 using Mono.Data.Sqlite;
 using RFID_Demo;
 using Symbol.ResourceCoordination;
@@ -203,27 +202,35 @@ namespace Tests
         {
             frmMain fc = Demo.Start(Port, PortName, Reader, Hitag);
             fc.TagType = 1;
-            Ui.OnDialog(d => Ui.Click(d, "menuItem1_Click"));   // Auto (Hide) in the dialog the button opens
-            Ui.Click(fc, "btReaderLF_Click");
-            frmLF dlg = fc.frmLFDlg;
             var key = Message.Create(IntPtr.Zero, 0x100, (IntPtr)Keys.F2, IntPtr.Zero);
-            for (int round = 1; round <= 2; round++)
+            Func<Form> tray = () => Application.OpenForms.Cast<Form>().First(f => f.Text == "Notification");
+            for (int opened = 1; opened <= 2; opened++)
             {
-                Assert.False(fc.Visible || dlg.Visible);
-                Assert.True(fc.Tray1.Visible && fc.Enabled);
-                Assert.True(fc.KeyTrigger.PreFilterMessage(ref key));
-                Assert.Equal(round, Ui.Log(dlg).Count(l => l == "TAG-Nr. :0A1B2C3D4E"));
-                Ui.Call(fc, "Tray1_ResponseSubmitted", fc.Tray1, new ResponseSubmittedEventArgs("btShow"));
-                Application.DoEvents();
-                Assert.True(fc.Visible && dlg.Visible);
-                Assert.Same(dlg, fc.frmLFDlg);
-                Ui.Click(dlg, "menuItem1_Click");
+                Ui.OnDialog(d => Ui.Click(d, "menuItem1_Click"));   // Auto (Hide) in the dialog the button opens
+                Ui.Click(fc, "btReaderLF_Click");
+                frmLF dlg = fc.frmLFDlg;
+                for (int round = 1; round <= 2; round++)
+                {
+                    Assert.False(fc.Visible || dlg.Visible);
+                    Assert.True(fc.Tray1.Visible && fc.Enabled);
+                    Assert.True(fc.KeyTrigger.PreFilterMessage(ref key));
+                    Assert.Equal(round, Ui.Log(dlg).Count(l => l == "TAG-Nr. :0A1B2C3D4E"));
+                    Ui.Press(tray(), "Show Program");
+                    Application.DoEvents();
+                    Assert.True(fc.Visible && dlg.Visible);
+                    Assert.Same(dlg, fc.frmLFDlg);
+                    if (round == 1) Ui.Click(dlg, "menuItem1_Click");
+                }
+                if (opened == 2) break;
+                Ui.OnDialog(d => Ui.Press(d, "Yes"));
+                Ui.Click(dlg, "ExitItem_Click");   // Close, Yes
+                while (fc.frmLFDlg != null) Application.DoEvents();
             }
             Ui.OnDialog(d => Ui.Press(d, "No"));
-            Ui.Call(fc, "Tray1_ResponseSubmitted", fc.Tray1, new ResponseSubmittedEventArgs("btExit"));
+            Ui.Press(tray(), "Exit Program");
             Assert.False(fc.IsDisposed);
             Ui.OnDialog(d => Ui.Press(d, "Yes"));
-            Ui.Call(fc, "Tray1_ResponseSubmitted", fc.Tray1, new ResponseSubmittedEventArgs("btExit"));
+            Ui.Press(tray(), "Exit Program");
             Assert.True(fc.IsDisposed);
             Assert.Contains("Reader_Typ=1", File.ReadAllLines(Demo.Settings));
             Demo.Exit(fc);

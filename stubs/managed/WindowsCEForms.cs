@@ -37,6 +37,7 @@ namespace Microsoft.WindowsCE.Forms
                     return;
                 }
                 if (window == null) window = CreateWindow();
+                window.Enabled = true;   // a dialog's ShowDialog disabled it, as it does every open form
                 window.Show();
             }
         }
