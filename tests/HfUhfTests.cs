@@ -1,8 +1,6 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using Microsoft.WindowsCE.Forms;
 using RFID_Demo;
 using Symbol.ResourceCoordination;
 using Xunit;
@@ -21,7 +19,6 @@ namespace Tests
         // a Mifare card: block 2 holds "MIFARE-DEMO-0001" (the demo stores a block back to front)
         const string Mifare = "iso-tag iso14443a 04A2B3C4D5E6F7 64x16 key=FFFFFFFFFFFF 0000000000000000000000000000000000000000000000000000000000000000 313030302D4F4D45442D45524146494D";
         static readonly byte[] Bra = { 0x00, 0x10, 0x00, 0x04, 0x00, 0x00, 0x00, 0x00, 0x32, 0x1A, 0x00, 0x04, 0x4A, 0x7D };
-
 
         // The text of the message box that the handler shows, answered with OK.
         static string Message(object form, string handler)
