@@ -67,6 +67,15 @@ namespace LORNEBEX.TagHandler
             Init();
         }
 
+        ~FedmIscTagHandler_ISO14443_4()
+        {
+            if (m_iFetclHnd > 0)
+            {
+                FETCL_DeleteTransponder(m_iFetclHnd);
+                m_iFetclHnd = 0;
+            }
+        }
+
         private void SetTagName(FedmIsoTableItem tabItem)
         {
             if (tabItem.transponderType == 4)
