@@ -313,6 +313,9 @@ namespace Tests
             Assert.Equal(0, tag.ComputePageMAC(0x20, 0, out flags, out crcStatus, out mac));
             Assert.Equal(0, tag.UserComputePageMAC(secret, page, 0, new byte[] { 0x07, 0, 0, 0, 0x30, 0, 0x2B }, out expected));
             Assert.Equal(expected, mac);
+
+            Device.Describe("iso-reader hf 31 com1");                   // the transponder has left the field
+            Assert.NotEqual(0, tag.GetMemoryPageData(0x20, 0, out page));
         }
 
         [Fact]

@@ -108,26 +108,22 @@ namespace LORNEBEX.TagHandler
                 ret = ReadSingleBlock(RequestFlags, (byte)(PageNumber * 4 + i), out ucResflags, out ucSecurity,
                     out cMemoryData);
 
-                // transponder error
-                if (ret == 149)
+                // transponder error or any other nonzero result is passed to the caller
+                if (ret != 0)
                     return ret;
 
-                // Any other nonzero result skips this block and moves on to the next one, leaving
-                // those 8 bytes zero.
                 if (ret == 0)
                 {
-                    // A nonzero response flag ends the read early with success. The bytes read so
-                    // far are kept and the rest stay zero.
+                    // A nonzero response flag ends the read early with a transponder error.
                     if (ucResflags != 0)
-                        return 0;
+                        return 149;
 
                     for (int j = 0; j < 8; j++)
                         MemoryPageData[i * 8 + j] = cMemoryData[j];
                 }
             }
 
-            // Only a transponder error (149) is passed to the caller. Every other outcome returns
-            // 0.
+            // Every requested block was read without error, so 0 is returned.
             return 0;
         }
 
