@@ -217,13 +217,17 @@ namespace Tests
         }
 
         [Fact]
-        public void HfDialogGivesNoTagNumberWhenTwoTranspondersAnswer()
+        public void HfDialogGivesNoTagNumberWhenSeveralTranspondersAnswer()
         {
             var fc = Demo.Start(HfReader, Iso15693, "iso-tag iso15693 E004015087654321 28x4");
             var dlg = Dialog<frmHF>(fc);
             Ui.Click(dlg, "btReadTransponder_Click");
             Assert.Contains("No UID found", Ui.Log(dlg));
             Assert.DoesNotContain(Ui.Log(dlg), l => l.StartsWith("TAG-Nr."));
+            Device.Describe(new[] { "iso-reader hf 31 com1" }.Concat(Enumerable.Range(10, 10).Select(n => "iso-tag iso15693 E0040150876543" + n + " 28x4")).ToArray());
+            int lines = Ui.Log(dlg).Count;
+            Ui.Click(dlg, "btReadTransponder_Click");       // ten answer: the count byte is 0A
+            Assert.Contains("No UID found", Ui.Log(dlg).Skip(lines));
             Demo.Exit(fc);
         }
 

@@ -1436,9 +1436,8 @@ public class RFIDSelretec
         string Result = string.Empty;
 
         Result = "";
-        // These line commands use iReaderHnd as the port handle, but SetOn and Initialize use
-        // iPortHnd, so only SetOn works on the opened COM port handle.
-        R_Result = FECOM_DoPortCmd(iReaderHnd, GetASCIIByte("GetRTS"), Value_Array);
+        // These line commands use iPortHnd, the opened COM port handle, like SetOn and Initialize.
+        R_Result = FECOM_DoPortCmd(iPortHnd, GetASCIIByte("GetRTS"), Value_Array);
         if (R_Result == 0)
         {
             Result = ByteArrayToASCII(Value_Array).Trim();
@@ -1448,13 +1447,13 @@ public class RFIDSelretec
     //--------------------------------------------------
     public bool SetRTS(string cmd)
     {
-        R_Result = FECOM_DoPortCmd(iReaderHnd, GetASCIIByte("SetRTS"), GetASCIIByte(cmd));
+        R_Result = FECOM_DoPortCmd(iPortHnd, GetASCIIByte("SetRTS"), GetASCIIByte(cmd));
         return (R_Result == 0);
     }
     //--------------------------------------------------
     public bool SetDTR(string cmd)
     {
-        R_Result = FECOM_DoPortCmd(iReaderHnd, GetASCIIByte("SetDTR"), GetASCIIByte(cmd));
+        R_Result = FECOM_DoPortCmd(iPortHnd, GetASCIIByte("SetDTR"), GetASCIIByte(cmd));
         return (R_Result == 0);
     }
 
@@ -1464,7 +1463,7 @@ public class RFIDSelretec
         string Result = string.Empty;
 
         Result = "";
-        R_Result = FECOM_DoPortCmd(iReaderHnd, GetASCIIByte("GetDTR"), Value_Array);
+        R_Result = FECOM_DoPortCmd(iPortHnd, GetASCIIByte("GetDTR"), Value_Array);
         if (R_Result == 0)
         {
             Result = ByteArrayToASCII(Value_Array).Trim();
@@ -1476,7 +1475,7 @@ public class RFIDSelretec
     {
         string Result = string.Empty;
         Result = "";
-        R_Result = FECOM_DoPortCmd(iReaderHnd, GetASCIIByte("GetCTS"), Value_Array);
+        R_Result = FECOM_DoPortCmd(iPortHnd, GetASCIIByte("GetCTS"), Value_Array);
         if (R_Result == 0)
         {
             // Unlike the other line getters, this uses the default code page and does not trim, so
@@ -1490,7 +1489,7 @@ public class RFIDSelretec
     {
         string Result = string.Empty;
         Result = "";
-        R_Result = FECOM_DoPortCmd(iReaderHnd, GetASCIIByte("GetDSR"), Value_Array);
+        R_Result = FECOM_DoPortCmd(iPortHnd, GetASCIIByte("GetDSR"), Value_Array);
         if (R_Result == 0)
         {
             Result = ByteArrayToASCII(Value_Array).Trim();
@@ -1502,7 +1501,7 @@ public class RFIDSelretec
     {
         string Result = string.Empty;
         Result = "";
-        R_Result = FECOM_DoPortCmd(iReaderHnd, GetASCIIByte("GetDCD"), Value_Array);
+        R_Result = FECOM_DoPortCmd(iPortHnd, GetASCIIByte("GetDCD"), Value_Array);
         if (R_Result == 0)
         {
             Result= ByteArrayToASCII(Value_Array).Trim();
@@ -1515,11 +1514,11 @@ public class RFIDSelretec
         bool Result = false;
         string CTS=string.Empty;
         Result=false;
-        FECOM_DoPortCmd(iReaderHnd, GetASCIIByte("GetCTS"), Value_Array);
+        ClearByteArray(ref Value_Array);
+        R_Result = FECOM_DoPortCmd(iPortHnd, GetASCIIByte("GetCTS"), Value_Array);
         CTS = System.Text.Encoding.Default.GetString(Value_Array, 0, Value_Array.Length);
-        // CTS counts as down when the reply contains "OFF". The reply is not checked and
-        // Value_Array is not cleared, so a failed call can return the text from an earlier call.
-        Result = (CTS.IndexOf("OFF")>=0);
+        // CTS counts as down when the reply contains "OFF" or when the query fails.
+        Result = (R_Result != 0) || (CTS.IndexOf("OFF")>=0);
         if (IsReaderDown!=null){IsReaderDown(Result);}
         return Result;
     }
@@ -1626,9 +1625,8 @@ public class RFIDSelretec
         if (iReaderHnd > 0)
         {
             if (GetReaderText!=null)GetReaderText("iReaderHnd = OK");
-            // Only the first character of Port is stored in the 4-byte buffer. "12" becomes '1',
-            // and the bytes that follow keep what the previous call left there.
-            My_ComArray[0] = (byte)Convert.ToChar(Port);
+            // The whole Port text is stored in a zero-filled buffer, so it ends with a null.
+            My_ComArray = GetASCIIByte(Port);
             try
             {
                 iPortHnd = FECOM_OpenPort(My_ComArray);
@@ -1696,7 +1694,7 @@ public class RFIDSelretec
         if (iReaderHnd > 0)
         {
             SetReaderText("iReaderHnd = OK");
-            My_ComArray[0] = (byte)Convert.ToChar(Port);
+            My_ComArray = GetASCIIByte(Port);
             iPortHnd = FECOM_OpenPort(My_ComArray);
             if (iPortHnd > 0)
             {
@@ -1781,11 +1779,12 @@ public class RFIDSelretec
                 }
 
             }
+            if (IsCom || IsUSB) { iPortHnd = -1; }
         }
 
-        // Handles are not reset after closing, so calling this twice, or again from the finaliser,
-        // passes stale handles to the native library.
-        if (iReaderHnd > 0) Result = FEISC_DeleteReader(iReaderHnd);
+        // Handles are reset after closing, so calling this twice, or again from the finaliser,
+        // does not pass stale handles to the native library.
+        if (iReaderHnd > 0) { Result = FEISC_DeleteReader(iReaderHnd); iReaderHnd = -1; }
         IsActive = false;
         return Result;
     }
@@ -1925,11 +1924,11 @@ public class RFIDSelretec
         Write_Array[19] = 0x02;
         //----------------
         bCount = Data.Length;
-        // The padding compares the character count with the byte count and adds two characters per
-        // step. For example, with Blaenge = 4 and Data = "" it appends 9 pairs, producing 18
-        // characters, which is 9 bytes. If the padded data yields more than Blaenge*2 bytes, the
-        // copy below runs past the end of Write_Array and throws IndexOutOfRangeException.
-        for (; bCount <= Blaenge * 2; bCount++)
+        // The padding appends "00" pairs until the text holds Blaenge*4 characters. For example,
+        // with Blaenge = 4 and Data = "" it appends 8 pairs, which is 8 bytes. If the padded data
+        // yields more than Blaenge*2 bytes, the copy below runs past the end of Write_Array and
+        // throws IndexOutOfRangeException.
+        for (; bCount < Blaenge * 4; bCount += 2)
         {
             Data += "00";
         }
@@ -1979,10 +1978,9 @@ public class RFIDSelretec
         Write_Array[12] = 0x04;
         //----------------
         bCount = Data.Length;
-        // This uses the same character-versus-byte padding as the UHF write. Data must already be
-        // exactly Blaenge*8 hex characters, or the copy loop overruns or leaves zero bytes in the
-        // data area.
-        for (; bCount <= Blaenge * 4; bCount++)
+        // This pads with "00" pairs up to Blaenge*8 hex characters. Longer Data makes the copy
+        // loop overrun the data area.
+        for (; bCount < Blaenge * 8; bCount += 2)
         {
             Data += "00";
         }
@@ -2152,9 +2150,8 @@ public class RFIDSelretec
         bool Result = false;
         int i = 0;
         int p = 3;
-        // Mifare records are read as 16 data bytes at offsets 3..18 with a stride of 5.
-        // Consecutive records therefore overlap by 11 bytes, and this code relies on exactly that
-        // layout of cRspData.
+        // Mifare records are 17 bytes each (a status byte and 16 data bytes). The first record's
+        // data is at offsets 3..18, and each following record starts 17 bytes later.
         int p1 = 18;
 
         BlockDataHex = "";
@@ -2188,8 +2185,8 @@ public class RFIDSelretec
                         // order within one block.
                         if (Index == 0) BlockDataHex += GetByteDataBufferToHexInverted(cRspData, p, p1);
                         if (Index == 1) BlockDataHex = GetByteDataBufferToHexInverted(cRspData, p, p1) + BlockDataHex;
-                        p += 5;
-                        p1 += 5;
+                        p += 17;
+                        p1 += 17;
                     }
                     BlockDataAScII = HexToASCII(BlockDataHex);
                 }
@@ -2459,10 +2456,8 @@ public class RFIDSelretec
         // This needs at least 11 bytes (22 hex characters) before it indexes into the string.
         // Shorter answers give an empty UID and an empty TagTyp.
         if (Data.Length < 22) return Result;
-        // The count byte is parsed as decimal from its hex text. "01" gives 1, but a byte such as
-        // "0A" throws FormatException, so only counts that are written with decimal digits get
-        // through.
-        iStatus = Convert.ToInt32(Data.Substring(0, 2));
+        // The count byte is parsed from its hex text, so "01" gives 1 and "0A" gives 10.
+        iStatus = Convert.ToInt32(Data.Substring(0, 2), 16);
         // This strips the count byte, so Data now starts with the transponder type byte of the
         // first record.
         Data = Data.Substring(2, Data.Length - 2);
@@ -2472,8 +2467,9 @@ public class RFIDSelretec
             SubStr = Data.Substring(0, 2);
             // The type byte is parsed as decimal here. GetTransponderTyp then reinterprets the
             // decimal digits as hex, so "84" becomes 84 and then 0x84 again. A type with hex
-            // letters, such as "0A", throws FormatException at this line.
-            TagTyp = GetTransponderTyp(Convert.ToInt32(SubStr));
+            // letters, such as "0A", is reported as an unknown type.
+            int iType;
+            TagTyp = Int32.TryParse(SubStr, out iType) ? GetTransponderTyp(iType) : "unbekannter Typ";
 
             if (SubStr == "03")
             {
