@@ -63,6 +63,9 @@ namespace Tests
             dlg.ReadTransponder();
             Assert.Equal("[- 1 ] No Transponder selected", Ui.Log(dlg).Last());
             dlg.SetItemsToListView("BT-LF V2.10 all");
+            int lines = Ui.Log(dlg).Count;
+            dlg.ReadTransponder();                          // no type picked yet: nothing is read
+            Assert.Equal(lines, Ui.Log(dlg).Count);
             dlg.TagView.SelectedIndex = dlg.GetTagTypeIndex(8);
             dlg.ReadTransponder();
             Assert.Equal("[54] Not available in this firmware", Ui.Log(dlg).Last());

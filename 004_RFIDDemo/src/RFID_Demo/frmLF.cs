@@ -508,8 +508,12 @@ namespace RFID_Demo
 
 		private void btReadTransponder_Click(object sender, System.EventArgs e)
 		{
-            // Takes the type from the current selection rather than from fc.TagType, so it throws
-            // when nothing is selected.
+            // Takes the type from the current selection rather than from fc.TagType, so nothing is
+            // read when nothing is selected.
+            if (TagView.SelectedIndex < 0)
+            {
+                return;
+            }
             fc.TagType = GetTagTypeFormItem (TagView.Items[TagView.SelectedIndex].ToString());
             try
             {
@@ -613,7 +617,7 @@ namespace RFID_Demo
            //titan
             ReadTransponder();
             //titan
-            if (fc.MyBTLF.IsTagSelect == false)
+            if (TagView.SelectedIndex < 0 || fc.MyBTLF.IsTagSelect == false)
             {
                 return;
             }
