@@ -275,13 +275,13 @@ namespace RFID_Demo
 			if (fc.HF_Reader_Typ == 1)
 			{
 				i = strBlockData.Length;
-				// Pads the text with spaces to 8 characters, the MaxLength of txtBox2, so a full
-				// block is always written. For example, "AB" becomes "AB" plus six spaces.
-				for (; i <= 7; i++)
+				// Pads the text with spaces to 16 characters, the size of a Mifare block, so a full
+				// block is always written. For example, "AB" becomes "AB" plus fourteen spaces.
+				for (; i <= 15; i++)
 				{
 					strBlockData += " ";
 				}
-				if (strBlockData.Length <= 16)
+				if (strBlockData.Length == 16)
 				{
 					fc.RFIDSelretec.SelectMifare();
 					fc.RFIDSelretec.SetKeyMifare(2);
