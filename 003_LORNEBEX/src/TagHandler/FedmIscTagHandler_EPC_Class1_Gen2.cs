@@ -23,7 +23,7 @@ namespace LORNEBEX.TagHandler
         public const byte LOCK_PERMANENTLY = 19 | UNLOCK;
 
         public FedmIscTagHandler_EPC_Class1_Gen2(FedmIscReader iscReader, FedmIsoTableItem tabItem)
-            : base(iscReader, 10, tabItem)
+            : base(iscReader, TYPE_EPC_CLASS1_GEN2, tabItem)
         {
             this.tagName = "EPC_Class1_Gen2";
         }

@@ -18,7 +18,7 @@ namespace LORNEBEX.TagHandler
         /// </param>
         /// <exception cref="IOException">An communication error during command execution has occurred.</exception>
         public FedmIscTagHandler_ISO14443(FedmIscReader iscReader, FedmIsoTableItem tabItem)
-            : base(iscReader, 20, tabItem)
+            : base(iscReader, TYPE_ISO14443, tabItem)
         {
             // Only transponder types 0x04 and 0x05 set a name here. For any other type tagName is
             // left as the base set it.

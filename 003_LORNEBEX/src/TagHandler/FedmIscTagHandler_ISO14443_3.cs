@@ -19,7 +19,7 @@ namespace LORNEBEX.TagHandler
         /// </param>
         /// <exception cref="IOException">An communication error during command execution has occurred.</exception>
         public FedmIscTagHandler_ISO14443_3(FedmIscReader iscReader, FedmIsoTableItem tabItem)
-            : base(iscReader, 40, tabItem)
+            : base(iscReader, TYPE_ISO14443_3, tabItem)
         {
             // The name is set only for types 0x04 and 0x05.
             if (tabItem.transponderType == 0x04)

@@ -15,7 +15,7 @@ namespace LORNEBEX.TagHandler {
         /// The constructor of ISO 14443-3 initializes the tag name only! The tag type must be initializated by the constructor of the subclass.
         /// This constructor can be used for all ISO 14443-3 tags because the specific functions are separated into diff. subclasses.
         /// </remarks>
-        public FedmIscTagHandler_ISO14443_3_MIFARE_Ultralight(FedmIscReader iscReader, FedmIsoTableItem tabItem) : base(iscReader, 0x002C, tabItem) {
+        public FedmIscTagHandler_ISO14443_3_MIFARE_Ultralight(FedmIscReader iscReader, FedmIsoTableItem tabItem) : base(iscReader, TYPE_ISO14443_3_MIFARE_ULTRALIGHT, tabItem) {
             // Only the name is set here. Type code 002Ch goes to the base constructor.
             tagName = "ISO 14443-3 Type A : MIFARE Ultralight";
         }

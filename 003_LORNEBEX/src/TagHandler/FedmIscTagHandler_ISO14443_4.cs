@@ -48,7 +48,7 @@ namespace LORNEBEX.TagHandler
         #region constructors
 
         public FedmIscTagHandler_ISO14443_4(FedmIscReader iscReader, FedmIsoTableItem tabItem)
-            : base(iscReader, 50u, tabItem)
+            : base(iscReader, TYPE_ISO14443_4, tabItem)
         {
             SetTagName(tabItem);
             m_iFetclHnd = 0;

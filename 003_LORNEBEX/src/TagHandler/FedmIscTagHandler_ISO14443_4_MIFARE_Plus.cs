@@ -24,7 +24,7 @@ namespace LORNEBEX.TagHandler
         internal uint m_uiErrorCode;
 
         public FedmIscTagHandler_ISO14443_4_MIFARE_Plus(FedmIscReader iscReader, FedmIsoTableItem tabItem)
-            : base(iscReader, 50u, tabItem)
+            : base(iscReader, TYPE_ISO14443_4, tabItem)
         {
             this.tagName = "ISO 14443-4 Type A : MIFARE Plus";
             // Init runs after the base constructor so the error fields start at zero for a new

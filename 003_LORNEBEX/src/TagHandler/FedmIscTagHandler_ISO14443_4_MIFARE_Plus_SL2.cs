@@ -9,7 +9,7 @@ namespace LORNEBEX.TagHandler
 		/// subclasses supply their own type.
 		/// </summary>
 		public FedmIscTagHandler_ISO14443_4_MIFARE_Plus_SL2(FedmIscReader iscReader, FedmIsoTableItem tabItem)
-			: base(iscReader, 53u, tabItem)
+			: base(iscReader, TYPE_ISO14443_4_MIFARE_PLUS_SL2, tabItem)
 		{
 			tagName = "ISO 14443-4 Type A : MIFARE Plus in Security Level 2";
 		}

@@ -22,7 +22,7 @@ namespace LORNEBEX.TagHandler
         /// A reference to the FedmIsoTableItem, which represent the tag response
         /// </param>
         public FedmIscTagHandler_ISO14443_4_MIFARE_Plus_SL3(FedmIscReader iscReader, FedmIsoTableItem tabItem)
-            : base(iscReader, 54, tabItem)
+            : base(iscReader, TYPE_ISO14443_4_MIFARE_PLUS_SL3, tabItem)
         {
             // Label only; the value 54 passed to the base constructor is the handler type.
             tagName = "ISO 14443-4 Type A : MIFARE Plus in Security Level 3";

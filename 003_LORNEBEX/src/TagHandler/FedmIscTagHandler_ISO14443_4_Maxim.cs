@@ -7,7 +7,7 @@ namespace LORNEBEX.TagHandler
     public class FedmIscTagHandler_ISO14443_4_Maxim : FedmIscTagHandler_ISO14443_4
     {
         public FedmIscTagHandler_ISO14443_4_Maxim(FedmIscReader iscReader, FedmIsoTableItem tabItem)
-            : base(iscReader, 60u, tabItem)
+            : base(iscReader, TYPE_ISO14443_4_MAXIM, tabItem)
         {
             tagName = "ISO 14443 Type B : Maxim";
         }

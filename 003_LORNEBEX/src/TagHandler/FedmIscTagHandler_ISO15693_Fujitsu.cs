@@ -18,7 +18,7 @@ namespace LORNEBEX.TagHandler
         /// </param>
         /// <exception cref="IOException">An communication error during command execution has occurred.</exception>
         public FedmIscTagHandler_ISO15693_Fujitsu(FedmIscReader iscReader, FedmIsoTableItem tabItem)
-            : base(iscReader, 0xE0080000, tabItem)
+            : base(iscReader, TYPE_ISO15693_Fujitsu, tabItem)
         {
             // Only sets the display name. Everything else is inherited.
             tagName = "ISO 15693 : Fujitsu";

@@ -3,7 +3,7 @@ namespace LORNEBEX.TagHandler
 	public class FedmIscTagHandler_ISO15693_Infineon : FedmIscTagHandler_ISO15693
 	{
 		public FedmIscTagHandler_ISO15693_Infineon(FedmIscReader iscReader, FedmIsoTableItem tabItem)
-			: base(iscReader, 0xE0050000u, tabItem)
+			: base(iscReader, TYPE_ISO15693_Infineon, tabItem)
 		{
 			tagName = "ISO 15693 : Infineon";
 		}

@@ -3,7 +3,7 @@ namespace LORNEBEX.TagHandler
 	public class FedmIscTagHandler_ISO15693_Infineon_my_d : FedmIscTagHandler_ISO15693_Infineon
 	{
 		public FedmIscTagHandler_ISO15693_Infineon_my_d(FedmIscReader iscReader, FedmIsoTableItem tabItem)
-			: base(iscReader, 0xE005FFFFu, tabItem)
+			: base(iscReader, TYPE_ISO15693_Infineon_my_d, tabItem)
 		{
 			tagName = "ISO 15693 : Infineon my-d Light";
 		}

@@ -23,7 +23,7 @@ namespace LORNEBEX.TagHandler
         /// pass its own type instead.
         /// </summary>
         public FedmIscTagHandler_ISO15693_KSW(FedmIscReader iscReader, FedmIsoTableItem tabItem)
-            : base(iscReader, 3759603712, tabItem)
+            : base(iscReader, TYPE_ISO15693_KSW, tabItem)
         {
             this.tagName = "ISO 15693 : KSW";
         }

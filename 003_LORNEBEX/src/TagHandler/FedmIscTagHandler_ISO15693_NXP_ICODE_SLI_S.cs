@@ -11,7 +11,7 @@ namespace LORNEBEX.TagHandler
         /// handlers pass their own type.
         /// </summary>
         public FedmIscTagHandler_ISO15693_NXP_ICODE_SLI_S(FedmIscReader iscReader, FedmIsoTableItem tabItem)
-            : base(iscReader, 0xe0040006u, tabItem)
+            : base(iscReader, TYPE_ISO15693_NXP_ICODE_SLI_S, tabItem)
         {
             tagName = "ISO 15693 : NXP I-Code SLI-S";
         }

@@ -7,7 +7,7 @@ namespace LORNEBEX.TagHandler
 		/// handlers pass their own type.
 		/// </summary>
 		public FedmIscTagHandler_ISO15693_STM(FedmIscReader iscReader, FedmIsoTableItem tabItem)
-			: base(iscReader, 0xE0020000u, tabItem)
+			: base(iscReader, TYPE_ISO15693_STM, tabItem)
 		{
 			tagName = "ISO 15693 : STM";
 		}

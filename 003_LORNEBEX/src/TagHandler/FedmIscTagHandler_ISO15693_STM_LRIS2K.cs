@@ -17,7 +17,7 @@ namespace LORNEBEX.TagHandler
         /// The constructor of ISO 15693 initializes the tag name only! The tag type must be initializated by the constructor of the subclass.
         /// This constructor can be used for all ISO 15693 tags because the specific functions are separated into diff. subclasses.
         /// </remarks>
-        public FedmIscTagHandler_ISO15693_STM_LRIS2K(FedmIscReader iscReader, FedmIsoTableItem tabItem) : base(iscReader, 0xE0020280, tabItem)
+        public FedmIscTagHandler_ISO15693_STM_LRIS2K(FedmIscReader iscReader, FedmIsoTableItem tabItem) : base(iscReader, TYPE_ISO15693_STM_LRIS2K, tabItem)
         {
             // Only the display name is set here. The tag type code is passed to the base
             // constructor, which assigns it.

@@ -15,7 +15,7 @@ namespace LORNEBEX.TagHandler {
         /// The constructor of ISO 15693 initializes the tag name only! The tag type must be initializated by the constructor of the subclass.
         /// This constructor can be used for all ISO 15693 tags because the specific functions are separated into diff. subclasses.
         /// </remarks>
-        public FedmIscTagHandler_ISO15693_STM_M24LR64R(FedmIscReader iscReader, FedmIsoTableItem tabItem) : base(iscReader, 0xE00202C0, tabItem) {
+        public FedmIscTagHandler_ISO15693_STM_M24LR64R(FedmIscReader iscReader, FedmIsoTableItem tabItem) : base(iscReader, TYPE_ISO15693_STM_M24LR64R, tabItem) {
             tagName = "ISO 15693 : STM M24LR64-R";
         }
 

@@ -11,7 +11,7 @@ namespace LORNEBEX.TagHandler
         /// <param name="iscReader"></param>
         /// <param name="tabItem"></param>
         public FedmIscTagHandler_ISO18000_3M3(FedmIscReader iscReader, FedmIsoTableItem tabItem)
-            : base(iscReader, 100, tabItem)
+            : base(iscReader, TYPE_ISO18000_3M3, tabItem)
         {
             // Same command set as the Gen2 handler; only the handler type 100 and the name differ.
             // Its 8-byte UIDs skip the extended length setting in the base commands.
