@@ -1433,29 +1433,29 @@ namespace LORNEBEX
             // entry 0x04000004 of the same row. Any other ID returns -118 with data set to null.
             switch (dataID)
             {
-                case 0x02000001:
-                case 0x02000002:
+                case FedmIscReaderConst.DATA_RxCB:
+                case FedmIscReaderConst.DATA_TxCB:
                     length = 4;
                     break;
-                case 0x04000001:
-                case 0x04000002:
-                case 0x04001001:
-                case 0x04001002:
-                case 0x04001003:
-                case 0x04001004:
-                case 0x04001005:
-                case 0x04001006:
+                case FedmIscReaderConst.DATA_RxDB:
+                case FedmIscReaderConst.DATA_TxDB:
+                case FedmIscReaderConst.DATA_RxDB_EPC_BANK:
+                case FedmIscReaderConst.DATA_TxDB_EPC_BANK:
+                case FedmIscReaderConst.DATA_RxDB_TID_BANK:
+                case FedmIscReaderConst.DATA_TxDB_TID_BANK:
+                case FedmIscReaderConst.DATA_RxDB_RES_BANK:
+                case FedmIscReaderConst.DATA_TxDB_RES_BANK:
                     // The length read from 0x04000004 comes from the table row itself, so each row
                     // can have a different block size. An error from that read is returned before
                     // any buffer is allocated.
-                    error = GetTableData(idx, tableID, 0x04000004, out length);
+                    error = GetTableData(idx, tableID, FedmIscReaderConst.DATA_BLOCK_SIZE, out length);
                     if (error != FEDM_ISC_ERRORCODE.RDR_OK)
                     {
                         data = null;
                         return error;
                     }
                     break;
-                case 0x04000003:
+                case FedmIscReaderConst.DATA_SEC_STATUS:
                     length = 1;
                     break;
                 default:
@@ -1508,21 +1508,21 @@ namespace LORNEBEX
             // 0x04000003 is not accepted for writing and returns -118.
             switch (dataID)
             {
-                case 0x02000001:
-                case 0x02000002:
+                case FedmIscReaderConst.DATA_RxCB:
+                case FedmIscReaderConst.DATA_TxCB:
                     length = 4;
                     break;
-                case 0x04000001:
-                case 0x04000002:
-                case 0x04001001:
-                case 0x04001002:
-                case 0x04001003:
-                case 0x04001004:
-                case 0x04001005:
-                case 0x04001006:
+                case FedmIscReaderConst.DATA_RxDB:
+                case FedmIscReaderConst.DATA_TxDB:
+                case FedmIscReaderConst.DATA_RxDB_EPC_BANK:
+                case FedmIscReaderConst.DATA_TxDB_EPC_BANK:
+                case FedmIscReaderConst.DATA_RxDB_TID_BANK:
+                case FedmIscReaderConst.DATA_TxDB_TID_BANK:
+                case FedmIscReaderConst.DATA_RxDB_RES_BANK:
+                case FedmIscReaderConst.DATA_TxDB_RES_BANK:
                     // Only a negative result from reading the block size stops the write. A
                     // positive non-OK code continues; the write's own result is returned.
-                    error = GetTableData(idx, tableID, 0x04000004, out length);
+                    error = GetTableData(idx, tableID, FedmIscReaderConst.DATA_BLOCK_SIZE, out length);
                     if (error < 0)
                     {
                         return error;

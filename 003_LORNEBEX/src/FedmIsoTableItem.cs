@@ -392,9 +392,9 @@ namespace LORNEBEX
         {
             switch (dataID)
             {
-                case 0x08000001L:
+                case FedmIscReaderConst.DATA_TRTYPE:
                     return isUid;
-                case 0x08000002L:
+                case FedmIscReaderConst.DATA_SNR:
                     {
                         switch (transponderType)
                         {
@@ -418,12 +418,12 @@ namespace LORNEBEX
                                 return false;
                         }
                     }
-                case 0x08000004L:
+                case FedmIscReaderConst.DATA_EPC:
                     return isEpc;
-                case 0x0800000AL:
+                case FedmIscReaderConst.DATA_EPC_TYPE:
                     return isEpc;
 
-                case 0x0800000CL:
+                case FedmIscReaderConst.DATA_DSFID:
                     {
                         switch (transponderType)
                         {
@@ -435,7 +435,7 @@ namespace LORNEBEX
                         // break leaves the outer switch and reaches return false.
                         break;
                     }
-                case 0x0800000FL:
+                case FedmIscReaderConst.DATA_TRINFO:
                     {
                         switch (transponderType)
                         {
@@ -444,7 +444,7 @@ namespace LORNEBEX
                         }
                         break;
                     }
-                case 0x08000010L:
+                case FedmIscReaderConst.DATA_OPTINFO:
                     {
                         switch (transponderType)
                         {
@@ -453,29 +453,29 @@ namespace LORNEBEX
                         }
                         break;
                     }
-                case 0x0800000BL:
+                case FedmIscReaderConst.DATA_AFI:
                     return isAFI;
-                case 0x0800000EL:
+                case FedmIscReaderConst.DATA_IC_REF:
                     return isSysInfo;
-                case 0x80000002L:
+                case FedmIscReaderConst.DATA_IS_SELECTED:
                     return isSelected;
-                case 0x8000000DL:
+                case FedmIscReaderConst.DATA_IS_ISO14443_4_INFO:
                     return isISO14443_4Info;
                 // Both the flag key and the block-size key report isBlockSizeSet.
-                case 0x80000001L:
-                case 0x04000004L:
+                case FedmIscReaderConst.DATA_IS_BLOCK_SIZE_SET:
+                case FedmIscReaderConst.DATA_BLOCK_SIZE:
                     return isBlockSizeSet;
-                case 0x0800000DL:
+                case FedmIscReaderConst.DATA_MEM_SIZE:
                     return isSysInfo;
 
                 // Block and configuration buffers always report false, as in the string overload.
-                case 0x04000003L:
-                case 0x04000002L:
-                case 0x04000001L:
-                case 0x02000002L:
-                case 0x02000001L:
+                case FedmIscReaderConst.DATA_SEC_STATUS:
+                case FedmIscReaderConst.DATA_TxDB:
+                case FedmIscReaderConst.DATA_RxDB:
+                case FedmIscReaderConst.DATA_TxCB:
+                case FedmIscReaderConst.DATA_RxCB:
                     return false;
-                case 0x0400000AL:
+                case FedmIscReaderConst.DATA_ANT_RSSI:
                     return isRSSI;
             }
 
@@ -523,22 +523,22 @@ namespace LORNEBEX
 
             switch (dataID)
             {
-                case 0x80000001L:
+                case FedmIscReaderConst.DATA_IS_BLOCK_SIZE_SET:
                     {
                         data = isBlockSizeSet;
                         return (int)FedmError.FEDM_ERROR_NO_ERROR;
                     }
-                case 0x80000002L:
+                case FedmIscReaderConst.DATA_IS_SELECTED:
                     {
                         data = isSelected;
                         return (int)FedmError.FEDM_ERROR_NO_ERROR;
                     }
-                case 0x8000000DL:
+                case FedmIscReaderConst.DATA_IS_ISO14443_4_INFO:
                     {
                         data = isISO14443_4Info;
                         return (int)FedmError.FEDM_ERROR_NO_ERROR;
                     }
-                case 0x80000004L:
+                case FedmIscReaderConst.DATA_IS_EPC:
                     {
                         data = isEpc;
                         return (int)FedmError.FEDM_ERROR_NO_ERROR;
@@ -557,43 +557,43 @@ namespace LORNEBEX
             data = 0x00;
 
             if (dataID.Equals("DATA_TRTYPE"))
-                return GetData(0x08000001L, out data);
+                return GetData(FedmIscReaderConst.DATA_TRTYPE, out data);
             else if (dataID.Equals("DATA_EPC_TYPE"))
-                return GetData(0x0800000AL, out data);
+                return GetData(FedmIscReaderConst.DATA_EPC_TYPE, out data);
             else if (dataID.Equals("DATA_DSFID"))
-                return GetData(0x0800000CL, out data);
+                return GetData(FedmIscReaderConst.DATA_DSFID, out data);
             else if (dataID.Equals("DATA_AFI"))
-                return GetData(0x0800000BL, out data);
+                return GetData(FedmIscReaderConst.DATA_AFI, out data);
              else if (dataID.Equals("DATA_TRINFO"))
-                return GetData(0x0800000FL, out data);
+                return GetData(FedmIscReaderConst.DATA_TRINFO, out data);
             else if (dataID.Equals("DATA_PROTOINFO"))
-                return GetData(0x08000017L, out data);
+                return GetData(FedmIscReaderConst.DATA_PROTOINFO, out data);
             else if (dataID.Equals("DATA_OPTINFO"))
-                return GetData(0x08000010L, out data);
+                return GetData(FedmIscReaderConst.DATA_OPTINFO, out data);
             else if (dataID.Equals("DATA_FSCI"))
-                return GetData(0x08000011L, out data);
+                return GetData(FedmIscReaderConst.DATA_FSCI, out data);
             else if (dataID.Equals("DATA_FWI"))
-                return GetData(0x08000012L, out data);
+                return GetData(FedmIscReaderConst.DATA_FWI, out data);
             else if (dataID.Equals("DATA_DSI"))
-                return GetData(0x08000013L, out data);
+                return GetData(FedmIscReaderConst.DATA_DSI, out data);
             else if (dataID.Equals("DATA_DRI"))
-                return GetData(0x08000014L, out data);
+                return GetData(FedmIscReaderConst.DATA_DRI, out data);
             else if (dataID.Equals("DATA_NAD"))
-                return GetData(0x08000015L, out data);
+                return GetData(FedmIscReaderConst.DATA_NAD, out data);
             else if (dataID.Equals("DATA_CID"))
-                return GetData(0x08000016L, out data);
+                return GetData(FedmIscReaderConst.DATA_CID, out data);
             else if (dataID.Equals("DATA_IC_REF"))
-                return GetData(0x0800000EL, out data);
+                return GetData(FedmIscReaderConst.DATA_IC_REF, out data);
             else if (dataID.Equals("DATA_IS_SELECTED"))
-                return GetData(0x80000002L, out data);
+                return GetData(FedmIscReaderConst.DATA_IS_SELECTED, out data);
             else if (dataID.Equals("DATA_IS_ISO14443_4_INFO"))
-                return GetData(0x8000000DL, out data);
+                return GetData(FedmIscReaderConst.DATA_IS_ISO14443_4_INFO, out data);
             else if (dataID.Equals("DATA_IS_EPC"))
-                return GetData(0x80000004L, out data);
+                return GetData(FedmIscReaderConst.DATA_IS_EPC, out data);
              else if (dataID.Equals("DATA_BLOCK_SIZE"))
-                return GetData(0x04000004L, out data);
+                return GetData(FedmIscReaderConst.DATA_BLOCK_SIZE, out data);
             else if (dataID.Equals("DATA_IS_BLOCK_SIZE_SET"))
-                return GetData(0x80000001L, out data);
+                return GetData(FedmIscReaderConst.DATA_IS_BLOCK_SIZE_SET, out data);
 
             return -118;
         }
@@ -608,82 +608,82 @@ namespace LORNEBEX
 
             switch (dataID)
             {
-                case 0x04000004L:
+                case FedmIscReaderConst.DATA_BLOCK_SIZE:
                     {
                         data = blockSize;
                         return (int)FedmError.FEDM_ERROR_NO_ERROR;
                     }
-                case 0x08000001L:
+                case FedmIscReaderConst.DATA_TRTYPE:
                     {
                         data = transponderType;
                         return (int)FedmError.FEDM_ERROR_NO_ERROR;
                     }
-                case 0x0800000AL:
+                case FedmIscReaderConst.DATA_EPC_TYPE:
                     {
                         data = epcType;
                         return (int)FedmError.FEDM_ERROR_NO_ERROR;
                     }
-                case 0x0800000BL:
+                case FedmIscReaderConst.DATA_AFI:
                     {
                         data = AFI;
                         return (int)FedmError.FEDM_ERROR_NO_ERROR;
                     }
-                case 0x0800000CL:
+                case FedmIscReaderConst.DATA_DSFID:
                     {
                         data = DsfID;
                         return (int)FedmError.FEDM_ERROR_NO_ERROR;
                     }
-                case 0x0800000FL:
+                case FedmIscReaderConst.DATA_TRINFO:
                     {
                         data = trInfo;
                         return (int)FedmError.FEDM_ERROR_NO_ERROR;
                     }
-                case 0x08000010L:
+                case FedmIscReaderConst.DATA_OPTINFO:
                     {
                         data = optInfo;
                         return (int)FedmError.FEDM_ERROR_NO_ERROR;
                     }
-                case 0x08000017L:
+                case FedmIscReaderConst.DATA_PROTOINFO:
                     {
                         data = protoInfo;
                         return (int)FedmError.FEDM_ERROR_NO_ERROR;
                     }
-                case 0x08000011L:
+                case FedmIscReaderConst.DATA_FSCI:
                     {
                         data = FSCI;
                         return (int)FedmError.FEDM_ERROR_NO_ERROR;
                     }
-                case 0x08000012L:
+                case FedmIscReaderConst.DATA_FWI:
                     {
                         data = FWI;
                         return (int)FedmError.FEDM_ERROR_NO_ERROR;
                     }
-                case 0x08000013L:
+                case FedmIscReaderConst.DATA_DSI:
                     {
                         data = DSI;
                         return (int)FedmError.FEDM_ERROR_NO_ERROR;
                     }
-                case 0x08000014L:
+                case FedmIscReaderConst.DATA_DRI:
                     {
                         data = DRI;
                         return (int)FedmError.FEDM_ERROR_NO_ERROR;
                     }
-                case 0x08000015L:
+                case FedmIscReaderConst.DATA_NAD:
                     {
                         data = NAD;
                         return (int)FedmError.FEDM_ERROR_NO_ERROR;
                     }
-                case 0x08000016L:
+                case FedmIscReaderConst.DATA_CID:
                     {
                         data = CID;
                         return (int)FedmError.FEDM_ERROR_NO_ERROR;
                     }
-                case 0x0800000EL:
+                case FedmIscReaderConst.DATA_IC_REF:
                     {
                         data = ICRef;
                         return (int)FedmError.FEDM_ERROR_NO_ERROR;
                     }
-                case 0x80000002L:
+                case FedmIscReaderConst.DATA_IS_SELECTED:
                     {
                         if (isSelected)
                             data = 1;
@@ -692,7 +692,7 @@ namespace LORNEBEX
 
                         return (int)FedmError.FEDM_ERROR_NO_ERROR;
                     }
-                case 0x8000000DL:
+                case FedmIscReaderConst.DATA_IS_ISO14443_4_INFO:
                     {
                         if (isISO14443_4Info)
                             data = 1;
@@ -701,7 +701,7 @@ namespace LORNEBEX
 
                         return (int)FedmError.FEDM_ERROR_NO_ERROR;
                     }
-                case 0x80000004L:
+                case FedmIscReaderConst.DATA_IS_EPC:
                     {
                         if (isEpc)
                             data = 1;
@@ -710,7 +710,7 @@ namespace LORNEBEX
 
                         return (int)FedmError.FEDM_ERROR_NO_ERROR;
                     }
-                case 0x80000001L:
+                case FedmIscReaderConst.DATA_IS_BLOCK_SIZE_SET:
                     {
                         if (isBlockSizeSet)
                             data = 1;
@@ -733,49 +733,49 @@ namespace LORNEBEX
             data = null;
 
             if (dataID.Equals("DATA_SNR"))
-                return GetData(0x08000002L, out data);
+                return GetData(FedmIscReaderConst.DATA_SNR, out data);
             else if (dataID.Equals("DATA_EPC"))
-                return GetData(0x08000004L, out data);
+                return GetData(FedmIscReaderConst.DATA_EPC, out data);
             else if (dataID.Equals("DATA_TRTYPE"))
-                return GetData(0x08000001L, out data);
+                return GetData(FedmIscReaderConst.DATA_TRTYPE, out data);
             else if (dataID.Equals("DATA_EPC_TYPE"))
-                return GetData(0x0800000AL, out data);
+                return GetData(FedmIscReaderConst.DATA_EPC_TYPE, out data);
             else if (dataID.Equals("DATA_AFI"))
-                return GetData(0x0800000BL, out data);
+                return GetData(FedmIscReaderConst.DATA_AFI, out data);
             else if (dataID.Equals("DATA_DSFID"))
-                return GetData(0x0800000CL, out data);
+                return GetData(FedmIscReaderConst.DATA_DSFID, out data);
             else if (dataID.Equals("DATA_TRINFO"))
-                return GetData(0x0800000FL, out data);
+                return GetData(FedmIscReaderConst.DATA_TRINFO, out data);
             else if (dataID.Equals("DATA_OPTINFO"))
-                return GetData(0x08000010L, out data);
+                return GetData(FedmIscReaderConst.DATA_OPTINFO, out data);
             else if (dataID.Equals("DATA_PROTOINFO"))
-                return GetData(0x08000017L, out data);
+                return GetData(FedmIscReaderConst.DATA_PROTOINFO, out data);
             else if (dataID.Equals("DATA_FSCI"))
-                return GetData(0x08000011L, out data);
+                return GetData(FedmIscReaderConst.DATA_FSCI, out data);
             else if (dataID.Equals("DATA_FWI"))
-                return GetData(0x08000012L, out data);
+                return GetData(FedmIscReaderConst.DATA_FWI, out data);
             else if (dataID.Equals("DATA_DSI"))
-                return GetData(0x08000013L, out data);
+                return GetData(FedmIscReaderConst.DATA_DSI, out data);
             else if (dataID.Equals("DATA_DRI"))
-                return GetData(0x08000014L, out data);
+                return GetData(FedmIscReaderConst.DATA_DRI, out data);
             else if (dataID.Equals("DATA_NAD"))
-                return GetData(0x08000015L, out data);
+                return GetData(FedmIscReaderConst.DATA_NAD, out data);
             else if (dataID.Equals("DATA_CID"))
-                return GetData(0x08000016L, out data);
+                return GetData(FedmIscReaderConst.DATA_CID, out data);
             else if (dataID.Equals("DATA_MEM_SIZE"))
-                return GetData(0x0800000DL, out data);
+                return GetData(FedmIscReaderConst.DATA_MEM_SIZE, out data);
             else if (dataID.Equals("DATA_IC_REF"))
-                return GetData(0x0800000EL, out data);
+                return GetData(FedmIscReaderConst.DATA_IC_REF, out data);
             else if (dataID.Equals("DATA_IS_SELECTED"))
-                return GetData(0x80000002L, out data);
+                return GetData(FedmIscReaderConst.DATA_IS_SELECTED, out data);
             else if (dataID.Equals("DATA_IS_ISO14443_4_INFO"))
-                return GetData(0x8000000DL, out data);
+                return GetData(FedmIscReaderConst.DATA_IS_ISO14443_4_INFO, out data);
             else if (dataID.Equals("DATA_BLOCK_SIZE"))
-                return GetData(0x04000004L, out data);
+                return GetData(FedmIscReaderConst.DATA_BLOCK_SIZE, out data);
             else if (dataID.Equals("DATA_IS_BLOCK_SIZE_SET"))
-                return GetData(0x80000001L, out data);
+                return GetData(FedmIscReaderConst.DATA_IS_BLOCK_SIZE_SET, out data);
             else if (dataID.Equals("DATA_EPC_CL1_GEN2_PC"))
-                return GetData(0x08000018L, out data);
+                return GetData(FedmIscReaderConst.DATA_EPC_CL1_GEN2_PC, out data);
 
             return -118;
         }
@@ -791,7 +791,7 @@ namespace LORNEBEX
 
             switch (dataID)
             {
-                case 0x04000004L:
+                case FedmIscReaderConst.DATA_BLOCK_SIZE:
                     {
                         data = new byte[1];
                         data[0] = blockSize;
@@ -799,7 +799,7 @@ namespace LORNEBEX
                     }
                 // Returns a copy, so callers can change it without touching uid. An empty uid
                 // gives -115.
-                case 0x08000002L:
+                case FedmIscReaderConst.DATA_SNR:
                     {
                         if (uid.Length == 0)
                             return -115;
@@ -815,7 +815,7 @@ namespace LORNEBEX
                 // An empty uid gives -115, and that is checked before isEpc (-143). Layout 0
                 // returns the first 12 uid bytes and layouts 1 to 3 the first 8, so uid must be at
                 // least that long for the chosen epcType.
-                case 0x08000004L:
+                case FedmIscReaderConst.DATA_EPC:
                     {
                         if (uid.Length == 0)
                             return -115;
@@ -847,85 +847,85 @@ namespace LORNEBEX
 
                         break;
                     }
-                case 0x08000001L:
+                case FedmIscReaderConst.DATA_TRTYPE:
                     {
                         data = new byte[1];
                         data[0] = transponderType;
                         break;
                     }
-                case 0x0800000AL:
+                case FedmIscReaderConst.DATA_EPC_TYPE:
                     {
                         data = new byte[1];
                         data[0] = epcType;
                         break;
                     }
-                case 0x0800000BL:
+                case FedmIscReaderConst.DATA_AFI:
                     {
                         data = new byte[1];
                         data[0] = AFI;
                         break;
                     }
-                case 0x0800000CL:
+                case FedmIscReaderConst.DATA_DSFID:
                     {
                         data = new byte[1];
                         data[0] = DsfID;
                         break;
                     }
-                case 0x0800000FL:
+                case FedmIscReaderConst.DATA_TRINFO:
                     {
                         data = new byte[1];
                         data[0] = trInfo;
                         break;
                     }
-                case 0x08000010L:
+                case FedmIscReaderConst.DATA_OPTINFO:
                     {
                         data = new byte[1];
                         data[0] = optInfo;
                         break;
                     }
-                case 0x08000017L:
+                case FedmIscReaderConst.DATA_PROTOINFO:
                     {
                         data = new byte[1];
                         data[0] = protoInfo;
                         return (int)FedmError.FEDM_ERROR_NO_ERROR;
                     }
-                case 0x08000011L:
+                case FedmIscReaderConst.DATA_FSCI:
                     {
                         data = new byte[1];
                         data[0] = FSCI;
                         return (int)FedmError.FEDM_ERROR_NO_ERROR;
                     }
-                case 0x08000012L:
+                case FedmIscReaderConst.DATA_FWI:
                     {
                         data = new byte[1];
                         data[0] = FWI;
                         return (int)FedmError.FEDM_ERROR_NO_ERROR;
                     }
-                case 0x08000013L:
+                case FedmIscReaderConst.DATA_DSI:
                     {
                         data = new byte[1];
                         data[0] = DSI;
                         return (int)FedmError.FEDM_ERROR_NO_ERROR;
                     }
-                case 0x08000014L:
+                case FedmIscReaderConst.DATA_DRI:
                     {
                         data = new byte[1];
                         data[0] = DRI;
                         return (int)FedmError.FEDM_ERROR_NO_ERROR;
                     }
-                case 0x08000015L:
+                case FedmIscReaderConst.DATA_NAD:
                     {
                         data = new byte[1];
                         data[0] = NAD;
                         return (int)FedmError.FEDM_ERROR_NO_ERROR;
                     }
-                case 0x08000016L:
+                case FedmIscReaderConst.DATA_CID:
                     {
                         data = new byte[1];
                         data[0] = CID;
                         return (int)FedmError.FEDM_ERROR_NO_ERROR;
                     }
-                case 0x0800000DL:
+                case FedmIscReaderConst.DATA_MEM_SIZE:
                     {
                         // memSize goes out as two bytes, high byte first, and only its low 16 bits
                         // are included: 0x1234 gives 12 34, and 0x12345 gives 23 45.
@@ -934,13 +934,13 @@ namespace LORNEBEX
                         data[1] = (byte)(memSize & 0xFF);
                         break;
                     }
-                case 0x0800000EL:
+                case FedmIscReaderConst.DATA_IC_REF:
                     {
                         data = new byte[1];
                         data[0] = ICRef;
                         break;
                     }
-                case 0x80000002L:
+                case FedmIscReaderConst.DATA_IS_SELECTED:
                     {
                         data = new byte[1];
                         if (isSelected)
@@ -949,7 +949,7 @@ namespace LORNEBEX
                             data[0] = 0x00;
                         break;
                     }
-                case 0x8000000DL:
+                case FedmIscReaderConst.DATA_IS_ISO14443_4_INFO:
                     {
                         data = new byte[1];
                         if (isISO14443_4Info)
@@ -958,7 +958,7 @@ namespace LORNEBEX
                             data[0] = 0x00;
                         break;
                     }
-                case 0x80000001L:
+                case FedmIscReaderConst.DATA_IS_BLOCK_SIZE_SET:
                     {
                         data = new byte[1];
                         if (isBlockSizeSet)
@@ -968,7 +968,7 @@ namespace LORNEBEX
                         break;
                     }
                 // The two bytes are copied in element order, with no swapping.
-                case 0x08000018L:
+                case FedmIscReaderConst.DATA_EPC_CL1_GEN2_PC:
                     {
                         data = new byte[2];
                         for (int i = 0; i < 2; i++)
@@ -992,27 +992,27 @@ namespace LORNEBEX
             data = null;
 
             if (dataID.Equals("DATA_SEC_STATUS"))
-                return GetData(0x04000003L, blockNr, out data);
+                return GetData(FedmIscReaderConst.DATA_SEC_STATUS, blockNr, out data);
             else if (dataID.Equals("DATA_TxDB"))
-                return GetData(0x04000002L, blockNr, out data);
+                return GetData(FedmIscReaderConst.DATA_TxDB, blockNr, out data);
             else if (dataID.Equals("DATA_TxDB_EPC_BANK"))
-                return GetData(0x04001002L, blockNr, out data);
+                return GetData(FedmIscReaderConst.DATA_TxDB_EPC_BANK, blockNr, out data);
             else if (dataID.Equals("DATA_TxDB_TID_BANK"))
-                return GetData(0x04001004L, blockNr, out data);
+                return GetData(FedmIscReaderConst.DATA_TxDB_TID_BANK, blockNr, out data);
             else if (dataID.Equals("DATA_TxDB_RES_BANK"))
-                return GetData(0x04001006L, blockNr, out data);
+                return GetData(FedmIscReaderConst.DATA_TxDB_RES_BANK, blockNr, out data);
             else if (dataID.Equals("DATA_RxDB"))
-                return GetData(0x04000001L, blockNr, out data);
+                return GetData(FedmIscReaderConst.DATA_RxDB, blockNr, out data);
             else if (dataID.Equals("DATA_RxDB_EPC_BANK"))
-                return GetData(0x04001001L, blockNr, out data);
+                return GetData(FedmIscReaderConst.DATA_RxDB_EPC_BANK, blockNr, out data);
             else if (dataID.Equals("DATA_RxDB_TID_BANK"))
-                return GetData(0x04001003L, blockNr, out data);
+                return GetData(FedmIscReaderConst.DATA_RxDB_TID_BANK, blockNr, out data);
             else if (dataID.Equals("DATA_RxDB_RES_BANK"))
-                return GetData(0x04001005L, blockNr, out data);
+                return GetData(FedmIscReaderConst.DATA_RxDB_RES_BANK, blockNr, out data);
             else if (dataID.Equals("DATA_TxCB"))
-                return GetData(0x02000002L, blockNr, out data);
+                return GetData(FedmIscReaderConst.DATA_TxCB, blockNr, out data);
             else if (dataID.Equals("DATA_RxCB"))
-                return GetData(0x02000001L, blockNr, out data);
+                return GetData(FedmIscReaderConst.DATA_RxCB, blockNr, out data);
 
             return -118;
         }
@@ -1027,7 +1027,7 @@ namespace LORNEBEX
 
             switch (dataID)
             {
-                case 0x04000003L:
+                case FedmIscReaderConst.DATA_SEC_STATUS:
                     {
                         data = new byte[1];
                         // The limit is the array's own length, so it follows whichever constructor
@@ -1040,7 +1040,7 @@ namespace LORNEBEX
 
                         break;
                     }
-                case 0x04000002L:
+                case FedmIscReaderConst.DATA_TxDB:
                     {
                         // The last byte of the block, (blockNr + 1) * blockSize - 1, must stay
                         // below TABLE_TxDB_SIZE. With blockSize 4, block 2047 ends at byte 8191
@@ -1056,7 +1056,7 @@ namespace LORNEBEX
 
                         break;
                     }
-                case 0x04000001L:
+                case FedmIscReaderConst.DATA_RxDB:
                     {
                         if (blockNr < 0 || (blockNr + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_RxDB_SIZE)
                             return -132;
@@ -1068,7 +1068,7 @@ namespace LORNEBEX
 
                         break;
                     }
-                case 0x02000002L:
+                case FedmIscReaderConst.DATA_TxCB:
                     {
                         // Configuration blocks are fixed at 4 blocks of 4 bytes, independent of
                         // blockSize.
@@ -1082,7 +1082,7 @@ namespace LORNEBEX
 
                         break;
                     }
-                case 0x02000001L:
+                case FedmIscReaderConst.DATA_RxCB:
                     {
                         if (blockNr < 0 || blockNr >= 4)
                             return -132;
@@ -1094,7 +1094,7 @@ namespace LORNEBEX
 
                         break;
                     }
-                case 0x04001002L:
+                case FedmIscReaderConst.DATA_TxDB_EPC_BANK:
                     {
                         // The EPC, TID and reserved banks hold 256 bytes each. With blockSize 4
                         // the last valid block is 63, covering bytes 252 to 255.
@@ -1108,7 +1108,7 @@ namespace LORNEBEX
 
                         break;
                     }
-                case 0x04001004L:
+                case FedmIscReaderConst.DATA_TxDB_TID_BANK:
                     {
                         if (blockNr < 0 || (blockNr + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_TID_BANK_SIZE)
                             return -132;
@@ -1120,7 +1120,7 @@ namespace LORNEBEX
 
                         break;
                     }
-                case 0x04001006L:
+                case FedmIscReaderConst.DATA_TxDB_RES_BANK:
                     {
                         if (blockNr < 0 || (blockNr + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_RES_BANK_SIZE)
                             return -132;
@@ -1132,7 +1132,7 @@ namespace LORNEBEX
 
                         break;
                     }
-                case 0x04001001L:
+                case FedmIscReaderConst.DATA_RxDB_EPC_BANK:
                     {
                         if (blockNr < 0 || (blockNr + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_EPC_BANK_SIZE)
                             return -132;
@@ -1144,7 +1144,7 @@ namespace LORNEBEX
 
                         break;
                     }
-                case 0x04001003L:
+                case FedmIscReaderConst.DATA_RxDB_TID_BANK:
                     {
                         if (blockNr < 0 || (blockNr + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_TID_BANK_SIZE)
                             return -132;
@@ -1156,7 +1156,7 @@ namespace LORNEBEX
 
                         break;
                     }
-                case 0x04001005L:
+                case FedmIscReaderConst.DATA_RxDB_RES_BANK:
                     {
                         if (blockNr < 0 || (blockNr + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_RES_BANK_SIZE)
                             return -132;
@@ -1184,21 +1184,21 @@ namespace LORNEBEX
             data = null;
 
             if (dataID.Equals("DATA_TxDB"))
-                return GetData(0x04000002L, blockNr, blockCnt, out data);
+                return GetData(FedmIscReaderConst.DATA_TxDB, blockNr, blockCnt, out data);
             else if (dataID.Equals("DATA_TxDB_EPC_BANK"))
-                return GetData(0x04001002L, blockNr, blockCnt, out data);
+                return GetData(FedmIscReaderConst.DATA_TxDB_EPC_BANK, blockNr, blockCnt, out data);
             else if (dataID.Equals("DATA_TxDB_TID_BANK"))
-                return GetData(0x04001004L, blockNr, blockCnt, out data);
+                return GetData(FedmIscReaderConst.DATA_TxDB_TID_BANK, blockNr, blockCnt, out data);
             else if (dataID.Equals("DATA_TxDB_RES_BANK"))
-                return GetData(0x04001006L, blockNr, blockCnt, out data);
+                return GetData(FedmIscReaderConst.DATA_TxDB_RES_BANK, blockNr, blockCnt, out data);
             else if (dataID.Equals("DATA_RxDB"))
-                return GetData(0x04000001L, blockNr, blockCnt, out data);
+                return GetData(FedmIscReaderConst.DATA_RxDB, blockNr, blockCnt, out data);
             else if (dataID.Equals("DATA_RxDB_EPC_BANK"))
-                return GetData(0x04001001L, blockNr, blockCnt, out data);
+                return GetData(FedmIscReaderConst.DATA_RxDB_EPC_BANK, blockNr, blockCnt, out data);
             else if (dataID.Equals("DATA_RxDB_TID_BANK"))
-                return GetData(0x04001003L, blockNr, blockCnt, out data);
+                return GetData(FedmIscReaderConst.DATA_RxDB_TID_BANK, blockNr, blockCnt, out data);
             else if (dataID.Equals("DATA_RxDB_RES_BANK"))
-                return GetData(0x04001005L, blockNr, blockCnt, out data);
+                return GetData(FedmIscReaderConst.DATA_RxDB_RES_BANK, blockNr, blockCnt, out data);
 
             return -118;
         }
@@ -1214,7 +1214,7 @@ namespace LORNEBEX
 
             switch (dataID)
             {
-                case 0x04000002L:
+                case FedmIscReaderConst.DATA_TxDB:
                     {
                         if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_TxDB_SIZE)
                             return -132;
@@ -1226,7 +1226,7 @@ namespace LORNEBEX
 
                         break;
                     }
-                case 0x04000001L:
+                case FedmIscReaderConst.DATA_RxDB:
                     {
                         if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_RxDB_SIZE)
                             return -132;
@@ -1238,7 +1238,7 @@ namespace LORNEBEX
 
                         break;
                     }
-                case 0x04001002L:
+                case FedmIscReaderConst.DATA_TxDB_EPC_BANK:
                     {
                         if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_EPC_BANK_SIZE)
                             return -132;
@@ -1250,7 +1250,7 @@ namespace LORNEBEX
 
                         break;
                     }
-                case 0x04001004L:
+                case FedmIscReaderConst.DATA_TxDB_TID_BANK:
                     {
                         if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_TID_BANK_SIZE)
                             return -132;
@@ -1262,7 +1262,7 @@ namespace LORNEBEX
 
                         break;
                     }
-                case 0x04001006L:
+                case FedmIscReaderConst.DATA_TxDB_RES_BANK:
                     {
                         if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_RES_BANK_SIZE)
                             return -132;
@@ -1274,7 +1274,7 @@ namespace LORNEBEX
 
                         break;
                     }
-                case 0x04001001L:
+                case FedmIscReaderConst.DATA_RxDB_EPC_BANK:
                     {
                         if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_EPC_BANK_SIZE)
                             return -132;
@@ -1286,7 +1286,7 @@ namespace LORNEBEX
 
                         break;
                     }
-                case 0x04001003L:
+                case FedmIscReaderConst.DATA_RxDB_TID_BANK:
                     {
                         if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_TID_BANK_SIZE)
                             return -132;
@@ -1298,7 +1298,7 @@ namespace LORNEBEX
 
                         break;
                     }
-                case 0x04001005L:
+                case FedmIscReaderConst.DATA_RxDB_RES_BANK:
                     {
                         if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_RES_BANK_SIZE)
                             return -132;
@@ -1325,47 +1325,47 @@ namespace LORNEBEX
             data = 0x00;
 
             if (dataID.Equals("DATA_TRTYPE"))
-                return GetData(0x08000001L, out data);
+                return GetData(FedmIscReaderConst.DATA_TRTYPE, out data);
             else if (dataID.Equals("DATA_EPC_HEADER"))
-                return GetData(0x08000005L, out data);
+                return GetData(FedmIscReaderConst.DATA_EPC_HEADER, out data);
             else if (dataID.Equals("DATA_EPC_TYPE"))
-                return GetData(0x0800000AL, out data);
+                return GetData(FedmIscReaderConst.DATA_EPC_TYPE, out data);
             else if (dataID.Equals("DATA_AFI"))
-                return GetData(0x0800000BL, out data);
+                return GetData(FedmIscReaderConst.DATA_AFI, out data);
             else if (dataID.Equals("DATA_DSFID"))
-                return GetData(0x0800000CL, out data);
+                return GetData(FedmIscReaderConst.DATA_DSFID, out data);
             else if (dataID.Equals("DATA_TRINFO"))
-                return GetData(0x0800000FL, out data);
+                return GetData(FedmIscReaderConst.DATA_TRINFO, out data);
             else if (dataID.Equals("DATA_OPTINFO"))
-                return GetData(0x08000010L, out data);
+                return GetData(FedmIscReaderConst.DATA_OPTINFO, out data);
             else if (dataID.Equals("DATA_PROTOINFO"))
-                return GetData(0x08000017L, out data);
+                return GetData(FedmIscReaderConst.DATA_PROTOINFO, out data);
             else if (dataID.Equals("DATA_FSCI"))
-                return GetData(0x08000011L, out data);
+                return GetData(FedmIscReaderConst.DATA_FSCI, out data);
             else if (dataID.Equals("DATA_FWI"))
-                return GetData(0x08000012L, out data);
+                return GetData(FedmIscReaderConst.DATA_FWI, out data);
             else if (dataID.Equals("DATA_DSI"))
-                return GetData(0x08000013L, out data);
+                return GetData(FedmIscReaderConst.DATA_DSI, out data);
             else if (dataID.Equals("DATA_DRI"))
-                return GetData(0x08000014L, out data);
+                return GetData(FedmIscReaderConst.DATA_DRI, out data);
             else if (dataID.Equals("DATA_NAD"))
-                return GetData(0x08000015L, out data);
+                return GetData(FedmIscReaderConst.DATA_NAD, out data);
             else if (dataID.Equals("DATA_CID"))
-                return GetData(0x08000016L, out data);
+                return GetData(FedmIscReaderConst.DATA_CID, out data);
             else if (dataID.Equals("DATA_IC_REF"))
-                return GetData(0x0800000EL, out data);
+                return GetData(FedmIscReaderConst.DATA_IC_REF, out data);
             else if (dataID.Equals("DATA_IS_SELECTED"))
-                return GetData(0x80000002L, out data);
+                return GetData(FedmIscReaderConst.DATA_IS_SELECTED, out data);
             else if (dataID.Equals("DATA_IS_ISO14443_4_INFO"))
-                return GetData(0x8000000DL, out data);
+                return GetData(FedmIscReaderConst.DATA_IS_ISO14443_4_INFO, out data);
             else if (dataID.Equals("DATA_BLOCK_SIZE"))
-                return GetData(0x04000004L, out data);
+                return GetData(FedmIscReaderConst.DATA_BLOCK_SIZE, out data);
             else if (dataID.Equals("DATA_VALUE"))
-                return GetData(0x04000005L, out data);
+                return GetData(FedmIscReaderConst.DATA_VALUE, out data);
             else if (dataID.Equals("DATA_IS_BLOCK_SIZE_SET"))
-                return GetData(0x80000001L, out data);
+                return GetData(FedmIscReaderConst.DATA_IS_BLOCK_SIZE_SET, out data);
             else if (dataID.Equals("DATA_EPC_CL1_GEN2_PC"))
-                return GetData(0x08000018L, out data);
+                return GetData(FedmIscReaderConst.DATA_EPC_CL1_GEN2_PC, out data);
 
             return -118;
         }
@@ -1380,24 +1380,24 @@ namespace LORNEBEX
 
             switch (dataID)
             {
-                case 0x04000004L:
+                case FedmIscReaderConst.DATA_BLOCK_SIZE:
                     {
                         data = blockSize;
                         return (int)FedmError.FEDM_ERROR_NO_ERROR;
                     }
-                case 0x04000005L:
+                case FedmIscReaderConst.DATA_VALUE:
                     {
                         // DESFire_Value is reachable only through this uint overload, under
                         // "DATA_VALUE" or this key.
                         data = DESFire_Value;
                         return (int)FedmError.FEDM_ERROR_NO_ERROR;
                     }
-                case 0x08000001L:
+                case FedmIscReaderConst.DATA_TRTYPE:
                     {
                         data = transponderType;
                         return (int)FedmError.FEDM_ERROR_NO_ERROR;
                     }
-                case 0x08000005L:
+                case FedmIscReaderConst.DATA_EPC_HEADER:
                     {
                         if (!isEpc)
                             return -143;
@@ -1406,74 +1406,74 @@ namespace LORNEBEX
                         data = (uint)GetEpcHeader();
                         break;
                     }
-                case 0x0800000AL:
+                case FedmIscReaderConst.DATA_EPC_TYPE:
                     {
                         if (!isEpc)
                             return -143;
                         data = epcType;
                         break;
                     }
-                case 0x0800000BL:
+                case FedmIscReaderConst.DATA_AFI:
                     {
                         data = AFI;
                         break;
                     }
-                case 0x0800000CL:
+                case FedmIscReaderConst.DATA_DSFID:
                     {
                         data = DsfID;
                         break;
                     }
-                case 0x0800000FL:
+                case FedmIscReaderConst.DATA_TRINFO:
                     {
                         data = trInfo;
                         break;
                     }
-                case 0x08000010L:
+                case FedmIscReaderConst.DATA_OPTINFO:
                     {
                         data = optInfo;
                         break;
                     }
-                case 0x08000017L:
+                case FedmIscReaderConst.DATA_PROTOINFO:
                     {
                         data = protoInfo;
                         return (int)FedmError.FEDM_ERROR_NO_ERROR;
                     }
-                case 0x08000011L:
+                case FedmIscReaderConst.DATA_FSCI:
                     {
                         data = FSCI;
                         return (int)FedmError.FEDM_ERROR_NO_ERROR;
                     }
-                case 0x08000012L:
+                case FedmIscReaderConst.DATA_FWI:
                     {
                         data = FWI;
                         return (int)FedmError.FEDM_ERROR_NO_ERROR;
                     }
-                case 0x08000013L:
+                case FedmIscReaderConst.DATA_DSI:
                     {
                         data = DSI;
                         return (int)FedmError.FEDM_ERROR_NO_ERROR;
                     }
-                case 0x08000014L:
+                case FedmIscReaderConst.DATA_DRI:
                     {
                         data = DRI;
                         return (int)FedmError.FEDM_ERROR_NO_ERROR;
                     }
-                case 0x08000015L:
+                case FedmIscReaderConst.DATA_NAD:
                     {
                         data = NAD;
                         return (int)FedmError.FEDM_ERROR_NO_ERROR;
                     }
-                case 0x08000016L:
+                case FedmIscReaderConst.DATA_CID:
                     {
                         data = CID;
                         return (int)FedmError.FEDM_ERROR_NO_ERROR;
                     }
-                case 0x0800000EL:
+                case FedmIscReaderConst.DATA_IC_REF:
                     {
                         data = ICRef;
                         break;
                     }
-                case 0x80000002L:
+                case FedmIscReaderConst.DATA_IS_SELECTED:
                     {
                         if (isSelected)
                             data = 1;
@@ -1482,7 +1482,7 @@ namespace LORNEBEX
 
                         return (int)FedmError.FEDM_ERROR_NO_ERROR;
                     }
-                case 0x8000000DL:
+                case FedmIscReaderConst.DATA_IS_ISO14443_4_INFO:
                     {
                         if (isISO14443_4Info)
                             data = 1;
@@ -1491,7 +1491,7 @@ namespace LORNEBEX
 
                         return (int)FedmError.FEDM_ERROR_NO_ERROR;
                     }
-                case 0x80000001L:
+                case FedmIscReaderConst.DATA_IS_BLOCK_SIZE_SET:
                     {
                         if (isBlockSizeSet)
                             data = 1;
@@ -1500,7 +1500,7 @@ namespace LORNEBEX
 
                         return (int)FedmError.FEDM_ERROR_NO_ERROR;
                     }
-                case 0x08000018L:
+                case FedmIscReaderConst.DATA_EPC_CL1_GEN2_PC:
                     {
                         // Element 0 is the low byte, so class1Gen2PC = {0x00, 0x30} gives 0x3000.
                         // The byte[] and string forms hand the array out in element order instead.
@@ -1522,15 +1522,15 @@ namespace LORNEBEX
             data = 0L;
 
             if (dataID.Equals("DATA_SNR"))
-                return GetData(0x08000002L, out data);
+                return GetData(FedmIscReaderConst.DATA_SNR, out data);
             else if (dataID.Equals("DATA_EPC_DOMAIN"))
-                return GetData(0x08000006L, out data);
+                return GetData(FedmIscReaderConst.DATA_EPC_DOMAIN, out data);
             else if (dataID.Equals("DATA_EPC_OBJECT"))
-                return GetData(0x08000007L, out data);
+                return GetData(FedmIscReaderConst.DATA_EPC_OBJECT, out data);
             else if (dataID.Equals("DATA_EPC_SNR"))
-                return GetData(0x08000008L, out data);
+                return GetData(FedmIscReaderConst.DATA_EPC_SNR, out data);
             else if (dataID.Equals("DATA_EPC_CL1_GEN2_PC"))
-                return GetData(0x08000018L, out data);
+                return GetData(FedmIscReaderConst.DATA_EPC_CL1_GEN2_PC, out data);
 
             return -118;
         }
@@ -1545,7 +1545,7 @@ namespace LORNEBEX
 
             switch (dataID)
             {
-                case 0x08000002L:
+                case FedmIscReaderConst.DATA_SNR:
                     {
                         // A uid longer than eight bytes does not fit in a long; it leaves the
                         // switch and ends with -118.
@@ -1556,28 +1556,28 @@ namespace LORNEBEX
                         }
                         break;
                     }
-                case 0x08000006L:
+                case FedmIscReaderConst.DATA_EPC_DOMAIN:
                     {
                         if (!isEpc)
                             return -143;
                         data = GetEpcDomainManager();
                         return (int)FedmError.FEDM_ERROR_NO_ERROR;
                     }
-                case 0x08000007L:
+                case FedmIscReaderConst.DATA_EPC_OBJECT:
                     {
                         if (!isEpc)
                             return -143;
                         data = GetEpcObjectClass();
                         return (int)FedmError.FEDM_ERROR_NO_ERROR;
                     }
-                case 0x08000008L:
+                case FedmIscReaderConst.DATA_EPC_SNR:
                     {
                         if (!isEpc)
                             return -143;
                         data = GetEpcSerialNumber();
                         return (int)FedmError.FEDM_ERROR_NO_ERROR;
                     }
-                case 0x08000018L:
+                case FedmIscReaderConst.DATA_EPC_CL1_GEN2_PC:
                     {
                         // Same rule as the uint form: element 0 is the low byte, so {0x00, 0x30}
                         // gives 0x3000.
@@ -1598,47 +1598,47 @@ namespace LORNEBEX
             data = null;
 
             if (dataID.Equals("DATA_SNR"))
-                return GetData(0x08000002L, out data);
+                return GetData(FedmIscReaderConst.DATA_SNR, out data);
             else if (dataID.Equals("DATA_EPC"))
-                return GetData(0x08000004L, out data);
+                return GetData(FedmIscReaderConst.DATA_EPC, out data);
             else if (dataID.Equals("DATA_EPC_HEADER"))
-                return GetData(0x08000005L, out data);
+                return GetData(FedmIscReaderConst.DATA_EPC_HEADER, out data);
             else if (dataID.Equals("DATA_EPC_DOMAIN"))
-                return GetData(0x08000006L, out data);
+                return GetData(FedmIscReaderConst.DATA_EPC_DOMAIN, out data);
             else if (dataID.Equals("DATA_EPC_OBJECT"))
-                return GetData(0x08000007L, out data);
+                return GetData(FedmIscReaderConst.DATA_EPC_OBJECT, out data);
             else if (dataID.Equals("DATA_EPC_SNR"))
-                return GetData(0x08000008L, out data);
+                return GetData(FedmIscReaderConst.DATA_EPC_SNR, out data);
             else if (dataID.Equals("DATA_TRTYPE"))
-                return GetData(0x08000001L, out data);
+                return GetData(FedmIscReaderConst.DATA_TRTYPE, out data);
             else if (dataID.Equals("DATA_EPC_TYPE"))
-                return GetData(0x0800000AL, out data);
+                return GetData(FedmIscReaderConst.DATA_EPC_TYPE, out data);
             else if (dataID.Equals("DATA_AFI"))
-                return GetData(0x0800000BL, out data);
+                return GetData(FedmIscReaderConst.DATA_AFI, out data);
             else if (dataID.Equals("DATA_DSFID"))
-                return GetData(0x0800000CL, out data);
+                return GetData(FedmIscReaderConst.DATA_DSFID, out data);
             else if (dataID.Equals("DATA_TRINFO"))
-                return GetData(0x0800000FL, out data);
+                return GetData(FedmIscReaderConst.DATA_TRINFO, out data);
             else if (dataID.Equals("DATA_OPTINFO"))
-                return GetData(0x08000010L, out data);
+                return GetData(FedmIscReaderConst.DATA_OPTINFO, out data);
             else if (dataID.Equals("DATA_PROTOINFO"))
-                return GetData(0x08000017L, out data);
+                return GetData(FedmIscReaderConst.DATA_PROTOINFO, out data);
             else if (dataID.Equals("DATA_FSCI"))
-                return GetData(0x08000011L, out data);
+                return GetData(FedmIscReaderConst.DATA_FSCI, out data);
             else if (dataID.Equals("DATA_FWI"))
-                return GetData(0x08000012L, out data);
+                return GetData(FedmIscReaderConst.DATA_FWI, out data);
             else if (dataID.Equals("DATA_DSI"))
-                return GetData(0x08000013L, out data);
+                return GetData(FedmIscReaderConst.DATA_DSI, out data);
             else if (dataID.Equals("DATA_DRI"))
-                return GetData(0x08000014L, out data);
+                return GetData(FedmIscReaderConst.DATA_DRI, out data);
             else if (dataID.Equals("DATA_NAD"))
-                return GetData(0x08000015L, out data);
+                return GetData(FedmIscReaderConst.DATA_NAD, out data);
             else if (dataID.Equals("DATA_CID"))
-                return GetData(0x08000016L, out data);
+                return GetData(FedmIscReaderConst.DATA_CID, out data);
             else if (dataID.Equals("DATA_IC_REF"))
-                return GetData(0x0800000EL, out data);
+                return GetData(FedmIscReaderConst.DATA_IC_REF, out data);
             else if (dataID.Equals("DATA_EPC_CL1_GEN2_PC"))
-                return GetData(0x08000018L, out data);
+                return GetData(FedmIscReaderConst.DATA_EPC_CL1_GEN2_PC, out data);
 
             return -118;
         }
@@ -1653,112 +1653,112 @@ namespace LORNEBEX
 
             switch (dataID)
             {
-                case 0x08000001L:
+                case FedmIscReaderConst.DATA_TRTYPE:
                     {
                         data = FeHexConvert.ByteToHexString(transponderType);
                         break;
                     }
-                case 0x08000002L:
+                case FedmIscReaderConst.DATA_SNR:
                     {
                         data = FeHexConvert.ByteArrayToHexString(uid);
                         break;
                     }
-                case 0x0800000AL:
+                case FedmIscReaderConst.DATA_EPC_TYPE:
                     {
                         if (!isEpc)
                             return -143;
                         data = FeHexConvert.ByteToHexString(epcType);
                         break;
                     }
-                case 0x0800000BL:
+                case FedmIscReaderConst.DATA_AFI:
                     {
                         data = FeHexConvert.ByteToHexString(AFI);
                         break;
                     }
-                case 0x0800000CL:
+                case FedmIscReaderConst.DATA_DSFID:
                     {
                         data = FeHexConvert.ByteToHexString(DsfID);
                         break;
                     }
-                case 0x0800000FL:
+                case FedmIscReaderConst.DATA_TRINFO:
                     {
                         data = FeHexConvert.ByteToHexString(trInfo);
                         break;
                     }
-                case 0x08000010L:
+                case FedmIscReaderConst.DATA_OPTINFO:
                     {
                         data = FeHexConvert.ByteToHexString(optInfo);
                         break;
                     }
-                case 0x08000017L:
+                case FedmIscReaderConst.DATA_PROTOINFO:
                     {
                         data = FeHexConvert.ByteToHexString(protoInfo);
                         break;
                     }
-                case 0x08000011L:
+                case FedmIscReaderConst.DATA_FSCI:
                     {
                         data = FeHexConvert.ByteToHexString(FSCI);
                         break;
                     }
-                case 0x08000012L:
+                case FedmIscReaderConst.DATA_FWI:
                     {
                         data = FeHexConvert.ByteToHexString(FWI);
                         break;
                     }
-                case 0x08000013L:
+                case FedmIscReaderConst.DATA_DSI:
                     {
                         data = FeHexConvert.ByteToHexString(DSI);
                         break;
                     }
-                case 0x08000014L:
+                case FedmIscReaderConst.DATA_DRI:
                     {
                         data = FeHexConvert.ByteToHexString(DRI);
                         break;
                     }
-                case 0x08000015L:
+                case FedmIscReaderConst.DATA_NAD:
                     {
                         data = FeHexConvert.ByteToHexString(NAD);
                         break;
                     }
-                case 0x08000016L:
+                case FedmIscReaderConst.DATA_CID:
                     {
                         data = FeHexConvert.ByteToHexString(CID);
                         break;
                     }
-                case 0x0800000EL:
+                case FedmIscReaderConst.DATA_IC_REF:
                     {
                         data = FeHexConvert.ByteToHexString(ICRef);
                         break;
                     }
-                case 0x08000005L:
+                case FedmIscReaderConst.DATA_EPC_HEADER:
                     {
                         if (!isEpc)
                             return -143;
                         data = FeHexConvert.IntegerToHexString(GetEpcHeader());
                         break;
                     }
-                case 0x08000006L:
+                case FedmIscReaderConst.DATA_EPC_DOMAIN:
                     {
                         if (!isEpc)
                             return -143;
                         data = FeHexConvert.LongToHexString(GetEpcDomainManager());
                         break;
                     }
-                case 0x08000007L:
+                case FedmIscReaderConst.DATA_EPC_OBJECT:
                     {
                         if (!isEpc)
                             return -143;
                         data = FeHexConvert.LongToHexString(GetEpcObjectClass());
                         break;
                     }
-                case 0x08000008L:
+                case FedmIscReaderConst.DATA_EPC_SNR:
                     {
                         if (!isEpc)
                             return -143;
                         data = FeHexConvert.LongToHexString(GetEpcSerialNumber());
                         break;
                     }
-                case 0x08000018L:
+                case FedmIscReaderConst.DATA_EPC_CL1_GEN2_PC:
                     {
                         data = FeHexConvert.ByteArrayToHexString(class1Gen2PC);
                     }
@@ -1779,27 +1779,27 @@ namespace LORNEBEX
             data = null;
 
             if (dataID.Equals("DATA_SEC_STATUS"))
-                return GetData(0x04000003L, blockNr, out data);
+                return GetData(FedmIscReaderConst.DATA_SEC_STATUS, blockNr, out data);
             else if (dataID.Equals("DATA_TxDB"))
-                return GetData(0x04000002L, blockNr, out data);
+                return GetData(FedmIscReaderConst.DATA_TxDB, blockNr, out data);
             else if (dataID.Equals("DATA_TxDB_EPC_BANK"))
-                return GetData(0x04001002L, blockNr, out data);
+                return GetData(FedmIscReaderConst.DATA_TxDB_EPC_BANK, blockNr, out data);
             else if (dataID.Equals("DATA_TxDB_TID_BANK"))
-                return GetData(0x04001004L, blockNr, out data);
+                return GetData(FedmIscReaderConst.DATA_TxDB_TID_BANK, blockNr, out data);
             else if (dataID.Equals("DATA_TxDB_RES_BANK"))
-                return GetData(0x04001006L, blockNr, out data);
+                return GetData(FedmIscReaderConst.DATA_TxDB_RES_BANK, blockNr, out data);
             else if (dataID.Equals("DATA_RxDB"))
-                return GetData(0x04000001L, blockNr, out data);
+                return GetData(FedmIscReaderConst.DATA_RxDB, blockNr, out data);
             else if (dataID.Equals("DATA_RxDB_EPC_BANK"))
-                return GetData(0x04001001L, blockNr, out data);
+                return GetData(FedmIscReaderConst.DATA_RxDB_EPC_BANK, blockNr, out data);
             else if (dataID.Equals("DATA_RxDB_TID_BANK"))
-                return GetData(0x04001003L, blockNr, out data);
+                return GetData(FedmIscReaderConst.DATA_RxDB_TID_BANK, blockNr, out data);
             else if (dataID.Equals("DATA_RxDB_RES_BANK"))
-                return GetData(0x04001005L, blockNr, out data);
+                return GetData(FedmIscReaderConst.DATA_RxDB_RES_BANK, blockNr, out data);
             else if (dataID.Equals("DATA_TxCB"))
-                return GetData(0x02000002L, blockNr, out data);
+                return GetData(FedmIscReaderConst.DATA_TxCB, blockNr, out data);
             else if (dataID.Equals("DATA_RxCB"))
-                return GetData(0x02000001L, blockNr, out data);
+                return GetData(FedmIscReaderConst.DATA_RxCB, blockNr, out data);
 
             return -118;
         }
@@ -1810,7 +1810,7 @@ namespace LORNEBEX
 
             switch (dataID)
             {
-                case 0x04000003L:
+                case FedmIscReaderConst.DATA_SEC_STATUS:
                     {
                         if (blockNr < 0 || blockNr >= securityStatus.Length)
                             return -132;
@@ -1819,7 +1819,7 @@ namespace LORNEBEX
 
                         break;
                     }
-                case 0x04000002L:
+                case FedmIscReaderConst.DATA_TxDB:
                     {
                         // Written without the -1, this is the same limit: (blockNr + 1) *
                         // blockSize may not exceed TABLE_TxDB_SIZE.
@@ -1828,14 +1828,14 @@ namespace LORNEBEX
                         data = FeHexConvert.ByteArrayToHexString(txPubData, blockNr * (int)blockSize, (int)blockSize);
                         break;
                     }
-                case 0x04000001L:
+                case FedmIscReaderConst.DATA_RxDB:
                     {
                         if (blockNr < 0 || (blockNr + 1) * (int)blockSize > (int)FedmIsoTableItem.TABLE_RxDB_SIZE)
                             return -132;
                         data = FeHexConvert.ByteArrayToHexString(rxPubData, blockNr * (int)blockSize, (int)blockSize);
                         break;
                     }
-                case 0x02000002L:
+                case FedmIscReaderConst.DATA_TxCB:
                     {
                         if (blockNr < 0 || blockNr >= 4)
                             return -132;
@@ -1843,49 +1843,49 @@ namespace LORNEBEX
                         data = FeHexConvert.ByteArrayToHexString(txCfgData[blockNr], 0, 4);
                         break;
                     }
-                case 0x02000001L:
+                case FedmIscReaderConst.DATA_RxCB:
                     {
                         if (blockNr < 0 || blockNr >= 4)
                             return -132;
                         data = FeHexConvert.ByteArrayToHexString(rxCfgData[blockNr], 0, 4);
                         break;
                     }
-                case 0x04001002L:
+                case FedmIscReaderConst.DATA_TxDB_EPC_BANK:
                     {
                         if (blockNr < 0 || (blockNr + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_EPC_BANK_SIZE)
                             return -132;
                         data = FeHexConvert.ByteArrayToHexString(txDB_EpcBank, blockNr * (int)blockSize, (int)blockSize);
                         break;
                     }
-                case 0x04001004L:
+                case FedmIscReaderConst.DATA_TxDB_TID_BANK:
                     {
                         if (blockNr < 0 || (blockNr + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_TID_BANK_SIZE)
                             return -132;
                         data = FeHexConvert.ByteArrayToHexString(txDB_TidBank, blockNr * (int)blockSize, (int)blockSize);
                         break;
                     }
-                case 0x04001006L:
+                case FedmIscReaderConst.DATA_TxDB_RES_BANK:
                     {
                         if (blockNr < 0 || (blockNr + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_RES_BANK_SIZE)
                             return -132;
                         data = FeHexConvert.ByteArrayToHexString(txDB_ResBank, blockNr * (int)blockSize, (int)blockSize);
                         break;
                     }
-                case 0x04001001L:
+                case FedmIscReaderConst.DATA_RxDB_EPC_BANK:
                     {
                         if (blockNr < 0 || (blockNr + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_EPC_BANK_SIZE)
                             return -132;
                         data = FeHexConvert.ByteArrayToHexString(rxDB_EpcBank, blockNr * (int)blockSize, (int)blockSize);
                         break;
                     }
-                case 0x04001003L:
+                case FedmIscReaderConst.DATA_RxDB_TID_BANK:
                     {
                         if (blockNr < 0 || (blockNr + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_TID_BANK_SIZE)
                             return -132;
                         data = FeHexConvert.ByteArrayToHexString(rxDB_TidBank, blockNr * (int)blockSize, (int)blockSize);
                         break;
                     }
-                case 0x04001005L:
+                case FedmIscReaderConst.DATA_RxDB_RES_BANK:
                     {
                         if (blockNr < 0 || (blockNr + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_RES_BANK_SIZE)
                             return -132;
@@ -1907,21 +1907,21 @@ namespace LORNEBEX
             data = null;
 
             if (dataID.Equals("DATA_TxDB"))
-                return GetData(0x04000002L, blockNr, blockCnt, out data);
+                return GetData(FedmIscReaderConst.DATA_TxDB, blockNr, blockCnt, out data);
             else if (dataID.Equals("DATA_TxDB_EPC_BANK"))
-                return GetData(0x04001002L, blockNr, blockCnt, out data);
+                return GetData(FedmIscReaderConst.DATA_TxDB_EPC_BANK, blockNr, blockCnt, out data);
             else if (dataID.Equals("DATA_TxDB_TID_BANK"))
-                return GetData(0x04001004L, blockNr, blockCnt, out data);
+                return GetData(FedmIscReaderConst.DATA_TxDB_TID_BANK, blockNr, blockCnt, out data);
             else if (dataID.Equals("DATA_TxDB_RES_BANK"))
-                return GetData(0x04001006L, blockNr, blockCnt, out data);
+                return GetData(FedmIscReaderConst.DATA_TxDB_RES_BANK, blockNr, blockCnt, out data);
             else if (dataID.Equals("DATA_RxDB"))
-                return GetData(0x04000001L, blockNr, blockCnt, out data);
+                return GetData(FedmIscReaderConst.DATA_RxDB, blockNr, blockCnt, out data);
             else if (dataID.Equals("DATA_RxDB_EPC_BANK"))
-                return GetData(0x04001001L, blockNr, blockCnt, out data);
+                return GetData(FedmIscReaderConst.DATA_RxDB_EPC_BANK, blockNr, blockCnt, out data);
             else if (dataID.Equals("DATA_RxDB_TID_BANK"))
-                return GetData(0x04001003L, blockNr, blockCnt, out data);
+                return GetData(FedmIscReaderConst.DATA_RxDB_TID_BANK, blockNr, blockCnt, out data);
             else if (dataID.Equals("DATA_RxDB_RES_BANK"))
-                return GetData(0x04001005L, blockNr, blockCnt, out data);
+                return GetData(FedmIscReaderConst.DATA_RxDB_RES_BANK, blockNr, blockCnt, out data);
 
             return -118;
         }
@@ -1936,56 +1936,56 @@ namespace LORNEBEX
 
             switch (dataID)
             {
-                case 0x04000002L:
+                case FedmIscReaderConst.DATA_TxDB:
                     {
                         if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * (int)blockSize > (int)FedmIsoTableItem.TABLE_TxDB_SIZE)
                             return -132;
                         data = FeHexConvert.ByteArrayToHexString(txPubData, blockNr * (int)blockSize, blockCnt * (int)blockSize);
                         break;
                     }
-                case 0x04000001L:
+                case FedmIscReaderConst.DATA_RxDB:
                     {
                         if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * (int)blockSize > (int)FedmIsoTableItem.TABLE_RxDB_SIZE)
                             return -132;
                         data = FeHexConvert.ByteArrayToHexString(rxPubData, blockNr * (int)blockSize, blockCnt * (int)blockSize);
                         break;
                     }
-                case 0x04001002L:
+                case FedmIscReaderConst.DATA_TxDB_EPC_BANK:
                     {
                         if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_EPC_BANK_SIZE)
                             return -132;
                         data = FeHexConvert.ByteArrayToHexString(txDB_EpcBank, blockNr * (int)blockSize, blockCnt * (int)blockSize);
                         break;
                     }
-                case 0x04001004L:
+                case FedmIscReaderConst.DATA_TxDB_TID_BANK:
                     {
                         if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_TID_BANK_SIZE)
                             return -132;
                         data = FeHexConvert.ByteArrayToHexString(txDB_TidBank, blockNr * (int)blockSize, blockCnt * (int)blockSize);
                         break;
                     }
-                case 0x04001006L:
+                case FedmIscReaderConst.DATA_TxDB_RES_BANK:
                     {
                         if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_RES_BANK_SIZE)
                             return -132;
                         data = FeHexConvert.ByteArrayToHexString(txDB_ResBank, blockNr * (int)blockSize, blockCnt * (int)blockSize);
                         break;
                     }
-                case 0x04001001L:
+                case FedmIscReaderConst.DATA_RxDB_EPC_BANK:
                     {
                         if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_EPC_BANK_SIZE)
                             return -132;
                         data = FeHexConvert.ByteArrayToHexString(rxDB_EpcBank, blockNr * (int)blockSize, blockCnt * (int)blockSize);
                         break;
                     }
-                case 0x04001003L:
+                case FedmIscReaderConst.DATA_RxDB_TID_BANK:
                     {
                         if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_TID_BANK_SIZE)
                             return -132;
                         data = FeHexConvert.ByteArrayToHexString(rxDB_TidBank, blockNr * (int)blockSize, blockCnt * (int)blockSize);
                         break;
                     }
-                case 0x04001005L:
+                case FedmIscReaderConst.DATA_RxDB_RES_BANK:
                     {
                         if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_RES_BANK_SIZE)
                             return -132;
@@ -2006,11 +2006,11 @@ namespace LORNEBEX
         public override int SetData(string dataID, bool data)
         {
             if (dataID.Equals("DATA_IS_SELECTED"))
-                return SetData(0x80000002L, data);
+                return SetData(FedmIscReaderConst.DATA_IS_SELECTED, data);
             else if (dataID.Equals("DATA_IS_EPC"))
-                return SetData(0x80000004L, data);
+                return SetData(FedmIscReaderConst.DATA_IS_EPC, data);
             else if (dataID.Equals("DATA_IS_BLOCK_SIZE_SET"))
-                return SetData(0x80000001L, data);
+                return SetData(FedmIscReaderConst.DATA_IS_BLOCK_SIZE_SET, data);
 
             return -118;
         }
@@ -2022,9 +2022,9 @@ namespace LORNEBEX
         {
             switch (dataID)
             {
-                case 0x80000002L: { isSelected = data; break; }
-                case 0x80000004L: { isEpc = data; break; }
-                case 0x80000001L: { isBlockSizeSet = data; break; }
+                case FedmIscReaderConst.DATA_IS_SELECTED: { isSelected = data; break; }
+                case FedmIscReaderConst.DATA_IS_EPC: { isEpc = data; break; }
+                case FedmIscReaderConst.DATA_IS_BLOCK_SIZE_SET: { isBlockSizeSet = data; break; }
 				default: return -118;
             }
 
@@ -2038,17 +2038,17 @@ namespace LORNEBEX
         public override int SetData(string dataID, byte data)
         {
             if (dataID.Equals("DATA_DSFID"))
-                return SetData(0x0800000CL, data);
+                return SetData(FedmIscReaderConst.DATA_DSFID, data);
             else if (dataID.Equals("DATA_AFI"))
-                return SetData(0x0800000BL, data);
+                return SetData(FedmIscReaderConst.DATA_AFI, data);
             else if (dataID.Equals("DATA_BLOCK_SIZE"))
-                return SetData(0x04000004L, data);
+                return SetData(FedmIscReaderConst.DATA_BLOCK_SIZE, data);
             else if (dataID.Equals("DATA_IS_BLOCK_SIZE_SET"))
-                return SetData(0x80000001L, data);
+                return SetData(FedmIscReaderConst.DATA_IS_BLOCK_SIZE_SET, data);
             else if (dataID.Equals("DATA_IS_SELECTED"))
-                return SetData(0x80000002L, data);
+                return SetData(FedmIscReaderConst.DATA_IS_SELECTED, data);
             else if (dataID.Equals("DATA_IS_EPC"))
-                return SetData(0x80000004L, data);
+                return SetData(FedmIscReaderConst.DATA_IS_EPC, data);
 
             return -118;
         }
@@ -2062,23 +2062,23 @@ namespace LORNEBEX
         {
             switch (dataID)
             {
-                case 0x0800000BL:
+                case FedmIscReaderConst.DATA_AFI:
                     {
                         AFI = data;
                         break;
                     }
-                case 0x0800000CL:
+                case FedmIscReaderConst.DATA_DSFID:
                     {
                         DsfID = data;
                         break;
                     }
-                case 0x04000004L:
+                case FedmIscReaderConst.DATA_BLOCK_SIZE:
                     {
                         blockSize = data;
                         isBlockSizeSet = true;
                         break;
                     }
-                case 0x80000001L:
+                case FedmIscReaderConst.DATA_IS_BLOCK_SIZE_SET:
                     {
                         if (data != 0x00)
                             isBlockSizeSet = true;
@@ -2086,7 +2086,7 @@ namespace LORNEBEX
                             isBlockSizeSet = false;
                         break;
                     }
-                case 0x80000002L:
+                case FedmIscReaderConst.DATA_IS_SELECTED:
                     {
                         if (data != 0x00)
                             isSelected = true;
@@ -2094,7 +2094,7 @@ namespace LORNEBEX
                             isSelected = false;
                         break;
                     }
-                case 0x80000004L:
+                case FedmIscReaderConst.DATA_IS_EPC:
                     {
                         if (data != 0x00)
                             isEpc = true;
@@ -2132,27 +2132,27 @@ namespace LORNEBEX
         public override int SetData(string dataID, int blockNr, byte[] data)
         {
             if (dataID.Equals("DATA_SEC_STATUS"))
-                return SetData(0x04000003L, blockNr, data);
+                return SetData(FedmIscReaderConst.DATA_SEC_STATUS, blockNr, data);
             else if (dataID.Equals("DATA_TxDB"))
-                return SetData(0x04000002L, blockNr, data);
+                return SetData(FedmIscReaderConst.DATA_TxDB, blockNr, data);
             else if (dataID.Equals("DATA_TxDB_EPC_BANK"))
-                return SetData(0x04001002L, blockNr, data);
+                return SetData(FedmIscReaderConst.DATA_TxDB_EPC_BANK, blockNr, data);
             else if (dataID.Equals("DATA_TxDB_TID_BANK"))
-                return SetData(0x04001004L, blockNr, data);
+                return SetData(FedmIscReaderConst.DATA_TxDB_TID_BANK, blockNr, data);
             else if (dataID.Equals("DATA_TxDB_RES_BANK"))
-                return SetData(0x04001006L, blockNr, data);
+                return SetData(FedmIscReaderConst.DATA_TxDB_RES_BANK, blockNr, data);
             else if (dataID.Equals("DATA_RxDB"))
-                return SetData(0x04000001L, blockNr, data);
+                return SetData(FedmIscReaderConst.DATA_RxDB, blockNr, data);
             else if (dataID.Equals("DATA_RxDB_EPC_BANK"))
-                return SetData(0x04001001L, blockNr, data);
+                return SetData(FedmIscReaderConst.DATA_RxDB_EPC_BANK, blockNr, data);
             else if (dataID.Equals("DATA_RxDB_TID_BANK"))
-                return SetData(0x04001003L, blockNr, data);
+                return SetData(FedmIscReaderConst.DATA_RxDB_TID_BANK, blockNr, data);
             else if (dataID.Equals("DATA_RxDB_RES_BANK"))
-                return SetData(0x04001005L, blockNr, data);
+                return SetData(FedmIscReaderConst.DATA_RxDB_RES_BANK, blockNr, data);
             else if (dataID.Equals("DATA_TxCB"))
-                return SetData(0x02000002L, blockNr, data);
+                return SetData(FedmIscReaderConst.DATA_TxCB, blockNr, data);
             else if (dataID.Equals("DATA_RxCB"))
-                return SetData(0x02000001L, blockNr, data);
+                return SetData(FedmIscReaderConst.DATA_RxCB, blockNr, data);
 
             return -118;
         }
@@ -2167,7 +2167,7 @@ namespace LORNEBEX
         {
             switch (dataID)
             {
-                case 0x04000002L:
+                case FedmIscReaderConst.DATA_TxDB:
                     {
                         // The last byte written, (blockNr + 1) * blockSize - 1, must stay below
                         // TABLE_TxDB_SIZE. With blockSize 4, block 2047 ends at byte 8191 and is
@@ -2180,7 +2180,7 @@ namespace LORNEBEX
                         Array.Copy(data, 0, txPubData, blockNr * (int)blockSize, (int)blockSize);
                         break;
                     }
-                case 0x04000001L:
+                case FedmIscReaderConst.DATA_RxDB:
                     {
                         if (blockNr < 0 || (blockNr + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_RxDB_SIZE)
                             return -104;
@@ -2191,7 +2191,7 @@ namespace LORNEBEX
                             rxPubData[blockNr * (int)blockSize + i] = data[i];
                         break;
                     }
-                case 0x02000002L:
+                case FedmIscReaderConst.DATA_TxCB:
                     {
                         // Configuration blocks are four slots of 4 bytes each, whatever blockSize
                         // is.
@@ -2204,7 +2204,7 @@ namespace LORNEBEX
                             txCfgData[blockNr][i] = data[i];
                         break;
                     }
-                case 0x02000001L:
+                case FedmIscReaderConst.DATA_RxCB:
                     {
                         if (blockNr < 0 || blockNr >= 4)
                             return -104;
@@ -2215,7 +2215,7 @@ namespace LORNEBEX
                             rxCfgData[blockNr][i] = data[i];
                         break;
                     }
-                case 0x04001002L:
+                case FedmIscReaderConst.DATA_TxDB_EPC_BANK:
                     {
                         if (blockNr < 0 || (blockNr + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_EPC_BANK_SIZE)
                             return -104;
@@ -2225,7 +2225,7 @@ namespace LORNEBEX
                         Array.Copy(data, 0, txDB_EpcBank, blockNr * (int)blockSize, (int)blockSize);
                         break;
                     }
-                case 0x04001004L:
+                case FedmIscReaderConst.DATA_TxDB_TID_BANK:
                     {
                         if (blockNr < 0 || (blockNr + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_TID_BANK_SIZE)
                             return -104;
@@ -2235,7 +2235,7 @@ namespace LORNEBEX
                         Array.Copy(data, 0, txDB_TidBank, blockNr * (int)blockSize, (int)blockSize);
                         break;
                     }
-                case 0x04001006L:
+                case FedmIscReaderConst.DATA_TxDB_RES_BANK:
                     {
                         if (blockNr < 0 || (blockNr + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_RES_BANK_SIZE)
                             return -104;
@@ -2245,7 +2245,7 @@ namespace LORNEBEX
                         Array.Copy(data, 0, txDB_ResBank, blockNr * (int)blockSize, (int)blockSize);
                         break;
                     }
-                case 0x04001001L:
+                case FedmIscReaderConst.DATA_RxDB_EPC_BANK:
                     {
                         if (blockNr < 0 || (blockNr + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_EPC_BANK_SIZE)
                             return -104;
@@ -2256,7 +2256,7 @@ namespace LORNEBEX
                             rxDB_EpcBank[blockNr * (int)blockSize + i] = data[i];
                         break;
                     }
-                case 0x04001003L:
+                case FedmIscReaderConst.DATA_RxDB_TID_BANK:
                     {
                         if (blockNr < 0 || (blockNr + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_TID_BANK_SIZE)
                             return -104;
@@ -2267,7 +2267,7 @@ namespace LORNEBEX
                             rxDB_TidBank[blockNr * (int)blockSize + i] = data[i];
                         break;
                     }
-                case 0x04001005L:
+                case FedmIscReaderConst.DATA_RxDB_RES_BANK:
                     {
                         if (blockNr < 0 || (blockNr + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_RES_BANK_SIZE)
                             return -104;
@@ -2291,21 +2291,21 @@ namespace LORNEBEX
         public override int SetData(string dataID, int blockNr, int blockCnt, int blockSize, byte[] data)
         {
             if (dataID.Equals("DATA_TxDB"))
-                return SetData(0x04000002L, blockNr, blockCnt, blockSize, data);
+                return SetData(FedmIscReaderConst.DATA_TxDB, blockNr, blockCnt, blockSize, data);
             else if (dataID.Equals("DATA_TxDB_EPC_BANK"))
-                return SetData(0x04001002L, blockNr, blockCnt, blockSize, data);
+                return SetData(FedmIscReaderConst.DATA_TxDB_EPC_BANK, blockNr, blockCnt, blockSize, data);
             else if (dataID.Equals("DATA_TxDB_TID_BANK"))
-                return SetData(0x04001004L, blockNr, blockCnt, blockSize, data);
+                return SetData(FedmIscReaderConst.DATA_TxDB_TID_BANK, blockNr, blockCnt, blockSize, data);
             else if (dataID.Equals("DATA_TxDB_RES_BANK"))
-                return SetData(0x04001006L, blockNr, blockCnt, blockSize, data);
+                return SetData(FedmIscReaderConst.DATA_TxDB_RES_BANK, blockNr, blockCnt, blockSize, data);
             else if (dataID.Equals("DATA_RxDB"))
-                return SetData(0x04000001L, blockNr, blockCnt, blockSize, data);
+                return SetData(FedmIscReaderConst.DATA_RxDB, blockNr, blockCnt, blockSize, data);
             else if (dataID.Equals("DATA_RxDB_EPC_BANK"))
-                return SetData(0x04001001L, blockNr, blockCnt, blockSize, data);
+                return SetData(FedmIscReaderConst.DATA_RxDB_EPC_BANK, blockNr, blockCnt, blockSize, data);
             else if (dataID.Equals("DATA_RxDB_TID_BANK"))
-                return SetData(0x04001003L, blockNr, blockCnt, blockSize, data);
+                return SetData(FedmIscReaderConst.DATA_RxDB_TID_BANK, blockNr, blockCnt, blockSize, data);
             else if (dataID.Equals("DATA_RxDB_RES_BANK"))
-                return SetData(0x04001005L, blockNr, blockCnt, blockSize, data);
+                return SetData(FedmIscReaderConst.DATA_RxDB_RES_BANK, blockNr, blockCnt, blockSize, data);
 
             return -118;
         }
@@ -2322,7 +2322,7 @@ namespace LORNEBEX
         {
             switch (dataID)
             {
-                case 0x04000002L:
+                case FedmIscReaderConst.DATA_TxDB:
                     {
                         if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_TxDB_SIZE)
                             return -104;
@@ -2332,7 +2332,7 @@ namespace LORNEBEX
                         Array.Copy(data, 0, txPubData, blockNr * (int)blockSize, blockCnt * (int)blockSize);
                         break;
                     }
-                case 0x04000001L:
+                case FedmIscReaderConst.DATA_RxDB:
                     {
                         if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_RxDB_SIZE)
                             return -104;
@@ -2342,7 +2342,7 @@ namespace LORNEBEX
                         Array.Copy(data, 0, rxPubData, blockNr * (int)blockSize, blockCnt * (int)blockSize);
                         break;
                     }
-                case 0x04001002L:
+                case FedmIscReaderConst.DATA_TxDB_EPC_BANK:
                     {
                         if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_EPC_BANK_SIZE)
                             return -104;
@@ -2352,7 +2352,7 @@ namespace LORNEBEX
                         Array.Copy(data, 0, txDB_EpcBank, blockNr * (int)blockSize, blockCnt * (int)blockSize);
                         break;
                     }
-                case 0x04001004L:
+                case FedmIscReaderConst.DATA_TxDB_TID_BANK:
                     {
                         if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_TID_BANK_SIZE)
                             return -104;
@@ -2362,7 +2362,7 @@ namespace LORNEBEX
                         Array.Copy(data, 0, txDB_TidBank, blockNr * (int)blockSize, blockCnt * (int)blockSize);
                         break;
                     }
-                case 0x04001006L:
+                case FedmIscReaderConst.DATA_TxDB_RES_BANK:
                     {
                         if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_RES_BANK_SIZE)
                             return -104;
@@ -2372,7 +2372,7 @@ namespace LORNEBEX
                         Array.Copy(data, 0, txDB_ResBank, blockNr * (int)blockSize, blockCnt * (int)blockSize);
                         break;
                     }
-                case 0x04001001L:
+                case FedmIscReaderConst.DATA_RxDB_EPC_BANK:
                     {
                         if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_EPC_BANK_SIZE)
                             return -104;
@@ -2382,7 +2382,7 @@ namespace LORNEBEX
                         Array.Copy(data, 0, rxDB_EpcBank, blockNr * (int)blockSize, blockCnt * (int)blockSize);
                         break;
                     }
-                case 0x04001003L:
+                case FedmIscReaderConst.DATA_RxDB_TID_BANK:
                     {
                         if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_TID_BANK_SIZE)
                             return -104;
@@ -2392,7 +2392,7 @@ namespace LORNEBEX
                         Array.Copy(data, 0, rxDB_TidBank, blockNr * (int)blockSize, blockCnt * (int)blockSize);
                         break;
                     }
-                case 0x04001005L:
+                case FedmIscReaderConst.DATA_RxDB_RES_BANK:
                     {
                         if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_RES_BANK_SIZE)
                             return -104;
@@ -2416,17 +2416,17 @@ namespace LORNEBEX
         public override int SetData(string dataID, uint data)
         {
             if (dataID.Equals("DATA_DSFID"))
-                return SetData(0x0800000CL, data);
+                return SetData(FedmIscReaderConst.DATA_DSFID, data);
             else if (dataID.Equals("DATA_AFI"))
-                return SetData(0x0800000BL, data);
+                return SetData(FedmIscReaderConst.DATA_AFI, data);
             else if (dataID.Equals("DATA_BLOCK_SIZE"))
-                return SetData(0x04000004L, data);
+                return SetData(FedmIscReaderConst.DATA_BLOCK_SIZE, data);
             else if (dataID.Equals("DATA_IS_SELECTED"))
-                return SetData(0x80000002L, data);
+                return SetData(FedmIscReaderConst.DATA_IS_SELECTED, data);
             else if (dataID.Equals("DATA_IS_EPC"))
-                return SetData(0x80000004L, data);
+                return SetData(FedmIscReaderConst.DATA_IS_EPC, data);
             else if (dataID.Equals("DATA_IS_BLOCK_SIZE_SET"))
-                return SetData(0x80000001L, data);
+                return SetData(FedmIscReaderConst.DATA_IS_BLOCK_SIZE_SET, data);
 
             return -118;
         }
@@ -2439,23 +2439,23 @@ namespace LORNEBEX
         {
             switch (dataID)
             {
-                case 0x0800000BL:
+                case FedmIscReaderConst.DATA_AFI:
                     {
                         AFI = (byte)(data & 0xFF);
                         break;
                     }
-                case 0x0800000CL:
+                case FedmIscReaderConst.DATA_DSFID:
                     {
                         DsfID = (byte)(data & 0xFF);
                         break;
                     }
-                case 0x04000004L:
+                case FedmIscReaderConst.DATA_BLOCK_SIZE:
                     {
                         blockSize = (byte)(data & 0xFF);
                         isBlockSizeSet = true;
                         break;
                     }
-                case 0x80000002L:
+                case FedmIscReaderConst.DATA_IS_SELECTED:
                     {
                         if (data != 0x00)
                             isSelected = true;
@@ -2463,7 +2463,7 @@ namespace LORNEBEX
                             isSelected = false;
                         break;
                     }
-                case 0x80000004L:
+                case FedmIscReaderConst.DATA_IS_EPC:
                     {
                         if (data != 0x00)
                             isEpc = true;
@@ -2471,7 +2471,7 @@ namespace LORNEBEX
                             isEpc = false;
                         break;
                     }
-                case 0x80000001L:
+                case FedmIscReaderConst.DATA_IS_BLOCK_SIZE_SET:
                     {
                         if (data != 0x00)
                             isBlockSizeSet = true;
@@ -2494,22 +2494,22 @@ namespace LORNEBEX
         public override int SetData(string dataID, long data)
         {
             if (dataID.Equals("DATA_DSFID"))
-                return SetData(0x0800000CL, data);
+                return SetData(FedmIscReaderConst.DATA_DSFID, data);
             else if (dataID.Equals("DATA_AFI"))
-                return SetData(0x0800000BL, data);
+                return SetData(FedmIscReaderConst.DATA_AFI, data);
             else if (dataID.Equals("DATA_BLOCK_SIZE"))
             {
                 isBlockSizeSet = true;
-                return SetData(0x04000004L, data);
+                return SetData(FedmIscReaderConst.DATA_BLOCK_SIZE, data);
             }
             else if (dataID.Equals("DATA_SNR"))
-                return SetData(0x08000002L, data);
+                return SetData(FedmIscReaderConst.DATA_SNR, data);
             else if (dataID.Equals("DATA_IS_SELECTED"))
-                return SetData(0x80000002L, data);
+                return SetData(FedmIscReaderConst.DATA_IS_SELECTED, data);
             else if (dataID.Equals("DATA_IS_EPC"))
-                return SetData(0x80000004L, data);
+                return SetData(FedmIscReaderConst.DATA_IS_EPC, data);
             else if (dataID.Equals("DATA_IS_BLOCK_SIZE_SET"))
-                return SetData(0x80000001L, data);
+                return SetData(FedmIscReaderConst.DATA_IS_BLOCK_SIZE_SET, data);
 
             return -118;
         }
@@ -2521,30 +2521,30 @@ namespace LORNEBEX
         {
             switch (dataID)
             {
-                case 0x0800000BL:
+                case FedmIscReaderConst.DATA_AFI:
                     {
                         AFI = (byte)(data & 0xFF);
                         break;
                     }
-                case 0x0800000CL:
+                case FedmIscReaderConst.DATA_DSFID:
                     {
                         DsfID = (byte)(data & 0xFF);
                         break;
                     }
-                case 0x04000004L:
+                case FedmIscReaderConst.DATA_BLOCK_SIZE:
                     {
                         blockSize = (byte)(data & 0xFF);
 						 isBlockSizeSet = true;
                          break;
                     }
-				case 0x08000002L:
+				case FedmIscReaderConst.DATA_SNR:
 				{
 					// Writes eight bytes into the existing uid; SetSerialNumber(long) states the
 					// byte order and the length it needs.
 					SetSerialNumber( data );
 					break;
 				}
-                case 0x80000002L:
+                case FedmIscReaderConst.DATA_IS_SELECTED:
                     {
                         if (data != 0x00)
                             isSelected = true;
@@ -2552,7 +2552,7 @@ namespace LORNEBEX
                             isSelected = false;
                         break;
                     }
-                case 0x80000004L:
+                case FedmIscReaderConst.DATA_IS_EPC:
                     {
                         if (data != 0x00)
                             isEpc = true;
@@ -2560,7 +2560,7 @@ namespace LORNEBEX
                             isEpc = false;
                         break;
                     }
-                case 0x80000001L:
+                case FedmIscReaderConst.DATA_IS_BLOCK_SIZE_SET:
                     {
                         if (data != 0x00)
                             isBlockSizeSet = true;
@@ -2583,16 +2583,16 @@ namespace LORNEBEX
         public override int SetData(string dataID, string data)
         {
             if (dataID.Equals("DATA_SNR"))
-                return SetData(0x08000002L, data);
+                return SetData(FedmIscReaderConst.DATA_SNR, data);
             else if (dataID.Equals("DATA_BLOCK_SIZE"))
             {
                 isBlockSizeSet = true;
-                return SetData(0x04000004L, data);
+                return SetData(FedmIscReaderConst.DATA_BLOCK_SIZE, data);
             }
             else if (dataID.Equals("DATA_AFI"))
-                return SetData(0x0800000BL, data);
+                return SetData(FedmIscReaderConst.DATA_AFI, data);
             else if (dataID.Equals("DATA_DSFID"))
-                return SetData(0x0800000CL, data);
+                return SetData(FedmIscReaderConst.DATA_DSFID, data);
             else
                 return -118;
         }
@@ -2605,25 +2605,25 @@ namespace LORNEBEX
         {
             switch (dataID)
             {
-                case 0x08000002L:
+                case FedmIscReaderConst.DATA_SNR:
                     {
                         // Replaces uid with the parsed array, so the uid length follows the
                         // string; 16 hex digits give an 8-byte uid.
                         SetSerialNumber(FeHexConvert.HexStringToByteArray(data));
                         break;
                     }
-                case 0x04000004L:
+                case FedmIscReaderConst.DATA_BLOCK_SIZE:
                     {
                         blockSize = FeHexConvert.HexStringToByte(data);
                         isBlockSizeSet = true;
                         break;
                     }
-                case 0x0800000BL:
+                case FedmIscReaderConst.DATA_AFI:
                     {
                         AFI = FeHexConvert.HexStringToByte(data);
                         break;
                     }
-                case 0x0800000CL:
+                case FedmIscReaderConst.DATA_DSFID:
                     {
                         DsfID = FeHexConvert.HexStringToByte(data);
                         break;
@@ -2640,27 +2640,27 @@ namespace LORNEBEX
         public override int SetData(string dataID, int blockNr, string data)
         {
             if (dataID.Equals("DATA_SEC_STATUS"))
-                return SetData(0x04000003L, blockNr, data);
+                return SetData(FedmIscReaderConst.DATA_SEC_STATUS, blockNr, data);
             else if (dataID.Equals("DATA_TxDB"))
-                return SetData(0x04000002L, blockNr, data);
+                return SetData(FedmIscReaderConst.DATA_TxDB, blockNr, data);
             else if (dataID.Equals("DATA_TxDB_EPC_BANK"))
-                return SetData(0x04001002L, blockNr, data);
+                return SetData(FedmIscReaderConst.DATA_TxDB_EPC_BANK, blockNr, data);
             else if (dataID.Equals("DATA_TxDB_TID_BANK"))
-                return SetData(0x04001004L, blockNr, data);
+                return SetData(FedmIscReaderConst.DATA_TxDB_TID_BANK, blockNr, data);
             else if (dataID.Equals("DATA_TxDB_RES_BANK"))
-                return SetData(0x04001006L, blockNr, data);
+                return SetData(FedmIscReaderConst.DATA_TxDB_RES_BANK, blockNr, data);
             else if (dataID.Equals("DATA_RxDB"))
-                return SetData(0x04000001L, blockNr, data);
+                return SetData(FedmIscReaderConst.DATA_RxDB, blockNr, data);
             else if (dataID.Equals("DATA_RxDB_EPC_BANK"))
-                return SetData(0x04001001L, blockNr, data);
+                return SetData(FedmIscReaderConst.DATA_RxDB_EPC_BANK, blockNr, data);
             else if (dataID.Equals("DATA_RxDB_TID_BANK"))
-                return SetData(0x04001003L, blockNr, data);
+                return SetData(FedmIscReaderConst.DATA_RxDB_TID_BANK, blockNr, data);
             else if (dataID.Equals("DATA_RxDB_RES_BANK"))
-                return SetData(0x04001005L, blockNr, data);
+                return SetData(FedmIscReaderConst.DATA_RxDB_RES_BANK, blockNr, data);
             else if (dataID.Equals("DATA_TxCB"))
-                return SetData(0x02000002L, blockNr, data);
+                return SetData(FedmIscReaderConst.DATA_TxCB, blockNr, data);
             else if (dataID.Equals("DATA_RxCB"))
-                return SetData(0x02000001L, blockNr, data);
+                return SetData(FedmIscReaderConst.DATA_RxCB, blockNr, data);
 
             return -118;
         }
@@ -2676,7 +2676,7 @@ namespace LORNEBEX
 			int i = 0;
             switch (dataID)
             {
-                case 0x04000002L:
+                case FedmIscReaderConst.DATA_TxDB:
                     {
                         if (blockNr < 0 || (blockNr + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_TxDB_SIZE)
                             return -104;
@@ -2690,7 +2690,7 @@ namespace LORNEBEX
 
                         break;
                     }
-                case 0x04000001L:
+                case FedmIscReaderConst.DATA_RxDB:
                     {
                         if (blockNr < 0 || (blockNr + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_RxDB_SIZE)
                             return -104;
@@ -2703,7 +2703,7 @@ namespace LORNEBEX
                             rxPubData[blockNr * (int)blockSize + i] = FeHexConvert.HexStringToByte(data.Substring(i * 2, 2));
                         break;
                     }
-                case 0x02000002L:
+                case FedmIscReaderConst.DATA_TxCB:
                     {
                         if (blockNr < 0 || blockNr >= 4)
                             return -104;
@@ -2718,7 +2718,7 @@ namespace LORNEBEX
                             txCfgData[blockNr][i] = FeHexConvert.HexStringToByte(data.Substring(i * 2, 2));
                         break;
                     }
-                case 0x02000001L:
+                case FedmIscReaderConst.DATA_RxCB:
                     {
                         if (blockNr < 0 || blockNr >= 4)
                             return -104;
@@ -2731,7 +2731,7 @@ namespace LORNEBEX
                             rxCfgData[blockNr][i] = FeHexConvert.HexStringToByte(data.Substring(i * 2, 2));
                         break;
                     }
-                case 0x04001002L:
+                case FedmIscReaderConst.DATA_TxDB_EPC_BANK:
                     {
                         if (blockNr < 0 || (blockNr + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_EPC_BANK_SIZE)
                             return -104;
@@ -2744,7 +2744,7 @@ namespace LORNEBEX
                             txDB_EpcBank[blockNr * (int)blockSize + i] = FeHexConvert.HexStringToByte(data.Substring(i * 2, 2));
                         break;
                     }
-                case 0x04001004L:
+                case FedmIscReaderConst.DATA_TxDB_TID_BANK:
                     {
                         if (blockNr < 0 || (blockNr + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_TID_BANK_SIZE)
                             return -104;
@@ -2757,7 +2757,7 @@ namespace LORNEBEX
                             txDB_TidBank[blockNr * (int)blockSize + i] = FeHexConvert.HexStringToByte(data.Substring(i * 2, 2));
                         break;
                     }
-                case 0x04001006L:
+                case FedmIscReaderConst.DATA_TxDB_RES_BANK:
                     {
                         if (blockNr < 0 || (blockNr + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_RES_BANK_SIZE)
                             return -104;
@@ -2770,7 +2770,7 @@ namespace LORNEBEX
                             txDB_ResBank[blockNr * (int)blockSize + i] = FeHexConvert.HexStringToByte(data.Substring(i * 2, 2));
                         break;
                     }
-                case 0x04001001L:
+                case FedmIscReaderConst.DATA_RxDB_EPC_BANK:
                     {
                         if (blockNr < 0 || (blockNr + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_EPC_BANK_SIZE)
                             return -104;
@@ -2783,7 +2783,7 @@ namespace LORNEBEX
                             rxDB_EpcBank[blockNr * (int)blockSize + i] = FeHexConvert.HexStringToByte(data.Substring(i * 2, 2));
                         break;
                     }
-                case 0x04001003L:
+                case FedmIscReaderConst.DATA_RxDB_TID_BANK:
                     {
                         if (blockNr < 0 || (blockNr + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_TID_BANK_SIZE)
                             return -104;
@@ -2796,7 +2796,7 @@ namespace LORNEBEX
                             rxDB_TidBank[blockNr * (int)blockSize + i] = FeHexConvert.HexStringToByte(data.Substring(i * 2, 2));
                         break;
                     }
-                case 0x04001005L:
+                case FedmIscReaderConst.DATA_RxDB_RES_BANK:
                     {
                         if (blockNr < 0 || (blockNr + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_RES_BANK_SIZE)
                             return -104;
@@ -2819,21 +2819,21 @@ namespace LORNEBEX
         public override int SetData(string dataID, int blockNr, int blockCnt, int blockSize, string data)
         {
             if (dataID.Equals("DATA_TxDB"))
-                return SetData(0x04000002L, blockNr, blockCnt, blockSize, data);
+                return SetData(FedmIscReaderConst.DATA_TxDB, blockNr, blockCnt, blockSize, data);
             else if (dataID.Equals("DATA_TxDB_EPC_BANK"))
-                return SetData(0x04001002L, blockNr, blockCnt, blockSize, data);
+                return SetData(FedmIscReaderConst.DATA_TxDB_EPC_BANK, blockNr, blockCnt, blockSize, data);
             else if (dataID.Equals("DATA_TxDB_TID_BANK"))
-                return SetData(0x04001004L, blockNr, blockCnt, blockSize, data);
+                return SetData(FedmIscReaderConst.DATA_TxDB_TID_BANK, blockNr, blockCnt, blockSize, data);
             else if (dataID.Equals("DATA_TxDB_RES_BANK"))
-                return SetData(0x04001006L, blockNr, blockCnt, blockSize, data);
+                return SetData(FedmIscReaderConst.DATA_TxDB_RES_BANK, blockNr, blockCnt, blockSize, data);
             else if (dataID.Equals("DATA_RxDB"))
-                return SetData(0x04000001L, blockNr, blockCnt, blockSize, data);
+                return SetData(FedmIscReaderConst.DATA_RxDB, blockNr, blockCnt, blockSize, data);
             else if (dataID.Equals("DATA_RxDB_EPC_BANK"))
-                return SetData(0x04001001L, blockNr, blockCnt, blockSize, data);
+                return SetData(FedmIscReaderConst.DATA_RxDB_EPC_BANK, blockNr, blockCnt, blockSize, data);
             else if (dataID.Equals("DATA_RxDB_TID_BANK"))
-                return SetData(0x04001003L, blockNr, blockCnt, blockSize, data);
+                return SetData(FedmIscReaderConst.DATA_RxDB_TID_BANK, blockNr, blockCnt, blockSize, data);
             else if (dataID.Equals("DATA_RxDB_RES_BANK"))
-                return SetData(0x04001005L, blockNr, blockCnt, blockSize, data);
+                return SetData(FedmIscReaderConst.DATA_RxDB_RES_BANK, blockNr, blockCnt, blockSize, data);
 
             return -118;
         }
@@ -2849,7 +2849,7 @@ namespace LORNEBEX
 			int i = 0;
             switch (dataID)
             {
-                case 0x04000002L:
+                case FedmIscReaderConst.DATA_TxDB:
                     {
                         if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_TxDB_SIZE)
                             return -104;
@@ -2863,7 +2863,7 @@ namespace LORNEBEX
 
                         break;
                     }
-                case 0x04000001L:
+                case FedmIscReaderConst.DATA_RxDB:
                     {
                         if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_RxDB_SIZE)
                             return -104;
@@ -2876,7 +2876,7 @@ namespace LORNEBEX
                             rxPubData[blockNr * (int)blockSize + i] = FeHexConvert.HexStringToByte(data.Substring(i * 2, 2));
                         break;
                     }
-                case 0x04001002L:
+                case FedmIscReaderConst.DATA_TxDB_EPC_BANK:
                     {
                         if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_EPC_BANK_SIZE)
                             return -104;
@@ -2889,7 +2889,7 @@ namespace LORNEBEX
                             txDB_EpcBank[blockNr * (int)blockSize + i] = FeHexConvert.HexStringToByte(data.Substring(i * 2, 2));
                         break;
                     }
-                case 0x04001004L:
+                case FedmIscReaderConst.DATA_TxDB_TID_BANK:
                     {
                         if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_TID_BANK_SIZE)
                             return -104;
@@ -2902,7 +2902,7 @@ namespace LORNEBEX
                             txDB_TidBank[blockNr * (int)blockSize + i] = FeHexConvert.HexStringToByte(data.Substring(i * 2, 2));
                         break;
                     }
-                case 0x04001006L:
+                case FedmIscReaderConst.DATA_TxDB_RES_BANK:
                     {
                         if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_RES_BANK_SIZE)
                             return -104;
@@ -2915,7 +2915,7 @@ namespace LORNEBEX
                             txDB_ResBank[blockNr * (int)blockSize + i] = FeHexConvert.HexStringToByte(data.Substring(i * 2, 2));
                         break;
                     }
-                case 0x04001001L:
+                case FedmIscReaderConst.DATA_RxDB_EPC_BANK:
                     {
                         if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_EPC_BANK_SIZE)
                             return -104;
@@ -2928,7 +2928,7 @@ namespace LORNEBEX
                             rxDB_EpcBank[blockNr * (int)blockSize + i] = FeHexConvert.HexStringToByte(data.Substring(i * 2, 2));
                         break;
                     }
-                case 0x04001003L:
+                case FedmIscReaderConst.DATA_RxDB_TID_BANK:
                     {
                         if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_TID_BANK_SIZE)
                             return -104;
@@ -2941,7 +2941,7 @@ namespace LORNEBEX
                             rxDB_TidBank[blockNr * (int)blockSize + i] = FeHexConvert.HexStringToByte(data.Substring(i * 2, 2));
                         break;
                     }
-                case 0x04001005L:
+                case FedmIscReaderConst.DATA_RxDB_RES_BANK:
                     {
                         if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_RES_BANK_SIZE)
                             return -104;

@@ -420,12 +420,12 @@ namespace LORNEBEX.TagHandler
             else if (ret == 0)
             {
                 // get block size
-                iscReader.GetTableData(Convert.ToInt32(tabItem.tabIndex), 2, 
-                    0x04000004L, out BlockSize);
+                iscReader.GetTableData(Convert.ToInt32(tabItem.tabIndex), FedmIscReaderConst.ISO_TABLE, 
+                    FedmIscReaderConst.DATA_BLOCK_SIZE, out BlockSize);
 
                 // get data
-                iscReader.GetTableData(Convert.ToInt32(tabItem.tabIndex), 2, 
-                    0x04000001L, (int)FirstDataBlock, (int)NoOfDataBlocks, out Data);
+                iscReader.GetTableData(Convert.ToInt32(tabItem.tabIndex), FedmIscReaderConst.ISO_TABLE, 
+                    FedmIscReaderConst.DATA_RxDB, (int)FirstDataBlock, (int)NoOfDataBlocks, out Data);
             }
 
             return ret;
@@ -483,11 +483,11 @@ namespace LORNEBEX.TagHandler
 			if (ret == 0)
 			{
 				// get data
-                iscReader.GetTableData(Convert.ToInt32(tabItem.tabIndex), 2, 0x04000004L, out BlockSize);
+                iscReader.GetTableData(Convert.ToInt32(tabItem.tabIndex), FedmIscReaderConst.ISO_TABLE, FedmIscReaderConst.DATA_BLOCK_SIZE, out BlockSize);
                 // Security states and data are read over the same block range as the request, so
                 // both arrays line up block for block.
-                iscReader.GetTableData(Convert.ToInt32(tabItem.tabIndex), 2, 0x04000003L, (int)FirstDataBlock, (int)NoOfDataBlocks, out SecurityStatus);
-                iscReader.GetTableData(Convert.ToInt32(tabItem.tabIndex), 2, 0x04000001L, (int)FirstDataBlock, (int)NoOfDataBlocks, out Data);
+                iscReader.GetTableData(Convert.ToInt32(tabItem.tabIndex), FedmIscReaderConst.ISO_TABLE, FedmIscReaderConst.DATA_SEC_STATUS, (int)FirstDataBlock, (int)NoOfDataBlocks, out SecurityStatus);
+                iscReader.GetTableData(Convert.ToInt32(tabItem.tabIndex), FedmIscReaderConst.ISO_TABLE, FedmIscReaderConst.DATA_RxDB, (int)FirstDataBlock, (int)NoOfDataBlocks, out Data);
 			}
 			else if (ret == 149)
 			{ 
@@ -548,8 +548,8 @@ namespace LORNEBEX.TagHandler
 
 
 			// build table
-            iscReader.SetTableData((int)tabItem.tabIndex, 2, 0x04000004L, BlockSize);
-            iscReader.SetTableData((int)tabItem.tabIndex, 2, 0x04000002L, (int)FirstDataBlock, (int)NoOfDataBlocks, (int)BlockSize, Data);
+            iscReader.SetTableData((int)tabItem.tabIndex, FedmIscReaderConst.ISO_TABLE, FedmIscReaderConst.DATA_BLOCK_SIZE, BlockSize);
+            iscReader.SetTableData((int)tabItem.tabIndex, FedmIscReaderConst.ISO_TABLE, FedmIscReaderConst.DATA_TxDB, (int)FirstDataBlock, (int)NoOfDataBlocks, (int)BlockSize, Data);
 
 			// send command
             ISOErrorCode = 0;
@@ -759,7 +759,7 @@ namespace LORNEBEX.TagHandler
                 iscReader.SetData("03 10 110 00 96 00 00", tabItem.uid);
             }
             // build tab
-            iscReader.SetTableData(Convert.ToInt32(tabItem.tabIndex), 2, 0x0800000BL, AFI);
+            iscReader.SetTableData(Convert.ToInt32(tabItem.tabIndex), FedmIscReaderConst.ISO_TABLE, FedmIscReaderConst.DATA_AFI, AFI);
             // command
             iscReader.SetData("03 10 08 00 01 00 00", (byte)39);
 
@@ -832,7 +832,7 @@ namespace LORNEBEX.TagHandler
                 iscReader.SetData("03 10 110 00 96 00 00", tabItem.uid);
             }
             // build tab
-            iscReader.SetTableData(Convert.ToInt32(tabItem.tabIndex), 2, 0x0800000CL, DSFID);
+            iscReader.SetTableData(Convert.ToInt32(tabItem.tabIndex), FedmIscReaderConst.ISO_TABLE, FedmIscReaderConst.DATA_DSFID, DSFID);
             // command
             iscReader.SetData("03 10 08 00 01 00 00", (byte)41);
 
@@ -923,10 +923,10 @@ namespace LORNEBEX.TagHandler
             if (ret == 0)
             {
                 // get response
-                iscReader.GetTableData(Convert.ToInt32(tabItem.tabIndex), 2, 0x08000002L,  out Uid);
-                iscReader.GetTableData(Convert.ToInt32(tabItem.tabIndex), 2, 0x0800000BL,  out AFI);
-                iscReader.GetTableData(Convert.ToInt32(tabItem.tabIndex), 2, 0x0800000DL, out MemSize);
-                iscReader.GetTableData(Convert.ToInt32(tabItem.tabIndex), 2, 0x0800000EL, out ICRef);
+                iscReader.GetTableData(Convert.ToInt32(tabItem.tabIndex), FedmIscReaderConst.ISO_TABLE, FedmIscReaderConst.DATA_SNR,  out Uid);
+                iscReader.GetTableData(Convert.ToInt32(tabItem.tabIndex), FedmIscReaderConst.ISO_TABLE, FedmIscReaderConst.DATA_AFI,  out AFI);
+                iscReader.GetTableData(Convert.ToInt32(tabItem.tabIndex), FedmIscReaderConst.ISO_TABLE, FedmIscReaderConst.DATA_MEM_SIZE, out MemSize);
+                iscReader.GetTableData(Convert.ToInt32(tabItem.tabIndex), FedmIscReaderConst.ISO_TABLE, FedmIscReaderConst.DATA_IC_REF, out ICRef);
             }
             else if (ret == 149)
             {
@@ -972,8 +972,8 @@ namespace LORNEBEX.TagHandler
             int ret = iscReader.SendProtocol(0xB0); // level 1 functionality
             if (ret == 0)
             {
-                iscReader.GetTableData(Convert.ToInt32(tabItem.tabIndex), 2, 
-                    0x04000003L, (int)FirstDataBlock, (int)NoOfDataBlocks, 
+                iscReader.GetTableData(Convert.ToInt32(tabItem.tabIndex), FedmIscReaderConst.ISO_TABLE, 
+                    FedmIscReaderConst.DATA_SEC_STATUS, (int)FirstDataBlock, (int)NoOfDataBlocks, 
                     out SecurityStatus);
             }
             else if (ret == 149)

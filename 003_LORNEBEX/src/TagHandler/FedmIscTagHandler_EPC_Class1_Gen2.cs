@@ -277,22 +277,22 @@ namespace LORNEBEX.TagHandler
                 switch (Bank)
                 {
                     case BANK_RESERVED:
-                        iscReader.GetTableData((int)tabItem.tabIndex, 2, 0x04001005, (int)StartAddr,
+                        iscReader.GetTableData((int)tabItem.tabIndex, FedmIscReaderConst.ISO_TABLE, FedmIscReaderConst.DATA_RxDB_RES_BANK, (int)StartAddr,
                             (int)blockSize, out tempBuffer);
                         break;
 
                     case BANK_EPC:
-                        iscReader.GetTableData((int)tabItem.tabIndex, 2, 0x04001001, (int)StartAddr,
+                        iscReader.GetTableData((int)tabItem.tabIndex, FedmIscReaderConst.ISO_TABLE, FedmIscReaderConst.DATA_RxDB_EPC_BANK, (int)StartAddr,
                             (int)blockSize, out tempBuffer);
                         break;
 
                     case BANK_TID:
-                        iscReader.GetTableData((int)tabItem.tabIndex, 2, 0x04001003, (int)StartAddr,
+                        iscReader.GetTableData((int)tabItem.tabIndex, FedmIscReaderConst.ISO_TABLE, FedmIscReaderConst.DATA_RxDB_TID_BANK, (int)StartAddr,
                             (int)blockSize, out tempBuffer);
                         break;
 
                     case BANK_USER:
-                        iscReader.GetTableData((int)tabItem.tabIndex, 2, 0x04000001, (int)StartAddr,
+                        iscReader.GetTableData((int)tabItem.tabIndex, FedmIscReaderConst.ISO_TABLE, FedmIscReaderConst.DATA_RxDB, (int)StartAddr,
                             (int)blockSize, out tempBuffer);
                         break;
 
@@ -440,22 +440,22 @@ namespace LORNEBEX.TagHandler
                 switch (Bank)
                 {
                     case BANK_RESERVED:
-                        iscReader.GetTableData((int)tabItem.tabIndex, 2, 0x04001005, (int)FirstDataBlock,
+                        iscReader.GetTableData((int)tabItem.tabIndex, FedmIscReaderConst.ISO_TABLE, FedmIscReaderConst.DATA_RxDB_RES_BANK, (int)FirstDataBlock,
                             (int)NoOfDataBlocks, out Data);
                         break;
 
                     case BANK_EPC:
-                        iscReader.GetTableData((int)tabItem.tabIndex, 2, 0x04001001, (int)FirstDataBlock,
+                        iscReader.GetTableData((int)tabItem.tabIndex, FedmIscReaderConst.ISO_TABLE, FedmIscReaderConst.DATA_RxDB_EPC_BANK, (int)FirstDataBlock,
                             (int)NoOfDataBlocks, out Data);
                         break;
 
                     case BANK_TID:
-                        iscReader.GetTableData((int)tabItem.tabIndex, 2, 0x04001003, (int)FirstDataBlock,
+                        iscReader.GetTableData((int)tabItem.tabIndex, FedmIscReaderConst.ISO_TABLE, FedmIscReaderConst.DATA_RxDB_TID_BANK, (int)FirstDataBlock,
                             (int)NoOfDataBlocks, out Data);
                         break;
 
                     case BANK_USER:
-                        iscReader.GetTableData((int)tabItem.tabIndex, 2, 0x04000001, (int)FirstDataBlock,
+                        iscReader.GetTableData((int)tabItem.tabIndex, FedmIscReaderConst.ISO_TABLE, FedmIscReaderConst.DATA_RxDB, (int)FirstDataBlock,
                             (int)NoOfDataBlocks, out Data);
                         break;
 
@@ -562,19 +562,19 @@ namespace LORNEBEX.TagHandler
             switch (Bank)
             {
                 case BANK_RESERVED:
-                    iscReader.SetTableData((int)tabItem.tabIndex, 2, 0x04001006, (int)FirstDataBlock, (int)NoOfDataBlocks, 2, Data);
+                    iscReader.SetTableData((int)tabItem.tabIndex, FedmIscReaderConst.ISO_TABLE, FedmIscReaderConst.DATA_TxDB_RES_BANK, (int)FirstDataBlock, (int)NoOfDataBlocks, 2, Data);
                     break;
 
                 case BANK_EPC:
-                    iscReader.SetTableData((int)tabItem.tabIndex, 2, 0x04001002, (int)FirstDataBlock, (int)NoOfDataBlocks, 2, Data);
+                    iscReader.SetTableData((int)tabItem.tabIndex, FedmIscReaderConst.ISO_TABLE, FedmIscReaderConst.DATA_TxDB_EPC_BANK, (int)FirstDataBlock, (int)NoOfDataBlocks, 2, Data);
                     break;
 
                 case BANK_TID:
-                    iscReader.SetTableData((int)tabItem.tabIndex, 2, 0x04001004, (int)FirstDataBlock, (int)NoOfDataBlocks, 2, Data);
+                    iscReader.SetTableData((int)tabItem.tabIndex, FedmIscReaderConst.ISO_TABLE, FedmIscReaderConst.DATA_TxDB_TID_BANK, (int)FirstDataBlock, (int)NoOfDataBlocks, 2, Data);
                     break;
 
                 case BANK_USER:
-                    iscReader.SetTableData((int)tabItem.tabIndex, 2, 0x04000002, (int)FirstDataBlock, (int)NoOfDataBlocks, 2, Data);
+                    iscReader.SetTableData((int)tabItem.tabIndex, FedmIscReaderConst.ISO_TABLE, FedmIscReaderConst.DATA_TxDB, (int)FirstDataBlock, (int)NoOfDataBlocks, 2, Data);
                     break;
             }
             ISOErrorCode = 0;
@@ -635,7 +635,7 @@ namespace LORNEBEX.TagHandler
                 tempBuffer[i + 3] = tempEpc[i];
             }
 
-            iscReader.SetTableData((int)tabItem.tabIndex, 2, 0x04001002, (int)1, tempBuffer.Length / 2, 2, tempBuffer);
+            iscReader.SetTableData((int)tabItem.tabIndex, FedmIscReaderConst.ISO_TABLE, FedmIscReaderConst.DATA_TxDB_EPC_BANK, (int)1, tempBuffer.Length / 2, 2, tempBuffer);
 
             iscReader.SetData("03 10 110 00 96 00 00", tabItem.uid);
             iscReader.SetData("03 10 09 00 01 00 00", tabItem.uid.Length);

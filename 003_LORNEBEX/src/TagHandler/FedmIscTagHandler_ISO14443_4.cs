@@ -185,17 +185,17 @@ namespace LORNEBEX.TagHandler
             if (status == 0)
             {
                 // Status 0 without a matching table entry is reported as -115.
-                int index = iscReader.FindTableIndex(0, 2, 0x80000002L, true);
+                int index = iscReader.FindTableIndex(0, FedmIscReaderConst.ISO_TABLE, FedmIscReaderConst.DATA_IS_SELECTED, true);
                 if (index < 0)
                 {
                     return -115;
                 }
-                iscReader.GetTableData(index, 2, 0x08000011L, out FSCI);
-                iscReader.GetTableData(index, 2, 0x08000012L, out FWI);
-                iscReader.GetTableData(index, 2, 0x08000013L, out DSI);
-                iscReader.GetTableData(index, 2, 0x08000014L, out DRI);
-                iscReader.GetTableData(index, 2, 0x08000015L, out NADSupport);
-                iscReader.GetTableData(index, 2, 0x08000016L, out CIDSupport);
+                iscReader.GetTableData(index, FedmIscReaderConst.ISO_TABLE, FedmIscReaderConst.DATA_FSCI, out FSCI);
+                iscReader.GetTableData(index, FedmIscReaderConst.ISO_TABLE, FedmIscReaderConst.DATA_FWI, out FWI);
+                iscReader.GetTableData(index, FedmIscReaderConst.ISO_TABLE, FedmIscReaderConst.DATA_DSI, out DSI);
+                iscReader.GetTableData(index, FedmIscReaderConst.ISO_TABLE, FedmIscReaderConst.DATA_DRI, out DRI);
+                iscReader.GetTableData(index, FedmIscReaderConst.ISO_TABLE, FedmIscReaderConst.DATA_NAD, out NADSupport);
+                iscReader.GetTableData(index, FedmIscReaderConst.ISO_TABLE, FedmIscReaderConst.DATA_CID, out CIDSupport);
             }
             else if (status == 0x96)
             {

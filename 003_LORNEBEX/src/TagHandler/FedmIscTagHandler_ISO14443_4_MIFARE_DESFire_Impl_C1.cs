@@ -917,8 +917,8 @@ namespace LORNEBEX.TagHandler
                 pucFileData = new byte[uiFileLen];
                 // Read data
                 parent.iscReader.GetTableDataAddressed((int)parent.tabItem.tabIndex,
-                                                       2,
-                                                       0x04000001L, 0, (int)uiFileLen, out pucFileData);
+                                                       FedmIscReaderConst.ISO_TABLE,
+                                                       FedmIscReaderConst.DATA_RxDB, 0, (int)uiFileLen, out pucFileData);
                 m_ucErrorSource = 0;	// Reader error !
                 m_uiErrorCode = 0u;		// No error
             }
@@ -974,8 +974,8 @@ namespace LORNEBEX.TagHandler
             // The write data goes into the tag table's transmit area before the protocol is sent,
             // so the card receives it in the same exchange.
             parent.iscReader.SetTableDataAddressed((int)parent.tabItem.tabIndex,
-                                                   2,
-                                                   0x04000002L, 0, (int)uiFileLen, pucFileData);
+                                                   FedmIscReaderConst.ISO_TABLE,
+                                                   FedmIscReaderConst.DATA_TxDB, 0, (int)uiFileLen, pucFileData);
 
             int err = parent.iscReader.SendProtocol((byte)0xC1);	// ISC.ISO14443-4-A
             if (err == 0)
@@ -1028,7 +1028,7 @@ namespace LORNEBEX.TagHandler
             {
                 // The value (low byte first) is read from the tag's receive data into the tag item
                 // after a successful exchange. On error the out value stays 0.
-                parent.iscReader.GetTableDataAddressed((int)parent.tabItem.tabIndex, 2, 0x04000001L, 0, 4, out byte[] value);
+                parent.iscReader.GetTableDataAddressed((int)parent.tabItem.tabIndex, FedmIscReaderConst.ISO_TABLE, FedmIscReaderConst.DATA_RxDB, 0, 4, out byte[] value);
                 uiValue = parent.tabItem.DESFire_Value = (uint)(value[0] | value[1] << 8 | value[2] << 16 | value[3] << 24);
                 m_ucErrorSource = 0;	// Reader error !
                 m_uiErrorCode = 0u;		// No error
@@ -1224,8 +1224,8 @@ namespace LORNEBEX.TagHandler
             // The record bytes are staged in the transmit area before sending, just as for
             // standard data.
             parent.iscReader.SetTableDataAddressed((int)parent.tabItem.tabIndex,
-                                                   2,
-                                                   0x04000002L, 0, (int)uiRecordLen, pucRecordData);
+                                                   FedmIscReaderConst.ISO_TABLE,
+                                                   FedmIscReaderConst.DATA_TxDB, 0, (int)uiRecordLen, pucRecordData);
 
             int err = parent.iscReader.SendProtocol((byte)0xC1);	// ISC.ISO14443-4-A
             if (err == 0)
@@ -1295,8 +1295,8 @@ namespace LORNEBEX.TagHandler
                 pucRecordData = new byte[uiNoOfRecords * uiRecordSize];
                 // Read data
                 parent.iscReader.GetTableDataAddressed((int)parent.tabItem.tabIndex,
-                                                       2,
-                                                       0x04000001L,
+                                                       FedmIscReaderConst.ISO_TABLE,
+                                                       FedmIscReaderConst.DATA_RxDB,
                                                        0,
                                                        (int)(uiNoOfRecords * uiRecordSize),
                                                        out pucRecordData);

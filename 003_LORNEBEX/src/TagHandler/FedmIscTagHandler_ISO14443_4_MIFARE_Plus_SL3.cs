@@ -764,7 +764,7 @@ namespace LORNEBEX.TagHandler
                 ulAddr = BlockNo & 0x000000FF;
                 // Data is copied from the tag table only on success; on error ResponseData stays
                 // null.
-                iscReader.GetTableData((int)tabItem.tabIndex, 2, 0x04000001L, (int)ulAddr, (int)Ext, out ResponseData);
+                iscReader.GetTableData((int)tabItem.tabIndex, FedmIscReaderConst.ISO_TABLE, FedmIscReaderConst.DATA_RxDB, (int)ulAddr, (int)Ext, out ResponseData);
                 m_ucErrorSource = 0;
                 m_uiErrorCode = 0;
             }
@@ -802,10 +802,10 @@ namespace LORNEBEX.TagHandler
             ulAddr = BlockNo & 0x000000FF;
             // Block size 16 is set in the table before the data, so the data write below is laid
             // out in 16-byte blocks.
-            iscReader.SetTableData((int)tabItem.tabIndex, 2, 0x04000004L, (byte)0x10);
+            iscReader.SetTableData((int)tabItem.tabIndex, FedmIscReaderConst.ISO_TABLE, FedmIscReaderConst.DATA_BLOCK_SIZE, (byte)0x10);
             // The data must be placed in the table before the send, because the reader takes the
             // outgoing bytes from there.
-            iscReader.SetTableData((int)tabItem.tabIndex, 2, 0x04000002L, (int)ulAddr, (int)Length, (int)0x10, RequestData);
+            iscReader.SetTableData((int)tabItem.tabIndex, FedmIscReaderConst.ISO_TABLE, FedmIscReaderConst.DATA_TxDB, (int)ulAddr, (int)Length, (int)0x10, RequestData);
 
             int ret = iscReader.SendProtocol((byte)0xC2);
 

@@ -64,8 +64,8 @@ namespace LORNEBEX.TagHandler
 				iscReader.GetData("03 10 17 29 01 00 00", out BlockSize);
 				// Security status and data are taken from this tag's table row, indexed from
 				// FirstDataBlock.
-				iscReader.GetTableData((int)tabItem.tabIndex, 2, 0x04000003L, FirstDataBlock, NoOfDataBlockData, out SecurityStatus);
-				iscReader.GetTableData((int)tabItem.tabIndex, 2, 0x04000001L, FirstDataBlock, NoOfDataBlockData, out Data);
+				iscReader.GetTableData((int)tabItem.tabIndex, FedmIscReaderConst.ISO_TABLE, FedmIscReaderConst.DATA_SEC_STATUS, FirstDataBlock, NoOfDataBlockData, out SecurityStatus);
+				iscReader.GetTableData((int)tabItem.tabIndex, FedmIscReaderConst.ISO_TABLE, FedmIscReaderConst.DATA_RxDB, FirstDataBlock, NoOfDataBlockData, out Data);
 			}
 			return ret;
 		}
@@ -99,8 +99,8 @@ namespace LORNEBEX.TagHandler
 			iscReader.SetData("03 10 12 29 01 00 00", NoOfDataBlock);
 
 			iscReader.SetData("03 10 13 00 01 00 00", BlockSize);
-			iscReader.SetTableData((int)tabItem.tabIndex, 2, 0x04000004L, BlockSize);
-			iscReader.SetTableData((int)tabItem.tabIndex, 2, 0x04000002L, FirstDataBlock, NoOfDataBlock, BlockSize, Data);
+			iscReader.SetTableData((int)tabItem.tabIndex, FedmIscReaderConst.ISO_TABLE, FedmIscReaderConst.DATA_BLOCK_SIZE, BlockSize);
+			iscReader.SetTableData((int)tabItem.tabIndex, FedmIscReaderConst.ISO_TABLE, FedmIscReaderConst.DATA_TxDB, FirstDataBlock, NoOfDataBlock, BlockSize, Data);
 
 			// Send Command
 			iscReader.SetData("03 10 11 02 01 00 00", (byte)0x05);

@@ -128,7 +128,7 @@ namespace LORNEBEX.TagHandler
             // starting at FirstDataBlock.
             if (err == 0)
                 // read received security status information from the data base
-                iscReader.GetTableData((int)tabItem.tabIndex, 2, 0x04000003L,
+                iscReader.GetTableData((int)tabItem.tabIndex, FedmIscReaderConst.ISO_TABLE, FedmIscReaderConst.DATA_SEC_STATUS,
                     FirstDataBlock, NoOfDataBlocks, out SecurityStatus);
             return (err);
         }

@@ -99,11 +99,11 @@ namespace LORNEBEX.TagHandler {
             // outputs from the start of the method are returned.
             if (err == 0) {
                 // Get block size
-                iscReader.GetTableData((int)tabItem.tabIndex, 2, 0x04000004, out BlockSize);
+                iscReader.GetTableData((int)tabItem.tabIndex, FedmIscReaderConst.ISO_TABLE, FedmIscReaderConst.DATA_BLOCK_SIZE, out BlockSize);
                 // Get security status
-                iscReader.GetTableData((int)tabItem.tabIndex, 2, 0x04000003, (int)FirstDataBlock, (int)NoOfDataBlocks, out SecurityStatus);
+                iscReader.GetTableData((int)tabItem.tabIndex, FedmIscReaderConst.ISO_TABLE, FedmIscReaderConst.DATA_SEC_STATUS, (int)FirstDataBlock, (int)NoOfDataBlocks, out SecurityStatus);
                 // Get data
-                iscReader.GetTableData((int)tabItem.tabIndex, 2, 0x04000001, (int)FirstDataBlock, (int)NoOfDataBlocks, out Data);
+                iscReader.GetTableData((int)tabItem.tabIndex, FedmIscReaderConst.ISO_TABLE, FedmIscReaderConst.DATA_RxDB, (int)FirstDataBlock, (int)NoOfDataBlocks, out Data);
             }
             // A non-zero value is the reader or protocol error code. The out parameters are then
             // left as they were reset at the start.
@@ -163,10 +163,10 @@ namespace LORNEBEX.TagHandler {
             iscReader.SetData("03 10 08 00 01 00 00", (byte)0x24);
 
             // Set Tag Handler data
-            iscReader.SetTableData((int)tabItem.tabIndex, 2, 0x04000004, BlockSize);
+            iscReader.SetTableData((int)tabItem.tabIndex, FedmIscReaderConst.ISO_TABLE, FedmIscReaderConst.DATA_BLOCK_SIZE, BlockSize);
             // The data is copied into the tag's table item before the send, because the send
             // transmits from that table and not from the Data array directly.
-            iscReader.SetTableData((int)tabItem.tabIndex, 2, 0x04000002, (int)FirstDataBlock, (int)NoOfDataBlocks, (int)BlockSize, Data);
+            iscReader.SetTableData((int)tabItem.tabIndex, FedmIscReaderConst.ISO_TABLE, FedmIscReaderConst.DATA_TxDB, (int)FirstDataBlock, (int)NoOfDataBlocks, (int)BlockSize, Data);
 
             // Send frame to ISO15693-Module ...
             int err = iscReader.SendProtocol(0xB0);
