@@ -281,7 +281,7 @@ namespace LORNEBEX
         {
             // Keeps the same ID-to-flag mapping as the string overload; the two must be changed
             // together.
-            switch ((long)dataID)
+            switch (dataID)
             {
                 // return snr
                 case FedmIscCoreConstants.DATA_SNR:
@@ -349,7 +349,7 @@ namespace LORNEBEX
             data = false;
             if (dataID.Equals("DATA_IS_EPC"))
             {
-                return GetData((long)FedmIscCoreConstants.DATA_IS_EPC, out data);
+                return GetData(FedmIscCoreConstants.DATA_IS_EPC, out data);
             }
             return -118;
         }
@@ -357,12 +357,12 @@ namespace LORNEBEX
         public override int GetData(long dataID, out bool data)
         {
             data = false;
-            switch ((long)dataID)
+            switch (dataID)
             {
                 /***************************************************************************/
                 case FedmIscCoreConstants.DATA_IS_EPC:
                     data =isEpc;
-					return (int)FedmErrors.FEDM_OK;
+					return FedmErrors.FEDM_OK;
                 /***************************************************************************/
                 default:
                     return -118;
@@ -408,7 +408,7 @@ namespace LORNEBEX
         public override int GetData(long dataID, out byte data)
         {
             // Each byte field is returned as stored. Unknown IDs give -118 and 0.
-            switch ((long)dataID)
+            switch (dataID)
             {
                 /***************************************************************************/
                 case FedmIscCoreConstants.DATA_ANT_NR:
@@ -447,7 +447,7 @@ namespace LORNEBEX
                     data = 0;
                     return -118;
             }
-            return (int)FedmErrors.FEDM_OK;
+            return FedmErrors.FEDM_OK;
         }
 
         public override int GetData(String dataID, out byte[] data)
@@ -478,7 +478,7 @@ namespace LORNEBEX
         public override int GetData(long dataID, out byte[] data)
         {
             data = null;
-            switch ((long)dataID)
+            switch (dataID)
             {
                 /***************************************************************************/
                 case FedmIscCoreConstants.DATA_SNR:
@@ -529,7 +529,7 @@ namespace LORNEBEX
                     data = new byte[1];
                     data[0] = this.blockSize;
                     // Returns directly; the outcome is the same FEDM_OK as the shared exit below.
-                    return (int)FedmErrors.FEDM_OK;
+                    return FedmErrors.FEDM_OK;
                 /***************************************************************************/
 				case FedmIscCoreConstants.DATA_MAC_ADR:
 					// A fixed 6-byte copy, matching the 48-bit size of macAddr.
@@ -547,7 +547,7 @@ namespace LORNEBEX
                 default:
                     return -118;
             }
-            return (int)FedmErrors.FEDM_OK;
+            return FedmErrors.FEDM_OK;
         }
 
         /// <summary>
@@ -574,7 +574,7 @@ namespace LORNEBEX
                     // rxPubData.
                     data[i] = rxPubData[blockNr * blockSize + i];
                 }
-                return (int)FedmErrors.FEDM_OK;
+                return FedmErrors.FEDM_OK;
             }
             return -118;
         }
@@ -582,7 +582,7 @@ namespace LORNEBEX
         public override int GetData(long dataID, int blockNr, out byte[] data)
         {
             data = null;
-            switch ((long)dataID)
+            switch (dataID)
             {
                 /***************************************************************************/
                 case FedmIscCoreConstants.DATA_RxDB:
@@ -599,7 +599,7 @@ namespace LORNEBEX
                 default:
                     return -118;
             }
-            return (int)FedmErrors.FEDM_OK;
+            return FedmErrors.FEDM_OK;
         }
 
         /// <summary>
@@ -621,7 +621,7 @@ namespace LORNEBEX
                 {
                     data[i] = rxPubData[blockNr * blockSize + i];
                 }
-                return (int)FedmErrors.FEDM_OK;
+                return FedmErrors.FEDM_OK;
             }
             return -118;
         }
@@ -629,7 +629,7 @@ namespace LORNEBEX
         public override int GetData(long dataID, int blockNr, int blockCnt, out byte[] data)
         {
             data = null;
-            switch ((long)dataID)
+            switch (dataID)
             {
                 /***************************************************************************/
                 case FedmIscCoreConstants.DATA_RxDB:
@@ -646,7 +646,7 @@ namespace LORNEBEX
                 default:
                     return -118;
             }
-            return (int)FedmErrors.FEDM_OK;
+            return FedmErrors.FEDM_OK;
         }
 
         /**
@@ -684,7 +684,7 @@ namespace LORNEBEX
         public override int GetData(long dataID, out uint data)
         {
             data = 0;
-            switch ((long)dataID)
+            switch (dataID)
             {
                 /***************************************************************************/
                 case FedmIscCoreConstants.DATA_TRTYPE:
@@ -725,7 +725,7 @@ namespace LORNEBEX
                 default:
                     return -118;
             }
-            return (int)FedmErrors.FEDM_OK;
+            return FedmErrors.FEDM_OK;
         }
 
         /**
@@ -774,7 +774,7 @@ namespace LORNEBEX
         {
             data = 0;
 
-            switch ((long)dataID)
+            switch (dataID)
             {
                 /***************************************************************************/
                 case FedmIscCoreConstants.DATA_SNR:
@@ -783,22 +783,22 @@ namespace LORNEBEX
                     if (this.uid.Length <= 8)
                     {
                         data = GetSerialNumberAsLong();
-                        return (int)FedmErrors.FEDM_OK;
+                        return FedmErrors.FEDM_OK;
                     }
                     else
                         return -118;
                 /***************************************************************************/
                 case FedmIscCoreConstants.DATA_EPC_DOMAIN:
                     data = GetEpcDomainManager();
-                    return (int)FedmErrors.FEDM_OK;
+                    return FedmErrors.FEDM_OK;
                 /***************************************************************************/
                 case FedmIscCoreConstants.DATA_EPC_OBJECT:
                     data = GetEpcObjectClass();
-                    return (int)FedmErrors.FEDM_OK;
+                    return FedmErrors.FEDM_OK;
                 /***************************************************************************/
                 case FedmIscCoreConstants.DATA_EPC_SNR:
                     data = GetEpcSerialNumber();
-                    return (int)FedmErrors.FEDM_OK;
+                    return FedmErrors.FEDM_OK;
                 /***************************************************************************/
                 case FedmIscCoreConstants.DATA_TRTYPE:
                     data = this.transponderType;
@@ -836,7 +836,7 @@ namespace LORNEBEX
                 default:
                     return -118;
             }
-            return (int)FedmErrors.FEDM_OK;
+            return FedmErrors.FEDM_OK;
         }
 
         /**
@@ -891,7 +891,7 @@ namespace LORNEBEX
         public override int GetData(long dataID, out String data)
         {
             data = null;
-            switch ((long)dataID)
+            switch (dataID)
             {
                 /***************************************************************************/
                 case FedmIscCoreConstants.DATA_SNR:
@@ -961,7 +961,7 @@ namespace LORNEBEX
                 default:
                     return -118;
             }
-            return (int)FedmErrors.FEDM_OK;
+            return FedmErrors.FEDM_OK;
         }
 
         /// <summary>
@@ -978,7 +978,7 @@ namespace LORNEBEX
                     return -106;
 
                 data = FeHexConvert.ByteArrayToHexString(rxPubData, blockNr * blockSize, blockSize);
-                return (int)FedmErrors.FEDM_OK;
+                return FedmErrors.FEDM_OK;
             }
             return -118;
         }
@@ -986,7 +986,7 @@ namespace LORNEBEX
         public override int GetData(long dataID, int blockNr, out String data)
         {
             data = null;
-            switch ((long)dataID)
+            switch (dataID)
             {
                 /***************************************************************************/
                 case FedmIscCoreConstants.DATA_RxDB:
@@ -1001,7 +1001,7 @@ namespace LORNEBEX
                 default:
                     return -118;
             }
-            return (int)FedmErrors.FEDM_OK;
+            return FedmErrors.FEDM_OK;
         }
 
         /// <summary>
@@ -1019,7 +1019,7 @@ namespace LORNEBEX
                     return -106;
 
                 data = FeHexConvert.ByteArrayToHexString(rxPubData, blockNr * blockSize, blockCnt * blockSize);
-                return (int)FedmErrors.FEDM_OK;
+                return FedmErrors.FEDM_OK;
             }
             return -118;
         }
@@ -1027,7 +1027,7 @@ namespace LORNEBEX
         public override int GetData(long dataID, int blockNr, int blockCnt, out String data)
         {
             data = null;
-            switch ((long)dataID)
+            switch (dataID)
             {
                 /***************************************************************************/
                 case FedmIscCoreConstants.DATA_RxDB:
@@ -1042,7 +1042,7 @@ namespace LORNEBEX
                 default:
                     return -118;
             }
-            return (int)FedmErrors.FEDM_OK;
+            return FedmErrors.FEDM_OK;
         }
 
         /**

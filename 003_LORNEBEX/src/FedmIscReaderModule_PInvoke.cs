@@ -1016,7 +1016,7 @@ namespace LORNEBEX
         /// SendTransparent and ReadReaderInfo. Each of them clears it first, so calls that use it
         /// must not overlap across threads.
         /// </summary>
-        StringBuilder m_sbProtocollStringBuilder = new StringBuilder("", System.Convert.ToInt32((256*256)+1));
+        StringBuilder m_sbProtocollStringBuilder = new StringBuilder("", (256*256)+1);
         public Int32 SendProtocol(Byte ucCmdByte, String RequestPrt, out String ResponsePrt)
         {
           // The builder is cleared before use so that leftover text from an earlier response

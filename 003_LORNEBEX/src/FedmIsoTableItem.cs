@@ -98,24 +98,24 @@ namespace LORNEBEX
         /// <summary>
         /// One status byte per receive block, indexed by block number, not by byte offset.
         /// </summary>
-        internal byte[] securityStatus = new byte[256];
+        internal byte[] securityStatus = new byte[TABLE_SEC_STATUS_SIZE];
         /// <summary>
         /// Send data, indexed at blockNr * blockSize. VerifyDataBlocks compares it with rxPubData.
         /// </summary>
-        internal byte[] txPubData = new byte[8192];              //send
-        internal byte[] rxPubData = new byte[8192];              //receive
+        internal byte[] txPubData = new byte[TABLE_TxDB_SIZE];              //send
+        internal byte[] rxPubData = new byte[TABLE_RxDB_SIZE];              //receive
         /// <summary>
         /// Four configuration blocks of 4 bytes each; the inner arrays are created by the
         /// constructors.
         /// </summary>
         internal byte[][] txCfgData = new byte[4][];            //send
         internal byte[][] rxCfgData = new byte[4][];            //receive
-        internal byte[] txDB_EpcBank = new byte[256];       //data to be written to the transponder EPC bank
-        internal byte[] rxDB_EpcBank = new byte[256];       //EPC bank data
-        internal byte[] txDB_TidBank = new byte[256];       //data to be written to the transponder TID bank
-        internal byte[] rxDB_TidBank = new byte[256];       //TID bank data
-        internal byte[] txDB_ResBank = new byte[256];       //data to be written to the transponder reserved bank
-        internal byte[] rxDB_ResBank = new byte[256];       //reserved bank data
+        internal byte[] txDB_EpcBank = new byte[TABLE_EPC_BANK_SIZE];       //data to be written to the transponder EPC bank
+        internal byte[] rxDB_EpcBank = new byte[TABLE_EPC_BANK_SIZE];       //EPC bank data
+        internal byte[] txDB_TidBank = new byte[TABLE_TID_BANK_SIZE];       //data to be written to the transponder TID bank
+        internal byte[] rxDB_TidBank = new byte[TABLE_TID_BANK_SIZE];       //TID bank data
+        internal byte[] txDB_ResBank = new byte[TABLE_RES_BANK_SIZE];       //data to be written to the transponder reserved bank
+        internal byte[] rxDB_ResBank = new byte[TABLE_RES_BANK_SIZE];       //reserved bank data
         /// <summary>
         /// Element 0 is the low byte in the uint and long getters.
         /// </summary>
@@ -153,26 +153,26 @@ namespace LORNEBEX
                 rxCfgData[i] = new byte[4];
             }
 
-            for (int i = 0; i < 256; i++)
+            for (int i = 0; i < TABLE_SEC_STATUS_SIZE; i++)
                 securityStatus[i] = 0;
 
-            for (int i = 0; i < 8192; i++)
+            for (int i = 0; i < TABLE_TxDB_SIZE; i++)
                 txPubData[i] = 0;
-            for (int i = 0; i < 8192; i++)
+            for (int i = 0; i < TABLE_RxDB_SIZE; i++)
                 rxPubData[i] = 0;
 
             // init for EPC, TID and Reserved bank
-            for (int i = 0; i < (int)256; i++)
+            for (int i = 0; i < TABLE_EPC_BANK_SIZE; i++)
             {
                 rxDB_EpcBank[i] = 0;
                 txDB_EpcBank[i] = 0;
             }
-            for (int i = 0; i < (int)256; i++)
+            for (int i = 0; i < TABLE_TID_BANK_SIZE; i++)
             {
                 rxDB_TidBank[i] = 0;
                 txDB_TidBank[i] = 0;
             }
-            for (int i = 0; i < (int)256; i++)
+            for (int i = 0; i < TABLE_RES_BANK_SIZE; i++)
             {
                 rxDB_ResBank[i] = 0;
                 txDB_ResBank[i] = 0;
@@ -227,17 +227,17 @@ namespace LORNEBEX
                 rxPubData[i] = 0;
 
             // init for EPC, TID and Reserved bank
-            for (int i = 0; i < (int)256; i++)
+            for (int i = 0; i < TABLE_EPC_BANK_SIZE; i++)
             {
                 rxDB_EpcBank[i] = 0;
                 txDB_EpcBank[i] = 0;
             }
-            for (int i = 0; i < (int)256; i++)
+            for (int i = 0; i < TABLE_TID_BANK_SIZE; i++)
             {
                 rxDB_TidBank[i] = 0;
                 txDB_TidBank[i] = 0;
             }
-            for (int i = 0; i < (int)256; i++)
+            for (int i = 0; i < TABLE_RES_BANK_SIZE; i++)
             {
                 rxDB_ResBank[i] = 0;
                 txDB_ResBank[i] = 0;
@@ -493,22 +493,22 @@ namespace LORNEBEX
             if (dataID.Equals("DATA_IS_BLOCK_SIZE_SET"))
             {
                 data = isBlockSizeSet;
-                return (int)FedmError.FEDM_ERROR_NO_ERROR;
+                return FedmError.FEDM_ERROR_NO_ERROR;
             }
             else if (dataID.Equals("DATA_IS_SELECTED"))
             {
                 data = isSelected;
-                return (int)FedmError.FEDM_ERROR_NO_ERROR;
+                return FedmError.FEDM_ERROR_NO_ERROR;
             }
             else if (dataID.Equals("DATA_IS_ISO14443_4_INFO"))
             {
                 data = isISO14443_4Info;
-                return (int)FedmError.FEDM_ERROR_NO_ERROR;
+                return FedmError.FEDM_ERROR_NO_ERROR;
             }
             else if (dataID.Equals("DATA_IS_EPC"))
             {
                 data = isEpc;
-                return (int)FedmError.FEDM_ERROR_NO_ERROR;
+                return FedmError.FEDM_ERROR_NO_ERROR;
             }
 
             return -118;
@@ -526,22 +526,22 @@ namespace LORNEBEX
                 case FedmIscReaderConst.DATA_IS_BLOCK_SIZE_SET:
                     {
                         data = isBlockSizeSet;
-                        return (int)FedmError.FEDM_ERROR_NO_ERROR;
+                        return FedmError.FEDM_ERROR_NO_ERROR;
                     }
                 case FedmIscReaderConst.DATA_IS_SELECTED:
                     {
                         data = isSelected;
-                        return (int)FedmError.FEDM_ERROR_NO_ERROR;
+                        return FedmError.FEDM_ERROR_NO_ERROR;
                     }
                 case FedmIscReaderConst.DATA_IS_ISO14443_4_INFO:
                     {
                         data = isISO14443_4Info;
-                        return (int)FedmError.FEDM_ERROR_NO_ERROR;
+                        return FedmError.FEDM_ERROR_NO_ERROR;
                     }
                 case FedmIscReaderConst.DATA_IS_EPC:
                     {
                         data = isEpc;
-                        return (int)FedmError.FEDM_ERROR_NO_ERROR;
+                        return FedmError.FEDM_ERROR_NO_ERROR;
                     }
             }
 
@@ -611,77 +611,77 @@ namespace LORNEBEX
                 case FedmIscReaderConst.DATA_BLOCK_SIZE:
                     {
                         data = blockSize;
-                        return (int)FedmError.FEDM_ERROR_NO_ERROR;
+                        return FedmError.FEDM_ERROR_NO_ERROR;
                     }
                 case FedmIscReaderConst.DATA_TRTYPE:
                     {
                         data = transponderType;
-                        return (int)FedmError.FEDM_ERROR_NO_ERROR;
+                        return FedmError.FEDM_ERROR_NO_ERROR;
                     }
                 case FedmIscReaderConst.DATA_EPC_TYPE:
                     {
                         data = epcType;
-                        return (int)FedmError.FEDM_ERROR_NO_ERROR;
+                        return FedmError.FEDM_ERROR_NO_ERROR;
                     }
                 case FedmIscReaderConst.DATA_AFI:
                     {
                         data = AFI;
-                        return (int)FedmError.FEDM_ERROR_NO_ERROR;
+                        return FedmError.FEDM_ERROR_NO_ERROR;
                     }
                 case FedmIscReaderConst.DATA_DSFID:
                     {
                         data = DsfID;
-                        return (int)FedmError.FEDM_ERROR_NO_ERROR;
+                        return FedmError.FEDM_ERROR_NO_ERROR;
                     }
                 case FedmIscReaderConst.DATA_TRINFO:
                     {
                         data = trInfo;
-                        return (int)FedmError.FEDM_ERROR_NO_ERROR;
+                        return FedmError.FEDM_ERROR_NO_ERROR;
                     }
                 case FedmIscReaderConst.DATA_OPTINFO:
                     {
                         data = optInfo;
-                        return (int)FedmError.FEDM_ERROR_NO_ERROR;
+                        return FedmError.FEDM_ERROR_NO_ERROR;
                     }
                 case FedmIscReaderConst.DATA_PROTOINFO:
                     {
                         data = protoInfo;
-                        return (int)FedmError.FEDM_ERROR_NO_ERROR;
+                        return FedmError.FEDM_ERROR_NO_ERROR;
                     }
                 case FedmIscReaderConst.DATA_FSCI:
                     {
                         data = FSCI;
-                        return (int)FedmError.FEDM_ERROR_NO_ERROR;
+                        return FedmError.FEDM_ERROR_NO_ERROR;
                     }
                 case FedmIscReaderConst.DATA_FWI:
                     {
                         data = FWI;
-                        return (int)FedmError.FEDM_ERROR_NO_ERROR;
+                        return FedmError.FEDM_ERROR_NO_ERROR;
                     }
                 case FedmIscReaderConst.DATA_DSI:
                     {
                         data = DSI;
-                        return (int)FedmError.FEDM_ERROR_NO_ERROR;
+                        return FedmError.FEDM_ERROR_NO_ERROR;
                     }
                 case FedmIscReaderConst.DATA_DRI:
                     {
                         data = DRI;
-                        return (int)FedmError.FEDM_ERROR_NO_ERROR;
+                        return FedmError.FEDM_ERROR_NO_ERROR;
                     }
                 case FedmIscReaderConst.DATA_NAD:
                     {
                         data = NAD;
-                        return (int)FedmError.FEDM_ERROR_NO_ERROR;
+                        return FedmError.FEDM_ERROR_NO_ERROR;
                     }
                 case FedmIscReaderConst.DATA_CID:
                     {
                         data = CID;
-                        return (int)FedmError.FEDM_ERROR_NO_ERROR;
+                        return FedmError.FEDM_ERROR_NO_ERROR;
                     }
                 case FedmIscReaderConst.DATA_IC_REF:
                     {
                         data = ICRef;
-                        return (int)FedmError.FEDM_ERROR_NO_ERROR;
+                        return FedmError.FEDM_ERROR_NO_ERROR;
                     }
                 case FedmIscReaderConst.DATA_IS_SELECTED:
                     {
@@ -690,7 +690,7 @@ namespace LORNEBEX
                         else
                             data = 0;
 
-                        return (int)FedmError.FEDM_ERROR_NO_ERROR;
+                        return FedmError.FEDM_ERROR_NO_ERROR;
                     }
                 case FedmIscReaderConst.DATA_IS_ISO14443_4_INFO:
                     {
@@ -699,7 +699,7 @@ namespace LORNEBEX
                         else
                             data = 0;
 
-                        return (int)FedmError.FEDM_ERROR_NO_ERROR;
+                        return FedmError.FEDM_ERROR_NO_ERROR;
                     }
                 case FedmIscReaderConst.DATA_IS_EPC:
                     {
@@ -708,7 +708,7 @@ namespace LORNEBEX
                         else
                             data = 0;
 
-                        return (int)FedmError.FEDM_ERROR_NO_ERROR;
+                        return FedmError.FEDM_ERROR_NO_ERROR;
                     }
                 case FedmIscReaderConst.DATA_IS_BLOCK_SIZE_SET:
                     {
@@ -717,7 +717,7 @@ namespace LORNEBEX
                         else
                             data = 0;
 
-                        return (int)FedmError.FEDM_ERROR_NO_ERROR;
+                        return FedmError.FEDM_ERROR_NO_ERROR;
                     }
             }
 
@@ -887,43 +887,43 @@ namespace LORNEBEX
                     {
                         data = new byte[1];
                         data[0] = protoInfo;
-                        return (int)FedmError.FEDM_ERROR_NO_ERROR;
+                        return FedmError.FEDM_ERROR_NO_ERROR;
                     }
                 case FedmIscReaderConst.DATA_FSCI:
                     {
                         data = new byte[1];
                         data[0] = FSCI;
-                        return (int)FedmError.FEDM_ERROR_NO_ERROR;
+                        return FedmError.FEDM_ERROR_NO_ERROR;
                     }
                 case FedmIscReaderConst.DATA_FWI:
                     {
                         data = new byte[1];
                         data[0] = FWI;
-                        return (int)FedmError.FEDM_ERROR_NO_ERROR;
+                        return FedmError.FEDM_ERROR_NO_ERROR;
                     }
                 case FedmIscReaderConst.DATA_DSI:
                     {
                         data = new byte[1];
                         data[0] = DSI;
-                        return (int)FedmError.FEDM_ERROR_NO_ERROR;
+                        return FedmError.FEDM_ERROR_NO_ERROR;
                     }
                 case FedmIscReaderConst.DATA_DRI:
                     {
                         data = new byte[1];
                         data[0] = DRI;
-                        return (int)FedmError.FEDM_ERROR_NO_ERROR;
+                        return FedmError.FEDM_ERROR_NO_ERROR;
                     }
                 case FedmIscReaderConst.DATA_NAD:
                     {
                         data = new byte[1];
                         data[0] = NAD;
-                        return (int)FedmError.FEDM_ERROR_NO_ERROR;
+                        return FedmError.FEDM_ERROR_NO_ERROR;
                     }
                 case FedmIscReaderConst.DATA_CID:
                     {
                         data = new byte[1];
                         data[0] = CID;
-                        return (int)FedmError.FEDM_ERROR_NO_ERROR;
+                        return FedmError.FEDM_ERROR_NO_ERROR;
                     }
                 case FedmIscReaderConst.DATA_MEM_SIZE:
                     {
@@ -980,7 +980,7 @@ namespace LORNEBEX
                 default:
 					return -118;
             }
-            return (int)FedmError.FEDM_ERROR_NO_ERROR;
+            return FedmError.FEDM_ERROR_NO_ERROR;
         }
 
         /// <summary>
@@ -1046,7 +1046,7 @@ namespace LORNEBEX
                         // below TABLE_TxDB_SIZE. With blockSize 4, block 2047 ends at byte 8191
                         // and passes, while block 2048 gets -132. While blockSize is still 0, any
                         // blockNr of 0 or more passes and an empty array comes back.
-                        if (blockNr < 0 || (blockNr + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_TxDB_SIZE)
+                        if (blockNr < 0 || (blockNr + 1) * (int)blockSize - 1 >= TABLE_TxDB_SIZE)
                             return -132;
                         data = new byte[blockSize];
                         for (int i = 0; i < (int)blockSize; i++)
@@ -1058,7 +1058,7 @@ namespace LORNEBEX
                     }
                 case FedmIscReaderConst.DATA_RxDB:
                     {
-                        if (blockNr < 0 || (blockNr + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_RxDB_SIZE)
+                        if (blockNr < 0 || (blockNr + 1) * (int)blockSize - 1 >= TABLE_RxDB_SIZE)
                             return -132;
                         data = new byte[blockSize];
                         for (int i = 0; i < (int)blockSize; i++)
@@ -1098,7 +1098,7 @@ namespace LORNEBEX
                     {
                         // The EPC, TID and reserved banks hold 256 bytes each. With blockSize 4
                         // the last valid block is 63, covering bytes 252 to 255.
-                        if (blockNr < 0 || (blockNr + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_EPC_BANK_SIZE)
+                        if (blockNr < 0 || (blockNr + 1) * (int)blockSize - 1 >= TABLE_EPC_BANK_SIZE)
                             return -132;
                         data = new byte[blockSize];
                         for (int i = 0; i < (int)blockSize; i++)
@@ -1110,7 +1110,7 @@ namespace LORNEBEX
                     }
                 case FedmIscReaderConst.DATA_TxDB_TID_BANK:
                     {
-                        if (blockNr < 0 || (blockNr + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_TID_BANK_SIZE)
+                        if (blockNr < 0 || (blockNr + 1) * (int)blockSize - 1 >= TABLE_TID_BANK_SIZE)
                             return -132;
                         data = new byte[blockSize];
                         for (int i = 0; i < (int)blockSize; i++)
@@ -1122,7 +1122,7 @@ namespace LORNEBEX
                     }
                 case FedmIscReaderConst.DATA_TxDB_RES_BANK:
                     {
-                        if (blockNr < 0 || (blockNr + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_RES_BANK_SIZE)
+                        if (blockNr < 0 || (blockNr + 1) * (int)blockSize - 1 >= TABLE_RES_BANK_SIZE)
                             return -132;
                         data = new byte[blockSize];
                         for (int i = 0; i < (int)blockSize; i++)
@@ -1134,7 +1134,7 @@ namespace LORNEBEX
                     }
                 case FedmIscReaderConst.DATA_RxDB_EPC_BANK:
                     {
-                        if (blockNr < 0 || (blockNr + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_EPC_BANK_SIZE)
+                        if (blockNr < 0 || (blockNr + 1) * (int)blockSize - 1 >= TABLE_EPC_BANK_SIZE)
                             return -132;
                         data = new byte[blockSize];
                         for (int i = 0; i < (int)blockSize; i++)
@@ -1146,7 +1146,7 @@ namespace LORNEBEX
                     }
                 case FedmIscReaderConst.DATA_RxDB_TID_BANK:
                     {
-                        if (blockNr < 0 || (blockNr + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_TID_BANK_SIZE)
+                        if (blockNr < 0 || (blockNr + 1) * (int)blockSize - 1 >= TABLE_TID_BANK_SIZE)
                             return -132;
                         data = new byte[blockSize];
                         for (int i = 0; i < (int)blockSize; i++)
@@ -1158,7 +1158,7 @@ namespace LORNEBEX
                     }
                 case FedmIscReaderConst.DATA_RxDB_RES_BANK:
                     {
-                        if (blockNr < 0 || (blockNr + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_RES_BANK_SIZE)
+                        if (blockNr < 0 || (blockNr + 1) * (int)blockSize - 1 >= TABLE_RES_BANK_SIZE)
                             return -132;
                         data = new byte[blockSize];
                         for (int i = 0; i < (int)blockSize; i++)
@@ -1172,7 +1172,7 @@ namespace LORNEBEX
                     return -118;
             }
 
-            return (int)FedmError.FEDM_ERROR_NO_ERROR;
+            return FedmError.FEDM_ERROR_NO_ERROR;
         }
 
         /// <summary>
@@ -1216,7 +1216,7 @@ namespace LORNEBEX
             {
                 case FedmIscReaderConst.DATA_TxDB:
                     {
-                        if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_TxDB_SIZE)
+                        if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * (int)blockSize - 1 >= TABLE_TxDB_SIZE)
                             return -132;
                         data = new byte[blockCnt * (int)blockSize];
                         for (int i = 0; i < (blockCnt * (int)blockSize); i++)
@@ -1228,7 +1228,7 @@ namespace LORNEBEX
                     }
                 case FedmIscReaderConst.DATA_RxDB:
                     {
-                        if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_RxDB_SIZE)
+                        if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * (int)blockSize - 1 >= TABLE_RxDB_SIZE)
                             return -132;
                         data = new byte[blockCnt * (int)blockSize];
                         for (int i = 0; i < (blockCnt * (int)blockSize); i++)
@@ -1240,7 +1240,7 @@ namespace LORNEBEX
                     }
                 case FedmIscReaderConst.DATA_TxDB_EPC_BANK:
                     {
-                        if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_EPC_BANK_SIZE)
+                        if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * (int)blockSize - 1 >= TABLE_EPC_BANK_SIZE)
                             return -132;
                         data = new byte[blockCnt * (int)blockSize];
                         for (int i = 0; i < (blockCnt * (int)blockSize); i++)
@@ -1252,7 +1252,7 @@ namespace LORNEBEX
                     }
                 case FedmIscReaderConst.DATA_TxDB_TID_BANK:
                     {
-                        if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_TID_BANK_SIZE)
+                        if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * (int)blockSize - 1 >= TABLE_TID_BANK_SIZE)
                             return -132;
                         data = new byte[blockCnt * (int)blockSize];
                         for (int i = 0; i < (blockCnt * (int)blockSize); i++)
@@ -1264,7 +1264,7 @@ namespace LORNEBEX
                     }
                 case FedmIscReaderConst.DATA_TxDB_RES_BANK:
                     {
-                        if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_RES_BANK_SIZE)
+                        if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * (int)blockSize - 1 >= TABLE_RES_BANK_SIZE)
                             return -132;
                         data = new byte[blockCnt * (int)blockSize];
                         for (int i = 0; i < (blockCnt * (int)blockSize); i++)
@@ -1276,7 +1276,7 @@ namespace LORNEBEX
                     }
                 case FedmIscReaderConst.DATA_RxDB_EPC_BANK:
                     {
-                        if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_EPC_BANK_SIZE)
+                        if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * (int)blockSize - 1 >= TABLE_EPC_BANK_SIZE)
                             return -132;
                         data = new byte[blockCnt * (int)blockSize];
                         for (int i = 0; i < (blockCnt * (int)blockSize); i++)
@@ -1288,7 +1288,7 @@ namespace LORNEBEX
                     }
                 case FedmIscReaderConst.DATA_RxDB_TID_BANK:
                     {
-                        if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_TID_BANK_SIZE)
+                        if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * (int)blockSize - 1 >= TABLE_TID_BANK_SIZE)
                             return -132;
                         data = new byte[blockCnt * (int)blockSize];
                         for (int i = 0; i < (blockCnt * (int)blockSize); i++)
@@ -1300,7 +1300,7 @@ namespace LORNEBEX
                     }
                 case FedmIscReaderConst.DATA_RxDB_RES_BANK:
                     {
-                        if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_RES_BANK_SIZE)
+                        if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * (int)blockSize - 1 >= TABLE_RES_BANK_SIZE)
                             return -132;
                         data = new byte[blockCnt * (int)blockSize];
                         for (int i = 0; i < (blockCnt * (int)blockSize); i++)
@@ -1314,7 +1314,7 @@ namespace LORNEBEX
                     return -118;
             }
 
-            return (int)FedmError.FEDM_ERROR_NO_ERROR;
+            return FedmError.FEDM_ERROR_NO_ERROR;
         }
 
         /// <summary>
@@ -1383,19 +1383,19 @@ namespace LORNEBEX
                 case FedmIscReaderConst.DATA_BLOCK_SIZE:
                     {
                         data = blockSize;
-                        return (int)FedmError.FEDM_ERROR_NO_ERROR;
+                        return FedmError.FEDM_ERROR_NO_ERROR;
                     }
                 case FedmIscReaderConst.DATA_VALUE:
                     {
                         // DESFire_Value is reachable only through this uint overload, under
                         // "DATA_VALUE" or this key.
                         data = DESFire_Value;
-                        return (int)FedmError.FEDM_ERROR_NO_ERROR;
+                        return FedmError.FEDM_ERROR_NO_ERROR;
                     }
                 case FedmIscReaderConst.DATA_TRTYPE:
                     {
                         data = transponderType;
-                        return (int)FedmError.FEDM_ERROR_NO_ERROR;
+                        return FedmError.FEDM_ERROR_NO_ERROR;
                     }
                 case FedmIscReaderConst.DATA_EPC_HEADER:
                     {
@@ -1436,37 +1436,37 @@ namespace LORNEBEX
                 case FedmIscReaderConst.DATA_PROTOINFO:
                     {
                         data = protoInfo;
-                        return (int)FedmError.FEDM_ERROR_NO_ERROR;
+                        return FedmError.FEDM_ERROR_NO_ERROR;
                     }
                 case FedmIscReaderConst.DATA_FSCI:
                     {
                         data = FSCI;
-                        return (int)FedmError.FEDM_ERROR_NO_ERROR;
+                        return FedmError.FEDM_ERROR_NO_ERROR;
                     }
                 case FedmIscReaderConst.DATA_FWI:
                     {
                         data = FWI;
-                        return (int)FedmError.FEDM_ERROR_NO_ERROR;
+                        return FedmError.FEDM_ERROR_NO_ERROR;
                     }
                 case FedmIscReaderConst.DATA_DSI:
                     {
                         data = DSI;
-                        return (int)FedmError.FEDM_ERROR_NO_ERROR;
+                        return FedmError.FEDM_ERROR_NO_ERROR;
                     }
                 case FedmIscReaderConst.DATA_DRI:
                     {
                         data = DRI;
-                        return (int)FedmError.FEDM_ERROR_NO_ERROR;
+                        return FedmError.FEDM_ERROR_NO_ERROR;
                     }
                 case FedmIscReaderConst.DATA_NAD:
                     {
                         data = NAD;
-                        return (int)FedmError.FEDM_ERROR_NO_ERROR;
+                        return FedmError.FEDM_ERROR_NO_ERROR;
                     }
                 case FedmIscReaderConst.DATA_CID:
                     {
                         data = CID;
-                        return (int)FedmError.FEDM_ERROR_NO_ERROR;
+                        return FedmError.FEDM_ERROR_NO_ERROR;
                     }
                 case FedmIscReaderConst.DATA_IC_REF:
                     {
@@ -1480,7 +1480,7 @@ namespace LORNEBEX
                         else
                             data = 0;
 
-                        return (int)FedmError.FEDM_ERROR_NO_ERROR;
+                        return FedmError.FEDM_ERROR_NO_ERROR;
                     }
                 case FedmIscReaderConst.DATA_IS_ISO14443_4_INFO:
                     {
@@ -1489,7 +1489,7 @@ namespace LORNEBEX
                         else
                             data = 0;
 
-                        return (int)FedmError.FEDM_ERROR_NO_ERROR;
+                        return FedmError.FEDM_ERROR_NO_ERROR;
                     }
                 case FedmIscReaderConst.DATA_IS_BLOCK_SIZE_SET:
                     {
@@ -1498,7 +1498,7 @@ namespace LORNEBEX
                         else
                             data = 0;
 
-                        return (int)FedmError.FEDM_ERROR_NO_ERROR;
+                        return FedmError.FEDM_ERROR_NO_ERROR;
                     }
                 case FedmIscReaderConst.DATA_EPC_CL1_GEN2_PC:
                     {
@@ -1511,7 +1511,7 @@ namespace LORNEBEX
 					return -118;
             }
 
-            return (int)FedmError.FEDM_ERROR_NO_ERROR;
+            return FedmError.FEDM_ERROR_NO_ERROR;
         }
 
         /// <summary>
@@ -1552,7 +1552,7 @@ namespace LORNEBEX
                         if (uid.GetLength(0) <= 8)
                         {
                             data = GetSerialNumberAsLong();
-                            return (int)FedmError.FEDM_ERROR_NO_ERROR;
+                            return FedmError.FEDM_ERROR_NO_ERROR;
                         }
                         break;
                     }
@@ -1561,28 +1561,28 @@ namespace LORNEBEX
                         if (!isEpc)
                             return -143;
                         data = GetEpcDomainManager();
-                        return (int)FedmError.FEDM_ERROR_NO_ERROR;
+                        return FedmError.FEDM_ERROR_NO_ERROR;
                     }
                 case FedmIscReaderConst.DATA_EPC_OBJECT:
                     {
                         if (!isEpc)
                             return -143;
                         data = GetEpcObjectClass();
-                        return (int)FedmError.FEDM_ERROR_NO_ERROR;
+                        return FedmError.FEDM_ERROR_NO_ERROR;
                     }
                 case FedmIscReaderConst.DATA_EPC_SNR:
                     {
                         if (!isEpc)
                             return -143;
                         data = GetEpcSerialNumber();
-                        return (int)FedmError.FEDM_ERROR_NO_ERROR;
+                        return FedmError.FEDM_ERROR_NO_ERROR;
                     }
                 case FedmIscReaderConst.DATA_EPC_CL1_GEN2_PC:
                     {
                         // Same rule as the uint form: element 0 is the low byte, so {0x00, 0x30}
                         // gives 0x3000.
                         data = class1Gen2PC[0] + ((long)class1Gen2PC[1] << 8);
-                        return (int)FedmError.FEDM_ERROR_NO_ERROR;
+                        return FedmError.FEDM_ERROR_NO_ERROR;
                     }
             }
 
@@ -1767,7 +1767,7 @@ namespace LORNEBEX
 					return -118;
             }
 
-            return (int)FedmError.FEDM_ERROR_NO_ERROR;
+            return FedmError.FEDM_ERROR_NO_ERROR;
         }
 
 
@@ -1823,14 +1823,14 @@ namespace LORNEBEX
                     {
                         // Written without the -1, this is the same limit: (blockNr + 1) *
                         // blockSize may not exceed TABLE_TxDB_SIZE.
-                        if (blockNr < 0 || (blockNr + 1) * (int)blockSize > (int)FedmIsoTableItem.TABLE_TxDB_SIZE)
+                        if (blockNr < 0 || (blockNr + 1) * (int)blockSize > TABLE_TxDB_SIZE)
                             return -132;
                         data = FeHexConvert.ByteArrayToHexString(txPubData, blockNr * (int)blockSize, (int)blockSize);
                         break;
                     }
                 case FedmIscReaderConst.DATA_RxDB:
                     {
-                        if (blockNr < 0 || (blockNr + 1) * (int)blockSize > (int)FedmIsoTableItem.TABLE_RxDB_SIZE)
+                        if (blockNr < 0 || (blockNr + 1) * (int)blockSize > TABLE_RxDB_SIZE)
                             return -132;
                         data = FeHexConvert.ByteArrayToHexString(rxPubData, blockNr * (int)blockSize, (int)blockSize);
                         break;
@@ -1852,42 +1852,42 @@ namespace LORNEBEX
                     }
                 case FedmIscReaderConst.DATA_TxDB_EPC_BANK:
                     {
-                        if (blockNr < 0 || (blockNr + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_EPC_BANK_SIZE)
+                        if (blockNr < 0 || (blockNr + 1) * (int)blockSize - 1 >= TABLE_EPC_BANK_SIZE)
                             return -132;
                         data = FeHexConvert.ByteArrayToHexString(txDB_EpcBank, blockNr * (int)blockSize, (int)blockSize);
                         break;
                     }
                 case FedmIscReaderConst.DATA_TxDB_TID_BANK:
                     {
-                        if (blockNr < 0 || (blockNr + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_TID_BANK_SIZE)
+                        if (blockNr < 0 || (blockNr + 1) * (int)blockSize - 1 >= TABLE_TID_BANK_SIZE)
                             return -132;
                         data = FeHexConvert.ByteArrayToHexString(txDB_TidBank, blockNr * (int)blockSize, (int)blockSize);
                         break;
                     }
                 case FedmIscReaderConst.DATA_TxDB_RES_BANK:
                     {
-                        if (blockNr < 0 || (blockNr + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_RES_BANK_SIZE)
+                        if (blockNr < 0 || (blockNr + 1) * (int)blockSize - 1 >= TABLE_RES_BANK_SIZE)
                             return -132;
                         data = FeHexConvert.ByteArrayToHexString(txDB_ResBank, blockNr * (int)blockSize, (int)blockSize);
                         break;
                     }
                 case FedmIscReaderConst.DATA_RxDB_EPC_BANK:
                     {
-                        if (blockNr < 0 || (blockNr + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_EPC_BANK_SIZE)
+                        if (blockNr < 0 || (blockNr + 1) * (int)blockSize - 1 >= TABLE_EPC_BANK_SIZE)
                             return -132;
                         data = FeHexConvert.ByteArrayToHexString(rxDB_EpcBank, blockNr * (int)blockSize, (int)blockSize);
                         break;
                     }
                 case FedmIscReaderConst.DATA_RxDB_TID_BANK:
                     {
-                        if (blockNr < 0 || (blockNr + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_TID_BANK_SIZE)
+                        if (blockNr < 0 || (blockNr + 1) * (int)blockSize - 1 >= TABLE_TID_BANK_SIZE)
                             return -132;
                         data = FeHexConvert.ByteArrayToHexString(rxDB_TidBank, blockNr * (int)blockSize, (int)blockSize);
                         break;
                     }
                 case FedmIscReaderConst.DATA_RxDB_RES_BANK:
                     {
-                        if (blockNr < 0 || (blockNr + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_RES_BANK_SIZE)
+                        if (blockNr < 0 || (blockNr + 1) * (int)blockSize - 1 >= TABLE_RES_BANK_SIZE)
                             return -132;
                         data = FeHexConvert.ByteArrayToHexString(rxDB_ResBank, blockNr * (int)blockSize, (int)blockSize);
                         break;
@@ -1896,7 +1896,7 @@ namespace LORNEBEX
 					return -118;
             }
 
-            return (int)FedmError.FEDM_ERROR_NO_ERROR;
+            return FedmError.FEDM_ERROR_NO_ERROR;
         }
 
         /// <summary>
@@ -1938,56 +1938,56 @@ namespace LORNEBEX
             {
                 case FedmIscReaderConst.DATA_TxDB:
                     {
-                        if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * (int)blockSize > (int)FedmIsoTableItem.TABLE_TxDB_SIZE)
+                        if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * (int)blockSize > TABLE_TxDB_SIZE)
                             return -132;
                         data = FeHexConvert.ByteArrayToHexString(txPubData, blockNr * (int)blockSize, blockCnt * (int)blockSize);
                         break;
                     }
                 case FedmIscReaderConst.DATA_RxDB:
                     {
-                        if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * (int)blockSize > (int)FedmIsoTableItem.TABLE_RxDB_SIZE)
+                        if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * (int)blockSize > TABLE_RxDB_SIZE)
                             return -132;
                         data = FeHexConvert.ByteArrayToHexString(rxPubData, blockNr * (int)blockSize, blockCnt * (int)blockSize);
                         break;
                     }
                 case FedmIscReaderConst.DATA_TxDB_EPC_BANK:
                     {
-                        if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_EPC_BANK_SIZE)
+                        if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * (int)blockSize - 1 >= TABLE_EPC_BANK_SIZE)
                             return -132;
                         data = FeHexConvert.ByteArrayToHexString(txDB_EpcBank, blockNr * (int)blockSize, blockCnt * (int)blockSize);
                         break;
                     }
                 case FedmIscReaderConst.DATA_TxDB_TID_BANK:
                     {
-                        if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_TID_BANK_SIZE)
+                        if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * (int)blockSize - 1 >= TABLE_TID_BANK_SIZE)
                             return -132;
                         data = FeHexConvert.ByteArrayToHexString(txDB_TidBank, blockNr * (int)blockSize, blockCnt * (int)blockSize);
                         break;
                     }
                 case FedmIscReaderConst.DATA_TxDB_RES_BANK:
                     {
-                        if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_RES_BANK_SIZE)
+                        if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * (int)blockSize - 1 >= TABLE_RES_BANK_SIZE)
                             return -132;
                         data = FeHexConvert.ByteArrayToHexString(txDB_ResBank, blockNr * (int)blockSize, blockCnt * (int)blockSize);
                         break;
                     }
                 case FedmIscReaderConst.DATA_RxDB_EPC_BANK:
                     {
-                        if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_EPC_BANK_SIZE)
+                        if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * (int)blockSize - 1 >= TABLE_EPC_BANK_SIZE)
                             return -132;
                         data = FeHexConvert.ByteArrayToHexString(rxDB_EpcBank, blockNr * (int)blockSize, blockCnt * (int)blockSize);
                         break;
                     }
                 case FedmIscReaderConst.DATA_RxDB_TID_BANK:
                     {
-                        if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_TID_BANK_SIZE)
+                        if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * (int)blockSize - 1 >= TABLE_TID_BANK_SIZE)
                             return -132;
                         data = FeHexConvert.ByteArrayToHexString(rxDB_TidBank, blockNr * (int)blockSize, blockCnt * (int)blockSize);
                         break;
                     }
                 case FedmIscReaderConst.DATA_RxDB_RES_BANK:
                     {
-                        if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_RES_BANK_SIZE)
+                        if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * (int)blockSize - 1 >= TABLE_RES_BANK_SIZE)
                             return -132;
                         data = FeHexConvert.ByteArrayToHexString(rxDB_ResBank, blockNr * (int)blockSize, blockCnt * (int)blockSize);
                         break;
@@ -1996,7 +1996,7 @@ namespace LORNEBEX
                     return -118;
             }
 
-            return (int)FedmError.FEDM_ERROR_NO_ERROR;
+            return FedmError.FEDM_ERROR_NO_ERROR;
         }
 
 
@@ -2028,7 +2028,7 @@ namespace LORNEBEX
 				default: return -118;
             }
 
-            return (int)FedmError.FEDM_ERROR_NO_ERROR;
+            return FedmError.FEDM_ERROR_NO_ERROR;
         }
 
 
@@ -2105,7 +2105,7 @@ namespace LORNEBEX
 				default:	return -118;
             }
 
-            return (int)FedmError.FEDM_ERROR_NO_ERROR;
+            return FedmError.FEDM_ERROR_NO_ERROR;
         }
 
         /// <summary>
@@ -2172,7 +2172,7 @@ namespace LORNEBEX
                         // The last byte written, (blockNr + 1) * blockSize - 1, must stay below
                         // TABLE_TxDB_SIZE. With blockSize 4, block 2047 ends at byte 8191 and is
                         // accepted, while block 2048 is refused.
-                        if (blockNr < 0 || (blockNr + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_TxDB_SIZE)
+                        if (blockNr < 0 || (blockNr + 1) * (int)blockSize - 1 >= TABLE_TxDB_SIZE)
                             return -104;
                         else if (data.Length < (int)blockSize)
                             return -105;
@@ -2182,7 +2182,7 @@ namespace LORNEBEX
                     }
                 case FedmIscReaderConst.DATA_RxDB:
                     {
-                        if (blockNr < 0 || (blockNr + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_RxDB_SIZE)
+                        if (blockNr < 0 || (blockNr + 1) * (int)blockSize - 1 >= TABLE_RxDB_SIZE)
                             return -104;
                         else if (data.Length < (int)blockSize)
                             return -105;
@@ -2217,7 +2217,7 @@ namespace LORNEBEX
                     }
                 case FedmIscReaderConst.DATA_TxDB_EPC_BANK:
                     {
-                        if (blockNr < 0 || (blockNr + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_EPC_BANK_SIZE)
+                        if (blockNr < 0 || (blockNr + 1) * (int)blockSize - 1 >= TABLE_EPC_BANK_SIZE)
                             return -104;
                         else if (data.Length < (int)blockSize)
                             return -105;
@@ -2227,7 +2227,7 @@ namespace LORNEBEX
                     }
                 case FedmIscReaderConst.DATA_TxDB_TID_BANK:
                     {
-                        if (blockNr < 0 || (blockNr + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_TID_BANK_SIZE)
+                        if (blockNr < 0 || (blockNr + 1) * (int)blockSize - 1 >= TABLE_TID_BANK_SIZE)
                             return -104;
                         else if (data.Length < (int)blockSize)
                             return -105;
@@ -2237,7 +2237,7 @@ namespace LORNEBEX
                     }
                 case FedmIscReaderConst.DATA_TxDB_RES_BANK:
                     {
-                        if (blockNr < 0 || (blockNr + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_RES_BANK_SIZE)
+                        if (blockNr < 0 || (blockNr + 1) * (int)blockSize - 1 >= TABLE_RES_BANK_SIZE)
                             return -104;
                         else if (data.Length < (int)blockSize)
                             return -105;
@@ -2247,7 +2247,7 @@ namespace LORNEBEX
                     }
                 case FedmIscReaderConst.DATA_RxDB_EPC_BANK:
                     {
-                        if (blockNr < 0 || (blockNr + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_EPC_BANK_SIZE)
+                        if (blockNr < 0 || (blockNr + 1) * (int)blockSize - 1 >= TABLE_EPC_BANK_SIZE)
                             return -104;
                         else if (data.Length < (int)blockSize)
                             return -105;
@@ -2258,7 +2258,7 @@ namespace LORNEBEX
                     }
                 case FedmIscReaderConst.DATA_RxDB_TID_BANK:
                     {
-                        if (blockNr < 0 || (blockNr + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_TID_BANK_SIZE)
+                        if (blockNr < 0 || (blockNr + 1) * (int)blockSize - 1 >= TABLE_TID_BANK_SIZE)
                             return -104;
                         else if (data.Length < (int)blockSize)
                             return -105;
@@ -2269,7 +2269,7 @@ namespace LORNEBEX
                     }
                 case FedmIscReaderConst.DATA_RxDB_RES_BANK:
                     {
-                        if (blockNr < 0 || (blockNr + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_RES_BANK_SIZE)
+                        if (blockNr < 0 || (blockNr + 1) * (int)blockSize - 1 >= TABLE_RES_BANK_SIZE)
                             return -104;
                         else if (data.Length < (int)blockSize)
                             return -105;
@@ -2282,7 +2282,7 @@ namespace LORNEBEX
 					return -118;
             }
 
-            return (int)FedmError.FEDM_ERROR_NO_ERROR;
+            return FedmError.FEDM_ERROR_NO_ERROR;
         }
 
         /// <summary>
@@ -2324,89 +2324,89 @@ namespace LORNEBEX
             {
                 case FedmIscReaderConst.DATA_TxDB:
                     {
-                        if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_TxDB_SIZE)
+                        if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * blockSize - 1 >= TABLE_TxDB_SIZE)
                             return -104;
-                        else if (data.Length < blockCnt * (int)blockSize)
+                        else if (data.Length < blockCnt * blockSize)
                             return -105;
 
-                        Array.Copy(data, 0, txPubData, blockNr * (int)blockSize, blockCnt * (int)blockSize);
+                        Array.Copy(data, 0, txPubData, blockNr * blockSize, blockCnt * blockSize);
                         break;
                     }
                 case FedmIscReaderConst.DATA_RxDB:
                     {
-                        if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_RxDB_SIZE)
+                        if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * blockSize - 1 >= TABLE_RxDB_SIZE)
                             return -104;
-                        else if (data.Length < blockCnt * (int)blockSize)
+                        else if (data.Length < blockCnt * blockSize)
                             return -105;
 
-                        Array.Copy(data, 0, rxPubData, blockNr * (int)blockSize, blockCnt * (int)blockSize);
+                        Array.Copy(data, 0, rxPubData, blockNr * blockSize, blockCnt * blockSize);
                         break;
                     }
                 case FedmIscReaderConst.DATA_TxDB_EPC_BANK:
                     {
-                        if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_EPC_BANK_SIZE)
+                        if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * blockSize - 1 >= TABLE_EPC_BANK_SIZE)
                             return -104;
-                        else if (data.Length < blockCnt * (int)blockSize)
+                        else if (data.Length < blockCnt * blockSize)
                             return -105;
 
-                        Array.Copy(data, 0, txDB_EpcBank, blockNr * (int)blockSize, blockCnt * (int)blockSize);
+                        Array.Copy(data, 0, txDB_EpcBank, blockNr * blockSize, blockCnt * blockSize);
                         break;
                     }
                 case FedmIscReaderConst.DATA_TxDB_TID_BANK:
                     {
-                        if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_TID_BANK_SIZE)
+                        if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * blockSize - 1 >= TABLE_TID_BANK_SIZE)
                             return -104;
-                        else if (data.Length < blockCnt * (int)blockSize)
+                        else if (data.Length < blockCnt * blockSize)
                             return -105;
 
-                        Array.Copy(data, 0, txDB_TidBank, blockNr * (int)blockSize, blockCnt * (int)blockSize);
+                        Array.Copy(data, 0, txDB_TidBank, blockNr * blockSize, blockCnt * blockSize);
                         break;
                     }
                 case FedmIscReaderConst.DATA_TxDB_RES_BANK:
                     {
-                        if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_RES_BANK_SIZE)
+                        if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * blockSize - 1 >= TABLE_RES_BANK_SIZE)
                             return -104;
-                        else if (data.Length < blockCnt * (int)blockSize)
+                        else if (data.Length < blockCnt * blockSize)
                             return -105;
 
-                        Array.Copy(data, 0, txDB_ResBank, blockNr * (int)blockSize, blockCnt * (int)blockSize);
+                        Array.Copy(data, 0, txDB_ResBank, blockNr * blockSize, blockCnt * blockSize);
                         break;
                     }
                 case FedmIscReaderConst.DATA_RxDB_EPC_BANK:
                     {
-                        if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_EPC_BANK_SIZE)
+                        if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * blockSize - 1 >= TABLE_EPC_BANK_SIZE)
                             return -104;
-                        else if (data.Length < blockCnt * (int)blockSize)
+                        else if (data.Length < blockCnt * blockSize)
                             return -105;
 
-                        Array.Copy(data, 0, rxDB_EpcBank, blockNr * (int)blockSize, blockCnt * (int)blockSize);
+                        Array.Copy(data, 0, rxDB_EpcBank, blockNr * blockSize, blockCnt * blockSize);
                         break;
                     }
                 case FedmIscReaderConst.DATA_RxDB_TID_BANK:
                     {
-                        if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_TID_BANK_SIZE)
+                        if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * blockSize - 1 >= TABLE_TID_BANK_SIZE)
                             return -104;
-                        else if (data.Length < blockCnt * (int)blockSize)
+                        else if (data.Length < blockCnt * blockSize)
                             return -105;
 
-                        Array.Copy(data, 0, rxDB_TidBank, blockNr * (int)blockSize, blockCnt * (int)blockSize);
+                        Array.Copy(data, 0, rxDB_TidBank, blockNr * blockSize, blockCnt * blockSize);
                         break;
                     }
                 case FedmIscReaderConst.DATA_RxDB_RES_BANK:
                     {
-                        if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_RES_BANK_SIZE)
+                        if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * blockSize - 1 >= TABLE_RES_BANK_SIZE)
                             return -104;
-                        else if (data.Length < blockCnt * (int)blockSize)
+                        else if (data.Length < blockCnt * blockSize)
                             return -105;
 
-                        Array.Copy(data, 0, rxDB_ResBank, blockNr * (int)blockSize, blockCnt * (int)blockSize);
+                        Array.Copy(data, 0, rxDB_ResBank, blockNr * blockSize, blockCnt * blockSize);
                         break;
                     }
 				default:	
 					return -118;
             }
 
-            return (int)FedmError.FEDM_ERROR_NO_ERROR;
+            return FedmError.FEDM_ERROR_NO_ERROR;
         }
 
 
@@ -2484,7 +2484,7 @@ namespace LORNEBEX
 					return -118;
             }
 
-            return (int)FedmError.FEDM_ERROR_NO_ERROR;
+            return FedmError.FEDM_ERROR_NO_ERROR;
         }
 
 
@@ -2572,7 +2572,7 @@ namespace LORNEBEX
 				default: return -118;
             }
 
-            return (int)FedmError.FEDM_ERROR_NO_ERROR;
+            return FedmError.FEDM_ERROR_NO_ERROR;
         }
 
 
@@ -2631,7 +2631,7 @@ namespace LORNEBEX
 				default:	return -118;
             }
 
-            return (int)FedmError.FEDM_ERROR_NO_ERROR;
+            return FedmError.FEDM_ERROR_NO_ERROR;
         }
 
         /// <summary>
@@ -2678,7 +2678,7 @@ namespace LORNEBEX
             {
                 case FedmIscReaderConst.DATA_TxDB:
                     {
-                        if (blockNr < 0 || (blockNr + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_TxDB_SIZE)
+                        if (blockNr < 0 || (blockNr + 1) * (int)blockSize - 1 >= TABLE_TxDB_SIZE)
                             return -104;
                         else if (data.Length % 2 == 1)
                             return -108;
@@ -2692,7 +2692,7 @@ namespace LORNEBEX
                     }
                 case FedmIscReaderConst.DATA_RxDB:
                     {
-                        if (blockNr < 0 || (blockNr + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_RxDB_SIZE)
+                        if (blockNr < 0 || (blockNr + 1) * (int)blockSize - 1 >= TABLE_RxDB_SIZE)
                             return -104;
                         else if (data.Length % 2 == 1)
                             return -108;
@@ -2733,7 +2733,7 @@ namespace LORNEBEX
                     }
                 case FedmIscReaderConst.DATA_TxDB_EPC_BANK:
                     {
-                        if (blockNr < 0 || (blockNr + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_EPC_BANK_SIZE)
+                        if (blockNr < 0 || (blockNr + 1) * (int)blockSize - 1 >= TABLE_EPC_BANK_SIZE)
                             return -104;
                         else if (data.Length % 2 == 1)
                             return -108;
@@ -2746,7 +2746,7 @@ namespace LORNEBEX
                     }
                 case FedmIscReaderConst.DATA_TxDB_TID_BANK:
                     {
-                        if (blockNr < 0 || (blockNr + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_TID_BANK_SIZE)
+                        if (blockNr < 0 || (blockNr + 1) * (int)blockSize - 1 >= TABLE_TID_BANK_SIZE)
                             return -104;
                         else if (data.Length % 2 == 1)
                             return -108;
@@ -2759,7 +2759,7 @@ namespace LORNEBEX
                     }
                 case FedmIscReaderConst.DATA_TxDB_RES_BANK:
                     {
-                        if (blockNr < 0 || (blockNr + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_RES_BANK_SIZE)
+                        if (blockNr < 0 || (blockNr + 1) * (int)blockSize - 1 >= TABLE_RES_BANK_SIZE)
                             return -104;
                         else if (data.Length % 2 == 1)
                             return -108;
@@ -2772,7 +2772,7 @@ namespace LORNEBEX
                     }
                 case FedmIscReaderConst.DATA_RxDB_EPC_BANK:
                     {
-                        if (blockNr < 0 || (blockNr + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_EPC_BANK_SIZE)
+                        if (blockNr < 0 || (blockNr + 1) * (int)blockSize - 1 >= TABLE_EPC_BANK_SIZE)
                             return -104;
                         else if (data.Length % 2 == 1)
                             return -108;
@@ -2785,7 +2785,7 @@ namespace LORNEBEX
                     }
                 case FedmIscReaderConst.DATA_RxDB_TID_BANK:
                     {
-                        if (blockNr < 0 || (blockNr + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_TID_BANK_SIZE)
+                        if (blockNr < 0 || (blockNr + 1) * (int)blockSize - 1 >= TABLE_TID_BANK_SIZE)
                             return -104;
                         else if (data.Length % 2 == 1)
                             return -108;
@@ -2798,7 +2798,7 @@ namespace LORNEBEX
                     }
                 case FedmIscReaderConst.DATA_RxDB_RES_BANK:
                     {
-                        if (blockNr < 0 || (blockNr + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_RES_BANK_SIZE)
+                        if (blockNr < 0 || (blockNr + 1) * (int)blockSize - 1 >= TABLE_RES_BANK_SIZE)
                             return -104;
                         else if (data.Length % 2 == 1)
                             return -108;
@@ -2813,7 +2813,7 @@ namespace LORNEBEX
 					return -118;
             }
 
-            return (int)FedmError.FEDM_ERROR_NO_ERROR;
+            return FedmError.FEDM_ERROR_NO_ERROR;
         }
 
         public override int SetData(string dataID, int blockNr, int blockCnt, int blockSize, string data)
@@ -2851,114 +2851,114 @@ namespace LORNEBEX
             {
                 case FedmIscReaderConst.DATA_TxDB:
                     {
-                        if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_TxDB_SIZE)
+                        if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * blockSize - 1 >= TABLE_TxDB_SIZE)
                             return -104;
                         else if (data.Length % 2 == 1)
                             return -108;
-                        else if (data.Length / 2 != blockCnt * (int)blockSize)
+                        else if (data.Length / 2 != blockCnt * blockSize)
                             return -107;
 
-                        for (i = 0; i < (blockCnt * (int)blockSize); i++)
-                            txPubData[blockNr * (int)blockSize + i] = FeHexConvert.HexStringToByte(data.Substring(i * 2, 2));
+                        for (i = 0; i < (blockCnt * blockSize); i++)
+                            txPubData[blockNr * blockSize + i] = FeHexConvert.HexStringToByte(data.Substring(i * 2, 2));
 
                         break;
                     }
                 case FedmIscReaderConst.DATA_RxDB:
                     {
-                        if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_RxDB_SIZE)
+                        if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * blockSize - 1 >= TABLE_RxDB_SIZE)
                             return -104;
                         else if (data.Length % 2 == 1)
                             return -108;
-                        else if (data.Length / 2 != blockCnt * (int)blockSize)
+                        else if (data.Length / 2 != blockCnt * blockSize)
                             return -107;
 
-                        for (i = 0; i < (blockCnt * (int)blockSize); i++)
-                            rxPubData[blockNr * (int)blockSize + i] = FeHexConvert.HexStringToByte(data.Substring(i * 2, 2));
+                        for (i = 0; i < (blockCnt * blockSize); i++)
+                            rxPubData[blockNr * blockSize + i] = FeHexConvert.HexStringToByte(data.Substring(i * 2, 2));
                         break;
                     }
                 case FedmIscReaderConst.DATA_TxDB_EPC_BANK:
                     {
-                        if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_EPC_BANK_SIZE)
+                        if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * blockSize - 1 >= TABLE_EPC_BANK_SIZE)
                             return -104;
                         else if (data.Length % 2 == 1)
                             return -108;
-                        else if (data.Length / 2 != blockCnt * (int)blockSize)
+                        else if (data.Length / 2 != blockCnt * blockSize)
                             return -107;
 
-                        for (i = 0; i < (blockCnt * (int)blockSize); i++)
-                            txDB_EpcBank[blockNr * (int)blockSize + i] = FeHexConvert.HexStringToByte(data.Substring(i * 2, 2));
+                        for (i = 0; i < (blockCnt * blockSize); i++)
+                            txDB_EpcBank[blockNr * blockSize + i] = FeHexConvert.HexStringToByte(data.Substring(i * 2, 2));
                         break;
                     }
                 case FedmIscReaderConst.DATA_TxDB_TID_BANK:
                     {
-                        if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_TID_BANK_SIZE)
+                        if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * blockSize - 1 >= TABLE_TID_BANK_SIZE)
                             return -104;
                         else if (data.Length % 2 == 1)
                             return -108;
-                        else if (data.Length / 2 != blockCnt * (int)blockSize)
+                        else if (data.Length / 2 != blockCnt * blockSize)
                             return -107;
 
-                        for (i = 0; i < (blockCnt * (int)blockSize); i++)
-                            txDB_TidBank[blockNr * (int)blockSize + i] = FeHexConvert.HexStringToByte(data.Substring(i * 2, 2));
+                        for (i = 0; i < (blockCnt * blockSize); i++)
+                            txDB_TidBank[blockNr * blockSize + i] = FeHexConvert.HexStringToByte(data.Substring(i * 2, 2));
                         break;
                     }
                 case FedmIscReaderConst.DATA_TxDB_RES_BANK:
                     {
-                        if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_RES_BANK_SIZE)
+                        if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * blockSize - 1 >= TABLE_RES_BANK_SIZE)
                             return -104;
                         else if (data.Length % 2 == 1)
                             return -108;
-                        else if (data.Length / 2 != blockCnt * (int)blockSize)
+                        else if (data.Length / 2 != blockCnt * blockSize)
                             return -107;
 
-                        for (i = 0; i < (blockCnt * (int)blockSize); i++)
-                            txDB_ResBank[blockNr * (int)blockSize + i] = FeHexConvert.HexStringToByte(data.Substring(i * 2, 2));
+                        for (i = 0; i < (blockCnt * blockSize); i++)
+                            txDB_ResBank[blockNr * blockSize + i] = FeHexConvert.HexStringToByte(data.Substring(i * 2, 2));
                         break;
                     }
                 case FedmIscReaderConst.DATA_RxDB_EPC_BANK:
                     {
-                        if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_EPC_BANK_SIZE)
+                        if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * blockSize - 1 >= TABLE_EPC_BANK_SIZE)
                             return -104;
                         else if (data.Length % 2 == 1)
                             return -108;
-                        else if (data.Length / 2 != blockCnt * (int)blockSize)
+                        else if (data.Length / 2 != blockCnt * blockSize)
                             return -107;
 
-                        for (i = 0; i < (blockCnt * (int)blockSize); i++)
-                            rxDB_EpcBank[blockNr * (int)blockSize + i] = FeHexConvert.HexStringToByte(data.Substring(i * 2, 2));
+                        for (i = 0; i < (blockCnt * blockSize); i++)
+                            rxDB_EpcBank[blockNr * blockSize + i] = FeHexConvert.HexStringToByte(data.Substring(i * 2, 2));
                         break;
                     }
                 case FedmIscReaderConst.DATA_RxDB_TID_BANK:
                     {
-                        if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_TID_BANK_SIZE)
+                        if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * blockSize - 1 >= TABLE_TID_BANK_SIZE)
                             return -104;
                         else if (data.Length % 2 == 1)
                             return -108;
-                        else if (data.Length / 2 != blockCnt * (int)blockSize)
+                        else if (data.Length / 2 != blockCnt * blockSize)
                             return -107;
 
-                        for (i = 0; i < (blockCnt * (int)blockSize); i++)
-                            rxDB_TidBank[blockNr * (int)blockSize + i] = FeHexConvert.HexStringToByte(data.Substring(i * 2, 2));
+                        for (i = 0; i < (blockCnt * blockSize); i++)
+                            rxDB_TidBank[blockNr * blockSize + i] = FeHexConvert.HexStringToByte(data.Substring(i * 2, 2));
                         break;
                     }
                 case FedmIscReaderConst.DATA_RxDB_RES_BANK:
                     {
-                        if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_RES_BANK_SIZE)
+                        if (blockNr < 0 || blockCnt <= 0 || (blockNr + blockCnt + 1) * blockSize - 1 >= TABLE_RES_BANK_SIZE)
                             return -104;
                         else if (data.Length % 2 == 1)
                             return -108;
-                        else if (data.Length / 2 != blockCnt * (int)blockSize)
+                        else if (data.Length / 2 != blockCnt * blockSize)
                             return -107;
 
-                        for (i = 0; i < (blockCnt * (int)blockSize); i++)
-                            rxDB_ResBank[blockNr * (int)blockSize + i] = FeHexConvert.HexStringToByte(data.Substring(i * 2, 2));
+                        for (i = 0; i < (blockCnt * blockSize); i++)
+                            rxDB_ResBank[blockNr * blockSize + i] = FeHexConvert.HexStringToByte(data.Substring(i * 2, 2));
                         break;
                     }
 				default:	
 					return -118;
             }
 
-            return (int)FedmError.FEDM_ERROR_NO_ERROR;
+            return FedmError.FEDM_ERROR_NO_ERROR;
         }
 
 
@@ -3001,7 +3001,7 @@ namespace LORNEBEX
             // The last byte of the range, (blockNr + blockCnt) * blockSize - 1, must stay below
             // TABLE_RxDB_SIZE, or the result is -104. A blockCnt of 0 or less compares nothing and
             // reports no error.
-            if (blockNr < 0 || (blockNr + blockCnt) * (int)blockSize - 1 >= (int)FedmIsoTableItem.TABLE_RxDB_SIZE)
+            if (blockNr < 0 || (blockNr + blockCnt) * (int)blockSize - 1 >= TABLE_RxDB_SIZE)
                 return -104;
 
             for (int x = blockNr; x < (blockNr + blockCnt); x++)
@@ -3013,7 +3013,7 @@ namespace LORNEBEX
                         return -128;
                 }
 
-            return (int)FedmError.FEDM_ERROR_NO_ERROR;
+            return FedmError.FEDM_ERROR_NO_ERROR;
         }
 
 
@@ -3022,8 +3022,7 @@ namespace LORNEBEX
         /// </summary>
         public override string GetIdentifier()
 		{
-			string idf = identifier;
-			return idf;
+			return identifier;
 		}
 
 
@@ -3661,7 +3660,7 @@ namespace LORNEBEX
                 }
             }
 
-            return (int)FedmError.FEDM_ERROR_NO_ERROR;
+            return FedmError.FEDM_ERROR_NO_ERROR;
         }
 
 
@@ -3838,7 +3837,7 @@ namespace LORNEBEX
 			}
 
             // Always reports no error; the outcome shows only in tagHandler.
-            return (int)FedmError.FEDM_ERROR_NO_ERROR;
+            return FedmError.FEDM_ERROR_NO_ERROR;
         }
     }
 }

@@ -81,8 +81,7 @@ namespace LORNEBEX.TagHandler
                 return "";
             }
             // Substring throws if the UID hex string is shorter than the length the PC claims.
-            string epc = uid.Substring(0, epcLen*2);
-            return epc;
+            return uid.Substring(0, epcLen*2);
         }
 
         public string GetTidOfUid()
@@ -101,8 +100,7 @@ namespace LORNEBEX.TagHandler
                 return "";
             }
             // Everything after the product code part of the UID is treated as the TID.
-            string tid = uid.Substring(epcLen*2, (uid.Length - (epcLen*2)));
-            return tid;
+            return uid.Substring(epcLen*2, (uid.Length - (epcLen*2)));
         }
 
         private uint GetTagModelNumber()
@@ -635,7 +633,7 @@ namespace LORNEBEX.TagHandler
                 tempBuffer[i + 3] = tempEpc[i];
             }
 
-            iscReader.SetTableData((int)tabItem.tabIndex, FedmIscReaderConst.ISO_TABLE, FedmIscReaderConst.DATA_TxDB_EPC_BANK, (int)1, tempBuffer.Length / 2, 2, tempBuffer);
+            iscReader.SetTableData((int)tabItem.tabIndex, FedmIscReaderConst.ISO_TABLE, FedmIscReaderConst.DATA_TxDB_EPC_BANK, 1, tempBuffer.Length / 2, 2, tempBuffer);
 
             iscReader.SetData("03 10 110 00 96 00 00", tabItem.uid);
             iscReader.SetData("03 10 09 00 01 00 00", tabItem.uid.Length);

@@ -142,7 +142,7 @@ namespace LORNEBEX.TagHandler
 
                 // card info 1 //
                 case 1:
-                    iscReader.GetData(0x0803, (int)1, 0x0A, out tmp);
+                    iscReader.GetData(0x0803, 1, 0x0A, out tmp);
 
                     // This check always passes, because a byte is never negative.
                     if (tmp[0] >= 0)

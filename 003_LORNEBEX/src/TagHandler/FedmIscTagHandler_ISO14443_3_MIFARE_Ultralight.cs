@@ -48,7 +48,7 @@ namespace LORNEBEX.TagHandler {
             // ... Set flags ...
             iscReader.SetData("03 10 14 01 01 00 00", (Byte)0x02);				
             // Tell Key Table position (Index to list of NLPs) form which the key has to be taken				
-            iscReader.SetData("03 10 15 19 01 00 00", (Byte)ReaderKeyIndex );
+            iscReader.SetData("03 10 15 19 01 00 00", ReaderKeyIndex );
             // Send frame to reader
             return iscReader.SendProtocol(0xB2);
         }

@@ -805,7 +805,7 @@ namespace LORNEBEX.TagHandler
             iscReader.SetTableData((int)tabItem.tabIndex, FedmIscReaderConst.ISO_TABLE, FedmIscReaderConst.DATA_BLOCK_SIZE, (byte)0x10);
             // The data must be placed in the table before the send, because the reader takes the
             // outgoing bytes from there.
-            iscReader.SetTableData((int)tabItem.tabIndex, FedmIscReaderConst.ISO_TABLE, FedmIscReaderConst.DATA_TxDB, (int)ulAddr, (int)Length, (int)0x10, RequestData);
+            iscReader.SetTableData((int)tabItem.tabIndex, FedmIscReaderConst.ISO_TABLE, FedmIscReaderConst.DATA_TxDB, (int)ulAddr, (int)Length, 0x10, RequestData);
 
             int ret = iscReader.SendProtocol((byte)0xC2);
 

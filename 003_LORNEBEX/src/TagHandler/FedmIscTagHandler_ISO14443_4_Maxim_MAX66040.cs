@@ -586,12 +586,12 @@ namespace LORNEBEX.TagHandler
                 return -106;
             }
 
-            tmpWR[0] = (byte)(0xA0);
-            tmpWR[1] = (byte)(ControlByte);
+            tmpWR[0] = 0xA0;
+            tmpWR[1] = ControlByte;
 
             for (int i = 0; i < 8; i++)
             {
-                tmpWR[2 + i] = (byte)(PartialSecret[i]);
+                tmpWR[2 + i] = PartialSecret[i];
             }
 
             // Execute APDU
@@ -629,12 +629,12 @@ namespace LORNEBEX.TagHandler
             byte[] tmpRD = new byte[256];
             Indicator = 0;            
 
-            tmpWR[0] = (byte)(0xA1);
-            tmpWR[1] = (byte)(BlockNumber);
+            tmpWR[0] = 0xA1;
+            tmpWR[1] = BlockNumber;
 
             for (int i = 0; i < 8; i++)
             {
-                tmpWR[2 + i] = (byte)(NewBlockData[i]);
+                tmpWR[2 + i] = NewBlockData[i];
             }
 
             // Execute APDU
@@ -669,7 +669,7 @@ namespace LORNEBEX.TagHandler
             byte[] tmpWR = new byte[1];
             byte[] tmpRD = new byte[256];
 
-            tmpWR[0] = (byte)(0xA2);
+            tmpWR[0] = 0xA2;
 
             int iRet = Apdu(tmpWR, out tmpRD);
             if (iRet != 0)
@@ -683,13 +683,13 @@ namespace LORNEBEX.TagHandler
 
                 if ((Indicator == 0) && (tmpRD.Length > 1))
                 {
-                    BlockNumber = (byte)(tmpRD[1]);
+                    BlockNumber = tmpRD[1];
 
                     for (int i = 0; i < 8; i++)
                     { 
                         // Expects a 10-byte response: indicator, block number, then 8 data bytes.
                         // The length check covers only 2 of them.
-                        ReadWriteBufferData[i] = (byte)(tmpRD[2+i]);
+                        ReadWriteBufferData[i] = tmpRD[2+i];
                     }
 
                 } // End if (Indicator == 0)
@@ -712,13 +712,13 @@ namespace LORNEBEX.TagHandler
             Indicator = 0;
             PageCRCStatus = 0;
 
-            tmpWR[0] = (byte)(0xA3);
-            tmpWR[1] = (byte)(BlockNumber);
+            tmpWR[0] = 0xA3;
+            tmpWR[1] = BlockNumber;
 
             // The MAC must be at least 20 bytes, normally the output of UserComputeCopyBufferMAC.
             for (int i = 0; i < 20; i++)
             {
-                tmpWR[2 + i] = (byte)(MAC[i]);
+                tmpWR[2 + i] = MAC[i];
             }
 
             // Execute APDU
@@ -758,8 +758,8 @@ namespace LORNEBEX.TagHandler
             byte[] tmpWR = new byte[2];
             byte[] tmpRD = new byte[256];
 
-            tmpWR[0] = (byte)(0x20);
-            tmpWR[1] = (byte)(BlockNumber);
+            tmpWR[0] = 0x20;
+            tmpWR[1] = BlockNumber;
 
             int iRet = Apdu(tmpWR, out tmpRD);
             if (iRet != 0)
@@ -777,7 +777,7 @@ namespace LORNEBEX.TagHandler
                     { 
                         // The response layout is the indicator followed by 8 data bytes; the block
                         // security variant below inserts a status byte after the indicator.
-                        MemoryData[i] = (byte)(tmpRD[1+i]);
+                        MemoryData[i] = tmpRD[1+i];
                     }
 
                 } // End if (Indicator == 0)
@@ -804,8 +804,8 @@ namespace LORNEBEX.TagHandler
             byte[] tmpWR = new byte[2];
             byte[] tmpRD = new byte[256];
 
-            tmpWR[0] = (byte)(0xB0);
-            tmpWR[1] = (byte)(BlockNumber);
+            tmpWR[0] = 0xB0;
+            tmpWR[1] = BlockNumber;
 
             int iRet = Apdu(tmpWR, out tmpRD);
             if (iRet != 0)
@@ -819,11 +819,11 @@ namespace LORNEBEX.TagHandler
 
                 if (Indicator == 0)
                 {
-                    SecurityStatus = (byte)(tmpRD[1]);
+                    SecurityStatus = tmpRD[1];
 
                     for (int i = 0; i < 8; i++)
                     {
-                        MemoryData[i] = (byte)(tmpRD[2 + i]);
+                        MemoryData[i] = tmpRD[2 + i];
                     }
 
                 } // End if (Indicator == 0)
@@ -850,8 +850,8 @@ namespace LORNEBEX.TagHandler
             byte[] tmpWR = new byte[2];
             byte[] tmpRD = new byte[256];
 
-            tmpWR[0] = (byte)(0xA4);
-            tmpWR[1] = (byte)(BlockNumber);
+            tmpWR[0] = 0xA4;
+            tmpWR[1] = BlockNumber;
 
             int iRet = Apdu(tmpWR, out tmpRD);
             if (iRet != 0)
@@ -867,13 +867,13 @@ namespace LORNEBEX.TagHandler
                 {
                     for (int i = 0; i < 8; i++)
                     {
-                        MemoryData[i] = (byte)(tmpRD[1 + i]);
+                        MemoryData[i] = tmpRD[1 + i];
                     }
 
                     // The integrity bytes follow the 8 data bytes, at offsets 9 and 10. They feed
                     // UserComputeCopyBufferMAC.
-                    IntegrityBytes[0] = (byte)(tmpRD[9]);
-                    IntegrityBytes[1] = (byte)(tmpRD[10]);
+                    IntegrityBytes[0] = tmpRD[9];
+                    IntegrityBytes[1] = tmpRD[10];
 
                 } // End if (Indicator == 0)
 
@@ -901,8 +901,8 @@ namespace LORNEBEX.TagHandler
             byte[] tmpWR = new byte[2];
             byte[] tmpRD = new byte[256];
 
-            tmpWR[0] = (byte)(0xB4);
-            tmpWR[1] = (byte)(BlockNumber);
+            tmpWR[0] = 0xB4;
+            tmpWR[1] = BlockNumber;
 
             int iRet = Apdu(tmpWR, out tmpRD);
             if (iRet != 0)
@@ -916,16 +916,16 @@ namespace LORNEBEX.TagHandler
 
                 if ((Indicator == 0))
                 {
-                    SecurityStatus = (byte)(tmpRD[1]);
+                    SecurityStatus = tmpRD[1];
 
                     for (int i = 0; i < 8; i++)
                     {
-                        MemoryData[i] = (byte)(tmpRD[2 + i]);
+                        MemoryData[i] = tmpRD[2 + i];
                     }
 
                     // The security status byte shifts the integrity bytes to offsets 10 and 11.
-                    IntegrityBytes[0] = (byte)(tmpRD[10]);
-                    IntegrityBytes[1] = (byte)(tmpRD[11]);
+                    IntegrityBytes[0] = tmpRD[10];
+                    IntegrityBytes[1] = tmpRD[11];
 
                 } // End if (Indicator == 0)
 
@@ -950,14 +950,14 @@ namespace LORNEBEX.TagHandler
 
             byte[] tmpWR = new byte[7];
             byte[] tmpRD = new byte[256];
-            tmpWR[0] = (byte)(0xA5);
-            tmpWR[1] = (byte)(PageNumber);
+            tmpWR[0] = 0xA5;
+            tmpWR[1] = PageNumber;
 
             // Sends the same challenge that UserComputePageMAC uses, so both sides must be
             // computed before UpdateChallenge is called again.
             for (int i = 0; i < 5; i++)
             {
-                tmpWR[2+i] = (byte)(ucChallenge[i]);
+                tmpWR[2+i] = ucChallenge[i];
             }
 
             // Execute APDU
@@ -975,11 +975,11 @@ namespace LORNEBEX.TagHandler
                 {
                     // A 22-byte response: indicator, page CRC status, then the 20-byte MAC to
                     // compare against UserComputePageMAC.
-                    PageCRCStatus = (byte)(tmpRD[1]);
+                    PageCRCStatus = tmpRD[1];
 
                     for (int i = 0; i < 20; i++)
                     {
-                        MAC[i] = (byte)(tmpRD[2+i]);
+                        MAC[i] = tmpRD[2+i];
                     }
 
                 } // End if (Indicator == 0)
@@ -1002,8 +1002,8 @@ namespace LORNEBEX.TagHandler
             byte[] tmpWR = new byte[2];
             byte[] tmpRD = new byte[256];
 
-            tmpWR[0] = (byte)(0x27); //Write AFI
-            tmpWR[1] = (byte)(AfiValue);
+            tmpWR[0] = 0x27; //Write AFI
+            tmpWR[1] = AfiValue;
 
             int iRet = Apdu(tmpWR, out tmpRD);
             if (iRet != 0)
@@ -1033,7 +1033,7 @@ namespace LORNEBEX.TagHandler
 
             // Locking the AFI on the tag is generally irreversible, so run WriteAFI first with the
             // final value.
-            tmpWR[0] = (byte)(0x28); //Lock AFI
+            tmpWR[0] = 0x28; //Lock AFI
 
             int iRet = Apdu(tmpWR, out tmpRD);
             if (iRet != 0)

@@ -55,7 +55,7 @@ namespace LORNEBEX.TagHandler
 
 			// Send Command
 			iscReader.SetData("03 10 11 02 01 00 00", (byte)0x05);
-			ret = (int)iscReader.SendProtocol((byte)0xB1);
+			ret = iscReader.SendProtocol((byte)0xB1);
 
 			// NoOfDataBlock & Status & Data
 			if (ret == 0)
@@ -104,7 +104,7 @@ namespace LORNEBEX.TagHandler
 
 			// Send Command
 			iscReader.SetData("03 10 11 02 01 00 00", (byte)0x05);
-			int ret = (int)iscReader.SendProtocol((byte)0xB1);
+			int ret = iscReader.SendProtocol((byte)0xB1);
 
 			// For return codes 0x03 and 0x95 the reader's error block address is kept in
 			// errorDBAddress.
@@ -145,7 +145,7 @@ namespace LORNEBEX.TagHandler
 
 			// Send Command
 			iscReader.SetData("03 10 11 02 01 00 00", (byte)0x05);
-			int ret = (int)iscReader.SendProtocol((byte)0xB1);
+			int ret = iscReader.SendProtocol((byte)0xB1);
 
 			if (ret == 0x03 || ret == 0x95)
 			{

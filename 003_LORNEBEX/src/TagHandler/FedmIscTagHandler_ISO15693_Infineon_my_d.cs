@@ -47,7 +47,7 @@ namespace LORNEBEX.TagHandler
 
 			// Send Command
 			iscReader.SetData("03 10 11 02 01 00 00", (byte)0x05);
-			int ret = (int)iscReader.SendProtocol((byte)0xB1);
+			int ret = iscReader.SendProtocol((byte)0xB1);
 
 			// For 0x03 or 0x95 the reader's error block address is saved in errorDBAddress.
 			if (ret == 0x03 || ret == 0x95)

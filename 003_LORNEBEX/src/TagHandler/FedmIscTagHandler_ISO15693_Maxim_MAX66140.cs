@@ -162,15 +162,15 @@ namespace LORNEBEX.TagHandler
 
                 // first 4 byte of secret are written to theytes 0 to 3 of the extAuthData array => Secret size is 8 (other 4 byte are done later)
 
-                extAuthData[0] = (byte)Secret[0];
+                extAuthData[0] = Secret[0];
                 // Secret must hold at least 8 bytes. Bytes 4 to 7 are placed later, at offset 48.
-                extAuthData[1] = (byte)Secret[1];
-                extAuthData[2] = (byte)Secret[2];
-                extAuthData[3] = (byte)Secret[3];
+                extAuthData[1] = Secret[1];
+                extAuthData[2] = Secret[2];
+                extAuthData[3] = Secret[3];
 
                 // write memory page data to the extAuthData array -> from byte 4 to 35
                 for (i = 4; i < 36; i++)
-                    extAuthData[i] = (byte)MemoryPageData[i - 4];
+                    extAuthData[i] = MemoryPageData[i - 4];
 
                 // if the memory page is equal 4 remaining bytes are filled with '0xff'
                 if (PageNumber == 4)
@@ -183,10 +183,10 @@ namespace LORNEBEX.TagHandler
 
 
                 // ucChallenge | MemoryChallenge
-                extAuthData[36] = (byte)this.ucChallenge[0]; // write challenge byte 1 
+                extAuthData[36] = this.ucChallenge[0]; // write challenge byte 1 
                 // Only challenge bytes 0 and 1 go here. Bytes 2 to 4 go at offsets 52 to 54, so
                 // all five bytes sent to the chip are covered.
-                extAuthData[37] = (byte)this.ucChallenge[1]; // write challenge byte 2 
+                extAuthData[37] = this.ucChallenge[1]; // write challenge byte 2 
 
                 extAuthData[38] = 0xff;
                 extAuthData[39] = 0xff; // write FF & FF (because RC challenge is not supported)
@@ -197,25 +197,25 @@ namespace LORNEBEX.TagHandler
 
                 // UID
                 for (i = 41; i < 48; i++)  // write UID back to the extiauthdata array
-                    extAuthData[i] = (byte)UID[i - 41];
+                    extAuthData[i] = UID[i - 41];
 
 
                 //Secret | DynamicValues | JAMC bit
                
                 // write missing 4 byte (first 4 byte are written before) to 48 to 51
-                extAuthData[48] = (byte)Secret[4];
+                extAuthData[48] = Secret[4];
                 // These are the second half of the secret, so the 8-byte secret is split around
                 // the static data.
-                extAuthData[49] = (byte)Secret[5];
-                extAuthData[50] = (byte)Secret[6];
-                extAuthData[51] = (byte)Secret[7];
+                extAuthData[49] = Secret[5];
+                extAuthData[50] = Secret[6];
+                extAuthData[51] = Secret[7];
 
                 // challenge DS
-                extAuthData[52] = (byte)this.ucChallenge[2]; // write 3rd byte of host challenge
-                extAuthData[53] = (byte)this.ucChallenge[3]; // write 4th byte of host challenge
+                extAuthData[52] = this.ucChallenge[2]; // write 3rd byte of host challenge
+                extAuthData[53] = this.ucChallenge[3]; // write 4th byte of host challenge
                 // The last challenge byte ends the dynamic part just before the 0x80 marker at
                 // offset 55.
-                extAuthData[54] = (byte)this.ucChallenge[4]; // write 5th byte of host challenge
+                extAuthData[54] = this.ucChallenge[4]; // write 5th byte of host challenge
 
                 // jump activation and padding
                 extAuthData[55] = 0x80; // write 0x80 for JAMC activation
@@ -305,14 +305,14 @@ namespace LORNEBEX.TagHandler
             // Secret | MemoryPageData //    
 
             // write first 4 byte of secret into extAuthData array
-            extAuthData[0] = (byte)Secret[0];
-            extAuthData[1] = (byte)Secret[1];
-            extAuthData[2] = (byte)Secret[2];
-            extAuthData[3] = (byte)Secret[3];
+            extAuthData[0] = Secret[0];
+            extAuthData[1] = Secret[1];
+            extAuthData[2] = Secret[2];
+            extAuthData[3] = Secret[3];
 
             // write memory page data into extAuthData array
             for (i = 4; i < 36; i++)
-                extAuthData[i] = (byte)MemoryPageData[i - 4];
+                extAuthData[i] = MemoryPageData[i - 4];
 
 
             // Ext.Authdata unused | RC Challenge and PageNumber|//
@@ -329,17 +329,17 @@ namespace LORNEBEX.TagHandler
 
             // partial secret data //
             for (i = 41; i < 48; i++)  // write partial secret data to the extiauthdata array            
-                extAuthData[i] = (byte)PartialSecret[i - 40];
+                extAuthData[i] = PartialSecret[i - 40];
 
             // Secret | DynamicValues | JAMC bit //    
 
             // write missing 4 byte (first 4 byte are written before) to 48 to 51
-            extAuthData[48] = (byte)Secret[4];
+            extAuthData[48] = Secret[4];
             // PartialSecret must hold at least 8 bytes: byte 0 goes at offset 40 and bytes 1 to 7
             // at offsets 41 to 47.
-            extAuthData[49] = (byte)Secret[5];
-            extAuthData[50] = (byte)Secret[6];
-            extAuthData[51] = (byte)Secret[7];
+            extAuthData[49] = Secret[5];
+            extAuthData[50] = Secret[6];
+            extAuthData[51] = Secret[7];
 
             // The dynamic slot holds 0xFF instead of challenge bytes.
             extAuthData[52] = 0xff;
@@ -428,14 +428,14 @@ namespace LORNEBEX.TagHandler
                 // Secret | StaticParameters 
                 // first 4 byte of secret are written to the bytes 0 to 3 of the extAuthData array => Secret size is 8 (other 4 byte are done later)
 
-                extAuthData[0] = (byte)Secret[0];
-                extAuthData[1] = (byte)Secret[1];
-                extAuthData[2] = (byte)Secret[2];
-                extAuthData[3] = (byte)Secret[3];
+                extAuthData[0] = Secret[0];
+                extAuthData[1] = Secret[1];
+                extAuthData[2] = Secret[2];
+                extAuthData[3] = Secret[3];
 
                 // write memory page data to the extAuthData array -> from byte 4 to 31
                 for (i = 4; i < 32; i++)
-                    extAuthData[i] = (byte)MemoryPageData[i - 4];
+                    extAuthData[i] = MemoryPageData[i - 4];
 
                 // if the memory page is equal 4 remaining bytes are filled with '0xff'
                 if (PageNumber == 4)
@@ -447,27 +447,27 @@ namespace LORNEBEX.TagHandler
 
                 // write readWritebuffer data to the extAuthData array-> from byte 32 to 39
                 for (i = 32; i < 40; i++)
-                    extAuthData[i] = (byte)ReadWriteBufferData[i - 32];
+                    extAuthData[i] = ReadWriteBufferData[i - 32];
 
                 // Unlike the page MAC, the page number is written without the 0x40 flag.
-                extAuthData[40] = (byte)PageNumber; //pageNumber
+                extAuthData[40] = PageNumber; //pageNumber
 
                 // UID
                 for (i = 41; i < 48; i++) // write UID back to the extiauthdata array
-                    extAuthData[i] = (byte)UID[i - 41];
+                    extAuthData[i] = UID[i - 41];
 
 
                 //Lastsecret | page integrity bytes | jump activation | padding
                 // write missing 4 byte (first 4 byte are written before) to 48 to 51
-                extAuthData[48] = (byte)Secret[4];
+                extAuthData[48] = Secret[4];
                 // Second half of the 8-byte secret.
-                extAuthData[49] = (byte)Secret[5];
-                extAuthData[50] = (byte)Secret[6];
-                extAuthData[51] = (byte)Secret[7];
+                extAuthData[49] = Secret[5];
+                extAuthData[50] = Secret[6];
+                extAuthData[51] = Secret[7];
 
-                extAuthData[52] = (byte)IntegrityBytes[0];
+                extAuthData[52] = IntegrityBytes[0];
                 // IntegrityBytes must hold at least two bytes, as returned by CustomReadBlock.
-                extAuthData[53] = (byte)IntegrityBytes[1];
+                extAuthData[53] = IntegrityBytes[1];
 
                 extAuthData[54] = 0xff;
                 // The marker sits at offset 55, so the same 440-bit length applies.
@@ -539,11 +539,11 @@ namespace LORNEBEX.TagHandler
 
             // message digest round 
             // internal variables 
-            uint a = (uint)0x67452301;
-            uint b = (uint)0xEFCDAB89;
-            uint c = (uint)0x98BADCFE;
-            uint d = (uint)0x10325476;
-            uint e = (uint)0xC3D2E1F0;
+            uint a = 0x67452301;
+            uint b = 0xEFCDAB89;
+            uint c = 0x98BADCFE;
+            uint d = 0x10325476;
+            uint e = 0xC3D2E1F0;
 
             uint T = 0;
 
@@ -585,22 +585,22 @@ namespace LORNEBEX.TagHandler
                     if (i >= 0 && i <= 19)
                     {
                         f = (b & c | ~b & d);
-                        k = (uint)0x5A827999;
+                        k = 0x5A827999;
                     }
                     else if (i >= 20 && i <= 39)
                     {
                         f = b ^ c ^ d;
-                        k = (uint)0x6ED9EBA1;
+                        k = 0x6ED9EBA1;
                     }
                     else if (i >= 40 && i <= 59)
                     {
                         f = (b & c | b & d | c & d);
-                        k = (uint)0x8F1BBCDC;
+                        k = 0x8F1BBCDC;
                     }
                     else if (i >= 60 && i <= 79)
                     {
                         f = b ^ c ^ d;
-                        k = (uint)0xCA62C1D6;
+                        k = 0xCA62C1D6;
                     }
 
                     // The rotate left by 5 relies on uint arithmetic wrapping modulo 2^32.
