@@ -182,10 +182,10 @@ namespace LORNEBEX
 
 		public int GetDeviceList(int deviceHandle)
 		{
-			int len = FEUSB_GetDeviceList(deviceHandle);
-			if (len < 0)
-				throw new FePortDriverException(GetErrorText(len), len);
-			return len;
+			int nextHandle = FEUSB_GetDeviceList(deviceHandle);
+			if (nextHandle < 0)
+				throw new FePortDriverException(GetErrorText(nextHandle), nextHandle);
+			return nextHandle;
 		}
 
 

@@ -1318,7 +1318,8 @@ namespace LORNEBEX
         }
 
         /// <summary>
-        /// Adds "DATA_EPC_HEADER" and "DATA_VALUE" to the names the byte overload knows.
+        /// Adds "DATA_EPC_HEADER", "DATA_VALUE" and "DATA_EPC_CL1_GEN2_PC" to the names the byte
+        /// overload knows, but not "DATA_IS_EPC".
         /// </summary>
         public override int GetData(string dataID, out uint data)
         {

@@ -212,8 +212,8 @@ namespace LORNEBEX.TagHandler
 
         #region protected and internal members
         /// <summary>
-        /// Block address of the last failed multiple-block write; only set when the reader returns
-        /// code 3.
+        /// Block address of the last failed write; set when the reader returns code 3, and by the
+        /// Infineon commands also with 0x95.
         /// </summary>
         protected uint   errorDBAddress;
         internal string tagName = "";
@@ -456,7 +456,7 @@ namespace LORNEBEX.TagHandler
 			// begin frame
             iscReader.SetData("03 10 08 01 01 00 00", (byte)0);
             // Unlike the overload without security status, this one sets this flag before
-            // addressing, which the three-argument version never does.
+            // addressing.
             iscReader.SetData("03 10 08 01 01 03 01", true);   // com flags odd
 
 			if (nonAddressedMode)

@@ -191,14 +191,14 @@ namespace LORNEBEX.TagHandler
         /// Reads a whole bank by repeated read commands from address 0, letting the reader report
         /// how many blocks came back each round; blocks are 2 bytes, and a 0x800-byte buffer caps
         /// the total at 1024 blocks. Data and NoOfDataBlocksRead always hold what was collected,
-        /// even on error.
+        /// even on error, except -105, where Data stays null.
         /// </summary>
         public int ReadCompleteBank(uint Bank, string Password, out byte[] Data, out uint NoOfDataBlocksRead)
         {
             Data = null;
             NoOfDataBlocksRead = 0;
             uint StartAddr = 0;
-            uint blockSize = 0;
+            uint blocksInResponse = 0;
             byte[] tempData = new byte[0x800];
             byte[] tempBuffer = null;
             if (Password == null)
@@ -268,30 +268,28 @@ namespace LORNEBEX.TagHandler
             // on 0 or any error.
             while ((erg == 0) || (erg == 148))
             {
-                // blockSize here is the number of 2-byte blocks delivered in this response, not
-                // the size of one block.
-                iscReader.GetData("03 10 10 02 01 00 00", out blockSize);
+                iscReader.GetData("03 10 10 02 01 00 00", out blocksInResponse);
 
                 switch (Bank)
                 {
                     case BANK_RESERVED:
                         iscReader.GetTableData((int)tabItem.tabIndex, FedmIscReaderConst.ISO_TABLE, FedmIscReaderConst.DATA_RxDB_RES_BANK, (int)StartAddr,
-                            (int)blockSize, out tempBuffer);
+                            (int)blocksInResponse, out tempBuffer);
                         break;
 
                     case BANK_EPC:
                         iscReader.GetTableData((int)tabItem.tabIndex, FedmIscReaderConst.ISO_TABLE, FedmIscReaderConst.DATA_RxDB_EPC_BANK, (int)StartAddr,
-                            (int)blockSize, out tempBuffer);
+                            (int)blocksInResponse, out tempBuffer);
                         break;
 
                     case BANK_TID:
                         iscReader.GetTableData((int)tabItem.tabIndex, FedmIscReaderConst.ISO_TABLE, FedmIscReaderConst.DATA_RxDB_TID_BANK, (int)StartAddr,
-                            (int)blockSize, out tempBuffer);
+                            (int)blocksInResponse, out tempBuffer);
                         break;
 
                     case BANK_USER:
                         iscReader.GetTableData((int)tabItem.tabIndex, FedmIscReaderConst.ISO_TABLE, FedmIscReaderConst.DATA_RxDB, (int)StartAddr,
-                            (int)blockSize, out tempBuffer);
+                            (int)blocksInResponse, out tempBuffer);
                         break;
 
                     default:
@@ -300,18 +298,18 @@ namespace LORNEBEX.TagHandler
 
                 // Returns -105 instead of writing past tempData when the bank exceeds 0x800 bytes;
                 // blocks already read are then discarded because Data stays null.
-                if (((StartAddr + blockSize) * 2) > 0x800)
+                if (((StartAddr + blocksInResponse) * 2) > 0x800)
                 {
                     return -105;
                 }
 
-                for (int i = 0; i < (blockSize * 2); i++)
+                for (int i = 0; i < (blocksInResponse * 2); i++)
                 {
                     tempData[(StartAddr * 2) + i] = tempBuffer[i];
                 }
 
-                StartAddr += blockSize;
-                NoOfDataBlocksRead += blockSize;
+                StartAddr += blocksInResponse;
+                NoOfDataBlocksRead += blocksInResponse;
 
                 if (erg == 0)
                 {
@@ -550,8 +548,8 @@ namespace LORNEBEX.TagHandler
             }
             iscReader.SetData("03 10 09 02 02 00 00", FirstDataBlock);
             iscReader.SetData("03 10 09 04 01 00 00", NoOfDataBlocks);
-            // Block size 2 is sent to the reader and also stored in the table item so SetTableData
-            // splits Data in 2-byte blocks.
+            // Block size 2 is sent to the reader and also stored in the table item; SetTableData
+            // below splits Data in 2-byte blocks.
             iscReader.SetData("03 10 09 05 01 00 00", 2);
             iscReader.SetData("03 10 08 00 01 00 00", 36);
             tabItem.blockSize = 2;

@@ -185,7 +185,7 @@ namespace LORNEBEX.TagHandler
         /// </returns>
         public int Halt()
         {
-            // The mode is written first, then the command byte, and the frame is sent afterwards.
+            // The command byte is written first, then the mode, and the frame is sent afterwards.
             // The value 12 << 4 is 0xC0.
             iscReader.SetData("03 10 08 00 01 00 00", (byte)(12 << 4));
             iscReader.SetData("03 10 08 01 01 00 00", (byte)0x02);

@@ -83,7 +83,7 @@ namespace LORNEBEX.TagHandler {
 
             // Set Submit Flags
             iscReader.SetData("03 10 09 01 01 00 00", (Byte)0x00);
-            // submitFlg 03h is written into bits starting at bit 2 of the submit flag byte. The
+            // submitFlg 03h is written into bits 0 and 1 of the submit flag byte. The
             // byte is cleared first, so no earlier flags remain.
             iscReader.SetData("03 10 09 01 01 00 02", submitFlg);
             // Set first and number of blocks
