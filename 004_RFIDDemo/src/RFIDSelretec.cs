@@ -1608,8 +1608,8 @@ public class RFIDSelretec
         // IsUSB follows IsActive, and ReaderUnload uses it to choose FEUSB_CloseDevice over
         // FECOM_ClosePort.
         IsUSB = IsActive;
-        // On any failure the partly created handles are released. When the reader was not created,
-        // iReaderHnd is not positive, so only the port close is attempted.
+        // On any failure the partly created handles are released. No port was opened then, so
+        // at most the reader object is deleted.
         if (!IsActive) { ReaderUnload(); }
         return Result;
     }
@@ -1839,8 +1839,8 @@ public class RFIDSelretec
         iStatus = Convert.ToInt32(("0x" + Info.Substring(8, 2)), 16);
         InfoReader[2] = "Reader Type:" + iStatus.ToString() + " / " + GetReaderTyp(iStatus);
         InfoReader[3] = "Transponder Types:" + Info.Substring(10, 4);
-        // The band flags come from substrings of the display name. Note that "MU02" also contains
-        // "M02"... it does not, but "ISC.M02.M8" matches IsHF as well.
+        // The band flags come from substrings of the display name. IsHF matches every name that
+        // contains "M02", such as "ISC.M02" and "ISC.M02.M8".
         IsUHF=((InfoReader[2].IndexOf("MU02")>=0)|(InfoReader[2].IndexOf("MU95")>=0));
         IsHF = (InfoReader[2].IndexOf("M02") >= 0);
         return (R_Result == 0);
@@ -2011,8 +2011,8 @@ public class RFIDSelretec
         }
 
         // This requires exactly two hex characters per byte at 2 bytes per block. For example,
-        // Blaenge = 3 requires 12 characters. Because of this check, the padding loop below only
-        // ever appends one more "00" pair.
+        // Blaenge = 3 requires 12 characters. Because of this check, the padding loop below
+        // appends nothing, except for Blaenge = 0.
         if (Data.Length != (Blaenge * 2) * 2)
         {
             SetReaderText("Error:data length");
@@ -2047,9 +2047,9 @@ public class RFIDSelretec
         Write_Array[19] = 0x02;
         //----------------
         bCount = Data.Length;
-        // Data is already Blaenge*4 characters long at this point, so the loop adds one "00" pair.
-        // That makes WriteData one byte longer than the data area, and the copy loop below then
-        // indexes past Write_Array.
+        // Data is already Blaenge*4 characters long at this point, so the loop adds nothing for
+        // Blaenge >= 1. Only with Blaenge = 0 does it add one "00" pair, and the copy loop below
+        // then indexes past Write_Array.
         for (; bCount <= Blaenge * 2; bCount++)
         {
             Data += "00";
@@ -2230,7 +2230,7 @@ public class RFIDSelretec
         {
             // Each char is cast to a byte, which keeps only the low 8 bits. Characters above
             // U+00FF lose their high byte.
-            WriteMi_Array[bCount] = (byte)Convert.ToChar(Data[bCount - 5]);
+            WriteMi_Array[bCount] = (byte)Data[bCount - 5];
         }
 
         iRspLen = cRspData.Length;
@@ -2722,9 +2722,7 @@ public class RFIDSelretec
     public string GetReaderTyp(int istatus)
     {
         string Result = "";
-        int FDEF = 0;
-        FDEF = istatus;
-        switch (FDEF)
+        switch (istatus)
         {
             case 20:// FEDM_RW_TYPE_RW40_XX:
                 Result = "FEDM_RW_NAME_RW40_XX";
@@ -2928,9 +2926,7 @@ public class RFIDSelretec
         // "OK" case, so each successful operation also produces a status event.
         LastErrorID = iStatus;
         string Result = "";
-        int FDEF = 0;
-        FDEF = iStatus;
-        switch (FDEF)
+        switch (iStatus)
         {
             case 0:
                 Result = "OK";

@@ -417,7 +417,7 @@ namespace RFID_Demo
 							InfoAdd(fc.errortext);
 							// Only these two error IDs trigger InitReaderHF. Any other failure is
 							// just logged, and the loop goes on.
-							if (fc.RFIDSelretec.LastErrorID == -1039 | fc.RFIDSelretec.LastErrorID == -1030)
+							if (fc.RFIDSelretec.LastErrorID == RFIDSelretec.FECOM_ERR_READ_PORT_PARA | fc.RFIDSelretec.LastErrorID == RFIDSelretec.FECOM_ERR_TIMEOUT)
 							{
 								IsRefreshRFID = true;
 								InfoAdd("Reader = Error");
@@ -448,7 +448,7 @@ namespace RFID_Demo
 						{
 							InfoAdd("No UID found");
 							InfoAdd(fc.errortext);
-							if (fc.RFIDSelretec.LastErrorID == -1039 | fc.RFIDSelretec.LastErrorID == -1030)
+							if (fc.RFIDSelretec.LastErrorID == RFIDSelretec.FECOM_ERR_READ_PORT_PARA | fc.RFIDSelretec.LastErrorID == RFIDSelretec.FECOM_ERR_TIMEOUT)
 							{
 								IsRefreshRFID = true;
 								InfoAdd("Reader = Error");

@@ -376,7 +376,7 @@ namespace RFID_Demo
                                     
             // Types 0, 2 and 8 are read-only, so block read/write controls are disabled for them.
             // Needs a valid selection: with SelectedIndex -1 the Items lookup throws.
-            if (GetTagTypeFormItem(TagView.Items[TagView.SelectedIndex].ToString()) == 0 | ( GetTagTypeFormItem(TagView.Items[TagView.SelectedIndex].ToString()) == 2 ) | (GetTagTypeFormItem(TagView.Items[TagView.SelectedIndex].ToString()) == 8))
+            if (GetTagTypeFromItem(TagView.Items[TagView.SelectedIndex].ToString()) == 0 | ( GetTagTypeFromItem(TagView.Items[TagView.SelectedIndex].ToString()) == 2 ) | (GetTagTypeFromItem(TagView.Items[TagView.SelectedIndex].ToString()) == 8))
             {
                 cbReadWriteBox.Enabled = false;
                 NumBlock.Enabled = false;
@@ -392,7 +392,7 @@ namespace RFID_Demo
             }
 
             // Type 4 blocks take 16 hex characters, all others 8.
-            if (GetTagTypeFormItem(TagView.Items[TagView.SelectedIndex].ToString()) == 4)
+            if (GetTagTypeFromItem(TagView.Items[TagView.SelectedIndex].ToString()) == 4)
             {
                 txtData.MaxLength = 16;
             }
@@ -401,13 +401,13 @@ namespace RFID_Demo
                 txtData.MaxLength = 8;
             }
             //titan
-            if (GetTagTypeFormItem(TagView.Items[TagView.SelectedIndex].ToString()) == 7)
+            if (GetTagTypeFromItem(TagView.Items[TagView.SelectedIndex].ToString()) == 7)
             {
                 SpecialItem.Enabled = true;
                 TitanPassItem.Enabled = true;    
                 Hitag2Item.Enabled = false;
             }
-            else if (GetTagTypeFormItem(TagView.Items[TagView.SelectedIndex].ToString()) == 5)
+            else if (GetTagTypeFromItem(TagView.Items[TagView.SelectedIndex].ToString()) == 5)
             {
                 SpecialItem.Enabled = true;
                 TitanPassItem.Enabled = false;
@@ -466,7 +466,7 @@ namespace RFID_Demo
         /// (TITAN) - RW" gives 7. Throws on strings shorter than five characters or a non-digit at
         /// position 4.
         /// </summary>
-        private int GetTagTypeFormItem(string value)
+        private int GetTagTypeFromItem(string value)
         {
             string tvalue = string.Empty;
             tvalue = value.Substring(4, 1);
@@ -487,7 +487,7 @@ namespace RFID_Demo
                 return;
             }
             
-            fc.TagType = GetTagTypeFormItem(TagView.Items[TagView.SelectedIndex].ToString());
+            fc.TagType = GetTagTypeFromItem(TagView.Items[TagView.SelectedIndex].ToString());
             fc.TagName = TagView.Items[TagView.SelectedIndex].ToString();
             
             btReadTransponder.Text = "Read Transponder (" + fc.TagType.ToString () + ")";
@@ -496,8 +496,8 @@ namespace RFID_Demo
 
 
     /// <summary>
-    /// Runs the read with IsKeyAction set so the click handler runs without a real button press;
-    /// the flag is reset afterwards, but not if the read throws.
+    /// Runs the read through the click handler with IsKeyAction set, so trigger presses are
+    /// ignored meanwhile; the flag is reset afterwards, but not if the read throws.
     /// </summary>
     public void ReadTransponder()
     {
@@ -514,7 +514,7 @@ namespace RFID_Demo
             {
                 return;
             }
-            fc.TagType = GetTagTypeFormItem (TagView.Items[TagView.SelectedIndex].ToString());
+            fc.TagType = GetTagTypeFromItem (TagView.Items[TagView.SelectedIndex].ToString());
             try
             {
                 btReadTransponder.Enabled = false;

@@ -524,8 +524,8 @@ namespace RFID_Demo
                         frmLFDlg.lbReaderInfo.Refresh();
                         frmLFDlg.SetItemsToListView(INVersion);
                         frmLFDlg.IsFirst = true;
-                        // IsFirst is set around the selection change, which marks it as
-                        // programmatic for the dialog.
+                        // IsFirst is set around the selection change; the dialog does not read it,
+                        // so the change runs TagView_SelectedIndexChanged like a user's pick.
                         frmLFDlg.TagView.SelectedIndex = frmLFDlg.GetTagTypeIndex(TagType);
                         frmLFDlg.IsFirst = false;
                         frmLFDlg.SetActiveButton();
@@ -618,7 +618,7 @@ namespace RFID_Demo
         {
             try
             {
-                //Index=0 -> not close the reader => for Data-Form
+                //Index=0 -> close only the current reader type
                 if (Index == 0)
                 {
                     if (Reader_Typ == 1)
@@ -977,8 +977,8 @@ namespace RFID_Demo
         /// </summary>
         public void Delay(int MS)
         {
-            int TimeNow = Environment.TickCount + MS;
-            while (Environment.TickCount < TimeNow) Application.DoEvents();
+            int EndTime = Environment.TickCount + MS;
+            while (Environment.TickCount < EndTime) Application.DoEvents();
         }
 
         /// <summary>
@@ -994,7 +994,7 @@ namespace RFID_Demo
             string m_PortString = string.Empty;
             string str_Key = string.Empty;
             int startpos_COM = -1;
-            int startpos_Komma = -1;
+            int startpos_Colon = -1;
 
             for (int i = 0; i <= 255; i++)
             {
@@ -1002,13 +1002,13 @@ namespace RFID_Demo
                 m_PortString = Registry.GetString(Registry.RootKey.LocalMachine,@"Drivers\Active\"+index,"Name");
                 str_Key = Registry.GetString(Registry.RootKey.LocalMachine,@"Drivers\Active\" + index, "Key");
                 startpos_COM = m_PortString.IndexOf("COM");
-                startpos_Komma = m_PortString.IndexOf(":");
+                startpos_Colon = m_PortString.IndexOf(":");
 
-                if (startpos_COM >= 0 && startpos_Komma >= 0)
+                if (startpos_COM >= 0 && startpos_Colon >= 0)
                 {
                     if (!(str_Key.IndexOf("FTDI_DEVICE") < 0))
                     {
-                        ret = m_PortString.Substring(startpos_COM + 3, startpos_Komma - (startpos_COM + 3));
+                        ret = m_PortString.Substring(startpos_COM + 3, startpos_Colon - (startpos_COM + 3));
                     }
                 }
             }
@@ -1352,7 +1352,7 @@ namespace RFID_Demo
         private void menuItem7_Click(object sender, EventArgs e)
         {
             CloseReader(1);
-            MessageBox.Show("Please change the Reader." + (char)13 + "Then they press OK.", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
+            MessageBox.Show("Please change the Reader." + ControlChars.Cr + "Then they press OK.", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2);
             PlaySound();
             Reader_Typ = 0;
             CheckReaderOnBoard();

@@ -519,7 +519,7 @@ namespace RFID_Demo
 					if (fc.MyBTLF.IsTagSelect == true)
 					{
 						fc.PlaySound();
-						TextBoxAvtive (true);
+						TextBoxActive (true);
 						txtBox1.Text = TagNr;
 						ButtonActive (2);
 						// The tag text is read before the database lookup, so stored fields 3 to 5
@@ -530,7 +530,7 @@ namespace RFID_Demo
 					}
 					else
 					{
-						TextBoxAvtive (false);
+						TextBoxActive (false);
 						txtBox1.Text = "No Tag found";
 						ButtonActive (1);
 						// Prefixes the current label, which was just set from TagInfo, into a
@@ -547,7 +547,7 @@ namespace RFID_Demo
 					{
 						fc.PlaySound();
 						TagNr = fc.RFIDSelretec.UIDNr;
-						TextBoxAvtive (true);
+						TextBoxActive (true);
 						txtBox1.Text = TagNr;
 						ButtonActive (2);
 						ReadTagDataHF();
@@ -556,7 +556,7 @@ namespace RFID_Demo
 					}
 					else
 					{
-						TextBoxAvtive (false);
+						TextBoxActive (false);
 						txtBox1.Text = "No Tag found";
 						ButtonActive (1);
 						lbInfo1.Text = "No " + lbInfo1.Text + " found";
@@ -570,7 +570,7 @@ namespace RFID_Demo
 					{
 						fc.PlaySound();
 						TagNr = fc.RFIDSelretec.UIDNr;
-						TextBoxAvtive (true);
+						TextBoxActive (true);
 						txtBox1.Text = TagNr;
 						ButtonActive (2);
 						ReadTagDataUHF();
@@ -579,7 +579,7 @@ namespace RFID_Demo
 					}
 					else
 					{
-						TextBoxAvtive (false);
+						TextBoxActive (false);
 						txtBox1.Text = "No Tag found";
 						ButtonActive (1);
 						lbInfo1.Text = "No " + lbInfo1.Text + " found";
@@ -606,7 +606,7 @@ namespace RFID_Demo
 		/// </summary>
 		private void frmRFIDData_Load(object sender, System.EventArgs e)
 		{
-			TextBoxAvtive (false);
+			TextBoxActive (false);
 			ButtonActive(0);
 			if (fc.Reader_Typ == 1)
 			{
@@ -683,7 +683,7 @@ namespace RFID_Demo
 		}
 
 
-		private void TextBoxAvtive(bool Active)
+		private void TextBoxActive(bool Active)
 		{
 			txtBox1.Enabled = Active;
 			txtBox2.Enabled = Active;
@@ -696,7 +696,7 @@ namespace RFID_Demo
 		private void btCancel_Click(object sender, System.EventArgs e)
 		{
 			fc.CloseConnection();
-			TextBoxAvtive (false);
+			TextBoxActive (false);
 			ButtonActive (1);
 		}
 
@@ -730,7 +730,7 @@ namespace RFID_Demo
 					// txtBox1. Its call is not conditioned on the tag write's result.
 					WriteDataToDataBase(TagNr);					
 					ClearTextBoxes();					
-					TextBoxAvtive (false);
+					TextBoxActive (false);
 					ButtonActive (1);
 					fc.PlaySound();
 				}
@@ -740,7 +740,7 @@ namespace RFID_Demo
 					WriteTagDataHF();
 					WriteDataToDataBase (TagNr);					
 					ClearTextBoxes();					
-					TextBoxAvtive (false);
+					TextBoxActive (false);
 					ButtonActive (1);
 					fc.PlaySound();
 				}
@@ -750,7 +750,7 @@ namespace RFID_Demo
 					WriteTagDataUHF();
 					WriteDataToDataBase (TagNr);					
 					ClearTextBoxes();					
-					TextBoxAvtive (false);
+					TextBoxActive (false);
 					ButtonActive (1);
 					fc.PlaySound();
 				}

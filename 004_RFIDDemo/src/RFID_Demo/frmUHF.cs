@@ -260,7 +260,7 @@ namespace RFID_Demo
             this.Menu = this.MainMenu1;
             this.Name = "frmUHF";
             this.Text = "UHF Reader Configuration";
-            this.Load += new System.EventHandler(this.frmHF_Load);
+            this.Load += new System.EventHandler(this.frmUHF_Load);
             this.ResumeLayout(false);
 
         }
@@ -357,7 +357,7 @@ namespace RFID_Demo
                             InfoAdd(fc.errortext);
                             // Only these two error IDs re-initialise the reader; every other
                             // failure just logs and goes on.
-                            if (fc.RFIDSelretec.LastErrorID == -1039 | fc.RFIDSelretec.LastErrorID == -1030)
+                            if (fc.RFIDSelretec.LastErrorID == RFIDSelretec.FECOM_ERR_READ_PORT_PARA | fc.RFIDSelretec.LastErrorID == RFIDSelretec.FECOM_ERR_TIMEOUT)
                             {
                                 IsRefreshRFID = true;
                                 InfoAdd("Reader = Reader Error");
@@ -388,7 +388,7 @@ namespace RFID_Demo
                         {
                             InfoAdd("No UID found");
                             InfoAdd(fc.errortext);
-                            if (fc.RFIDSelretec.LastErrorID == -1039 | fc.RFIDSelretec.LastErrorID == -1030)
+                            if (fc.RFIDSelretec.LastErrorID == RFIDSelretec.FECOM_ERR_READ_PORT_PARA | fc.RFIDSelretec.LastErrorID == RFIDSelretec.FECOM_ERR_TIMEOUT)
                             {
                                 IsRefreshRFID = true;
                                 InfoAdd("Reader = Reader Error");
@@ -557,7 +557,7 @@ namespace RFID_Demo
             }
         }
 
-        private void frmHF_Load(object sender, EventArgs e)
+        private void frmUHF_Load(object sender, EventArgs e)
         {
             // Selecting READ here fires SelectedIndexChanged, so the button caption matches the
             // combo box from the start.
@@ -601,7 +601,7 @@ namespace RFID_Demo
                 cbConti.Checked = false;
             }
             this.Hide();
-            (fc as frmMain).Hide();
+            fc.Hide();
             fc.Tray1.InitialDuration = 0;
             fc.Tray1.Visible = true;
         }
