@@ -14,7 +14,7 @@
  *       a card answering READ BINARY and UPDATE BINARY on its 256 bytes; id=<8 hex>: its USB device ID
  *       (feusbce.c; default 00000001).
  *   iso-tag <iso15693|iso14443a|iso14443b|epc> <UID hex> <blocks>x<block size> [key=<12 hex>] [<data hex>]
- *       a transponder in the reader's field (an HF reader sees ISO 15693 and ISO 14443-A (Mifare), a UHF
+ *       a transponder in the reader's field (an HF reader sees ISO 15693, ISO 14443-A (Mifare) and ISO 14443-B, a UHF
  *       reader EPC Class 1 Gen 2). Memory: blocks of block size bytes (EPC: the user bank in 2-byte words),
  *       filled from data (hex, may be split into several words), the rest 0. key = the Mifare key of every
  *       sector (sectors of 4 blocks); key=<32 hex>: the key of a MIFARE Ultralight C, or the AES key of
@@ -60,7 +60,7 @@ struct iso_df_file { int used, size, off, type, rsize, max, total, ptotal, lc, l
 
 struct iso_tag {
     char line[1024];
-    int type;                           /* 0x03 ISO 15693, 0x04 ISO 14443-A, 0x84 EPC Class 1 Gen 2 */
+    int type;                           /* 0x03 ISO 15693, 0x04 ISO 14443-A, 0x05 ISO 14443-B, 0x84 EPC Class 1 Gen 2 */
     unsigned char uid[12];
     int uidlen, blocks, bsize;
     unsigned char key[16];
@@ -510,7 +510,7 @@ ISO_FN int iso_maxim_sec(struct iso_tag *g, int c, const unsigned char *a, int l
  * 0, or 1 and the error code (0x10 block number, 0x11 locked, 0x12 write locked, 0x01 not supported). */
 ISO_FN int iso_apdu_maxim(struct iso_tag *g, const unsigned char *a, int len, unsigned char *rsp, int *rsplen)
 {
-    int b = len > 1 ? a[1] : -1, crc;
+    int b = len > 1 ? a[1] : -1, crc, err;
     rsp[0] = 0;
     *rsplen = 1;
     if (a[0] == 0x2B) {
@@ -534,7 +534,7 @@ ISO_FN int iso_apdu_maxim(struct iso_tag *g, const unsigned char *a, int len, un
         if (!g->mbuf_ok) { rsp[0] = 1; rsp[1] = 0xA3; *rsplen = 2; }
         else { rsp[1] = g->mbuf[8]; memcpy(rsp + 2, g->mbuf, 8); *rsplen = 10; }
     } else if (a[0] == 0xA0 || a[0] == 0xA3 || a[0] == 0xA5) {
-        if ((crc = iso_maxim_sec(g, a[0], a + 1, len - 1, rsp + 1, rsplen))) { rsp[0] = 1; rsp[1] = crc; *rsplen = 2; }
+        if ((err = iso_maxim_sec(g, a[0], a + 1, len - 1, rsp + 1, rsplen))) { rsp[0] = 1; rsp[1] = err; *rsplen = 2; }
         else (*rsplen)++;
     } else if (a[0] == 0x27 || a[0] == 0x28) {
         if (g->afilock) { rsp[0] = 1; rsp[1] = a[0] == 0x27 ? 0x12 : 0x11; *rsplen = 2; }
@@ -546,9 +546,6 @@ ISO_FN int iso_apdu_maxim(struct iso_tag *g, const unsigned char *a, int len, un
     return ISO_OK;
 }
 
-/* APDU of an ISO 14443-4 transponder (ISO 7816-4 on its memory as one file): READ BINARY (0xB0: offset
- * P1 P2, Le) and UPDATE BINARY (0xD6: offset, Lc, data); other instructions 6D00, past the end 6B00. A
- * Maxim CryptoRF (ISO 14443-B) answers its own frames. */
 /* 4 bytes, low byte first. */
 ISO_FN unsigned int iso_value(const unsigned char *b)
 {
@@ -658,6 +655,9 @@ ISO_FN int iso_apdu_desfire(struct iso_tag *g, const unsigned char *a, int len, 
     return ISO_OK;
 }
 
+/* APDU of an ISO 14443-4 transponder (ISO 7816-4 on its memory as one file): READ BINARY (0xB0: offset
+ * P1 P2, Le) and UPDATE BINARY (0xD6: offset, Lc, data); other instructions 6D00, past the end 6B00. A
+ * Maxim CryptoRF (ISO 14443-B) answers its own frames, a DESFire its native commands. */
 ISO_FN int iso_apdu(struct iso_tag *g, const unsigned char *a, int len, unsigned char *rsp, int *rsplen)
 {
     int off = len >= 4 ? a[2] << 8 | a[3] : 0, n = len == 5 ? (a[4] ? a[4] : 256) : len > 5 ? a[4] : 0, sw = 0x9000;

@@ -21,7 +21,7 @@
 #include <termios.h>
 #include <unistd.h>
 
-static int m; /* the pseudo-terminal's master side */
+static int master; /* the pseudo-terminal's master side */
 
 static void quit(int sig)
 {
@@ -31,7 +31,7 @@ static void quit(int sig)
 
 static void reply(const char *text)
 {
-	dprintf(m, "%s\r", text);
+	dprintf(master, "%s\r", text);
 	printf("tx %s\n", text);
 }
 
@@ -39,7 +39,7 @@ static int get(void)
 {
 	unsigned char c;
 	ssize_t n;
-	while ((n = read(m, &c, 1)) < 0 && errno == EINTR)
+	while ((n = read(master, &c, 1)) < 0 && errno == EINTR)
 		;
 	if (n != 1)
 		quit(0);
@@ -83,24 +83,24 @@ int main(int argc, char **argv)
 	const char *boot = argc > 1 ? argv[1] : "AESboot", *version = argc > 2 ? argv[2] : "LF btrw-hdx V1.00";
 	int size = strcmp(boot, "AESboot") ? 16 : 512, cmd = size == 512 ? 255 : 15;
 	struct termios t;
-	m = posix_openpt(O_RDWR | O_NOCTTY);
-	if (m < 0 || grantpt(m) || unlockpt(m)) {
+	master = posix_openpt(O_RDWR | O_NOCTTY);
+	if (master < 0 || grantpt(master) || unlockpt(master)) {
 		perror("pseudo-terminal");
 		return 1;
 	}
-	int s = open(ptsname(m), O_RDWR | O_NOCTTY); /* kept open, so the loader can close and reopen the port */
+	int s = open(ptsname(master), O_RDWR | O_NOCTTY); /* kept open, so the loader can close and reopen the port */
 	tcgetattr(s, &t);
 	cfmakeraw(&t);
 	tcsetattr(s, TCSANOW, &t);
 	unlink("COM1");
-	if (symlink(ptsname(m), "COM1")) {
+	if (symlink(ptsname(master), "COM1")) {
 		perror("COM1");
 		return 1;
 	}
 	signal(SIGTERM, quit);
 	signal(SIGINT, quit);
 	setvbuf(stdout, NULL, _IOLBF, 0);
-	printf("COM1 -> %s, %s\n", ptsname(m), boot);
+	printf("COM1 -> %s, %s\n", ptsname(master), boot);
 	char line[64];
 	int len = 0, on = 0, state = 0; /* 0 firmware, 1 boot, 2 upload asked, 3 code */
 	for (;;) {

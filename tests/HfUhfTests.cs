@@ -36,7 +36,7 @@ namespace Tests
             return dlg;
         }
 
-        // ---- J1, J2: reader search
+        // ---- reader search
 
         [Fact]
         public void SearchFindsTheHfReader()
@@ -83,7 +83,7 @@ namespace Tests
             Demo.Exit(fc);
         }
 
-        // ---- J3, J4: reader configuration
+        // ---- reader configuration
 
         [Fact]
         public void UhfConfigSetsAndChecksRfPower()
@@ -109,7 +109,7 @@ namespace Tests
             Demo.Exit(fc);
         }
 
-        // ---- J6: the HF and UHF dialogs
+        // ---- the HF and UHF dialogs
 
         static void ReadWrite(Form dlg, int block, string write = null)
         {
@@ -263,7 +263,7 @@ namespace Tests
             Demo.Exit(fc);
         }
 
-        // ---- J7: Read/Write Data with the database
+        // ---- Read/Write Data with the database
 
         // Read TAG, then Write with new user data and a note: the tag holds the data, the database the note.
         static void ReadAndWriteData(frmMain fc, string tag, string data, Func<string> readTag)
@@ -305,7 +305,7 @@ namespace Tests
             Demo.Exit(fc);
         }
 
-        // ---- J8, J9: scan trigger and tray mode
+        // ---- scan trigger
 
         [Fact]
         public void ScanTriggerReadsInTheOpenHfDialog()

@@ -229,7 +229,7 @@ namespace Tests
             Assert.Equal(149, infineon.Write(3, 1, 4, new byte[4]));
             Assert.Equal(3u, infineon.GetLastErrorDBAddress());
             var bytes = Encoding.ASCII.GetBytes("BYTE");
-            Assert.Equal(0, reader.SetTableData(3, Iso, 0x04000002L, 2, ref bytes));
+            Assert.Equal(0, reader.SetTableData(3, Iso, FedmIscReaderConst.DATA_TxDB, 2, ref bytes));
             Assert.Equal(0, infineon.WriteByte(2, 1));
             Assert.Equal(0, infineon.Read(2, 1, out size, out sec, out data));
             Assert.Equal("BYTE", Encoding.ASCII.GetString(data));

@@ -16,8 +16,8 @@ namespace System.Data.SqlServerCe
         {
             set
             {
-                var text = new System.Data.Common.DbConnectionStringBuilder { ConnectionString = value };
-                Connection.ConnectionString = "Data Source=" + text["Data Source"];
+                var builder = new System.Data.Common.DbConnectionStringBuilder { ConnectionString = value };
+                Connection.ConnectionString = "Data Source=" + builder["Data Source"];
             }
         }
 
