@@ -2639,31 +2639,31 @@ public class RFIDSelretec
 
         switch (i)
         {
-            case 0:
+            case FEDM_ISC_TR_TYPE_ICODE1:
                 Result = FEDM_ISC_TR_NAME_ICODE1;
                 break;
-            case 1:
+            case FEDM_ISC_TR_TYPE_TAGIT:
                 Result = FEDM_ISC_TR_NAME_TAGIT;
                 break;
-            case 3:
+            case FEDM_ISC_TR_TYPE_ISO15693:
                 Result = FEDM_ISC_TR_NAME_ISO15693;
                 break;
-            case 4:
+            case FEDM_ISC_TR_TYPE_ISO14443A:
                 Result = FEDM_ISC_TR_NAME_ISO14443A;
                 break;
-            case 5:
+            case FEDM_ISC_TR_TYPE_ISO14443B:
                 Result = FEDM_ISC_TR_NAME_ISO14443B;
                 break;
-            case 6:
+            case FEDM_ISC_TR_TYPE_EPC:
                 Result = FEDM_ISC_TR_NAME_EPC;
                 break;
-            case 7:
+            case FEDM_ISC_TR_TYPE_ICODE_UID:
                 Result = FEDM_ISC_TR_NAME_ICODE_UID;
                 break;
-            case 8:
+            case FEDM_ISC_TR_TYPE_JEWEL:
                 Result = FEDM_ISC_TR_NAME_JEWEL;
                 break;
-            case 0x64:
+            case FEDM_ISC_TR_TYPE_0x64:
                 Result = FEDM_ISC_TR_NAME_ISO15693;
                 break;
             // These known type codes deliberately return an empty name, not "unbekannter Typ", so
@@ -2684,30 +2684,30 @@ public class RFIDSelretec
                 Result = "";
                 break;
 
-            case 0x80:
+            case FEDM_ISC_TR_TYPE_ISO18000_6_A:
                 Result = FEDM_ISC_TR_NAME_ISO18000_6_A;
                 break;
-            case 0x81:
+            case FEDM_ISC_TR_TYPE_ISO18000_6_B:
                 Result = FEDM_ISC_TR_NAME_ISO18000_6_B;
                 break;
-            case 0x83:
+            case FEDM_ISC_TR_TYPE_EM4222:
                 Result = FEDM_ISC_TR_NAME_EM4222;
                 break;
-            case 0x84:
+            case FEDM_ISC_TR_TYPE_EPC_CLASS1_GEN2:
                 Result = FEDM_ISC_TR_NAME_EPC_CLASS1_GEN2;
                 break;
-            case 0x88:
+            case FEDM_ISC_TR_TYPE_EPC_CLASS0:
                 Result = FEDM_ISC_TR_NAME_EPC_CLASS0;
                 break;
-            case 0x89:
+            case FEDM_ISC_TR_TYPE_EPC_CLASS1_GEN1:
                 Result = FEDM_ISC_TR_NAME_EPC_CLASS1_GEN1;
                 break;
-            case 0x0a:
+            case FEDM_ISC_TR_TYPE_STM_SR176:
                 {
                     Result = FEDM_ISC_TR_NAME_STM_SR176;
                     break;
                 }
-            case 0x0b:
+            case FEDM_ISC_TR_TYPE_STM_SRIxx:
                 {
                     Result = FEDM_ISC_TR_NAME_STM_SRIxx;
                     break;
@@ -2724,153 +2724,153 @@ public class RFIDSelretec
         string Result = "";
         switch (istatus)
         {
-            case 20:// FEDM_RW_TYPE_RW40_XX:
+            case FEDM_RW_TYPE_RW40_XX:
                 Result = "FEDM_RW_NAME_RW40_XX";
                 break;
-            case 30:
+            case FEDM_ISC_TYPE_ISCM01:
                 Result = FEDM_ISC_NAME_ISCM01;
                 break;
-            case 31:
+            case FEDM_ISC_TYPE_ISCM02:
                 Result = FEDM_ISC_NAME_ISCM02;
                 break;
-            case 51:
+            case FEDM_ISC_TYPE_ISCMU95:
                 Result = FEDM_ISC_NAME_ISCMU95;
                 break;
-            case 33:
+            case FEDM_ISC_TYPE_ISCM02_M8:
                 Result = FEDM_ISC_NAME_ISCM02_M8;
                 break;
-            case 40:
+            case FEDM_ISC_TYPE_ISCLR100:
                 Result = FEDM_ISC_NAME_ISCLR100;
                 break;
-            case 41:
+            case FEDM_ISC_TYPE_ISCLR200:
                 Result = FEDM_ISC_NAME_ISCLR200;
                 break;
-            case 42:
+            case FEDM_ISC_TYPE_ISCLR2000:
                 Result = FEDM_ISC_NAME_ISCLR2000;
                 break;
-            case 43: //FEDM_ISC_TYPE_ISCLR2500_B:
+            case FEDM_ISC_TYPE_ISCLR2500_B:
                 Result = FEDM_ISC_NAME_ISCLR2500_B;
                 break;
 
-            case 44: //FEDM_ISC_TYPE_ISCLR2500_A:
+            case FEDM_ISC_TYPE_ISCLR2500_A:
                 Result = FEDM_ISC_NAME_ISCLR2500_A;
                 break;
 
-            case 45: //FEDM_ISC_TYPE_ISCLR1002:
+            case FEDM_ISC_TYPE_ISCLR1002:
                 Result = FEDM_ISC_NAME_ISCLR1002;
                 break;
 
-            case 60:
+            case FEDM_ISC_TYPE_ISCPRH101:
                 Result = FEDM_ISC_NAME_ISCPRH101;
                 break;
 
-            case 61: //FEDM_ISC_TYPE_ISCPRH101_U:
+            case FEDM_ISC_TYPE_ISCPRH101_U:
                 Result = FEDM_ISC_NAME_ISCPRH101_U;
                 break;
 
-            case 62: //FEDM_ISC_TYPE_ISCPRHD102:
+            case FEDM_ISC_TYPE_ISCPRHD102:
                 Result = FEDM_ISC_NAME_ISCPRHD102;
                 break;
 
-            case 63: //FEDM_ISC_TYPE_ISCPRH102:
+            case FEDM_ISC_TYPE_ISCPRH102:
                 Result = FEDM_ISC_NAME_ISCPRH102;
                 break;
 
-            case 71: //FEDM_ISC_TYPE_ISCPRH100_U:
+            case FEDM_ISC_TYPE_ISCPRH100_U:
                 Result = FEDM_ISC_NAME_ISCPRH100_U;
                 break;
 
-            case 72: //FEDM_ISC_TYPE_ISCPRH100:
+            case FEDM_ISC_TYPE_ISCPRH100:
                 Result = FEDM_ISC_NAME_ISCPRH100;
                 break;
 
-            case 73: //FEDM_ISC_TYPE_ISCMR100_U:
+            case FEDM_ISC_TYPE_ISCMR100_U:
                 Result = FEDM_ISC_NAME_ISCMR100_U;
                 break;
 
-            case 74: //FEDM_ISC_TYPE_ISCMR100:
+            case FEDM_ISC_TYPE_ISCMR100:
                 Result = FEDM_ISC_NAME_ISCMR100;
                 break;
 
-            case 75: //FEDM_ISC_TYPE_ISCMR200:
+            case FEDM_ISC_TYPE_ISCMR200:
                 Result = FEDM_ISC_NAME_ISCMR200;
                 break;
 
-            case 76: //FEDM_ISC_TYPE_ISCMR101:
+            case FEDM_ISC_TYPE_ISCMR101:
                 Result = FEDM_ISC_NAME_ISCMR101;
                 break;
 
-            case 77: //FEDM_ISC_TYPE_ISCMR102:
+            case FEDM_ISC_TYPE_ISCMR102:
                 Result = FEDM_ISC_NAME_ISCMR102;
                 break;
 
-            case 78: //FEDM_ISC_TYPE_ISCMR101_U:
+            case FEDM_ISC_TYPE_ISCMR101_U:
                 Result = FEDM_ISC_NAME_ISCMR101_U;
                 break;
-            case 80: //FEDM_ISC_TYPE_CPRM02:
+            case FEDM_ISC_TYPE_CPRM02:
                 Result = FEDM_ISC_NAME_CPRM02;
                 break;
-            case 81: //FEDM_ISC_TYPE_CPR02:
+            case FEDM_ISC_TYPE_CPR02:
                 Result = FEDM_ISC_NAME_CPR02;
                 break;
-            case 82:// FEDM_ISC_TYPE_CPR40_XX_U:
+            case FEDM_ISC_TYPE_CPR40_XX_U:
                 Result = FEDM_ISC_NAME_CPR40_XX_U;
                 break;
-            case 83: // FEDM_ISC_TYPE_CPR40_XX:
+            case FEDM_ISC_TYPE_CPR40_XX:
                 Result = FEDM_ISC_NAME_CPR40_XX;
                 break;
-            case 84: //FEDM_ISC_TYPE_CPR50_XX:
+            case FEDM_ISC_TYPE_CPR50_XX:
                 Result = FEDM_ISC_NAME_CPR50_XX;
                 break;
-            case 85: //FEDM_ISC_TYPE_CPR44_XX:
+            case FEDM_ISC_TYPE_CPR44_XX:
                 Result = FEDM_ISC_NAME_CPR44_XX;
                 break;
-            case 86: //FEDM_ISC_TYPE_CPR30_XX:
+            case FEDM_ISC_TYPE_CPR30_XX:
                 Result = FEDM_ISC_NAME_CPR30_XX;
                 break;
-            case 87: //FEDM_ISC_TYPE_CPR52_XX:
+            case FEDM_ISC_TYPE_CPR52_XX:
                 Result = FEDM_ISC_NAME_CPR52_XX;
                 break;
-            case 88: //FEDM_ISC_TYPE_CPR04_U:
+            case FEDM_ISC_TYPE_CPR04_U:
                 Result = FEDM_ISC_NAME_CPR04_U;
                 break;
-            case 89: //FEDM_ISC_TYPE_CPR46_XX:
+            case FEDM_ISC_TYPE_CPR46_XX:
                 Result = FEDM_ISC_NAME_CPR46_XX;
                 break;
-            case 110: // FEDM_ISC_TYPE_CPR20_XX:
+            case FEDM_ISC_TYPE_CPR20_XX:
                 Result = FEDM_ISC_NAME_CPR20_XX;
                 break;
-            case 100: //FEDM_ISC_TYPE_MAX50_XX:
+            case FEDM_ISC_TYPE_MAX50_XX:
                 Result = FEDM_ISC_NAME_MAX50_XX;
                 break;
-            case 102: //FEDM_ISC_TYPE_MAX_STANDARD:
+            case FEDM_ISC_TYPE_MAX_STANDARD:
                 Result = FEDM_ISC_NAME_MAX_STANDARD;
                 break;
-            case 103: //FEDM_ISC_TYPE_MAX_COMFORT:
+            case FEDM_ISC_TYPE_MAX_COMFORT:
                 Result = FEDM_ISC_NAME_MAX_COMFORT;
                 break;
-            case 50: //FEDM_ISC_TYPE_ISCMU02:
+            case FEDM_ISC_TYPE_ISCMU02:
                 Result = FEDM_ISC_NAME_ISCMU02;
                 break;
-            case 54: //FEDM_ISC_TYPE_ISCMRU102:
+            case FEDM_ISC_TYPE_ISCMRU102:
                 Result = FEDM_ISC_NAME_ISCMRU102;
                 break;
-            case 55: //FEDM_ISC_TYPE_ISCMRU200:
+            case FEDM_ISC_TYPE_ISCMRU200:
                 Result = FEDM_ISC_NAME_ISCMRU200;
                 break;
-            case 92: //FEDM_ISC_TYPE_ISCLRU1000:
+            case FEDM_ISC_TYPE_ISCLRU1000:
                 Result = FEDM_ISC_NAME_ISCLRU1000;
                 break;
-            case 93: //FEDM_ISC_TYPE_ISCLRU2000:
+            case FEDM_ISC_TYPE_ISCLRU2000:
                 Result = FEDM_ISC_NAME_ISCLRU2000;
                 break;
-            case 94: //FEDM_ISC_TYPE_ISCLRU3000:
+            case FEDM_ISC_TYPE_ISCLRU3000:
                 Result = FEDM_ISC_NAME_ISCLRU3000;
                 break;
-            case 120: //FEDM_ISC_TYPE_MLC_COM:
+            case FEDM_ISC_TYPE_MLC_COM:
                 Result = FEDM_ISC_NAME_MLC_COM;
                 break;
-            case 121: //FEDM_ISC_TYPE_MLC_EMPS:
+            case FEDM_ISC_TYPE_MLC_EMPS:
                 Result = FEDM_ISC_NAME_MLC_EMPS;
                 break;
 
