@@ -913,7 +913,6 @@ namespace FirmwareloaderLF
 			catch (Exception ex)
 			{
 				ProjectData.SetProjectError(ex);
-				Exception ex2 = ex;
 				ProjectData.ClearProjectError();
 			}
 			SendTimer.Enabled = false;
@@ -1044,10 +1043,10 @@ namespace FirmwareloaderLF
 		private bool OpenCOMPort(bool Active)
 		{
 			bool active;
-			int num2 = 0;
+			int portNumber = 0;
 			if (Active)
 			{
-				num2 = Convert.ToInt32(ComBox.Value);
+				portNumber = Convert.ToInt32(ComBox.Value);
 				SerialPort1.PortName = "COM" + ComBox.Value;
 				if (RTSItem.Checked)
 				{
@@ -1072,10 +1071,9 @@ namespace FirmwareloaderLF
 				catch (Exception ex)
 				{
 					ProjectData.SetProjectError(ex);
-					Exception ex2 = ex;
-					num2 = Convert.ToInt32(ComBox.Value);
+					portNumber = Convert.ToInt32(ComBox.Value);
 					SerialPort1.Close();
-					InfoAdd("Error on Port " + num2.ToString() + ex2.Message);
+					InfoAdd("Error on Port " + portNumber.ToString() + ex.Message);
 					ProjectData.ClearProjectError();
 				}
 			}
@@ -1102,23 +1100,23 @@ namespace FirmwareloaderLF
 			active = SerialPort1.IsOpen;
 			if (active)
 			{
-				InfoAdd("Open Port " + num2);
+				InfoAdd("Open Port " + portNumber);
 			}
 			else
 			{
-				InfoAdd("Close Port " + num2);
+				InfoAdd("Close Port " + portNumber);
 			}
 			return active;
 		}
 
 		private void CheckBox1_CheckedChanged(object sender, EventArgs e)
 		{
-			int num2 = Convert.ToInt32(ComBox.Value);
+			int portNumber = Convert.ToInt32(ComBox.Value);
 			try
 			{
 				if (CheckBox1.Checked)
 				{
-					InfoAdd("Open Port " + num2);
+					InfoAdd("Open Port " + portNumber);
 					SerialPort1.PortName = "COM" + ComBox.Value;
 					if (RTSItem.Checked)
 					{
@@ -1140,17 +1138,16 @@ namespace FirmwareloaderLF
 				}
 				else
 				{
-					InfoAdd("Close Port " + num2);
+					InfoAdd("Close Port " + portNumber);
 					SerialPort1.Close();
 				}
 			}
 			catch (Exception ex)
 			{
 				ProjectData.SetProjectError(ex);
-				Exception ex2 = ex;
-				num2 = Convert.ToInt32(ComBox.Value);
+				portNumber = Convert.ToInt32(ComBox.Value);
 				SerialPort1.Close();
-				InfoAdd("Error on Port " + num2);
+				InfoAdd("Error on Port " + portNumber);
 				ProjectData.ClearProjectError();
 			}
 			if (SerialPort1.IsOpen)
@@ -1173,8 +1170,7 @@ namespace FirmwareloaderLF
 
 		private void btLoadFirmware_Click(object sender, EventArgs e)
 		{
-			string text = "Make sure that the MC9090 is not placed in craddle and the battery capacity is at least 50%";
-			Interaction.MsgBox(text, MsgBoxStyle.Critical, "Information");
+			Interaction.MsgBox("Make sure that the MC9090 is not placed in craddle and the battery capacity is at least 50%", MsgBoxStyle.Critical, "Information");
 			OFileDialog1.InitialDirectory = AppDir;
 			if (OFileDialog1.ShowDialog() == DialogResult.OK)
 			{
@@ -1219,8 +1215,8 @@ namespace FirmwareloaderLF
 		{
 			if (SerialPort1.IsOpen || OpenCOMPort(true))
 			{
-				string text = SendBox.Text;
-				if (LikeOperator.LikeString(text, "*sv*", CompareMethod.Binary))
+				string command = SendBox.Text;
+				if (LikeOperator.LikeString(command, "*sv*", CompareMethod.Binary))
 				{
 					IsCheckV = true;
 				}
@@ -1232,12 +1228,11 @@ namespace FirmwareloaderLF
 				{
 					SendTimer.Enabled = true;
 				}
-				if (text.Length > 0)
+				if (command.Length > 0)
 				{
-					int num = text.Length;
 					if (SerialPort1.IsOpen)
 					{
-						SendFData(("@" + text + "\r").ToCharArray(), num + 1);
+						SendFData(("@" + command + "\r").ToCharArray(), command.Length + 1);
 					}
 				}
 			}
@@ -1350,7 +1345,6 @@ namespace FirmwareloaderLF
 			catch (Exception ex)
 			{
 				ProjectData.SetProjectError(ex);
-				Exception ex2 = ex;
 				ProjectData.ClearProjectError();
 			}
 		}
@@ -1376,7 +1370,6 @@ namespace FirmwareloaderLF
 			catch (Exception ex)
 			{
 				ProjectData.SetProjectError(ex);
-				Exception ex2 = ex;
 				ProjectData.ClearProjectError();
 			}
 		}
@@ -1412,7 +1405,6 @@ namespace FirmwareloaderLF
 						catch (Exception ex)
 						{
 							ProjectData.SetProjectError(ex);
-							Exception ex2 = ex;
 							ProjectData.ClearProjectError();
 						}
 					}
@@ -1431,99 +1423,97 @@ namespace FirmwareloaderLF
 			bool result = default(bool);
 			checked
 			{
-				char[] array = new char[15 + 1];
-				char[] array2 = new char[511 + 1];
-				byte[] array3 = new byte[1 + 1];
-				bool flag = false;
-				bool flag2 = false;
+				char[] packet = new char[15 + 1];
+				char[] pageData = new char[511 + 1];
+				byte[] endMark = new byte[1 + 1];
+				bool anySent = false;
+				bool acknowledged = false;
 				isSession = true;
 				InfoAdd("StartUpload");
 				PBar1.Maximum = PBarCount;
 				PBar1.Value = 0;
 				StartTime = DateTime.Now;
-				int num = 0;
+				int page = 0;
 				while (true)
 				{
-					if (touched[num])
+					if (touched[page])
 					{
 						Application.DoEvents();
-						int value = PBar1.Value;
-						ProgressBar pBar = PBar1;
-						pBar.Value = 1 + value;
+						PBar1.Value++;
 						PBar1.Refresh();
 						if (Firmware == 1)
 						{
-							int num2 = 0;
-							while (num2 < 512)
+							int offset = 0;
+							while (offset < 512)
 							{
 								Application.DoEvents();
-								bool flag3 = false;
-								int num3 = 0;
+								bool hasData = false;
+								int byteIndex = 0;
 								while (true)
 								{
-									if (data[num, num2 + num3] != Strings.ChrW(255))
+									if (data[page, offset + byteIndex] != Strings.ChrW(255))
 									{
-										flag3 = true;
+										hasData = true;
 									}
-									array[num3] = data[num, num2 + num3];
-									if (num3 == 15)
+									packet[byteIndex] = data[page, offset + byteIndex];
+									if (byteIndex == 15)
 									{
 										break;
 									}
-									num3++;
+									byteIndex++;
 								}
-								if (flag3)
+								if (hasData)
 								{
-									if (!Firmware_Packed(15, num * 512 + num2, 16, array))
+									if (!Firmware_Packed(15, page * 512 + offset, 16, packet))
 									{
 										InfoAdd("Error: Firmware_Packed");
-										flag2 = false;
+										acknowledged = false;
 										isSession = false;
 										return false;
 									}
-									flag = true;
+									anySent = true;
 									System.Threading.Thread.Sleep(10);
 								}
-								num2 += 16;
+								offset += 16;
 							}
 						}
 						else if (Firmware == 0)
 						{
-							int num4 = 0;
+							int byteIndex = 0;
 							do
 							{
-								array2[num4] = data[num, num4];
-								num4++;
+								pageData[byteIndex] = data[page, byteIndex];
+								byteIndex++;
 							}
-							while (num4 != 512);
-							if (!Firmware_Packed(255, num * 512, 512, array2))
+							while (byteIndex != 512);
+							if (!Firmware_Packed(255, page * 512, 512, pageData))
 							{
 								InfoAdd("Error: Firmware_Packed");
-								flag2 = false;
+								acknowledged = false;
 								isSession = false;
 								return false;
 							}
-							flag = true;
+							anySent = true;
 							System.Threading.Thread.Sleep(10);
 						}
 					}
-					if (num == 127)
+					if (page == 127)
 					{
 						break;
 					}
-					num++;
+					page++;
 				}
-				array[0] = '0';
-				array3[0] = 0;
-				if (flag)
+				packet[0] = '0';
+				endMark[0] = 0;
+				if (anySent)
 				{
-					SendDData(array3, 1, 0);
+					SendDData(endMark, 1, 0);
 					if (LikeOperator.LikeString(TagString, "+", CompareMethod.Binary))
 					{
-						flag2 = true;
+						acknowledged = true;
 					}
 				}
-				result = flag2;
+				result = acknowledged;
 			}
 			return result;
 		}
@@ -1533,10 +1523,10 @@ namespace FirmwareloaderLF
 			bool result = default(bool);
 			checked
 			{
-				char[] array = new char[15 + 1];
-				byte[] array2 = new byte[1 + 1];
-				bool flag = false;
-				bool flag2 = false;
+				char[] packet = new char[15 + 1];
+				byte[] endMark = new byte[1 + 1];
+				bool anySent = false;
+				bool acknowledged = false;
 				isSession = true;
 				InfoAdd("StartUpload");
 				PBar1.Maximum = PBarCount;
@@ -1545,52 +1535,50 @@ namespace FirmwareloaderLF
 				lbCount.Visible = true;
 				lbCount.Text = Conversions.ToString(PBar1.Value) + " - " + Conversions.ToString(PBar1.Maximum);
 				lbCount.Refresh();
-				int num = 0;
+				int page = 0;
 				while (true)
 				{
-					if (touched[num])
+					if (touched[page])
 					{
 						Application.DoEvents();
-						int value = PBar1.Value;
-						ProgressBar pBar = PBar1;
-						pBar.Value = 1 + value;
+						PBar1.Value++;
 						PBar1.Refresh();
 						lbCount.Text = Conversions.ToString(PBar1.Value) + " - " + Conversions.ToString(PBar1.Maximum);
 						lbCount.Refresh();
 						if (Firmware == 1)
 						{
-							int num2 = 0;
-							while (num2 < 512)
+							int offset = 0;
+							while (offset < 512)
 							{
 								Application.DoEvents();
-								bool flag3 = false;
-								int num3 = 0;
+								bool hasData = false;
+								int byteIndex = 0;
 								while (true)
 								{
-									if (data[num, num2 + num3] != Strings.ChrW(255))
+									if (data[page, offset + byteIndex] != Strings.ChrW(255))
 									{
-										flag3 = true;
+										hasData = true;
 									}
-									array[num3] = data[num, num2 + num3];
-									if (num3 == 15)
+									packet[byteIndex] = data[page, offset + byteIndex];
+									if (byteIndex == 15)
 									{
 										break;
 									}
-									num3++;
+									byteIndex++;
 								}
-								if (flag3)
+								if (hasData)
 								{
-									if (!Firmware_Packed(15, num * 512 + num2, 16, array))
+									if (!Firmware_Packed(15, page * 512 + offset, 16, packet))
 									{
 										InfoAdd("Error: Firmware_Packed");
-										flag2 = false;
+										acknowledged = false;
 										isSession = false;
 										return false;
 									}
-									flag = true;
+									anySent = true;
 									System.Threading.Thread.Sleep(10);
 								}
-								num2 += 16;
+								offset += 16;
 							}
 						}
 					}
@@ -1598,30 +1586,30 @@ namespace FirmwareloaderLF
 					{
 						return false;
 					}
-					if (num == 127)
+					if (page == 127)
 					{
 						break;
 					}
-					num++;
+					page++;
 				}
-				array[0] = '0';
-				array2[0] = 0;
-				if (flag)
+				packet[0] = '0';
+				endMark[0] = 0;
+				if (anySent)
 				{
-					SendDData(array2, 1, 0);
+					SendDData(endMark, 1, 0);
 					if (LikeOperator.LikeString(TagString, "+", CompareMethod.Binary))
 					{
-						flag2 = true;
+						acknowledged = true;
 					}
 				}
-				result = flag2;
+				result = acknowledged;
 			}
 			return result;
 		}
 
 		public bool SendDString(byte[] RData, int len, int adr)
 		{
-			bool flag = false;
+			bool received = false;
 			ClearComData();
 			ClearComBuffer();
 			SendDData(RData, len, adr);
@@ -1630,12 +1618,12 @@ namespace FirmwareloaderLF
 			{
 				Application.DoEvents();
 			}
-			flag = Operators.CompareString(TagString, "", false) != 0;
-			if (!flag)
+			received = Operators.CompareString(TagString, "", false) != 0;
+			if (!received)
 			{
 				InfoAdd("no rx");
 			}
-			return flag;
+			return received;
 		}
 
 		private void SendDData(byte[] RData, int len, int adr)
@@ -1643,23 +1631,22 @@ namespace FirmwareloaderLF
 			InfoAdd("Next:" + adr);
 			checked
 			{
-				int num = len;
-				int num2 = 0;
+				int i = 0;
 				while (true)
 				{
-					if (num2 > num)
+					if (i > len)
 					{
 						break;
 					}
-					SerialPort1.Write(RData, num2, 1);
-					num2++;
+					SerialPort1.Write(RData, i, 1);
+					i++;
 				}
 			}
 		}
 
 		public bool SendFString(char[] RData, int len)
 		{
-			bool flag = false;
+			bool received = false;
 			ClearComData();
 			ClearComBuffer();
 			SendFData(RData, len);
@@ -1668,8 +1655,8 @@ namespace FirmwareloaderLF
 			{
 				Application.DoEvents();
 			}
-			flag = Operators.CompareString(TagString, "", false) != 0;
-			if (!flag)
+			received = Operators.CompareString(TagString, "", false) != 0;
+			if (!received)
 			{
 				InfoAdd("no rx");
 				if (IsBoot)
@@ -1684,69 +1671,62 @@ namespace FirmwareloaderLF
 					IsBoot = false;
 				}
 			}
-			return flag;
+			return received;
 		}
 
 		private void SendFData(char[] RData, int len)
 		{
-			string text = "";
+			string sentText = "";
 			checked
 			{
-				int num = len;
-				int num2 = 0;
+				int i = 0;
 				while (true)
 				{
-					if (num2 > num)
+					if (i > len)
 					{
 						break;
 					}
-					text += Conversions.ToString(RData[num2]);
-					SerialPort1.Write(RData, num2, 1);
-					num2++;
+					sentText += Conversions.ToString(RData[i]);
+					SerialPort1.Write(RData, i, 1);
+					i++;
 				}
-				InfoAdd("tx:" + text);
+				InfoAdd("tx:" + sentText);
 			}
 		}
 
 		private bool Firmware_Packed(int cmd, int adr, int len, char[] pData)
 		{
-			char[] array = new char[516];
-			byte[] array2 = new byte[516];
-			byte b = 0;
-			int num = 0;
-			int num2 = 0;
+			char[] asciiPacket = new char[516];
+			byte[] packet = new byte[516];
+			byte checksum = 0;
+			int pos = 0;
 			checked
 			{
-				int num3 = len + 3;
-				for (int i = num2; i <= num3; i++)
+				for (int i = 0; i <= len + 3; i++)
 				{
-					array2[i] = 0;
+					packet[i] = 0;
 				}
-				array2[num] = (byte)cmd;
-				num++;
-				array2[num] = (byte)(adr & 0xFF);
-				num++;
-				array2[num] = (byte)((adr >> 8) & 0xFF);
-				num++;
-				int num4 = 0;
-				int num5 = len - 1;
-				for (int i = num4; i <= num5; i++)
+				packet[pos] = (byte)cmd;
+				pos++;
+				packet[pos] = (byte)(adr & 0xFF);
+				pos++;
+				packet[pos] = (byte)((adr >> 8) & 0xFF);
+				pos++;
+				for (int i = 0; i <= len - 1; i++)
 				{
-					array2[num] = (byte)Strings.Asc(pData[i]);
-					num++;
+					packet[pos] = (byte)Strings.Asc(pData[i]);
+					pos++;
 				}
-				b = 0;
-				int num6 = 0;
-				int num7 = len + 2;
-				for (int i = num6; i <= num7; i++)
+				checksum = 0;
+				for (int i = 0; i <= len + 2; i++)
 				{
-					b = (byte)(b ^ array2[i]);
+					checksum = (byte)(checksum ^ packet[i]);
 				}
-				array2[len + 3] = b;
-				array = TIDMy.ByteToASCII(array2).ToCharArray();
+				packet[len + 3] = checksum;
+				asciiPacket = TIDMy.ByteToASCII(packet).ToCharArray();
 				if (SerialPort1.IsOpen)
 				{
-					SendDString(array2, len + 3, adr);
+					SendDString(packet, len + 3, adr);
 				}
 				return Strings.InStr(TagString, "+") != 0;
 			}
@@ -1754,46 +1734,44 @@ namespace FirmwareloaderLF
 
 		private bool Firmware_Packed_alt(int cmd, int adr, int len, char[] pData)
 		{
-			char[] array = new char[19 + 1];
-			byte[] array2 = new byte[19 + 1];
-			byte b = 0;
-			int num = 0;
+			char[] asciiPacket = new char[19 + 1];
+			byte[] packet = new byte[19 + 1];
+			byte checksum = 0;
+			int pos = 0;
 			checked
 			{
-				int num2 = 0;
+				int clearIndex = 0;
 				do
 				{
-					array2[num2] = 0;
-					num2++;
+					packet[clearIndex] = 0;
+					clearIndex++;
 				}
-				while (num2 != 20);
-				array2[num] = (byte)cmd;
-				num++;
-				array2[num] = (byte)(adr & 0xFF);
-				num++;
-				array2[num] = (byte)((adr >> 8) & 0xFF);
-				num++;
-				int num3 = 0;
-				int num4 = len - 1;
-				int num5;
-				for (num5 = num3; num5 <= num4; num5++)
+				while (clearIndex != 20);
+				packet[pos] = (byte)cmd;
+				pos++;
+				packet[pos] = (byte)(adr & 0xFF);
+				pos++;
+				packet[pos] = (byte)((adr >> 8) & 0xFF);
+				pos++;
+				int i;
+				for (i = 0; i <= len - 1; i++)
 				{
-					array2[num] = (byte)Strings.Asc(pData[num5]);
-					num++;
+					packet[pos] = (byte)Strings.Asc(pData[i]);
+					pos++;
 				}
-				b = 0;
-				num5 = 0;
+				checksum = 0;
+				i = 0;
 				do
 				{
-					b = (byte)(b ^ array2[num5]);
-					num5++;
+					checksum = (byte)(checksum ^ packet[i]);
+					i++;
 				}
-				while (num5 != 19);
-				array2[19] = b;
-				array = TIDMy.ByteToASCII(array2).ToCharArray();
+				while (i != 19);
+				packet[19] = checksum;
+				asciiPacket = TIDMy.ByteToASCII(packet).ToCharArray();
 				if (SerialPort1.IsOpen)
 				{
-					SendDString(array2, 19, adr);
+					SendDString(packet, 19, adr);
 				}
 				return Strings.InStr(TagString, "+") != 0;
 			}
@@ -1803,8 +1781,8 @@ namespace FirmwareloaderLF
 		{
 			checked
 			{
-				int num = 0;
-				char[] array = new char[4096];
+				int page = 0;
+				char[] line = new char[4096];
 				bool result = true;
 				ListBox1.Items.Clear();
 				PBarCount = 0;
@@ -1816,73 +1794,73 @@ namespace FirmwareloaderLF
 				}
 				int lowerBound2 = data.GetLowerBound(0);
 				int upperBound2 = data.GetUpperBound(0);
-				int num2 = lowerBound2;
-				while (num2 <= upperBound2)
+				int row = lowerBound2;
+				while (row <= upperBound2)
 				{
 					int lowerBound3 = data.GetLowerBound(1);
 					int upperBound3 = data.GetUpperBound(1);
-					int num3 = lowerBound3;
-					while (num3 <= upperBound3)
+					int col = lowerBound3;
+					while (col <= upperBound3)
 					{
-						data[num2, num3] = ' ';
-						num3++;
+						data[row, col] = ' ';
+						col++;
 					}
-					num2++;
+					row++;
 				}
 				FileStream fileStream = new FileStream(frmFile, FileMode.Open, FileAccess.Read, FileShare.Read);
 				StreamReader streamReader = new StreamReader(fileStream);
 				int lineCount = 0;
 				while (streamReader.Peek() > -1)
 				{
-					array = streamReader.ReadLine().ToCharArray();
+					line = streamReader.ReadLine().ToCharArray();
 					lineCount++;
-					InfoAdd(lineCount + " - " + new string(array));
-					if (Operators.CompareString(Conversions.ToString(array[0]), "@", false) != 0)
+					InfoAdd(lineCount + " - " + new string(line));
+					if (Operators.CompareString(Conversions.ToString(line[0]), "@", false) != 0)
 					{
 						continue;
 					}
-					if (Operators.CompareString(Conversions.ToString(array[5]), ":", false) != 0)
+					if (Operators.CompareString(Conversions.ToString(line[5]), ":", false) != 0)
 					{
 						InfoAdd(": missing");
 						streamReader.Close();
 						fileStream.Close();
 						return false;
 					}
-					num = Convert.ToInt32(Conversions.ToString(array[1]) + Conversions.ToString(array[2]) + Conversions.ToString(array[3]) + Conversions.ToString(array[4]), 16);
-					num = (int)Math.Round((double)num / 512.0);
-					if (num < 0 || num >= touched.Length)
+					page = Convert.ToInt32(Conversions.ToString(line[1]) + Conversions.ToString(line[2]) + Conversions.ToString(line[3]) + Conversions.ToString(line[4]), 16);
+					page = (int)Math.Round((double)page / 512.0);
+					if (page < 0 || page >= touched.Length)
 					{
 						InfoAdd("bad address");
 						streamReader.Close();
 						fileStream.Close();
 						return false;
 					}
-					if (touched[num])
+					if (touched[page])
 					{
 						InfoAdd("same page more than one time");
 						streamReader.Close();
 						fileStream.Close();
 						return false;
 					}
-					touched[num] = true;
+					touched[page] = true;
 					PBarCount = PBarCount + 1;
-					string text = "";
-					char[] array2 = new char[3];
-					array2[0] = '0';
-					array2[1] = '0';
-					array2[2] = '0';
-					int num8 = 0;
+					string decodedBytes = "";
+					char[] hexPair = new char[3];
+					hexPair[0] = '0';
+					hexPair[1] = '0';
+					hexPair[2] = '0';
+					int byteIndex = 0;
 					do
 					{
-						array2[0] = array[6 + 2 * num8];
-						array2[1] = array[7 + 2 * num8];
-						array2[2] = ' ';
-						int num5 = Convert.ToInt32(Strings.Trim(new string(array2)), 16);
-						data[num, num8] = Strings.Chr(num5);
-						text = text + " " + num5;
-						num8++;
+						hexPair[0] = line[6 + 2 * byteIndex];
+						hexPair[1] = line[7 + 2 * byteIndex];
+						hexPair[2] = ' ';
+						int value = Convert.ToInt32(Strings.Trim(new string(hexPair)), 16);
+						data[page, byteIndex] = Strings.Chr(value);
+						decodedBytes = decodedBytes + " " + value;
+						byteIndex++;
 					}
-					while (num8 != 512);
+					while (byteIndex != 512);
 				}
 				streamReader.Close();
 				fileStream.Close();
@@ -1893,9 +1871,9 @@ namespace FirmwareloaderLF
 		public string GetTimeResult(DateTime t1, DateTime t2)
 		{
 			string result = "";
-			long num = checked(t2.ToFileTime() - t1.ToFileTime());
-			long num2 = Convert.ToInt64(num / 10000000.0);
-			InfoAdd("Totaltime Sec.:" + num2);
+			long elapsed = checked(t2.ToFileTime() - t1.ToFileTime());
+			long seconds = Convert.ToInt64(elapsed / 10000000.0);
+			InfoAdd("Totaltime Sec.:" + seconds);
 			return result;
 		}
 
