@@ -1,5 +1,5 @@
 /* Stand-in for the LF reader module on the handheld's serial port COM1, as the firmware loader
- * (002_FirmwareloaderLF) speaks to it. It opens a pseudo-terminal, links it as COM1 in the directory it is
+ * (FirmwareloaderLF) speaks to it. It opens a pseudo-terminal, links it as COM1 in the directory it is
  * started in (where the loader runs), and answers, each line ending in CR:
  *   @btrw, @soff   power on, off: "+" (while off it answers nothing else)
  *   @sv            its version line (argument 2)
