@@ -1650,8 +1650,7 @@ public class RFIDSelretec
                 // weitere Parameter einstellen
                 R_Result = FECOM_SetPortPara(iPortHnd, GetASCIIByte("Baud"), GetASCIIByte(sBaud));
                 R_Result = FECOM_SetPortPara(iPortHnd, GetASCIIByte("Frame"), GetASCIIByte(sFrame));
-                // Timeout is given in milliseconds as text ("1000"), and the existing comment
-                // gives 300 ms as the minimum.
+                // Timeout is given in milliseconds as text ("1000"); 300 ms is the minimum.
                 R_Result = FECOM_SetPortPara(iPortHnd, GetASCIIByte("Timeout"), GetASCIIByte(sTimeout)); //min 300ms
                 R_Result = FECOM_SetPortPara(iPortHnd, GetASCIIByte("CharTimeoutMpy"), GetASCIIByte("9"));
                 // Setting DTR here, together with SetOn afterwards, raises both DTR and RTS on
