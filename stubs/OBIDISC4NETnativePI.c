@@ -1317,16 +1317,20 @@ static int protocol(struct mod *m, int cmd)
         : cmd == 0xC1 ? cmd_c1(m) : cmd == 0xC2 ? cmd_c2(m) : cmd == 0x22 ? cmd_brm(m) : ISO_UNKNOWN_CMD;
 }
 
+/* The result of a command: its status, or its error. */
+static int result(struct mod *m, int st)
+{
+    if (st < 0) return m->err = st;
+    m->err = 0;
+    return m->status = st;
+}
+
 int FedmIscReaderModule_SendProtocol__IB(int h, unsigned char cmd)
 {
     struct mod *m = mod(h);
-    int st;
     if (!m) return -101;
     if (!m->rdr) return m->err = -111;
-    st = protocol(m, cmd);
-    if (st < 0) m->err = st;
-    else m->err = 0, m->status = st;
-    return st;
+    return result(m, protocol(m, cmd));
 }
 
 /* The frame SendProtocol(cmd) would send, into buf (1024 bytes); its length, 0 for a command the module
@@ -1343,14 +1347,6 @@ int FedmIscReaderModule_BuildProtocol(int h, unsigned char cmd, unsigned char *b
     if (m->nbuilt < 0 || m->nbuilt > 1024) return 0;
     memcpy(buf, f, m->nbuilt);
     return m->nbuilt;
-}
-
-/* The result of a command sent as the caller gave it: its status, or its error. */
-static int result(struct mod *m, int st)
-{
-    if (st < 0) return m->err = st;
-    m->err = 0;
-    return m->status = st;
 }
 
 /* The request's data as hex text; the answer's data the same way. */
