@@ -26,10 +26,10 @@ namespace Tests
 
         public FirmwareloaderTests()
         {
-            // a small firmware of three pages, at 0x0000, 0x0200 and 0x1000; at 0x0220 sixteen 0x32 bytes, at 0x0240 an empty (0xFF) chunk
+            // a small firmware of three pages, at 0x0000, 0x0200 and 0x1000, behind a blank line; at 0x0220 sixteen 0x32 bytes, at 0x0240 an empty (0xFF) chunk
             var random = new Random(5);
             firmware = Path.Combine(Path.GetTempPath(), "demo-btrw-hdx.frm");
-            File.WriteAllLines(firmware, new[] { "; test firmware" }.Concat(new[] { 0x0000, 0x0200, 0x1000 }.Select(a =>
+            File.WriteAllLines(firmware, new[] { "; test firmware", "" }.Concat(new[] { 0x0000, 0x0200, 0x1000 }.Select(a =>
                 "@" + a.ToString("X4") + ":" + string.Concat(Enumerable.Range(0, 512).Select(i =>
                     a == 0x0200 && i >= 0x20 && i < 0x50 ? (i < 0x30 ? "32" : i < 0x40 ? "00" : "FF") : random.Next(256).ToString("X2"))))));
         }
@@ -92,7 +92,7 @@ namespace Tests
             Assert.Equal(new[] { 0, 1, 8 }, Enumerable.Range(0, 128).Where(i => touched[i]));
             // the page's bytes are held as characters of the ANSI code page (Chr), as the upload turns them back (Asc)
             var data = (char[,])Field("data");
-            string page1 = File.ReadAllLines(firmware)[2];
+            string page1 = File.ReadAllLines(firmware)[3];
             Assert.Equal(Convert.ToInt32(page1.Substring(6, 2), 16), Microsoft.VisualBasic.Strings.Asc(data[1, 0]));
             Assert.Equal(Convert.ToInt32(page1.Substring(1028, 2), 16), Microsoft.VisualBasic.Strings.Asc(data[1, 511]));
         }
@@ -101,6 +101,8 @@ namespace Tests
         [InlineData("@0000 00", ": missing")]
         [InlineData("@FF00:00", "bad address")]
         [InlineData("@0200:00|@0200:00", "same page more than one time")]
+        [InlineData("@0000:", "bad data line")]      // a data line one byte short
+        [InlineData("@0000:0G", "bad data line")]    // a digit that is no hex digit
         public void FirmwareFileErrors(string lines, string error)
         {
             form = new frmMain();

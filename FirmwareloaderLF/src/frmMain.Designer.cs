@@ -1815,9 +1815,16 @@ namespace FirmwareloaderLF
 					line = streamReader.ReadLine().ToCharArray();
 					lineCount++;
 					InfoAdd(lineCount + " - " + new string(line));
-					if (Operators.CompareString(Conversions.ToString(line[0]), "@", false) != 0)
+					if (line.Length == 0 || Operators.CompareString(Conversions.ToString(line[0]), "@", false) != 0)
 					{
 						continue;
+					}
+					if (line.Length < 6 + 2 * 512 || !Array.TrueForAll((new string(line, 1, 4) + new string(line, 6, 2 * 512)).ToCharArray(), Uri.IsHexDigit))
+					{
+						InfoAdd("bad data line");
+						streamReader.Close();
+						fileStream.Close();
+						return false;
 					}
 					if (Operators.CompareString(Conversions.ToString(line[5]), ":", false) != 0)
 					{
