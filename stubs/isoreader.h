@@ -69,7 +69,7 @@ struct iso_tag {
     unsigned char eas, easlock, easprot, pwd[17][6], kswlock, prot[64], aqm, mbuf[9], mbuf_ok, plus_auth, easid[2], protlock[64], ksw_log[10], ksw_passive;
     time_t ksw_start;
     unsigned int plus_tb;
-    int desfire, df_sel, df_free, df_frame;             /* DESFire: selected application, free memory, version frame */
+    int desfire, df_sel, df_free, df_frame, df_conf;    /* DESFire: selected application, free memory, version frame, configuration */
     struct { unsigned int aid; int used; struct iso_df_file file[4]; unsigned char key[4][16], kver[4], kset, nkeys; } app[4];
     int atslen, tidlen, ant;
 };
@@ -562,7 +562,8 @@ ISO_FN int iso_df_app(struct iso_tag *g, unsigned int aid)
 
 /* Native MIFARE DESFire command (up to 4 applications of up to 4 files): 0x5A select application (ID low
  * byte first; 0 the card), 0xCA create application (at the card level), 0xDA delete it, 0x6A application
- * IDs, 0xFC format (at the card level: no applications), 0x60 version (3 frames, the next ones on 0xAF:
+ * IDs, 0xFC format (at the card level: no applications), 0x5C set configuration (at the card level: option 0, then
+ * the configuration byte, whose bit 0 disables format), 0x60 version (3 frames, the next ones on 0xAF:
  * hardware and software (vendor 4, type, subtype, version (2), storage size 2^(n/2), protocol), UID (7),
  * batch (5), week, year); in the selected application: file creation 0xCD standard, 0xCB backup (number,
  * [ISO ID,] communication, access (2), size (3)), 0xC1 linear, 0xC0 cyclic record (record size (3),
@@ -577,7 +578,7 @@ ISO_FN int iso_apdu_desfire(struct iso_tag *g, const unsigned char *a, int len, 
 {
     unsigned int aid = len >= 4 ? a[1] | a[2] << 8 | a[3] << 16 : 0;
     int i, k, st = 0, n = g->blocks * g->bsize, frame = g->df_frame, need = a[0] == 0xCA ? 6 : a[0] == 0x5A || a[0] == 0xDA ? 4
-        : a[0] == 0xCD || a[0] == 0xCB ? 8 : a[0] == 0xCC ? 18 : a[0] == 0xC1 || a[0] == 0xC0 ? 11 : a[0] == 0xDF || a[0] == 0xF5 ? 2 : 1;
+        : a[0] == 0xCD || a[0] == 0xCB ? 8 : a[0] == 0xCC ? 18 : a[0] == 0xC1 || a[0] == 0xC0 ? 11 : a[0] == 0xDF || a[0] == 0xF5 || a[0] == 0x5C ? 2 : 1;
     struct iso_df_file *F = g->df_sel >= 0 && len > 1 && a[1] < 4 ? &g->app[g->df_sel].file[a[1]] : NULL, *G;
     *rsplen = 1;
     g->df_frame = 0;
@@ -602,7 +603,8 @@ ISO_FN int iso_apdu_desfire(struct iso_tag *g, const unsigned char *a, int len, 
             if (!g->app[i].used) continue;
             for (k = 0; k < 3; k++) rsp[(*rsplen)++] = g->app[i].aid >> (8 * k);
         }
-    else if (a[0] == 0xFC) st = g->df_sel >= 0 ? 0x9D : (memset(g->app, 0, sizeof g->app), g->df_free = 0);
+    else if (a[0] == 0xFC) st = g->df_sel >= 0 || g->df_conf & 1 ? 0x9D : (memset(g->app, 0, sizeof g->app), g->df_free = 0);
+    else if (a[0] == 0x5C) st = g->df_sel >= 0 ? 0x9D : a[1] ? 0x9E : len != 3 ? 0x7E : (g->df_conf = a[2], 0);
     else if (a[0] == 0x60 || (a[0] == 0xAF && frame)) {
         for (k = 0; (2 << k) <= n; k++) ;
         if (frame < 2) memcpy(rsp + 1, "\x04\x01\x01\x01\x00\x00\x05", 7), rsp[6] = 2 * k + (n != 1 << k), *rsplen = 8;

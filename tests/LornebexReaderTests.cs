@@ -471,6 +471,8 @@ namespace Tests
             Assert.Equal(new byte[] { 0, 5 }, rsp);
             Assert.Equal(151, tag.Authenticate(0x123456, 1, 0));                    // the reader's key 1 is the old one
             Assert.Equal(0, tag.Authenticate(0x123456, 2, 0));
+            Assert.Equal(151, tag.Authenticate(0x123456, 2, 1));
+            Assert.Equal(0, tag.ChangeKeySettings(0x123456, 2, 0, 0x0B));           // key 0, not the last command's key 1
 
             Assert.Equal(0, tag.DeleteFile(1, out rsp));
             Assert.Equal(0, tag.GetFileIDs(out rsp));
@@ -479,6 +481,10 @@ namespace Tests
             Assert.Equal(0, tag.FormatPICC(out rsp));
             Assert.Equal(0, tag.GetApplicationIDs(out rsp));
             Assert.Equal(new byte[] { 0 }, rsp);
+            Assert.Equal(0, tag.SetConfiguration(new byte[] { 0, 0x01 }, out rsp));  // format disabled
+            Assert.Equal(new byte[] { 0 }, rsp);
+            Assert.Equal(0, tag.FormatPICC(out rsp));
+            Assert.Equal(new byte[] { 0x9D }, rsp);
         }
 
         // Selects the transponder with this UID (8 bytes, else with its length).

@@ -117,8 +117,9 @@ namespace LORNEBEX.TagHandler
             parent.iscReader.SetData("03 10 41 01 01 00 00", (byte)0); // #define FOPT_NEW_DEF_TEMP_TAB 0 /* New Table definition, Delete all existing tables */
             parent.iscReader.SetData("03 10 41 02 03 00 00", temp);	// Application ID
             parent.iscReader.SetData("03 10 41 05 01 00 00", ucReaderKeyIndex);
-            // The new key settings byte goes into the second parameter block, next to the
-            // application ID and reader key index.
+            parent.iscReader.SetData("03 10 41 06 01 00 00", ucDESFireKeyNo);
+            // The new key settings byte goes into the second parameter block, after the
+            // application ID and the key fields.
             parent.iscReader.SetData("03 10 42 02 01 00 00", ucNewKeySettings);
 
             int err = parent.iscReader.SendProtocol((byte)0xC1);	// ISC.ISO14443-4-A
@@ -444,17 +445,16 @@ namespace LORNEBEX.TagHandler
             }
             pucResponseData = null;
 
-            // One byte of the buffer is taken by the command byte, so at most 2047 request bytes
-            // fit. A longer request returns -105 without contacting the card.
+            // One byte of a 2048-byte frame is taken by the command byte, so at most 2047 request
+            // bytes fit. A longer request returns -105 without contacting the card.
             if (pucRequestData.Length > 2047)
             {
                 return -105;
             }
 
-            // The buffer always has a fixed size of 2048 bytes. The request is copied in after the
-            // command byte, and the remaining bytes stay zero.
-            byte[] buffer = new byte[2048];
-            buffer[0] = 0x64;
+            // The request is copied in after the command byte.
+            byte[] buffer = new byte[pucRequestData.Length + 1];
+            buffer[0] = 0x5C;
             if (pucRequestData != null)
             {
                 System.Array.Copy(pucRequestData, 0, buffer, 1, pucRequestData.Length);
